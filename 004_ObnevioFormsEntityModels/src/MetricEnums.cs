@@ -1,0 +1,17 @@
+/*
+ * Declares metric display kinds, percentage or count, and opened or closed statuses.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    public enum NumberMetric
+    {
+        Percentage,
+        Count
+    }
+
+    public enum MetricStatus
+    {
+        Opened,
+        Closed
+    }
+}

@@ -1,0 +1,26 @@
+using System.Web;
+
+namespace Obnevio.Forms.EntityModels
+{
+    /// <summary>
+    /// Payment Transaction Status defined by Braintree gateway 
+    /// </summary>
+    public enum PaymentTransactionStatus : short
+    {
+        AUTHORIZED,
+        AUTHORIZING,
+        SETTLED,
+        SETTLING,
+        SETTLEMENT_CONFIRMED,
+        SETTLEMENT_PENDING,
+        SUBMITTED_FOR_SETTLEMENT,
+        AUTHORIZATION_EXPIRED,
+        FAILED,
+        GATEWAY_REJECTED,
+        PROCESSOR_DECLINED,
+        SETTLEMENT_DECLINED,
+        UNRECOGNIZED,
+        VOIDED,
+        FREE_PAYMENT,
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Configuration;
+using WebCommonCtrls;
+
+namespace Obnevio.Forms.EntityModels
+{
+    public class CymeTixEntities : FormsEntities
+    {
+        static string ConnectionString = null;
+
+        public CymeTixEntities() :
+            base(ClandestineConfigItem.DecryptConnectionString(ref ConnectionString, "FormsEntities", "ConnectionStringSettings"))
+        {
+            string commandTimeout = System.Configuration.ConfigurationManager.AppSettings.Get("SQLServerCommandTimeout");
+
+            int timeoutValue = 30;
+
+            if(!string.IsNullOrEmpty(commandTimeout))
+            {
+                Int32.TryParse(commandTimeout, out timeoutValue);
+            }
+
+            base.Database.CommandTimeout = timeoutValue;
+        }
+    }
+}

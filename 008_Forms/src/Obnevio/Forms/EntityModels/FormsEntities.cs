@@ -1,0 +1,838 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System.Data.Entity;
+    using System;
+    using System.Data.Entity.Infrastructure;
+    using System.Linq;
+    using System.Collections.Generic;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.SqlClient;
+    using System.Threading.Tasks;
+    using System.Linq.Expressions;
+    using System.Data;
+
+    [DbConfigurationType(typeof(LFDBConfiguration))]
+    public class FormsEntities : DbContext, IFormsEntities, IQueryHintContext
+    {
+        #region Properties
+        public string QueryHint
+        {
+            get;
+            private set;
+        }
+        public bool ApplyHint
+        {
+            get;
+            private set;
+        }
+        #endregion
+
+        #region COnstructors
+        public FormsEntities(string nameOrConnectionString)
+            : base(nameOrConnectionString)
+        {
+        }
+
+        public FormsEntities()
+            : base("name=FormsEntities")
+        {
+        }
+        #endregion
+
+        public void SetHint(string hint)
+        {
+            this.QueryHint = hint;
+            this.ApplyHint = true;
+        }
+
+        public void DisableHint()
+        {
+            this.ApplyHint = false;
+        }
+
+        #region APIs for people we work with
+        public virtual ObjectContext ConvertToObjectContext()
+        {
+            return ((IObjectContextAdapter)this).ObjectContext;
+        }
+
+        public virtual ObjectQuery<TEntity> CreateObjectQuery<TEntity>() where TEntity : class
+        {
+            return this.ConvertToObjectContext().CreateObjectSet<TEntity>();
+        }
+
+        public virtual void SetLazyLoad(bool lazyLoad)
+        {
+            this.ConvertToObjectContext().ContextOptions.LazyLoadingEnabled = lazyLoad;
+        }
+
+        public virtual bool GetLazyLoad()
+        {
+            return this.ConvertToObjectContext().ContextOptions.LazyLoadingEnabled;
+        }
+
+        public virtual void DetectChange()
+        {
+            this.ChangeTracker.DetectChanges();
+        }
+
+        public virtual void LoadReference<TEntity, TProperty>(TEntity entity, Expression<Func<TEntity, TProperty>> navigationProperty)
+        where TEntity : class
+        where TProperty : class
+        {
+            var entry = this.Entry<TEntity>(entity).Reference<TProperty>(navigationProperty);
+            if (!entry.IsLoaded)
+            {
+                entry.Load();
+            }
+        }
+
+        /// <summary>
+        /// Normal usage of LoadCollection does not filter the entries. To load them with filter, use the following code:
+        /// DbCollectionEntry myCollection = context.Entry<MyEntity>(myEntityObject).Collection<MyEntityTargetEntity>(c => c.MyEntityTargetEntityCollection);
+        /// var query = myCollection.Query().Where(UserFilter);
+        /// query.Load();
+        /// </summary>
+        public virtual void LoadCollection<TEntity, TElement>(TEntity entity, Expression<Func<TEntity, ICollection<TElement>>> navigationProperty, Expression<Func<TElement, bool>> filter = null)
+            where TEntity : class
+            where TElement : class
+        {
+            var entry = this.Entry<TEntity>(entity).Collection<TElement>(navigationProperty);
+            if (!entry.IsLoaded)
+            {
+                if (filter != null)
+                {
+                    entry.Query().Where(filter).Load();
+                }
+                else
+                {
+                    entry.Load();
+                }
+            }
+        }
+
+        public virtual IEnumerable<TElement> GetCollection<TEntity, TElement>(TEntity entity, Expression<Func<TEntity, ICollection<TElement>>> navigationProperty, Expression<Func<TElement, bool>> filter = null)
+            where TEntity : class
+            where TElement : class
+        {
+            IQueryable<TElement> query = this.Entry<TEntity>(entity).Collection<TElement>(navigationProperty).Query();
+            if (filter != null)
+            {
+                query = query.Where(filter);
+            }
+            return query.ToList();
+        }
+
+        public void DisableAutoChangeTrack()
+        {
+            this.Configuration.AutoDetectChangesEnabled = false;
+        }
+
+        public void EnableAutoChangeTrack()
+        {
+            this.Configuration.AutoDetectChangesEnabled = true;
+        }
+
+        public void DisableValidation()
+        {
+            this.Configuration.ValidateOnSaveEnabled = false;
+        }
+
+        public void EnableValidation()
+        {
+            this.Configuration.ValidateOnSaveEnabled = true;
+        }
+
+        public virtual IFormsTransaction BeginTransaction(bool NoTransaction = false, bool? AutoDetectChanges = null, bool? ValidateOnSave = null, IsolationLevel? isolationLevel = null)
+        {
+            return new FormsTransaction(this, NoTransaction, AutoDetectChanges, ValidateOnSave, isolationLevel);
+        }
+        #endregion
+
+        #region stored procedures
+        public virtual ObjectResult<v_total_cycle_by_milestone> CalculateStepStageCycleTimes(int bp_id, int step_id, DateTime? start_date_from, DateTime? start_date_to, DateTime? end_date_from, DateTime? end_date_to, int timezone_offset, bool exclude_weekends, int is_inprogress = 2, DateTime? current_utc_time = null, bool background_query = false)
+        {
+
+            var bp_idParameter = new SqlParameter("@bp_id", bp_id);
+
+            var step_idParameter = new SqlParameter("@step_id", System.Data.SqlDbType.Int);
+            step_idParameter.Value = step_id == -1 ? DBNull.Value : (object)step_id;
+
+            var start_date_fromParameter = new SqlParameter("@start_date_from", System.Data.SqlDbType.DateTime);
+            start_date_fromParameter.Value = start_date_from == null ? DBNull.Value : (object)start_date_from;
+
+            var start_date_toParameter = new SqlParameter("@start_date_to", System.Data.SqlDbType.DateTime);
+            start_date_toParameter.Value = start_date_to == null ? DBNull.Value : (object)start_date_to;
+
+            var end_date_fromParameter = new SqlParameter("@end_date_from", System.Data.SqlDbType.DateTime);
+            end_date_fromParameter.Value = end_date_from == null ? DBNull.Value : (object)end_date_from;
+
+            var end_date_toParameter = new SqlParameter("@end_date_to", System.Data.SqlDbType.DateTime);
+            end_date_toParameter.Value = end_date_to == null ? DBNull.Value : (object)end_date_to;
+
+            var timezone_offsetParameter = new SqlParameter("@timezone_offset", timezone_offset);
+
+            var exclude_weekendsParameter = new SqlParameter("@exclude_weekends", exclude_weekends);
+
+            var is_inprogressParameter = new SqlParameter("@is_inprogress", is_inprogress);
+
+            var current_utc_timeParameter = new SqlParameter("@current_utc_time", System.Data.SqlDbType.DateTime);
+            current_utc_timeParameter.Value = current_utc_time == null ? DBNull.Value : (object)current_utc_time;
+
+            var background_queryParameter = new SqlParameter("@background_query", background_query);
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<v_total_cycle_by_milestone>("CalculateStepStageCycleTimes @bp_id, @step_id, @start_date_from, @start_date_to, @end_date_from, @end_date_to, @timezone_offset, @exclude_weekends, @is_inprogress, @current_utc_time, @background_query", bp_idParameter, step_idParameter, start_date_fromParameter, start_date_toParameter, end_date_fromParameter, end_date_toParameter, timezone_offsetParameter, exclude_weekendsParameter, is_inprogressParameter, current_utc_timeParameter, background_queryParameter);
+        }
+
+        public virtual ObjectResult<cf_v_user_performance> GetUserPerformanceMetrics(Nullable<int> step_id, Nullable<int> limit, Nullable<int> bp_id, Nullable<UserMetricsParameter> sortingOrder, Nullable<UserMetricsParameter> skipWeekend, Nullable<UserMetricsParameter> retrieveType, Nullable<UserMetricsParameter> OrderType, Nullable<System.DateTime> start_date_from, Nullable<System.DateTime> start_date_to, Nullable<System.DateTime> end_date_from, Nullable<System.DateTime> end_date_to, Nullable<double> timeZoneOffset)
+        {
+
+            var step_idParameter = new SqlParameter("@step_id", step_id);
+
+            var limitParameter = new SqlParameter("@limit", limit);
+
+            var bp_idParameter = new SqlParameter("@bp_id", bp_id);
+
+            var sorting_orderParameter = new SqlParameter("@sorting_order", SqlDbType.NVarChar);
+            sorting_orderParameter.Value = (object)((sortingOrder == UserMetricsParameter.TaskCompletedCount) ? UserMetricsParameter.TaskCompletedCount.ToString() : UserMetricsParameter.EstimatedCompletedTaskCount.ToString());
+
+            var skip_weekendParameter = new SqlParameter("@skip_weekend", SqlDbType.Bit);
+            skip_weekendParameter.Value = (object)(skipWeekend == UserMetricsParameter.Skip ? 1 : 0);
+
+            var retrieve_typeParameter = new SqlParameter("@retrieve_type", SqlDbType.NVarChar);
+            retrieve_typeParameter.Value = (object)((retrieveType == UserMetricsParameter.Completed) ? UserMetricsParameter.Completed.ToString() : UserMetricsParameter.Overdue.ToString());
+
+            var order_typeParameter = new SqlParameter("@order_type", SqlDbType.NVarChar);
+            order_typeParameter.Value = (object)((OrderType == UserMetricsParameter.Minimum) ? UserMetricsParameter.Minimum.ToString() : UserMetricsParameter.Maximum.ToString());
+
+            var start_date_fromParameter = new SqlParameter("@start_date_from", SqlDbType.DateTime);
+            start_date_fromParameter.Value = start_date_from == null ? DBNull.Value : (object)start_date_from;
+
+            var start_date_toParameter = new SqlParameter("@start_date_to", SqlDbType.DateTime);
+            start_date_toParameter.Value = start_date_to == null ? DBNull.Value : (object)start_date_to;
+
+            var end_date_fromParameter = new SqlParameter("@end_date_from", SqlDbType.DateTime);
+            end_date_fromParameter.Value = end_date_from == null ? DBNull.Value : (object)end_date_from;
+
+            var end_date_toParameter = new SqlParameter("@end_date_to", SqlDbType.DateTime);
+            end_date_toParameter.Value = end_date_to == null ? DBNull.Value : (object)end_date_to;
+
+            var timezone_offsetParameter = new SqlParameter("@timezone_offset", SqlDbType.Int);
+            timezone_offsetParameter.Value = (object)timeZoneOffset;
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<cf_v_user_performance>("GetUserPerformanceMetrics @step_id, @limit, @bp_id, @sorting_order, @skip_weekend, @retrieve_type, @order_type, @start_date_from, @start_date_to, @end_date_from, @end_date_to, @timezone_offset", step_idParameter, limitParameter, bp_idParameter, sorting_orderParameter, skip_weekendParameter, retrieve_typeParameter, order_typeParameter, start_date_fromParameter, start_date_toParameter, end_date_fromParameter, end_date_toParameter, timezone_offsetParameter);
+        }
+
+        private SqlParameter CreateParameter(string parameterName, SqlDbType type, object value)
+        {
+            return new SqlParameter(parameterName, type) { Value = value ?? DBNull.Value };
+        }
+
+        public virtual ObjectResult<sp_edit_task_property_results> EditTaskProperty(Nullable<int> actorSnapshotId, string comment, EditTaskProperty property, Nullable<System.DateTime> dueDate, Nullable<int> priority, IEnumerable<string> resumeIds)
+        {
+            var actorParam = CreateParameter("@actorSnapshotId", SqlDbType.Int, actorSnapshotId);
+
+            var commentParam = CreateParameter("@comment", SqlDbType.NVarChar, comment);
+
+            var propertyParam = new SqlParameter("@property", SqlDbType.NVarChar);
+            switch (property)
+            {
+                case Forms.EntityModels.EditTaskProperty.DueDate:
+                    propertyParam.Value = "EditDueDate";
+                    break;
+                case Forms.EntityModels.EditTaskProperty.Priority:
+                    propertyParam.Value = "EditPriority";
+                    break;
+                default:
+                    throw new NotImplementedException();
+            }
+
+            var dueDateParam = CreateParameter("@dueDate", SqlDbType.DateTime, dueDate);
+
+            var priorityParam = CreateParameter("@priority", SqlDbType.Int, priority);
+
+            var resumeIdsDataTable = new DataTable();
+            resumeIdsDataTable.Columns.Add("resumeId");
+            foreach (var resumeId in resumeIds)
+            {
+                resumeIdsDataTable.Rows.Add(resumeId);
+            }
+            var resumeIdsParam = new SqlParameter("@resumeIds", SqlDbType.Structured);
+            resumeIdsParam.Value = resumeIdsDataTable;
+            resumeIdsParam.TypeName = "dbo.Forms_TaskResumeIds";
+
+            var storeQuery = "Forms_EditTaskProperty @actorSnapshotId, @comment, @property, @dueDate, @priority, @resumeIds";
+            // The following operation takes too long
+            ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 300;
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<sp_edit_task_property_results>(storeQuery, actorParam, commentParam, propertyParam, dueDateParam, priorityParam, resumeIdsParam);
+        }
+
+        public virtual ObjectResult<sp_edit_task_property_results> RenameDraft(string draftName, IEnumerable<int> submissionIds)
+        {
+            var draftNameParam = CreateParameter("@draftName", SqlDbType.NVarChar, draftName);
+
+            var submissionIdsDataTable = new DataTable();
+            submissionIdsDataTable.Columns.Add("submissionId");
+            foreach (var id in submissionIds)
+            {
+                submissionIdsDataTable.Rows.Add(id);
+            }
+            var submissionIdParam = new SqlParameter("@submissionIds", SqlDbType.Structured);
+            submissionIdParam.Value = submissionIdsDataTable;
+            submissionIdParam.TypeName = "dbo.Forms_SubmissionIds";
+
+            var storeQuery = "Forms_RenameDraft @draftName, @submissionIds";
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<sp_edit_task_property_results>(storeQuery, draftNameParam, submissionIdParam);
+        }
+
+        public virtual void DeleteMainInstances(int[] mainInstanceIds, bool keepAnalyticsData, bool keepSubmissionData)
+        {
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in mainInstanceIds)
+            {
+                dataTable.Rows.Add(id);
+            }
+            var idList = new SqlParameter("@mainInstanceIds", SqlDbType.Structured);
+            idList.Value = dataTable;
+            idList.TypeName = "dbo.Forms_IdList";
+
+            var keepAnalyticsDataParam = new SqlParameter("@keepAnalyticsData", keepAnalyticsData);
+            var keepSubmissionDataParam = new SqlParameter("@keepSubmissionData", keepSubmissionData);
+
+            // The following operation takes too long
+            ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 1800;
+            var storeQuery = "Forms_DeleteMainInstances @mainInstanceIds, @keepAnalyticsData, @keepSubmissionData";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, idList, keepAnalyticsDataParam, keepSubmissionDataParam);
+        }
+
+        public virtual void DeleteBPDataAttachment(int[] bpdataIds)
+        {
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in bpdataIds)
+            {
+                dataTable.Rows.Add(id);
+            }
+            var idList = new SqlParameter("@bpdataIds", SqlDbType.Structured);
+            idList.Value = dataTable;
+            idList.TypeName = "dbo.Forms_IdList";
+
+            // The following operation takes too long
+            ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 1800;
+            var storeQuery = "Forms_DeleteBPDataAttachment @bpdataIds";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, idList);
+        }
+
+        public virtual void MigrationDeleteMainInstances()
+        {
+            int totalRows;
+            do
+            {
+                totalRows = ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(System.Data.Entity.TransactionalBehavior.DoNotEnsureTransaction, "Forms_MigrationDeleteMainInstances");
+            } while (totalRows != 0);
+        }
+
+        public virtual void FixMilestoneIds(int topLevelProcessId)
+        {
+            var processIdParam = CreateParameter("@process_id", SqlDbType.Int, topLevelProcessId);
+
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand("FixMilestoneIds @process_id", processIdParam);
+        }
+
+        public virtual void FixMilestoneEndsAt(int topLevelProcessId)
+        {
+            var processIdParam = CreateParameter("@process_id", SqlDbType.Int, topLevelProcessId);
+
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand("FixMilestoneEndsAt @process_id", processIdParam);
+        }
+
+        public virtual int GetDatefirst()
+        {
+            var result = new SqlParameter("@result", SqlDbType.Int);
+            result.Direction = ParameterDirection.Output;
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand("getDatefirst @result OUTPUT", result);
+            return (int)result.Value;
+        }
+
+        public void RecordSecurityChange(int tenantType, DateTime dateUpdated, int snapshotId, int tenantAccount)
+        {
+            var tenantTypeParam = CreateParameter("@tenantType", SqlDbType.Bit, tenantType);
+
+            var dateUpdatedParam = CreateParameter("@dateUpdated", SqlDbType.DateTime, dateUpdated);
+
+            var snapshotIdParam = CreateParameter("@snapshotId", SqlDbType.Int, snapshotId);
+
+            var tenantAccountParam = CreateParameter("@tenantAccount", SqlDbType.Int, tenantAccount);
+
+            var storeQuery = "UpdateTenantModifiedByAndWhen @tenantType, @dateUpdated, @snapshotId, @tenantAccount";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, tenantTypeParam, dateUpdatedParam, snapshotIdParam, tenantAccountParam);
+        }
+
+        public virtual void RemapUserSids(Dictionary<string, string> sidmap)
+        {
+            foreach (var sids in sidmap)
+            {
+                var oldSIDParam = CreateParameter("@oldSID", SqlDbType.NVarChar, sids.Key);
+
+                var newSIDParam = CreateParameter("@newSID", SqlDbType.NVarChar, sids.Value);
+
+                var storeQuery = "RemapUserSids @oldSID, @newSID";
+                ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, oldSIDParam, newSIDParam);
+            }
+        }
+
+        public int PrepareEntriesForFileMigration(int bpId, int sourceStorageType, int? sourceVolumeId, int destVolumeId)
+        {
+            var bpIdParam = CreateParameter("@bp_id", SqlDbType.Int, bpId);
+
+            var destVolumeIdParam = CreateParameter("@volume_id", SqlDbType.Int, destVolumeId);
+
+            var sourceVolumeIdParam = CreateParameter("@source_volume_id", SqlDbType.Int, sourceVolumeId);
+
+            var sourceStorageTypeParam = CreateParameter("@source_storage_type", SqlDbType.TinyInt, sourceStorageType);
+
+            var migrationIdReturnParam = new SqlParameter("@migrationId", SqlDbType.Int);
+            migrationIdReturnParam.Direction = ParameterDirection.Output;
+
+            var storeQuery = "PrepareEntriesForFileMigration @bp_id, @source_volume_id, @source_storage_type, @volume_id, @migrationId OUTPUT";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, bpIdParam, sourceVolumeIdParam, sourceStorageTypeParam, destVolumeIdParam, migrationIdReturnParam);
+
+            try
+            {
+                return (int)migrationIdReturnParam.Value;
+            }
+            catch
+            {
+                return -1;
+            }
+        }
+        #endregion
+
+        public void DetachAllEntities()
+        {
+            foreach (var entry in this.ChangeTracker.Entries().ToArray())
+            {
+                if (entry.Entity != null)
+                {
+                    if (entry.State != EntityState.Detached)
+                    {
+                        entry.State = EntityState.Detached;
+                    }
+                }
+            }
+        }
+
+        public virtual void UpdateEntity<TEntity>(TEntity entity) where TEntity : class
+        {
+            Entry<TEntity>(entity).Reload();
+        }
+
+        public async Task<IEnumerable<T>> GetTypedDataFromDBAsync<T>(string query, params object[] parameters)
+        {
+            return await this.ConvertToObjectContext().ExecuteStoreQueryAsync<T>(query, parameters).ConfigureAwait(false);
+        }
+
+        public async Task<int> DeleteAttachmentsByIdAsync(IEnumerable<int> idList)
+        {
+            var delSql = "DELETE cbad FROM dbo.cf_bp_attachment_data cbad INNER JOIN @aidsToDelete AS atd on cbad.attachment_id = atd.id";
+            var _objectContext = this.ConvertToObjectContext();
+            _objectContext.CommandTimeout = 1800;
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in idList)
+            {
+                dataTable.Rows.Add(id);
+            }
+            var attachmentIdsToDelete = new SqlParameter()
+            {
+                ParameterName = "@aidsToDelete",
+                SqlDbType = SqlDbType.Structured,
+                TypeName = "[dbo].[Forms_IdList]",
+                Value = dataTable
+            };
+            return await _objectContext.ExecuteStoreCommandAsync(delSql, attachmentIdsToDelete).ConfigureAwait(false);
+        }
+
+        public SqlParameter CreateIdTableParameter(string paraName, IEnumerable<int> idList)
+        {
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in idList)
+            {
+                dataTable.Rows.Add(id);
+            }
+            return new SqlParameter()
+            {
+                ParameterName = paraName,
+                SqlDbType = SqlDbType.Structured,
+                TypeName = "[dbo].[Forms_IdList]",
+                Value = dataTable
+            };
+        }
+
+        public virtual void DeleteDraftSubmissions(IEnumerable<int> submissionIds)
+        {
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in submissionIds)
+            {
+                dataTable.Rows.Add(id);
+            }
+            var idList = new SqlParameter("@ids", SqlDbType.Structured);
+            idList.Value = dataTable;
+            idList.TypeName = "dbo.Forms_IdList";
+
+            // The following operation takes too long
+            ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 1800;
+            var storeQuery = "Forms_DeleteDraftSubmissions @ids";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, idList);
+        }
+
+        public void SetSqlTimeout(int timeoutInSeconds)
+        {
+            ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = timeoutInSeconds;
+        }
+
+        public void InsertGroupUserMapping(int groupId, IEnumerable<int> userIds)
+        {
+            var groupIdParam = new SqlParameter("@groupId", SqlDbType.Int);
+            groupIdParam.Value = groupId;
+
+            var dataTable = new DataTable();
+            dataTable.Columns.Add("id");
+            foreach (var id in userIds)
+            {
+                dataTable.Rows.Add(id);
+            }
+            var userIdsParam = new SqlParameter("@userIds", SqlDbType.Structured);
+            userIdsParam.Value = dataTable;
+            userIdsParam.TypeName = "dbo.Forms_IdList";
+
+            var storeQuery = "Forms_InsertGroupUserMapping @groupId, @userIds";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, groupIdParam, userIdsParam);
+        }
+
+        public void UpdateTaskForm(int processId, int stepId, int oldFormId, int newFormId, string newFormName)
+        {
+            var processIdParam = CreateParameter("@processId", SqlDbType.Int, processId);
+
+            var stepIdParam = CreateParameter("@stepId", SqlDbType.Int, stepId);
+
+            var oldFormIdParam = CreateParameter("@oldFormId", SqlDbType.Int, oldFormId);
+
+            var newFormIdParam = CreateParameter("@newFormId", SqlDbType.Int, newFormId);
+
+            var newFormNameParam = CreateParameter("@newFormName", SqlDbType.NVarChar, newFormName);
+
+            string storeQuery = "Forms_UpdateTaskForm @processId, @stepId, @oldFormId, @newFormId, @newFormName";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, processIdParam, stepIdParam, oldFormIdParam, newFormIdParam, newFormNameParam);
+        }
+
+        public void UpdateSubmissionForm(int oldFormId, int newFormId)
+        {
+            var oldFormIdParam = CreateParameter("@oldFormId", SqlDbType.Int, oldFormId);
+
+            var newFormIdParam = CreateParameter("@newFormId", SqlDbType.Int, newFormId);
+
+            var storeQuery = "Forms_UpdateSubmissionForm @oldFormId, @newFormId";
+            ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, oldFormIdParam, newFormIdParam);
+        }
+
+        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        {
+            throw new UnintentionalCodeFirstException();
+        }
+
+        #region entity sets
+        public virtual DbSet<cf_bp_convergence> cf_bp_convergence { get; set; }
+        public virtual DbSet<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
+        public virtual DbSet<cf_bp_transitions> cf_bp_transitions { get; set; }
+        public virtual DbSet<cf_bp_worker_instances> cf_bp_worker_instances { get; set; }
+        public virtual DbSet<cf_external_databases> cf_external_databases { get; set; }
+        public virtual DbSet<cf_external_datasources> cf_external_datasources { get; set; }
+        public virtual DbSet<cf_lookup_rules> cf_lookup_rules { get; set; }
+        public virtual DbSet<cf_theme> cf_theme { get; set; }
+        public virtual DbSet<cf_thumbnails> cf_thumbnails { get; set; }
+        public virtual DbSet<cf_emails> cf_emails { get; set; }
+        public virtual DbSet<cf_options> cf_options { get; set; }
+        public virtual DbSet<cf_templates> cf_templates { get; set; }
+        public virtual DbSet<cf_group_whitelist> cf_group_whitelist { get; set; }
+        public virtual DbSet<cf_authorization_objects> cf_authorization_objects { get; set; }
+        public virtual DbSet<cf_roles> cf_roles { get; set; }
+        public virtual DbSet<cf_bp_worker_instance_history> cf_bp_worker_instance_history { get; set; }
+        public virtual DbSet<cf_bp_steps> cf_bp_steps { get; set; }
+        public virtual DbSet<cf_bp_dataset> cf_bp_dataset { get; set; }
+        public virtual DbSet<cf_bp_main_instances> cf_bp_main_instances { get; set; }
+        public virtual DbSet<cf_bp_converging_instances> cf_bp_converging_instances { get; set; }
+        public virtual DbSet<cf_bp_processes> cf_bp_processes { get; set; }
+        public virtual DbSet<cf_forms> cf_forms { get; set; }
+        public virtual DbSet<cf_bp_data> cf_bp_data { get; set; }
+        public virtual DbSet<cf_settings> cf_settings { get; set; }
+        public virtual DbSet<cf_bp_attachment_data> cf_bp_attachment_data { get; set; }
+        public virtual DbSet<cf_lfdb> cf_lfdb { get; set; }
+        public virtual DbSet<cf_bp_non_executables> cf_bp_non_executables { get; set; }
+        public virtual DbSet<cf_users_sign_up> cf_users_sign_up { get; set; }
+        public virtual DbSet<cf_api_basic_auth> cf_api_basic_auth { get; set; }
+        public virtual DbSet<cf_users> cf_users { get; set; }
+        public virtual DbSet<cf_usergroups> cf_usergroups { get; set; }
+        public virtual DbSet<cf_business_processes> cf_business_processes { get; set; }
+        public virtual DbSet<cf_tenants> cf_tenants { get; set; }
+        public virtual DbSet<cf_bp_trigger_history> cf_bp_trigger_history { get; set; }
+        public virtual DbSet<cf_bp_triggers> cf_bp_triggers { get; set; }
+        public virtual DbSet<cf_tenant_user_mapping> cf_tenant_user_mapping { get; set; }
+        public virtual DbSet<cf_rule_criterion> cf_rule_criterion { get; set; }
+        public virtual DbSet<cf_rules> cf_rules { get; set; }
+        public virtual DbSet<cf_timers> cf_timers { get; set; }
+        public virtual DbSet<cf_submissions> cf_submissions { get; set; }
+        public virtual DbSet<cf_bp_worker_instnc_to_resume> cf_bp_worker_instnc_to_resume { get; set; }
+        public virtual DbSet<cf_rule_target> cf_rule_target { get; set; }
+        public virtual DbSet<cf_bp_lfrepo_profiles> cf_bp_lfrepo_profiles { get; set; }
+        public virtual DbSet<cf_stl_access_tokens> cf_stl_access_tokens { get; set; }
+        public virtual DbSet<cf_sessions> cf_sessions { get; set; }
+        public virtual DbSet<cf_session_variables> cf_session_variables { get; set; }
+        public virtual DbSet<cf_ldap_server_profiles> cf_ldap_server_profiles { get; set; }
+        public virtual DbSet<cf_bp_instance_approvers> cf_bp_instance_approvers { get; set; }
+        public virtual DbSet<cf_tenant_group_mapping> cf_tenant_group_mapping { get; set; }
+        public virtual DbSet<cf_view_security> cf_view_security { get; set; }
+        public virtual DbSet<cf_canvas_thumbnail> cf_canvas_thumbnail { get; set; }
+        public virtual DbSet<cf_api_query_string_auth> cf_api_query_string_auth { get; set; }
+        public virtual DbSet<cf_user_snapshot> cf_user_snapshot { get; set; }
+        public virtual DbSet<cf_bp_instance_approvers_archive> cf_bp_instance_approvers_archive { get; set; }
+        public virtual DbSet<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
+        public virtual DbSet<cf_api_oauth> cf_api_oauth { get; set; }
+        public virtual DbSet<cf_lookup_tokens> cf_lookup_tokens { get; set; }
+        public virtual DbSet<cf_api_session> cf_api_session { get; set; }
+        public virtual DbSet<cf_user_profile> cf_user_profile { get; set; }
+        public virtual DbSet<cf_field_column_mapping> cf_field_column_mapping { get; set; }
+        public virtual DbSet<cf_blobcache> cf_blobcache { get; set; }
+        public virtual DbSet<logo> logo { get; set; }
+        public virtual DbSet<formula> formulae { get; set; }
+        public virtual DbSet<cf_fields> cf_fields { get; set; }
+        public virtual DbSet<file_table> file_table { get; set; }
+        public virtual DbSet<formula_operand> formula_operands { get; set; }
+        public virtual DbSet<list> list { get; set; }
+        public virtual DbSet<member> member { get; set; }
+        public virtual DbSet<relationship> relationship { get; set; }
+        public virtual DbSet<list_option> list_option { get; set; }
+        public virtual DbSet<entity> entity { get; set; }
+        public virtual DbSet<team> team { get; set; }
+        public virtual DbSet<team_member> team_member { get; set; }
+        public virtual DbSet<team_role> team_role { get; set; }
+        public virtual DbSet<avatar> avatar { get; set; }
+        public virtual DbSet<business_rule> business_rule { get; set; }
+        public virtual DbSet<round_robin_distribution> round_robin_distribution { get; set; }
+        public virtual DbSet<distribution_order> distribution_order { get; set; }
+        public virtual DbSet<cf_bp_signals> cf_bp_signals { get; set; }
+        public virtual DbSet<cf_bp_milestones> cf_bp_milestones { get; set; }
+        public virtual DbSet<cf_bp_swimming_lanes> cf_bp_swimming_lanes { get; set; }
+        public virtual DbSet<dashboard_security> dashboard_security { get; set; }
+        public virtual DbSet<dashboard> dashboard { get; set; }
+        public virtual DbSet<cf_options_by_tenant> cf_options_by_tenant { get; set; }
+        public virtual DbSet<dashboards_by_user> dashboards_by_user { get; set; }
+        public virtual DbSet<bp_instance_error> bp_instance_error { get; set; }
+        public virtual DbSet<landing> landings { get; set; }
+        public virtual DbSet<cf_user_profile_by_bp> cf_user_profile_by_bp { get; set; }
+        public virtual DbSet<task_shown_columns> task_shown_columns { get; set; }
+        public virtual DbSet<formatted_variables> formatted_variables { get; set; }
+        public virtual DbSet<list_variable_entries> list_variable_entries { get; set; }
+        public virtual DbSet<report_grouping_modifiers> report_grouping_modifiers { get; set; }
+        public virtual DbSet<cf_payment_history> cf_payment_history { get; set; }
+        public virtual DbSet<payment_gateway> payment_gateway { get; set; }
+        public virtual DbSet<cf_bp_chart_config> cf_bp_chart_config { get; set; }
+        public virtual DbSet<cf_bp_custom_errors> cf_bp_custom_errors { get; set; }
+        public virtual DbSet<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
+        public virtual DbSet<static_report_favs> static_report_favs { get; set; }
+        public virtual DbSet<static_report_security> static_report_security { get; set; }
+        public virtual DbSet<simulation_beta_distribution> simulation_beta_distribution { get; set; }
+        public virtual DbSet<simulation_task> simulation_task { get; set; }
+        public virtual DbSet<simulation_transitions> simulation_transitions { get; set; }
+        public virtual DbSet<cf_download_authkey> cf_download_authkey { get; set; }
+        public virtual DbSet<cf_bp_static_reports> cf_bp_static_reports { get; set; }
+        public virtual DbSet<prediction_engine_security> prediction_engine_security { get; set; }
+        public virtual DbSet<prediction_engines> prediction_engines { get; set; }
+        public virtual DbSet<report_subview> report_subview { get; set; }
+        public virtual DbSet<prediction_options> prediction_options { get; set; }
+        public virtual DbSet<simulation_configuration> simulation_configuration { get; set; }
+        public virtual DbSet<simulation_bp_definition> simulation_bp_definition { get; set; }
+        public virtual DbSet<cf_view_profile_by_bp> cf_view_profile_by_bp { get; set; }
+        public virtual DbSet<task_metrics_mapping> task_metrics_mapping { get; set; }
+        public virtual DbSet<static_report_process_mapping> static_report_process_mapping { get; set; }
+        public virtual DbSet<attributes_grouping_key> attributes_grouping_key { get; set; }
+        public virtual DbSet<attributes_grouping_map> attributes_grouping_map { get; set; }
+        public virtual DbSet<report_aggregations> report_aggregations { get; set; }
+        public virtual DbSet<report_columns> report_columns { get; set; }
+        public virtual DbSet<report_grouping_keys> report_grouping_keys { get; set; }
+        public virtual DbSet<report_sorting> report_sorting { get; set; }
+        public virtual DbSet<cached_overdue_predictions> cached_overdue_predictions { get; set; }
+        public virtual DbSet<email_report_timer> email_report_timer { get; set; }
+        public virtual DbSet<report_email_scheduling> report_email_scheduling { get; set; }
+        public virtual DbSet<report_email_scheduling_favs> report_email_scheduling_favs { get; set; }
+        public virtual DbSet<cf_static_report_data> cf_static_report_data { get; set; }
+        public virtual DbSet<cf_usergroups_in_role> cf_usergroups_in_role { get; set; }
+        public virtual DbSet<cf_users_in_role> cf_users_in_role { get; set; }
+        public virtual DbSet<workflow_server> workflow_server { get; set; }
+        public virtual DbSet<cf_volumes> cf_volumes { get; set; }
+        public virtual DbSet<cf_volume_security> cf_volume_security { get; set; }
+        public virtual DbSet<cf_volume_migration> cf_volume_migration { get; set; }
+        public virtual DbSet<cf_bp_step_workflow_mapping> cf_bp_step_workflow_mapping { get; set; }
+        public virtual DbSet<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
+        public virtual DbSet<task_reminder_timers> task_reminder_timers { get; set; }
+        public virtual DbSet<cf_forms_updated_info> cf_forms_updated_info { get; set; }
+        public virtual DbSet<submission_recovery> submission_recovery { get; set; }
+        public virtual DbSet<modern_form_image_mapping> modern_form_image_mapping { get; set; }
+        public virtual DbSet<worker_instance_data> worker_instance_data { get; set; }
+        public virtual DbSet<main_instance_data> main_instance_data { get; set; }
+        public virtual DbSet<main_instance_variable_data> main_instance_variable_data { get; set; }
+        public virtual DbSet<modern_theme_image_mapping> modern_theme_image_mapping { get; set; }
+        public virtual DbSet<draft_lockout_data> draft_lockout_data { get; set; }
+        public virtual DbSet<cf_external_database_security> cf_external_database_security { get; set; }
+        public virtual DbSet<wfcallback_recovery> wfcallback_recovery { get; set; }
+        public virtual DbSet<email_approval_to_resume> email_approval_to_resume { get; set; }
+        public virtual DbSet<dashboard_favs> dashboard_favs { get; set; }
+        #endregion
+
+        #region function imports
+        public virtual int AddNewConvergingInfo(Nullable<decimal> bp_instance_id, Nullable<decimal> process_id, Nullable<decimal> step_id, Nullable<decimal> prev_step_id, Nullable<decimal> worker_instance_id, ObjectParameter return_value)
+        {
+            var bp_instance_idParameter = bp_instance_id.HasValue ?
+                new ObjectParameter("bp_instance_id", bp_instance_id) :
+                new ObjectParameter("bp_instance_id", typeof(decimal));
+
+            var process_idParameter = process_id.HasValue ?
+                new ObjectParameter("process_id", process_id) :
+                new ObjectParameter("process_id", typeof(decimal));
+
+            var step_idParameter = step_id.HasValue ?
+                new ObjectParameter("step_id", step_id) :
+                new ObjectParameter("step_id", typeof(decimal));
+
+            var prev_step_idParameter = prev_step_id.HasValue ?
+                new ObjectParameter("prev_step_id", prev_step_id) :
+                new ObjectParameter("prev_step_id", typeof(decimal));
+
+            var worker_instance_idParameter = worker_instance_id.HasValue ?
+                new ObjectParameter("worker_instance_id", worker_instance_id) :
+                new ObjectParameter("worker_instance_id", typeof(decimal));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("AddNewConvergingInfo", bp_instance_idParameter, process_idParameter, step_idParameter, prev_step_idParameter, worker_instance_idParameter, return_value);
+        }
+
+        public virtual int CheckToResetConvergingInfo(Nullable<decimal> bp_instance_id, Nullable<decimal> process_id, Nullable<decimal> step_id, Nullable<decimal> total_branch_count, ObjectParameter return_value)
+        {
+            var bp_instance_idParameter = bp_instance_id.HasValue ?
+                new ObjectParameter("bp_instance_id", bp_instance_id) :
+                new ObjectParameter("bp_instance_id", typeof(decimal));
+
+            var process_idParameter = process_id.HasValue ?
+                new ObjectParameter("process_id", process_id) :
+                new ObjectParameter("process_id", typeof(decimal));
+
+            var step_idParameter = step_id.HasValue ?
+                new ObjectParameter("step_id", step_id) :
+                new ObjectParameter("step_id", typeof(decimal));
+
+            var total_branch_countParameter = total_branch_count.HasValue ?
+                new ObjectParameter("total_branch_count", total_branch_count) :
+                new ObjectParameter("total_branch_count", typeof(decimal));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("CheckToResetConvergingInfo", bp_instance_idParameter, process_idParameter, step_idParameter, total_branch_countParameter, return_value);
+        }
+
+        public virtual int FixMilestoneDuplicate(Nullable<int> process_id)
+        {
+            var process_idParameter = process_id.HasValue ?
+                new ObjectParameter("process_id", process_id) :
+                new ObjectParameter("process_id", typeof(int));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("FixMilestoneDuplicate", process_idParameter);
+        }
+
+        public virtual int GetCycleTimeOverduePrediction(Nullable<int> bp_id, Nullable<int> process_id, Nullable<int> step_id, Nullable<int> user_id, Nullable<int> hours_till_due, Nullable<int> hours_till_due_excluding_weekends, Nullable<int> history_id)
+        {
+            var bp_idParameter = bp_id.HasValue ?
+                new ObjectParameter("bp_id", bp_id) :
+                new ObjectParameter("bp_id", typeof(int));
+
+            var process_idParameter = process_id.HasValue ?
+                new ObjectParameter("process_id", process_id) :
+                new ObjectParameter("process_id", typeof(int));
+
+            var step_idParameter = step_id.HasValue ?
+                new ObjectParameter("step_id", step_id) :
+                new ObjectParameter("step_id", typeof(int));
+
+            var user_idParameter = user_id.HasValue ?
+                new ObjectParameter("user_id", user_id) :
+                new ObjectParameter("user_id", typeof(int));
+
+            var hours_till_dueParameter = hours_till_due.HasValue ?
+                new ObjectParameter("hours_till_due", hours_till_due) :
+                new ObjectParameter("hours_till_due", typeof(int));
+
+            var hours_till_due_excluding_weekendsParameter = hours_till_due_excluding_weekends.HasValue ?
+                new ObjectParameter("hours_till_due_excluding_weekends", hours_till_due_excluding_weekends) :
+                new ObjectParameter("hours_till_due_excluding_weekends", typeof(int));
+
+            var history_idParameter = history_id.HasValue ?
+                new ObjectParameter("history_id", history_id) :
+                new ObjectParameter("history_id", typeof(int));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("GetCycleTimeOverduePrediction", bp_idParameter, process_idParameter, step_idParameter, user_idParameter, hours_till_dueParameter, hours_till_due_excluding_weekendsParameter, history_idParameter);
+        }
+
+        public virtual int Forms_UpdateTaskForm(Nullable<int> processId, Nullable<int> stepId, Nullable<int> oldFormId, Nullable<int> newFormId, string newFormName)
+        {
+            var processIdParameter = processId.HasValue ?
+                new ObjectParameter("processId", processId) :
+                new ObjectParameter("processId", typeof(int));
+
+            var stepIdParameter = stepId.HasValue ?
+                new ObjectParameter("stepId", stepId) :
+                new ObjectParameter("stepId", typeof(int));
+
+            var oldFormIdParameter = oldFormId.HasValue ?
+                new ObjectParameter("oldFormId", oldFormId) :
+                new ObjectParameter("oldFormId", typeof(int));
+
+            var newFormIdParameter = newFormId.HasValue ?
+                new ObjectParameter("newFormId", newFormId) :
+                new ObjectParameter("newFormId", typeof(int));
+
+            var newFormNameParameter = newFormName != null ?
+                new ObjectParameter("newFormName", newFormName) :
+                new ObjectParameter("newFormName", typeof(string));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("Forms_UpdateTaskForm", processIdParameter, stepIdParameter, oldFormIdParameter, newFormIdParameter, newFormNameParameter);
+        }
+
+        public virtual int Forms_UpdateSubmissionForm(Nullable<int> oldFormId, Nullable<int> newFormId)
+        {
+            var oldFormIdParameter = oldFormId.HasValue ?
+                new ObjectParameter("oldFormId", oldFormId) :
+                new ObjectParameter("oldFormId", typeof(int));
+
+            var newFormIdParameter = newFormId.HasValue ?
+                new ObjectParameter("newFormId", newFormId) :
+                new ObjectParameter("newFormId", typeof(int));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("Forms_UpdateSubmissionForm", oldFormIdParameter, newFormIdParameter);
+        }
+        #endregion
+
+        DbEntityEntry IFormsEntities.Entry(object entity)
+        {
+            return this.Entry(entity);
+        }
+
+        DbEntityEntry<TEntity> IFormsEntities.Entry<TEntity>(TEntity entity)
+        {
+            return this.Entry(entity);
+        }
+
+        Database IFormsEntities.Database
+        {
+            get { return this.Database; }
+        }
+    }
+}

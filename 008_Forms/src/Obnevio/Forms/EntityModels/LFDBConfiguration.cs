@@ -1,0 +1,93 @@
+using System;
+using System.Configuration;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+
+namespace Obnevio.Forms.EntityModels
+{
+    internal class LFDBConfiguration : DbConfiguration
+    {
+        private static bool? TurnOffCommitFailureFeature = null;
+        private static int? MaxRetryCount = null;
+        private static object TurnOffCommitFailureFeatureLock = new object();
+        private static object MaxRetryCountLock = new object();
+        private const int DEFAULT_MAX_RETRY_COUNT = 5;
+        public LFDBConfiguration()
+        {
+            this.CheckTurnOffCommitFailureFeature();
+            this.CheckMaxRetryCount();
+
+            if (TurnOffCommitFailureFeature == true)
+            {
+                SetExecutionStrategy(
+                    "System.Data.SqlClient", () =>
+                       EntityModelHelper.SuspendExecutionStrategy
+                       ? (IDbExecutionStrategy)new DefaultExecutionStrategy()
+                       : new RetryExecutionStrategy(MaxRetryCount.HasValue? MaxRetryCount.Value: DEFAULT_MAX_RETRY_COUNT));
+            }
+            else
+            {
+                SetExecutionStrategy(
+                    "System.Data.SqlClient", () =>
+                       EntityModelHelper.SuspendExecutionStrategy
+                       ? (IDbExecutionStrategy)new DefaultExecutionStrategy()
+                       : new SqlAzureRetryExecutionStrategy(MaxRetryCount.HasValue? MaxRetryCount.Value : DEFAULT_MAX_RETRY_COUNT));
+                SetTransactionHandler("System.Data.SqlClient", () => new CommitFailureHandler());
+            }
+        }
+        private void CheckTurnOffCommitFailureFeature()
+        {
+            try
+            {
+                if (TurnOffCommitFailureFeature.HasValue == false)
+                {
+                    lock (TurnOffCommitFailureFeatureLock)
+                    {
+                        bool turnOffCommitFailureFeature = false;
+
+                        if (TurnOffCommitFailureFeature.HasValue == false)
+                        {
+                            bool.TryParse(ConfigurationManager.AppSettings.Get("TurnOffCommitFailureFeature"), out turnOffCommitFailureFeature);
+                        }
+
+                        TurnOffCommitFailureFeature = turnOffCommitFailureFeature;
+
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                TurnOffCommitFailureFeature = true;
+            }
+        }
+
+        private void CheckMaxRetryCount()
+        {
+            try
+            {
+                if (MaxRetryCount.HasValue == false)
+                {
+                    lock (MaxRetryCountLock)
+                    {
+                        if (MaxRetryCount.HasValue == false)
+                        {
+                            int maxRetryCount;
+                            if (int.TryParse(ConfigurationManager.AppSettings.Get("SQLServerMaxRetryCount"), out maxRetryCount))
+                            {
+                                MaxRetryCount = maxRetryCount;
+                            }
+                            else
+                            {
+                                MaxRetryCount = DEFAULT_MAX_RETRY_COUNT;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                MaxRetryCount = DEFAULT_MAX_RETRY_COUNT;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Obnevio.Forms.Persistence;
+using Obnevio.Forms.Service;
+
+namespace Obnevio.Forms.Export
+{
+    sealed class FormExportServiceContext : ServiceContext
+    {
+        public FormExportServiceContext() 
+        {}
+    }
+}

@@ -1,0 +1,7 @@
+namespace FormsConfig.Controllers
+{
+    internal class ResponseData
+    {
+        public string Data;
+    }
+}

@@ -1,0 +1,19 @@
+namespace Obnevio.Forms.DataObjects
+{
+    public enum ExportDataType
+    {
+        Instances = 0,
+        SummarizeReport = 1,
+        Tasks = 2,
+        StaticReport        = 3,
+    }
+
+    public enum ExportModeType
+    {
+        Default          = 0,
+        Drilldown        = 1,
+        CombinedDashboard= 2,
+        Reports          = 3,
+        SummarizeDrilldown   = 4,
+    }
+}

@@ -1,0 +1,6 @@
+namespace FormsModel.AutoTriggerModels.ErrorAutoTrigger
+{
+    public abstract class ErrorContext : TriggerContextBase
+    {
+    }
+}

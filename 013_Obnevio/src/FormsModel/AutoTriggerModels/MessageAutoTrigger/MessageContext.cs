@@ -1,0 +1,6 @@
+namespace FormsModel.AutoTriggerModels.MessageAutoTrigger
+{
+    public abstract class MessageContext : TriggerContextBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace FormsModel.SharedContracts.Base
+{
+    public interface ISelfManagedService
+    {
+        void ServiceStart(object[] args);
+        void ServiceStop();
+    }
+}

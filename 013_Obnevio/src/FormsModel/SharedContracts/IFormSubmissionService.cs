@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace FormsModel.SharedContracts
+{
+    [ServiceContract]
+    public interface IFormSubmissionService
+    {
+        [OperationContract]
+        string SubmitForm(int value);
+    }
+}

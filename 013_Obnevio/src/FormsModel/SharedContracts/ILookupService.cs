@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace FormsModel.SharedContracts
+{
+    [ServiceContract]
+    public interface ILookupService
+    {
+        [OperationContract]
+        string LookupData(int value);
+    }
+}

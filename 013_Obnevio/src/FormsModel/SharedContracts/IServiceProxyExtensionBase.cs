@@ -1,0 +1,9 @@
+using FormsModel.SharedContracts.Base;
+
+namespace FormsModel.SharedContracts
+{
+    public interface IServiceProxyExtensionBase
+    {
+        IAutoTriggerServiceProxy GetIAutoTriggerServiceProxy();
+    }
+}

@@ -1,0 +1,8 @@
+namespace FormsModel.SharedContracts
+{
+    public enum WCFServiceStatus
+    {
+        Stopped,
+        Running
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Obnevio.Forms.Api.DataContract.Server;
+using Obnevio.Forms.Configuration;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Api.Logging;
+
+namespace Obnevio.Forms.Api.DataContract.ProcessImport
+{
+	[KnownType(typeof(WorkflowSetting))]
+	[CollectionDataContract(Name = "workflowSetting", ItemName = "workflowSetting", Namespace = "")]
+	public class WorkflowSettingList : List<WorkflowSetting>
+	{
+	}
+
+	[DataContract(Name = "workflowSetting", Namespace = "")]
+	public class WorkflowSetting : BaseModel
+	{
+		[DataMember(Name = "IsAllWFMatched")]
+		public bool IsAllWFMatched { get; set; }
+
+		[DataMember(Name = "ServerName")]
+		public string ServerName { get; set; }
+
+		[DataMember(Name = "NewServerName")]
+		public string NewServerName { get; set; }
+
+		[DataMember(Name = "WorkflowDic")]
+		public Dictionary<string, WorkflowInfo> WorkflowDic { get; set; }
+	}
+
+	[DataContract(Name = "WorkflowInfo", Namespace = "")]
+	public class WorkflowInfo : BaseModel
+	{
+		[DataMember(Name = "NewWorkflow")]
+		public string NewWorkflow { get; set; }
+
+		[DataMember(Name = "IsMatched")]
+		public bool IsMatched { get; set; }
+
+		[DataMember(Name = "WorkflowTaskInfo")]
+		public List<WorkflowTaskInfo> WorkflowTaskInfo { get; set; }
+	}
+
+    [DataContract(Name = "WorkflowTaskInfo", Namespace = "")]
+    public class WorkflowTaskInfo : BaseModel
+    {
+        public string Url { get; set; }
+
+        public string TaskId { get; set; }
+
+        public string TaskNames { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Obnevio.Forms.Api.DataContract
+{
+    public enum ReportAction
+    {
+        KeepTarget,
+        OverrideByUpload
+    }
+}

@@ -1,0 +1,9 @@
+namespace Obnevio.Forms.Api.DataContract.Repository
+{
+    public enum LfProfileParentType
+    {
+        Process,
+        ScheduledReport,
+        StaticReport
+    }
+}

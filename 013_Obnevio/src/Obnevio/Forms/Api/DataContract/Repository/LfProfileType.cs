@@ -1,0 +1,8 @@
+namespace Obnevio.Forms.Api.DataContract.Repository
+{
+    public enum LfProfileType
+    {
+        Process,
+        Global
+    }
+}

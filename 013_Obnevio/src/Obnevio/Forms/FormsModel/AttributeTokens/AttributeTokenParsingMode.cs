@@ -1,0 +1,11 @@
+namespace Obnevio.Forms.FormsModel.AttributeTokens
+{
+    public enum AttributeTokenParsingMode
+    {
+        FormsField,
+        ProcessNotification,
+        EmailTask,
+        UserTask,
+        ThankYouPage
+    }
+}

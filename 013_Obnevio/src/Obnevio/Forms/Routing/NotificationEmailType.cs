@@ -1,0 +1,8 @@
+namespace Obnevio.Forms.Routing
+{
+    public enum NotificationEmailType
+    {
+        ProcessSuspendedNotification,
+        ProcessTerminatedNotification
+    }
+}

@@ -1,0 +1,7 @@
+namespace Obnevio.Forms.Routing
+{
+    enum RoutingJobType
+    {
+        SetUserTaskPriority = 0
+    }
+}

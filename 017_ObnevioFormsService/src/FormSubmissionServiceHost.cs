@@ -1,0 +1,25 @@
+using System.ServiceModel;
+using System.ServiceProcess;
+
+using Obnevio.Forms.Service.Common;
+
+namespace Obnevio.Forms.Service
+{
+    /// <summary>
+    /// FormSubmission host.
+    /// </summary>
+    sealed class FormSubmissionServiceHost : FormsServiceHostBase
+    {
+        private void CreateFormGenerationService()
+        {
+        }
+
+        /// <summary>
+        /// Called when the service starts.
+        /// </summary>
+        public override bool StartService()
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using Obnevio.Forms.CommonUtils;
+using System.ServiceModel;
+using System.Threading;
+
+namespace Obnevio.Forms.Service
+{
+    internal abstract class FormsServiceHostBase
+    {
+        protected ServiceHost servicehost;
+        protected Thread thread;
+
+        public abstract bool StartService();
+
+        public ServiceHost CreateServiceHost(Type serviceType)
+        {
+            return new ServiceHost(serviceType);
+        }
+
+        public virtual bool StopService()
+        {
+            CommonHelper.IgnoreExceptions(new Action(() =>
+            {
+                if (servicehost != null)
+                {
+                    servicehost.Close();
+                    servicehost = null;
+                }
+            }));
+            // Wait for the thread to be terminated
+            CommonHelper.IgnoreExceptions(new Action(() =>
+            {
+                if (thread != null)
+                {
+                    thread.Join();
+                    thread = null;
+                }
+            }));
+            return true;
+        }
+    }
+}

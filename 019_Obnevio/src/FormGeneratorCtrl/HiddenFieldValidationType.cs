@@ -1,0 +1,9 @@
+namespace FormGeneratorCtrl
+{
+	public enum HiddenFieldValidationType : short
+	{
+		Ignore,
+		NoValidation,
+		Validation
+	}
+}

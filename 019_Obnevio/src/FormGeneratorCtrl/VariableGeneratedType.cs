@@ -1,0 +1,9 @@
+namespace FormGeneratorCtrl
+{
+	public enum VariableGeneratedType
+	{
+		NotGenerated,
+		GeneratedBasedOnUniqueName,
+		GenerateBasedOnSuffix
+	}
+}

@@ -1,0 +1,23 @@
+using Obnevio.Forms.EntityModels.Enums;
+using Obnevio.Forms.EntityModels.QueryObjects;
+using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
+using Obnevio.Forms.SharedServices.QueryServices.QueryParameters.Impl;
+using Newtonsoft.Json;
+using Obnevio.Repository.ApiClient.Cloud.Filters;
+using Forms.Serialization.Converters;
+using Obnevio.Forms.EntityModels.DataModels;
+
+
+namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
+{
+    public interface IFormQueryParameters : IApiQueryParameters
+    {
+        FormListingMode FormPopulationMode { get; }
+        IFieldQueryParameters FieldQueryParameters { get; set; }
+        IFieldRuleQueryParameters FieldRuleQueryParameters { get; set; }
+        IAttributeQueryParameters AttributeQueryParameters { get; set; }
+        ILookupRuleQueryParameters LookupRuleQueryParameters { get; set; }
+        IThemeQueryParameters ThemeQueryParameters { get; set; }
+        FormPreLoadingComponents PreLoadingComponents { get; }
+    }
+}

@@ -1,0 +1,24 @@
+using Obnevio.Forms.EntityModels.Enums;
+using Obnevio.Forms.EntityModels.QueryObjects;
+using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
+using Obnevio.Forms.SharedServices.QueryServices.QueryParameters.Impl;
+using Newtonsoft.Json;
+using Obnevio.Repository.ApiClient.Cloud.Filters;
+using Forms.Serialization.Converters;
+using Obnevio.Forms.EntityModels.DataModels;
+
+
+namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
+{
+    public interface IProcessQueryParameters : IApiQueryParameters
+    {
+        ProcessListingMode ProcessPopulationMode { get; }
+        IAttributeQueryParameters AttributeQueryParameters { get; set; }
+        IRoutingObjectQueryParameters RoutingObjectQueryParameters { get; set; }
+        IFormQueryParameters FormQueryParameters { get; set; }
+        IMilestoneQueryParameters MilestoneQueryParameters { get; set; }
+        ISwimmingLaneQueryParameters SwimmingLaneQueryParameters { get; set; }
+        INonExecutableQueryParameters NonExecutableQueryParameters { get; set; }
+        ProcessPreLoadingComponents PreLoadingComponents { get; }
+}
+}
