@@ -1,6 +1,6 @@
 namespace WebCommonCtrls
 {
-    using Microsoft.Diagnostics.Tracing;
+    using System.Diagnostics.Tracing;
 
     public sealed partial class CymeTixLogger : EventSource, IApplicationLogger
     {

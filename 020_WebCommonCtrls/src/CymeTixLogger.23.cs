@@ -1,4 +1,4 @@
-using Microsoft.Diagnostics.Tracing;
+using System.Diagnostics.Tracing;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Microsoft.Diagnostics.Tracing;
+using System.Diagnostics.Tracing;
 
 //nug: Microsoft.Diagnostics.Tracing.EventSource
 

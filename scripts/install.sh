@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Installs what the builds and runs need from Debian's packages. Idempotent; quiet when all is there.
+set -euo pipefail
+PKGS=(mono-complete mono-xsp4 libmono-system-web-mvc3.0-cil mono-fastcgi-server4 nginx-light xvfb xauth mariadb-server)
+missing=()
+for p in "${PKGS[@]}"; do
+  dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "install ok installed" || missing+=("$p")
+done
+if [ ${#missing[@]} -gt 0 ]; then
+  echo "installing: ${missing[*]}"
+  export DEBIAN_FRONTEND=noninteractive
+  apt-get update -qq >/dev/null
+  apt-get install -y -qq --no-install-recommends "${missing[@]}" >/dev/null
+fi
