@@ -2,7 +2,7 @@ using System.Diagnostics.Tracing;
 
 namespace WebCommonCtrls
 {
-    public sealed partial class CymeTixLogger : EventSource, Utility.IApplicationLogger
+    public sealed partial class CymeTixLogger : EventSource, IApplicationLogger
     {
         [Event(10346, Message = "{0}", Level = EventLevel.Error, Channel = EventChannel.Admin)]
         public void InvalidSecretAuthenticationKeyErrorAdmin(string message) { WriteEvent(10346, message); }

@@ -51,6 +51,7 @@ namespace WebCommonCtrls
 		/// </summary>
 		/// <param name="detachLogger"></param>
 		/// <param name="minimumPolicy"></param>
+		[NonEvent]
 		public void Dispatch(bool detachLogger,
 						LogPolicy minimumPolicy)
 		{

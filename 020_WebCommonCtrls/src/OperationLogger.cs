@@ -81,6 +81,16 @@ namespace WebCommonCtrls
             : this(new InternalStringWriter(maxLogSize), true, name, Guid.Empty)
         {
         }
+        /// <summary>
+        /// A logger that records only entries at or below the threshold; None records nothing.
+        /// </summary>
+        public OperationLogger(string name, LogPolicy threshold)
+            : this(null, true, name, Guid.Empty)
+        {
+            Threshold = threshold;
+        }
+
+        public LogPolicy Threshold { get; set; } = LogPolicy.Trace;
 
         [SuppressMessage("Microsoft.Performance", "CA1806:DoNotIgnoreMethodResults", MessageId = "System.Boolean.TryParse(System.String,System.Boolean@)")]
         public OperationLogger(TextWriter writer, bool closeLoggerOnDispose, string name, Guid operationId)
@@ -549,6 +559,10 @@ namespace WebCommonCtrls
         {
             // Records the level first, then writes the exception subject to the per-level cap; the
             // method always returns true.
+            if (policy > Threshold)
+            {
+                return true;
+            }
             SetLogLevel(policy);
             WriteError(error, policy);
 
@@ -557,6 +571,10 @@ namespace WebCommonCtrls
 
         public bool HandleTraceEvent(TraceEvent traceEvent)
         {
+            if (LogPolicy.Trace > Threshold)
+            {
+                return true;
+            }
             this.SetLogLevel(LogPolicy.Trace);
             // Trace events go straight to the writer without the per-level cap check.
             WriteNotice(LogPolicy.Trace, traceEvent.CreateLogMessage());
@@ -565,6 +583,10 @@ namespace WebCommonCtrls
 
         public void Log(string message, LogPolicy policy, params object[] formatArgs)
         {
+            if (policy > Threshold)
+            {
+                return;
+            }
             SetLogLevel(policy);
 
             message = FormatMessage(message, formatArgs);

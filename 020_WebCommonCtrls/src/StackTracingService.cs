@@ -35,5 +35,15 @@ namespace WebCommonCtrls
 
             return trace.ToString(0, length);
         }
+
+        /// <summary>
+        /// The same trace, HTML-encoded with a line break tag at each line end, for an e-mail body.
+        /// </summary>
+        public string GenerateTraceForEmail(
+            Exception exception)
+        {
+            string trace = System.Web.HttpUtility.HtmlEncode(this.GenerateTrace(exception));
+            return trace.Replace(Environment.NewLine, "<br>" + Environment.NewLine);
+        }
     }
 }

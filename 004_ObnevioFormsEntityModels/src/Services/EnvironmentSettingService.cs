@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels.Services
 {
     public class EnvironmentSettingService
     {
-        public static WebCommonCtrls.LogPolicy LogPolicyThreshold { get; private set; } = WebCommonCtrls.LogPolicy.ERROR;
+        public static WebCommonCtrls.LogPolicy LogPolicyThreshold { get; private set; } = WebCommonCtrls.LogPolicy.GeneralError;
         public static bool DatabaseQueryLoggingEnabled { get; private set; } = false;
         public static int DatabaseQueryLoggingThreshold { get; private set; }
         public static bool ShouldLogDatabaseQuery { get; private set; } = false;
@@ -23,14 +23,14 @@ namespace Obnevio.Forms.EntityModels.Services
 
         public static void UpdateLoggingSettings(IOptionRepository optionRepository)
         {
-            LogPolicyThreshold = LogPolicy.NONE;
+            LogPolicyThreshold = LogPolicy.None;
             CommonUtility.IgnoreExceptions(() =>
             {
                 LogPolicyThreshold = optionRepository.GetLogPolicyThreshold();
                 DatabaseQueryLoggingEnabled = optionRepository.GetDatabaseQueryLoggingEnabled();
                 DatabaseQueryLoggingThreshold = optionRepository.GetDatabaseQueryLoggingThreshold();
 
-                ShouldLogDatabaseQuery = (LogPolicyThreshold == LogPolicy.DEBUG || LogPolicyThreshold == LogPolicy.INSANE) && DatabaseQueryLoggingEnabled;
+                ShouldLogDatabaseQuery = (LogPolicyThreshold == LogPolicy.Debug || LogPolicyThreshold == LogPolicy.Trace) && DatabaseQueryLoggingEnabled;
             });
         }
     }

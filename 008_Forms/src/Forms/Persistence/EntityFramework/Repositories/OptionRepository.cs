@@ -214,7 +214,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public LogPolicy GetLogPolicyThreshold()
         {
-            LogPolicy policyLevel = LogPolicy.Error;
+            LogPolicy policyLevel = LogPolicy.GeneralError;
             if (!Enum.TryParse(this.GetFormsOptions(OptionKeys.LogPolicyThreshold), out policyLevel))
             {
                 policyLevel = LogPolicy.Debug;

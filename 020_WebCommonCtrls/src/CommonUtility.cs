@@ -1,0 +1,45 @@
+using System;
+
+namespace WebCommonCtrls
+{
+    public static class CommonUtility
+    {
+        /// <summary>
+        /// Runs the action and swallows any exception it throws.
+        /// </summary>
+        public static void IgnoreExceptions(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Runs the action, trying again up to retryTimes times when it throws. Returns true when a
+        /// try succeeds; otherwise false, with the last error's message in errorMessage.
+        /// </summary>
+        public static bool Execute(Action action, int retryTimes, ref string errorMessage)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    action();
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    errorMessage = ex.Message;
+                    if (attempt >= retryTimes)
+                    {
+                        return false;
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebCommonCtrls
+{
+    public enum FormsAuthType
+    {
+        Forms,
+        Windows,
+        Obnevio
+    }
+}

@@ -1,0 +1,8 @@
+namespace WebCommonCtrls
+{
+    public enum FormsTraceEventCode
+    {
+        MethodEnter = 1,
+        MethodExit = 2
+    }
+}
