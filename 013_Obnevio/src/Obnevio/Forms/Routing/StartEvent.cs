@@ -284,7 +284,7 @@ namespace Obnevio.Forms.Routing
                         if (paymentGatewayType == PaymentGateway.Braintree)
                         {
                             transactionStatus = (short)PaymentTransactionStatus.Norecord;
-                            PayPalBraintreeGateway.SetPayPalBraintreeGateway(routingContext.paymentParams.IsSandbox, payment_gateway.merchant_id, payment_gateway.public_key, LFEncryptionProvider.Decrypt(payment_gateway.private_key));
+                            PayPalBrainTreeGateway.SetPayPalBrainTreeGateway(routingContext.paymentParams.IsSandbox, payment_gateway.merchant_id, payment_gateway.public_key, LFEncryptionProvider.Decrypt(payment_gateway.private_key));
                         }
                         else if (paymentGatewayType == PaymentGateway.AuthorizeDotNet)
                         {
@@ -295,7 +295,7 @@ namespace Obnevio.Forms.Routing
                         try
                         {
                             transactionId = paymentGatewayType == PaymentGateway.Braintree ?
-                                PayPalBraintreeTransaction.ApplyTransaction(routingContext.paymentParams.Nonce, amount) :
+                                PayPalBrainTreeTransaction.ApplyTransaction(routingContext.paymentParams.Nonce, amount) :
                                 AuthorizeNetTransaction.ApplyTransaction(routingContext.paymentParams.Nonce, routingContext.paymentParams.Descriptor, amount, new AuthorizeNetTransaction.AuthorizeNetPaymentInfo
                                 {
                                     CustomerId = routingContext.paymentParams.BillingInfo.CustomerId,

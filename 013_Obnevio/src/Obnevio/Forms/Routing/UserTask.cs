@@ -1376,7 +1376,7 @@ namespace Obnevio.Forms.Routing
                     if (PaymentGateway == PaymentGateway.PayPalBraintree)
                     {
                         transactionStatus = (short)EntityModels.BraintreeStatusForTransaction.submitted_for_settlement;
-                        PayPalBraintreeGateway.SetPayPalBraintreeGateway(routingContext.paymentParams.IsSandbox, paymentGatewayRecord.merchant_id, paymentGatewayRecord.public_key, LFEncryptionProvider.Decrypt(paymentGatewayRecord.private_key));
+                        PayPalBrainTreeGateway.SetPayPalBrainTreeGateway(routingContext.paymentParams.IsSandbox, paymentGatewayRecord.merchant_id, paymentGatewayRecord.public_key, LFEncryptionProvider.Decrypt(paymentGatewayRecord.private_key));
                     }
                     else if (PaymentGateway == PaymentGateway.AuthorizeDotNet)
                     {
@@ -1387,7 +1387,7 @@ namespace Obnevio.Forms.Routing
 
                     try
                     {
-                        transactionID = (PaymentGateway == PaymentGateway.PayPalBraintree) ? PayPalBraintreeTransaction.ApplyTransaction(routingContext.paymentParams.Nonce,amountInDollars) : AuthorizeNetTransaction.ApplyTransaction(routingContext.paymentParams.Nonce, routingContext.paymentParams.Descriptor, amountInDollars, new AuthorizeNetTransaction.AuthorizeNetPaymentInfo() {
+                        transactionID = (PaymentGateway == PaymentGateway.PayPalBraintree) ? PayPalBrainTreeTransaction.ApplyTransaction(routingContext.paymentParams.Nonce,amountInDollars) : AuthorizeNetTransaction.ApplyTransaction(routingContext.paymentParams.Nonce, routingContext.paymentParams.Descriptor, amountInDollars, new AuthorizeNetTransaction.AuthorizeNetPaymentInfo() {
                             FirstName = routingContext.paymentParams.BillingInfo.FirstName,
                             LastName = routingContext.paymentParams.BillingInfo.LastName,
                             Company = routingContext.paymentParams.BillingInfo.Company,
