@@ -1,4 +1,4 @@
-namespace Obnevio.Forms.DataObjects
+namespace Obnevio.Forms.CommonUtils.SharedDataContract
 {
     public enum ExportDataType
     {
@@ -6,6 +6,10 @@ namespace Obnevio.Forms.DataObjects
         SummarizeReport = 1,
         Tasks = 2,
         StaticReport        = 3,
+        AllRows = 4,
+        InProcessForms = Instances,
+        AnalyzedReport = SummarizeReport,
+        MyTasks = Tasks,
     }
 
     public enum ExportModeType

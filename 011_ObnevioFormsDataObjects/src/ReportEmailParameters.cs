@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ComponentModel;
+using Obnevio.Forms.DataObjects;
 
-namespace Obnevio.Forms.DataObjects
+namespace Obnevio.Forms.CommonUtils.SharedDataContract
 {
     [DataContract(Name = "reportEmailParameters", Namespace = "")]
     public class ReportEmailParameters

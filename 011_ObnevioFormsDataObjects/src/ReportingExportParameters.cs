@@ -1,7 +1,8 @@
 using System;
 using System.Runtime.Serialization;
+using Obnevio.Forms.DataObjects;
 
-namespace Obnevio.Forms.DataObjects
+namespace Obnevio.Forms.CommonUtils.SharedDataContract
 {
     [DataContract]
     public class ReportingExportParameters
@@ -58,5 +59,9 @@ namespace Obnevio.Forms.DataObjects
         public bool WithStar { get; set; }
         [DataMember]
         public bool ShowDataMarker { get; set; }
+        [DataMember]
+        public ObnevioIdentity CurrentUser { get; set; }
+        [DataMember]
+        public string RetrievalMode { get; set; }
     }
 }

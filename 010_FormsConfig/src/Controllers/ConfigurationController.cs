@@ -7,7 +7,7 @@ using FormsConfig.Infrastructure;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.CommonUtils.LicenseFeatures;
+using static Obnevio.Forms.CommonUtils.LicenseFeatures;
 using Obnevio.Forms.CommonUtils.Microsoft365OAuth2;
 using Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.CommonUtils.Util;

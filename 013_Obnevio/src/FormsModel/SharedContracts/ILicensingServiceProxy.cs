@@ -1,4 +1,4 @@
-using Obnevio.Forms.CommonUtils.LicenseFeatures;
+using static Obnevio.Forms.CommonUtils.LicenseFeatures;
 using System.Collections.Generic;
 
 namespace FormsModel.SharedContracts

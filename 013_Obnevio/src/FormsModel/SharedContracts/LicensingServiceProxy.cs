@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.CommonUtils.LicenseFeatures;
+using static Obnevio.Forms.CommonUtils.LicenseFeatures;
 using Obnevio.Forms.CommonUtils.Logs;
 
 namespace FormsModel.SharedContracts

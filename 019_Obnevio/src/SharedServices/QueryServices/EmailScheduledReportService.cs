@@ -2,7 +2,7 @@ using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.CommonUtils.LicenseFeatures;
+using static Obnevio.Forms.CommonUtils.LicenseFeatures;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;

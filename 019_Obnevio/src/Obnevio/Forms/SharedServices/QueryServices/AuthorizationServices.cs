@@ -1,6 +1,6 @@
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.CommonUtils.LicenseFeatures;
+using static Obnevio.Forms.CommonUtils.LicenseFeatures;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Services;
 using Obnevio.Forms.SharedServices.DataContracts;
