@@ -1,4 +1,3 @@
-using FormsCommonUtils;
 using FormsModel.DomainServices;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;

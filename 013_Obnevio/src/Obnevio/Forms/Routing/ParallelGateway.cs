@@ -1,4 +1,4 @@
-using FormsCommonUtils;
+using Obnevio.Forms.CommonUtils;
 using FormsModel.RoutingModels;
 using FormsModel.RoutingModels.FlowObjects;
 using Obnevio.Forms.EntityModels;

@@ -9,6 +9,7 @@ using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
+using SaveToObnevio = Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.Api.DataContract.Repository;
 using Obnevio.Forms.Api.DataContract.RepositoryAPI;
