@@ -157,7 +157,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 					dsp = new Obnevio.LicenseManager.LMO.LicenseManagerService.DirectorySearchParameters();
 					dsp.PropertiesToLoad = (this.PropertiesToLoad == null ? null : this.PropertiesToLoad.ToArray());
 					dsp.RootObjectID = c.ID;
-					dsp.RootObjectType = (int)(DirectoryObjectType.Container);
+					dsp.RootObjectType = (int)(DirectorySearchRootObjectType.kContainer);
 					dsp.SearchFilter = this.Filter;
 					dsp.SearchScope = (int)(this.SearchScope);
 					dsp.SearchType = (int)(DirectorySearchType.SearchForFirstItem);
@@ -187,7 +187,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 					dsp = new Obnevio.LicenseManager.LMO.LicenseManagerService.DirectorySearchParameters();
 					dsp.PropertiesToLoad = (this.PropertiesToLoad == null ? null : this.PropertiesToLoad.ToArray());
 					dsp.RootObjectID = trustee.ID;
-					dsp.RootObjectType = (int)(DirectoryObjectType.Trustee);
+					dsp.RootObjectType = (int)(DirectorySearchRootObjectType.kTrustee);
 					dsp.SearchFilter = this.Filter;
 					dsp.SearchScope = (int)(this.SearchScope);
 					dsp.SearchType = (int)(DirectorySearchType.SearchForFirstItem);
@@ -217,7 +217,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 					dsp = new Obnevio.LicenseManager.LMO.LicenseManagerService.DirectorySearchParameters();
 					dsp.PropertiesToLoad = (this.PropertiesToLoad == null ? null : this.PropertiesToLoad.ToArray());
 					dsp.RootObjectID = device.ID;
-					dsp.RootObjectType = (int)(DirectoryObjectType.Device);
+					dsp.RootObjectType = (int)(DirectorySearchRootObjectType.kDevice);
 					dsp.SearchFilter = this.Filter;
 					dsp.SearchScope = (int)(this.SearchScope);
 					dsp.SearchType = (int)(DirectorySearchType.SearchForFirstItem);
@@ -284,7 +284,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 					dsp = new Obnevio.LicenseManager.LMO.LicenseManagerService.DirectorySearchParameters();
 					dsp.PropertiesToLoad = (this.PropertiesToLoad == null ? null : this.PropertiesToLoad.ToArray());
 					dsp.RootObjectID = c.ID;
-					dsp.RootObjectType = (int)(DirectoryObjectType.Container);
+					dsp.RootObjectType = (int)(DirectorySearchRootObjectType.kContainer);
 					dsp.SearchFilter = this.Filter;
 					dsp.SearchScope = (int)(this.SearchScope);
 					dsp.SearchType = (int)(DirectorySearchType.SearchForAllItems);
