@@ -11,30 +11,14 @@ namespace Obnevio.LicenseManager.LMO
     }
 
     /// <summary>
-    /// Bits of a trustee's Flags. The BuiltInProvider bits name the provider that holds the
-    /// trustee; none of them set means Active Directory.
-    /// </summary>
-    public enum UserFlags
-    {
-        UseOwnAudit = 0x1,
-        Protected = 0x2,
-        Disabled = 0x4,
-        ApplicationAccount = 0x8,
-        LdapUser = 0x100,
-        ObnevioUser = 0x200,
-        SamlUser = 0x400,
-        BuiltInProvider = LdapUser | ObnevioUser | SamlUser,
-    }
-
-    /// <summary>
     /// The values of the BuiltInProvider bits of a trustee's Flags.
     /// </summary>
     public enum BuiltInProvider
     {
         ActiveDirectory = 0,
-        AdLds = UserFlags.LdapUser,
-        ObnevioUsers = UserFlags.ObnevioUser,
-        SamlSP = UserFlags.SamlUser,
+        AdLds = LicenseManagerService.UserFlags.LdapUser,
+        ObnevioUsers = LicenseManagerService.UserFlags.ObnevioUser,
+        SamlSP = LicenseManagerService.UserFlags.SamlUser,
     }
 
     /// <summary>

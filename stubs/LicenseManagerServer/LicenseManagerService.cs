@@ -37,7 +37,7 @@ namespace LicenseManagerServer
         {
             var directory = new LicenseDirectory(new LicenseDatabase() { Name = realmName, RealmName = realmName, DBMSType = 0, Flags = 1 });
             m_Databases[realmName] = directory;
-            var user = new User() { Name = userName, ContainerID = 1, Flags = 0x200 };
+            var user = new User() { Name = userName, ContainerID = 1, Flags = (int)UserFlags.ObnevioUser };
             AddUser(directory, user, password);
         }
 
@@ -174,7 +174,7 @@ namespace LicenseManagerServer
             parameters.TryGetValue("Organization", out string organization);
             User user = directory.Users.Values.FirstOrDefault(u => string.Equals(u.Name, name, StringComparison.OrdinalIgnoreCase)
                 && (string.IsNullOrEmpty(organization) || string.Equals(Organization(directory, u.ContainerID), organization, StringComparison.OrdinalIgnoreCase)));
-            if (user == null || (user.Flags & 0x4) != 0 || !directory.Passwords.TryGetValue(user.SIDString, out string stored) || stored != password)
+            if (user == null || (user.Flags & (int)UserFlags.Disabled) != 0 || !directory.Passwords.TryGetValue(user.SIDString, out string stored) || stored != password)
                 throw Fault(AccessDenied, "The user name or password is incorrect.");
             var token = new SessionToken() { ID = Guid.NewGuid(), TrusteeSID = user.SIDString, Expiration = DateTime.UtcNow.AddHours(8) };
             directory.Sessions[token.ID] = user.SIDString;
@@ -184,9 +184,22 @@ namespace LicenseManagerServer
 
         #region Databases
         public LicenseDatabase GetLicenseDatabaseByRealmName(string realmName) => Directory(new LicenseDatabase() { RealmName = realmName }).Record;
-        public LicenseDatabase CreateLicenseDatabase(LicenseDatabase database, string dbmsUser, string dbmsPassword) => throw Fault(NotSupported, "Databases are made from the stand-in's settings.");
-        public LicenseDatabase AttachLicenseDatabase(LicenseDatabase database, string dbmsUser, string dbmsPassword, string[] files) => throw Fault(NotSupported, "Databases are made from the stand-in's settings.");
-        public int DetachLicenseDatabase(SessionToken token, LicenseDatabase database, int flags) => throw Fault(NotSupported, "Databases are made from the stand-in's settings.");
+        public LicenseDatabase CreateLicenseDatabase(LicenseDatabase database, string dbmsUser, string dbmsPassword)
+        {
+            if (m_Databases.ContainsKey(database.RealmName))
+                throw Fault(AlreadyExists, "License database " + database.RealmName + " exists.");
+            // A new database has no master license: bit 0 of Flags is set.
+            database.Flags |= 1;
+            m_Databases[database.RealmName] = new LicenseDirectory(database);
+            return database;
+        }
+        public LicenseDatabase AttachLicenseDatabase(LicenseDatabase database, string dbmsUser, string dbmsPassword, string[] files) => CreateLicenseDatabase(database, dbmsUser, dbmsPassword);
+        public int DetachLicenseDatabase(SessionToken token, LicenseDatabase database, int flags)
+        {
+            Session(token, database);
+            m_Databases.Remove(database.RealmName);
+            return 0;
+        }
         public int ImportLegacyLicenseDatabase(SessionToken token, LicenseDatabase database, byte[] legacyDatabaseData) => throw Refused();
         public void CloseOperation(SessionToken token, Guid opToken) => SessionOnly(token).Listings.Remove(opToken);
         public int AddHostToCluster(SessionToken token, LicenseDatabase database, string fqdn) { Session(token, database).ClusterHosts.Add(fqdn); return 0; }
@@ -415,7 +428,7 @@ namespace LicenseManagerServer
                 var result = new UserImportResult() { Name = (string)element.Attribute("Name") };
                 try
                 {
-                    result.SID = RegisterUser(token, database, new User() { Name = result.Name, ContainerID = 1, Flags = 0x200 }, (string)element.Attribute("Password")).SIDString;
+                    result.SID = RegisterUser(token, database, new User() { Name = result.Name, ContainerID = 1, Flags = (int)UserFlags.ObnevioUser }, (string)element.Attribute("Password")).SIDString;
                 }
                 catch (FaultException e)
                 {

@@ -28,10 +28,14 @@ namespace Obnevio.Forms.Tests
             // The runner (-noappdomain) runs the tests in its own AppDomain, whose configuration
             // is the runner's: point Mono's domain at this assembly's App.config, then drop the
             // configuration Mono has already read.
-            var setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AppDomain.CurrentDomain, null);
-            setup.ConfigurationFile = typeof(LicenseManagerServerFixture).Assembly.Location + ".config";
-            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            configSystem.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(configSystem, null);
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            if (mono)
+            {
+                var setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AppDomain.CurrentDomain, null);
+                setup.ConfigurationFile = typeof(LicenseManagerServerFixture).Assembly.Location + ".config";
+                object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                configSystem.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(configSystem, null);
+            }
             var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
             int port = client.Endpoints.Cast<ChannelEndpointElement>().First(e => e.Name == "LicenseManagerService").Address.Port;
             Host = "127.0.0.1:" + port;
@@ -39,7 +43,6 @@ namespace Obnevio.Forms.Tests
             while (!Directory.Exists(Path.Combine(dir, "stubs")))
                 dir = Path.GetDirectoryName(dir);
             string exe = Path.Combine(dir, "stubs", "LicenseManagerServer", "bin", "Debug", "LicenseManagerServer.exe");
-            bool mono = Type.GetType("Mono.Runtime") != null;
             m_Server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + port)
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true

@@ -1,5 +1,31 @@
 namespace Obnevio.LicenseManager.LMO.LicenseManagerService {
     
+    /// <summary>
+    /// Bits of a trustee's Flags. The BuiltInProvider bits name the provider that holds the
+    /// trustee; none of them set means Active Directory.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.FlagsAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="UserFlags", Namespace="http://schemas.datacontract.org/2004/07/Obnevio.LicenseManager")]
+    public enum UserFlags : int {
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UseOwnAudit = 0x1,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Protected = 0x2,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Disabled = 0x4,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ApplicationAccount = 0x8,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        LdapUser = 0x100,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ObnevioUser = 0x200,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SamlUser = 0x400,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BuiltInProvider = LdapUser | ObnevioUser | SamlUser,
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="LicenseDatabase", Namespace="http://schemas.datacontract.org/2004/07/Obnevio.LicenseManager")]
     public partial class LicenseDatabase {
