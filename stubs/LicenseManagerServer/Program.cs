@@ -1,6 +1,6 @@
 /*
  * Stand-in for the License Manager / directory server that 016 (Obnevio.LicenseManager.LMO)
- * talks to: a console host of LicenseManagerService on 127.0.0.1. The port, the license database
+ * talks to: a console host of LicenseManagerService. The host address and port, the license database
  * and its first user come from App.config (appSettings); a port given as the first argument
  * takes the setting's place. It prints "ready" once it listens and runs until its input closes
  * or it is stopped.
@@ -20,7 +20,7 @@ namespace LicenseManagerServer
             int port = int.Parse(args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"]);
             var service = new LicenseManagerService();
             service.AddDatabase(ConfigurationManager.AppSettings["Database"], ConfigurationManager.AppSettings["UserName"], ConfigurationManager.AppSettings["Password"]);
-            var host = new ServiceHost(service, new Uri("http://127.0.0.1:" + port + "/LicenseManager/"));
+            var host = new ServiceHost(service, new Uri("http://" + ConfigurationManager.AppSettings["Host"] + ":" + port + "/LicenseManager/"));
             // ILicenseManager and ILicenseManager2 share one address; Mono's WCF listens there only
             // when both endpoints hold the same binding instance.
             foreach (ServiceEndpoint endpoint in host.Description.Endpoints)

@@ -14,7 +14,8 @@ namespace Obnevio.Forms.Tests
 {
     /// <summary>
     /// Starts the License Manager stand-in (stubs/LicenseManagerServer) on the port of the client
-    /// endpoint in App.config, and stops it after the tests.
+    /// endpoint in App.config, and stops it after the tests; the client connects to the host and
+    /// port of that endpoint.
     /// </summary>
     public sealed class LicenseManagerServerFixture : IDisposable
     {
@@ -37,13 +38,13 @@ namespace Obnevio.Forms.Tests
                 configSystem.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(configSystem, null);
             }
             var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
-            int port = client.Endpoints.Cast<ChannelEndpointElement>().First(e => e.Name == "LicenseManagerService").Address.Port;
-            Host = "127.0.0.1:" + port;
+            Uri address = client.Endpoints.Cast<ChannelEndpointElement>().First(e => e.Name == "LicenseManagerService").Address;
+            Host = address.Authority;
             string dir = Path.GetDirectoryName(typeof(LicenseManagerServerFixture).Assembly.Location);
             while (!Directory.Exists(Path.Combine(dir, "stubs")))
                 dir = Path.GetDirectoryName(dir);
             string exe = Path.Combine(dir, "stubs", "LicenseManagerServer", "bin", "Debug", "LicenseManagerServer.exe");
-            m_Server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + port)
+            m_Server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + address.Port)
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
             });
