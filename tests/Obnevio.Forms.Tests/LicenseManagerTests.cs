@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.ServiceModel.Configuration;
 using System.Xml;
 using Obnevio.LicenseManager.LMO;
@@ -26,17 +25,7 @@ namespace Obnevio.Forms.Tests
 
         public LicenseManagerServerFixture()
         {
-            // The runner (-noappdomain) runs the tests in its own AppDomain, whose configuration
-            // is the runner's: point Mono's domain at this assembly's App.config, then drop the
-            // configuration Mono has already read.
             bool mono = Type.GetType("Mono.Runtime") != null;
-            if (mono)
-            {
-                var setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AppDomain.CurrentDomain, null);
-                setup.ConfigurationFile = typeof(LicenseManagerServerFixture).Assembly.Location + ".config";
-                object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                configSystem.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(configSystem, null);
-            }
             var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
             Uri address = client.Endpoints.Cast<ChannelEndpointElement>().First(e => e.Name == "LicenseManagerService").Address;
             Host = address.Authority;
