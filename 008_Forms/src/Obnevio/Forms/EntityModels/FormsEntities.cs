@@ -690,6 +690,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual DbSet<wfcallback_recovery> wfcallback_recovery { get; set; }
         public virtual DbSet<email_approval_to_resume> email_approval_to_resume { get; set; }
         public virtual DbSet<dashboard_favs> dashboard_favs { get; set; }
+        public virtual DbSet<submission_extended_data> submission_extended_data { get; set; }
         #endregion
 
         #region function imports

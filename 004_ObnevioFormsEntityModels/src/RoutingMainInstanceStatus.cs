@@ -1,0 +1,28 @@
+/*
+ * Values of RoutingMainInstanceStatus, as the callers name them; where two spellings stand for one state, both are listed.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum RoutingMainInstanceStatus
+    {
+        Unsync = 0,
+        Running = 1,
+        Completed = 2,
+        Terminated = 3,
+        Active = 4,
+        Archived = 5,
+        Canceled = 6,
+        Complete = 7,
+        Discarded = 8,
+        InProgress = 9,
+        RunningWithSuspendedTask = 10,
+        Suspended = 11,
+        TerminateByEndEvent = 12,
+        TerminateByException = 13,
+        TerminateByUser = 14,
+        TerminatedByEndEvent = 15,
+        TerminatedByError = 16
+    }
+}

@@ -1,0 +1,40 @@
+/*
+ * Values of WorkerInstanceToResumeStatus, as the callers name them; where two spellings stand for one state, both are listed.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum WorkerInstanceToResumeStatus
+    {
+        New = 0,
+        Ready = 1,
+        ARCHIVED = 2,
+        Archived = 3,
+        ASSIGNED = 4,
+        Available = 5,
+        Canceled = 6,
+        Claimed = 7,
+        ClaimTask = 8,
+        Complete = 9,
+        COMPLETED = 10,
+        DeletedByAdmin = 11,
+        FINISHED = 12,
+        IgnoredByAdmin = 13,
+        In_Progress = 14,
+        INTERRUPTED = 15,
+        NotResumable = 16,
+        NotResumableOnDeletedInstance = 17,
+        NotResumableOnStoppedInstance = 18,
+        Pending = 19,
+        SKIPPED = 20,
+        Skipped = 21,
+        StartedClaimed = 22,
+        StartedUnclaimed = 23,
+        StartedWaiting = 24,
+        Suspended = 25,
+        Suspended_By_API = 26,
+        Timeout = 27,
+        Waiting = 28
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Values of WorkflowRecoveryType, as the callers name them; where two spellings stand for one state, both are listed.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum WorkflowRecoveryType
+    {
+        WorkflowCallback = 0,
+        WorkflowStartProcess = 1
+    }
+}

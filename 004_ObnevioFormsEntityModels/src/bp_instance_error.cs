@@ -1,0 +1,10 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class bp_instance_error
+    {
+        public DateTime? date { get; set; }
+    }
+}

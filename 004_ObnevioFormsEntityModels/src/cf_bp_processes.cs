@@ -1,0 +1,43 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_bp_processes : IAggregateRoot
+    {
+        public int bp_id { get; set; }
+        public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
+        public virtual ICollection<cf_bp_lfrepo_profiles> cf_bp_lfrepo_profiles { get; set; }
+        public virtual ICollection<cf_bp_main_instances> cf_bp_main_instances { get; set; }
+        public virtual ICollection<cf_bp_milestones> cf_bp_milestones { get; set; }
+        public virtual ICollection<cf_bp_non_executables> cf_bp_non_executables { get; set; }
+        public string cf_bp_processes_parent { get; set; }
+        public string cf_bp_processes_root { get; set; }
+        public virtual ICollection<cf_bp_steps> cf_bp_steps { get; set; }
+        public virtual ICollection<cf_bp_swimming_lanes> cf_bp_swimming_lanes { get; set; }
+        public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
+        public virtual ICollection<cf_bp_transitions> cf_bp_transitions { get; set; }
+        public virtual cf_business_processes cf_business_processes { get; set; }
+        public virtual ICollection<cf_forms> cf_forms { get; set; }
+        public string customized_title { get; set; }
+        public string description { get; set; }
+        public virtual ICollection<entity> entity { get; set; }
+        public string full_name { get; set; }
+        public int id { get; set; }
+        public bool is_activated { get; set; }
+        public bool is_deleted { get; set; }
+        public bool is_global { get; set; }
+        public int parent_process_id { get; set; }
+        public int process_id { get; set; }
+        public string process_name { get; set; }
+        public int root_process_id { get; set; }
+        public int start_entity_id { get; set; }
+        public string starting_entity { get; set; }
+        public int step_id { get; set; }
+        public string style_json { get; set; }
+        public int submission_id { get; set; }
+        public int type { get; set; }
+        public string tz_setting { get; set; }
+        public int unique_id { get; set; }
+    }
+}

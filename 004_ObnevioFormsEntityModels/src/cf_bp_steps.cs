@@ -1,0 +1,40 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_bp_steps : IAggregateRoot
+    {
+        public bool auto_offline { get; set; }
+        public virtual cf_bp_milestones cf_bp_milestones { get; set; }
+        public virtual cf_bp_processes cf_bp_processes { get; set; }
+        public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
+        public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
+        public virtual ICollection<cf_bp_step_workflow_mapping> cf_bp_step_workflow_mapping { get; set; }
+        public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
+        public virtual ICollection<cf_bp_worker_instances> cf_bp_worker_instances { get; set; }
+        public string definition_json { get; set; }
+        public string doc { get; set; }
+        public int form_id { get; set; }
+        public string global_lfrepo_profiles { get; set; }
+        public bool is_deleted { get; set; }
+        public bool is_inactive { get; set; }
+        public string milestone { get; set; }
+        public string name { get; set; }
+        public int process_id { get; set; }
+        public int rel_ms_offset_x { get; set; }
+        public int rel_ms_offset_y { get; set; }
+        public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
+        public string signal_catch { get; set; }
+        public string signal_throw { get; set; }
+        public virtual ICollection<simulation_task> simulation_task { get; set; }
+        public int step_id { get; set; }
+        public int step_sub_type { get; set; }
+        public int step_type { get; set; }
+        public string style_json { get; set; }
+        public int subprocess_id { get; set; }
+        public string swimming_lane { get; set; }
+        public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
+        public int unique_id { get; set; }
+    }
+}

@@ -1,0 +1,54 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_business_processes : IAggregateRoot
+    {
+        public int bp_id { get; set; }
+        public virtual cf_blobcache cf_blobcache { get; set; }
+        public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
+        public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
+        public virtual ICollection<cf_canvas_thumbnail> cf_canvas_thumbnail { get; set; }
+        public virtual cf_external_datasources cf_external_datasources { get; set; }
+        public virtual ICollection<cf_user_profile_by_bp> cf_user_profile_by_bp { get; set; }
+        public virtual ICollection<cf_view_profile_by_bp> cf_view_profile_by_bp { get; set; }
+        public virtual cf_user_snapshot creator_snapshot { get; set; }
+        public string custom_error_msg { get; set; }
+        public virtual ICollection<dashboard> dashboard { get; set; }
+        public DateTime? date_created { get; set; }
+        public DateTime? date_updated { get; set; }
+        public string description { get; set; }
+        public int faq_group_id { get; set; }
+        public string faq_group_name { get; set; }
+        public string faq_options { get; set; }
+        public string friendly_name { get; set; }
+        public string global_lfrepo_profiles { get; set; }
+        public bool hide_history_from_participant { get; set; }
+        public int instance_data_retention_days { get; set; }
+        public bool instance_data_retention_enabled { get; set; }
+        public bool instance_stats_retention_enabled { get; set; }
+        public bool is_activated { get; set; }
+        public bool is_archived { get; set; }
+        public bool is_delet { get; set; }
+        public bool is_deleted { get; set; }
+        public bool is_savetolf { get; set; }
+        public bool is_savetolf_xml_included { get; set; }
+        public bool is_suspend_notification_enabled { get; set; }
+        public bool is_terminal_notification_enabled { get; set; }
+        public bool is_triggerpublic { get; set; }
+        public string name { get; set; }
+        public virtual ICollection<prediction_options> prediction_options { get; set; }
+        public string savetolf_format { get; set; }
+        public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
+        public DateTime? status_date_updated { get; set; }
+        public virtual cf_user_snapshot status_updater_snapshot { get; set; }
+        public string style_json { get; set; }
+        public string suspend_email_template { get; set; }
+        public int tenant_id { get; set; }
+        public string terminal_email_template { get; set; }
+        public int unique_id { get; set; }
+        public DateTime? update_option { get; set; }
+        public virtual cf_user_snapshot updater_snapshot { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_forms : IAggregateRoot
+    {
+        public int auto_index { get; set; }
+        public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
+        public virtual cf_bp_processes cf_bp_processes { get; set; }
+        public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
+        public virtual ICollection<cf_fields> cf_fields { get; set; }
+        public virtual ICollection<cf_lookup_tokens> cf_lookup_tokens { get; set; }
+        public virtual ICollection<cf_rules> cf_rules { get; set; }
+        public virtual cf_user_snapshot creator_snapshot { get; set; }
+        public string custom_css { get; set; }
+        public DateTime? date_created { get; set; }
+        public DateTime? date_updated { get; set; }
+        public string description { get; set; }
+        public int form_id { get; set; }
+        public string form_js { get; set; }
+        public int form_type { get; set; }
+        public string form_width { get; set; }
+        public bool is_triggerform { get; set; }
+        public byte[] json_data { get; set; }
+        public string label_pos { get; set; }
+        public string label_width { get; set; }
+        public virtual ICollection<modern_form_image_mapping> modern_form_image_mapping { get; set; }
+        public string name { get; set; }
+        public string preview_css { get; set; }
+        public byte[] preview_logo { get; set; }
+        public int preview_theme_id { get; set; }
+        public string tags { get; set; }
+        public int theme_id { get; set; }
+        public string title { get; set; }
+        public int unique_id { get; set; }
+        public virtual cf_user_snapshot updater_snapshot { get; set; }
+        public int validation_level { get; set; }
+    }
+}

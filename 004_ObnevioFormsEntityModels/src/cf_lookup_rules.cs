@@ -1,0 +1,19 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_lookup_rules : IAggregateRoot
+    {
+        public virtual cf_external_datasources cf_external_datasources { get; set; }
+        public virtual ICollection<cf_field_column_mapping> cf_field_column_mapping { get; set; }
+        public virtual ICollection<cf_lookup_tokens> cf_lookup_tokens { get; set; }
+        public string created_by { get; set; }
+        public DateTime? date_created { get; set; }
+        public int external_datasource_id { get; set; }
+        public bool is_disabled { get; set; }
+        public int lookup_rule_id { get; set; }
+        public int position { get; set; }
+        public string sort_by { get; set; }
+    }
+}

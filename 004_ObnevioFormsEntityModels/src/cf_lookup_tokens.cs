@@ -1,0 +1,16 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_lookup_tokens
+    {
+        public virtual ICollection<cf_forms> cf_forms { get; set; }
+        public virtual cf_lookup_rules cf_lookup_rules { get; set; }
+        public string external_datasource_column { get; set; }
+        public int form_id { get; set; }
+        public bool is_trigger { get; set; }
+        public int position { get; set; }
+        public int token_type { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_options : IAggregateRoot
+    {
+        public string optionname { get; set; }
+        public double optionvalue { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_payment_history
+    {
+        public double amount { get; set; }
+        public virtual ICollection<cf_submissions> cf_submissions { get; set; }
+        public string currency { get; set; }
+        public string merc { get; set; }
+        public int merchant_id { get; set; }
+        public virtual ICollection<payment_gateway> payment_gateway { get; set; }
+        public int payment_gateway_id { get; set; }
+        public int submission_id { get; set; }
+        public int transaction_id { get; set; }
+        public string transaction_status { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_roles
+    {
+        public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
+        public virtual ICollection<cf_users_sign_up> cf_users_sign_up { get; set; }
+        public int role_id { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_rule_criterion
+    {
+        public string answer { get; set; }
+        public int field_id { get; set; }
+        public int position { get; set; }
+        public int type { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_static_report_data
+    {
+        public byte[] data { get; set; }
+        public string sr_i { get; set; }
+        public int sr_id { get; set; }
+    }
+}

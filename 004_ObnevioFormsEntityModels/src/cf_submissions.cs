@@ -1,0 +1,30 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_submissions : IAggregateRoot
+    {
+        public string action { get; set; }
+        public int bp_instance_id { get; set; }
+        public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
+        public virtual cf_bp_main_instances cf_bp_main_instances { get; set; }
+        public virtual ICollection<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
+        public virtual ICollection<cf_payment_history> cf_payment_history { get; set; }
+        public virtual cf_user_snapshot cf_user_snapshot { get; set; }
+        public string comment { get; set; }
+        public DateTime? date_created { get; set; }
+        public int id { get; set; }
+        public string ip_address { get; set; }
+        public string ip_address_internal { get; set; }
+        public int prev_submission_id { get; set; }
+        public int process_id { get; set; }
+        public string sid { get; set; }
+        public byte[] submission_extended_data { get; set; }
+        public int submission_id { get; set; }
+        public string submission_worker_instance_history { get; set; }
+        public int unique_id { get; set; }
+        public int user_snapshot_id { get; set; }
+        public string worker_instance_history { get; set; }
+    }
+}

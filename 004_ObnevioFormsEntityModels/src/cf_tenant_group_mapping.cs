@@ -1,0 +1,13 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_tenant_group_mapping
+    {
+        public virtual ICollection<cf_roles> cf_roles { get; set; }
+        public int group_id { get; set; }
+        public int tenant_group_id { get; set; }
+        public int tenant_id { get; set; }
+    }
+}

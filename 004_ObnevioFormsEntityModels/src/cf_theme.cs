@@ -1,0 +1,19 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_theme : IAggregateRoot
+    {
+        public string css { get; set; }
+        public int id { get; set; }
+        public string json { get; set; }
+        public virtual logo logo { get; set; }
+        public int logo_id { get; set; }
+        public virtual ICollection<modern_theme_image_mapping> modern_theme_image_mapping { get; set; }
+        public string name { get; set; }
+        public string show { get; set; }
+        public int theme_sub_type { get; set; }
+        public int type { get; set; }
+    }
+}

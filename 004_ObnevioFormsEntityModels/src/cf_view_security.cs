@@ -1,0 +1,12 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_view_security
+    {
+        public int type { get; set; }
+        public int user_group_id { get; set; }
+        public int view_id { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_volumes
+    {
+        public int volume_id { get; set; }
+    }
+}

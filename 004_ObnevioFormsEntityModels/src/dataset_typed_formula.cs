@@ -1,0 +1,11 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class dataset_typed_formula : formula
+    {
+        public virtual ICollection<cf_bp_transitions> cf_bp_transitions { get; set; }
+        public string expression { get; set; }
+    }
+}

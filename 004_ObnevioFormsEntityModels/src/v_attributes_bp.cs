@@ -1,0 +1,9 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class v_attributes_bp
+    {
+    }
+}

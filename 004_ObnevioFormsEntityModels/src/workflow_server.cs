@@ -1,0 +1,12 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class workflow_server
+    {
+        public virtual ICollection<cf_bp_step_workflow_mapping> cf_bp_step_workflow_mapping { get; set; }
+        public int id { get; set; }
+        public string workflow_host { get; set; }
+    }
+}
