@@ -182,6 +182,7 @@ namespace Obnevio.Forms.EntityModels
         WFIncludeNameInUrl = 172,
         WFResponseTimeout = 173,
         WFSSL = 174,
-        WorkflowCallbackThrottleMaxCount = 175
+        WorkflowCallbackThrottleMaxCount = 175,
+        ServerTimeZone = 176
     }
 }

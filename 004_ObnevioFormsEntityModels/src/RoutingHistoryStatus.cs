@@ -76,4 +76,15 @@ namespace Obnevio.Forms.EntityModels
         waiting = 66,
         WaitingForTaskAction = 67
     }
+
+    /// <summary>
+    /// The text a history row stores for a status: its name in lower case.
+    /// </summary>
+    public static class RoutingHistoryStatusExtension
+    {
+        public static string StatusString(this RoutingHistoryStatus status)
+        {
+            return status.ToString().ToLowerInvariant();
+        }
+    }
 }

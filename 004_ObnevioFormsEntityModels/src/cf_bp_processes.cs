@@ -1,17 +1,19 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Data.Entity;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_processes : IAggregateRoot
     {
-        public int bp_id { get; set; }
+        public int? bp_id { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
         public virtual ICollection<cf_bp_lfrepo_profiles> cf_bp_lfrepo_profiles { get; set; }
         public virtual ICollection<cf_bp_main_instances> cf_bp_main_instances { get; set; }
         public virtual ICollection<cf_bp_milestones> cf_bp_milestones { get; set; }
         public virtual ICollection<cf_bp_non_executables> cf_bp_non_executables { get; set; }
-        public string cf_bp_processes_parent { get; set; }
+        public virtual cf_bp_processes cf_bp_processes_parent { get; set; }
         public string cf_bp_processes_root { get; set; }
         public virtual ICollection<cf_bp_steps> cf_bp_steps { get; set; }
         public virtual ICollection<cf_bp_swimming_lanes> cf_bp_swimming_lanes { get; set; }
@@ -27,10 +29,10 @@ namespace Obnevio.Forms.EntityModels
         public bool is_activated { get; set; }
         public bool is_deleted { get; set; }
         public bool is_global { get; set; }
-        public int parent_process_id { get; set; }
+        public int? parent_process_id { get; set; }
         public int process_id { get; set; }
         public string process_name { get; set; }
-        public int root_process_id { get; set; }
+        public int? root_process_id { get; set; }
         public int start_entity_id { get; set; }
         public string starting_entity { get; set; }
         public int step_id { get; set; }
@@ -39,5 +41,23 @@ namespace Obnevio.Forms.EntityModels
         public int type { get; set; }
         public string tz_setting { get; set; }
         public int unique_id { get; set; }
+    
+        /// <summary>
+        /// The ids of a process and of every process whose root it is.
+        /// </summary>
+        public static IQueryable<int> _GetProcessIdListById(IFormsEntities dbContext, int processId)
+        {
+            return dbContext.cf_bp_processes.Where(p => p.process_id == processId || p.root_process_id == processId).Select(p => p.process_id);
+        }
+
+        public static cf_bp_processes _GetProcessByProcessId(IFormsEntities dbContext, int processId, ProcessPreLoading preLoading)
+        {
+            IQueryable<cf_bp_processes> query = dbContext.cf_bp_processes;
+            if (preLoading == ProcessPreLoading.Steps || preLoading == ProcessPreLoading.All)
+            {
+                query = query.Include("cf_bp_steps");
+            }
+            return query.FirstOrDefault(p => p.process_id == processId);
+        }
     }
 }

@@ -1,11 +1,13 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_steps : IAggregateRoot
     {
         public bool auto_offline { get; set; }
+        public int? attachedToRef { get; set; }
         public virtual cf_bp_milestones cf_bp_milestones { get; set; }
         public virtual cf_bp_processes cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
@@ -29,12 +31,31 @@ namespace Obnevio.Forms.EntityModels
         public string signal_throw { get; set; }
         public virtual ICollection<simulation_task> simulation_task { get; set; }
         public int step_id { get; set; }
-        public int step_sub_type { get; set; }
-        public int step_type { get; set; }
+        public string step_sub_type { get; set; }
+        public string step_type { get; set; }
         public string style_json { get; set; }
-        public int subprocess_id { get; set; }
+        public int? subprocess_id { get; set; }
         public string swimming_lane { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public int unique_id { get; set; }
+    
+        /// <summary>
+        /// The first step of a process: its start event that is not deleted, else its first step.
+        /// </summary>
+        public static cf_bp_steps GetFirstStep(cf_bp_processes process)
+        {
+            var steps = process.cf_bp_steps.Where(s => !s.is_deleted).OrderBy(s => s.step_id).ToList();
+            return steps.FirstOrDefault(s => s.step_type == "startEvent") ?? steps.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Whether this step is a boundary error event attached to the given step that catches errorId,
+        /// or catches every error when it names none.
+        /// </summary>
+        public bool DoesStepCatchError(int attachedStepId, int errorId)
+        {
+            return !this.is_deleted && this.attachedToRef == attachedStepId
+                && this.cf_bp_step_error_mapping.Any(m => m.custom_error_id == errorId || m.custom_error_id == null);
+        }
     }
 }

@@ -7,10 +7,10 @@ namespace Obnevio.Forms.EntityModels
     {
         public virtual cf_user_snapshot actor_snapshot { get; set; }
         public int actor_snapshot_id { get; set; }
-        public int approver_id { get; set; }
+        public int? approver_id { get; set; }
         public string archived_worker_instnc_to_resume { get; set; }
         public string assigned_comment { get; set; }
-        public int assigned_resume_id { get; set; }
+        public string assigned_resume_id { get; set; }
         public virtual cf_bp_steps cf_bp_steps { get; set; }
         public virtual cf_bp_worker_instances cf_bp_worker_instances { get; set; }
         public virtual cf_bp_worker_instnc_to_resume_archive cf_bp_worker_instnc_to_resume_archive { get; set; }
@@ -26,15 +26,15 @@ namespace Obnevio.Forms.EntityModels
         public int reminder_id { get; set; }
         public string sid { get; set; }
         public DateTime? start_date { get; set; }
-        public RoutingHistoryStatus status { get; set; }
+        public string status { get; set; }
         public int step_id { get; set; }
-        public string submission { get; set; }
+        public virtual cf_submissions submission { get; set; }
         public int submission_id { get; set; }
-        public int target_snapshot_id { get; set; }
+        public int? target_snapshot_id { get; set; }
         public DateTime? task_first_assigned_date { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public virtual cf_user_snapshot task_target_snapshot { get; set; }
-        public virtual ICollection<team> team { get; set; }
+        public virtual team team { get; set; }
         public int team_id { get; set; }
         public byte[] worker_instance_history_extended_data { get; set; }
     }

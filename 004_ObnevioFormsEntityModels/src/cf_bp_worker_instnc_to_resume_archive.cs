@@ -135,7 +135,7 @@ namespace Obnevio.Forms.EntityModels
         {
             // Only marks the entity as added in the context, and nothing is written until the
             // context saves.
-            appContext.GetEntityContext().cf_bp_worker_instnc_to_resume_archive.Add(this);
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instnc_to_resume_archive.Add(this);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Obnevio.Forms.EntityModels
         public void Remove(IEntityContext appContext)
         {
             // Only marks the entity for deletion, and the row is removed when the context saves.
-            appContext.GetEntityContext().cf_bp_worker_instnc_to_resume_archive.Remove(this);
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instnc_to_resume_archive.Remove(this);
         }
 
 
@@ -160,7 +160,7 @@ namespace Obnevio.Forms.EntityModels
             // Several archive rows can share one resume_id, so ordering by id descending makes
             // FirstOrDefault return the match with the highest id. For example, rows 4 and 9 with
             // the same resume_id return row 9. The result is null when nothing matches.
-            return appContext.GetEntityContext()
+            return EntityModelHelper.GetEntityContext(appContext)
                 .cf_bp_worker_instnc_to_resume_archive.OrderByDescending(r => r.id)
                 .FirstOrDefault(r => r.resume_id == resumeId);
         }

@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_business_processes : IAggregateRoot
@@ -10,7 +11,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
         public virtual ICollection<cf_canvas_thumbnail> cf_canvas_thumbnail { get; set; }
-        public virtual cf_external_datasources cf_external_datasources { get; set; }
+        public virtual ICollection<cf_external_datasources> cf_external_datasources { get; set; }
         public virtual ICollection<cf_user_profile_by_bp> cf_user_profile_by_bp { get; set; }
         public virtual ICollection<cf_view_profile_by_bp> cf_view_profile_by_bp { get; set; }
         public virtual cf_user_snapshot creator_snapshot { get; set; }
@@ -50,5 +51,11 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public DateTime? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
+    
+        public static cf_business_processes GetBusinessProcessByFormId(IEntityContext appContext, int formId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId)
+                .Select(f => f.cf_bp_processes.cf_business_processes).FirstOrDefault();
+        }
     }
 }

@@ -5,6 +5,5 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_external_dbtables : cf_external_datasources
     {
-        public int datasource_id { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace Obnevio.Forms.EntityModels
         public string custom_field_name { get; set; }
         public double default_value { get; set; }
         public int field_id { get; set; }
-        public string field_typed_formula { get; set; }
+        public virtual field_typed_formula field_typed_formula { get; set; }
         public string file_extensions { get; set; }
         public int file_max_size { get; set; }
         public int form_id { get; set; }

@@ -18,6 +18,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? date_updated { get; set; }
         public string description { get; set; }
         public int form_id { get; set; }
+        public int? process_id { get; set; }
         public string form_js { get; set; }
         public int form_type { get; set; }
         public string form_width { get; set; }

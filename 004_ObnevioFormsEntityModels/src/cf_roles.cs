@@ -8,5 +8,6 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
         public virtual ICollection<cf_users_sign_up> cf_users_sign_up { get; set; }
         public int role_id { get; set; }
+            public string role_name { get; set; }
     }
 }

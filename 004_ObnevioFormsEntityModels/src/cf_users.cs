@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_users : IAggregateRoot
@@ -26,5 +27,49 @@ namespace Obnevio.Forms.EntityModels
         public UserType user_type { get; set; }
         public string usern { get; set; }
         public string username { get; set; }
+        public virtual ICollection<cf_user_snapshot> cf_user_snapshot { get; set; }
+    
+        public static cf_users GetSingleUserById(IEntityContext appContext, int? userId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.FirstOrDefault(u => u.user_id == userId);
+        }
+
+        public static cf_users GetSingleUserBySid(IEntityContext appContext, string sid, UserPreLoading preLoading)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.FirstOrDefault(u => u.sid == sid);
+        }
+
+        public static cf_users GetUserBySID(IEntityContext appContext, string sid)
+        {
+            return GetSingleUserBySid(appContext, sid, UserPreLoading.None);
+        }
+
+        /// <summary>
+        /// The newest snapshot of this user; when the user has none, a new one is taken from the user's
+        /// current values and added to its snapshots, so it is saved with the next commit.
+        /// </summary>
+        public cf_user_snapshot GetLatestSnapshot()
+        {
+            var latest = this.cf_user_snapshot?.OrderByDescending(s => s.id).FirstOrDefault();
+            if (latest == null)
+            {
+                latest = new cf_user_snapshot
+                {
+                    user_id = this.user_id,
+                    username = this.username,
+                    displayname = this.displayname,
+                    email = this.email,
+                    sid = this.sid,
+                    user_type = this.user_type,
+                    cf_users = this
+                };
+                if (this.cf_user_snapshot == null)
+                {
+                    this.cf_user_snapshot = new HashSet<cf_user_snapshot>();
+                }
+                this.cf_user_snapshot.Add(latest);
+            }
+            return latest;
+        }
     }
 }

@@ -11,7 +11,6 @@ namespace Obnevio.Forms.EntityModels
 {
     using System;
     using System.Collections.Generic;
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
 
     public partial class prediction_engines : IAggregateRoot
     {

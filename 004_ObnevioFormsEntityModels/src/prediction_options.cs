@@ -9,7 +9,6 @@
 
 namespace Obnevio.Forms.EntityModels
 {
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
 
     public partial class prediction_options
     {

@@ -11,7 +11,6 @@ namespace Obnevio.Forms.EntityModels
 {
     using System;
     using System.Collections.Generic;
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     using Obnevio.Forms.EntityModels;
 
     public partial class relationship

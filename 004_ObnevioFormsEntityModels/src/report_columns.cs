@@ -10,7 +10,6 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     
     public partial class report_columns
     {

@@ -10,7 +10,6 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     using Obnevio.Forms.EntityModels;
     
     public partial class report_sorting

@@ -9,7 +9,6 @@
 
 namespace Obnevio.Forms.EntityModels
 {
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     using Obnevio.Forms.EntityModels;
     
     public partial class static_report_process_mapping

@@ -9,7 +9,6 @@
 
 namespace Obnevio.Forms.EntityModels
 {
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     using System;
     using System.Collections.Generic;
 

@@ -12,9 +12,7 @@ namespace Obnevio.Forms.EntityModels
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Obnevio.Forms.DataObjects.PageInfoObjects;
     using Obnevio.Forms.DataObjects;
-    using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
     
     public partial class task_reminder_timers : IAggregateRoot
     {

@@ -1,0 +1,40 @@
+/*
+ * The built-in report columns that a report can show, sort or group by, besides process variables.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    public enum ReportRegularColumnName
+    {
+        APPROVER,
+        APPROVER_LIST,
+        BP_ID,
+        BP_INSTANCE_ID,
+        CYCLE_TIME,
+        Duration,
+        END_DATE,
+        END_STEP,
+        END_STEP_NAME,
+        EntryId,
+        FORM_NAME,
+        INITIATOR,
+        INITIATOR_IP_ADDRESS,
+        INSTANCE_GUID,
+        INSTANCE_NAME,
+        LAST_UPDATED,
+        MAIN_STATUS,
+        MilestoneName,
+        PROCESS_NAME,
+        STAGE_NAME,
+        START_DATE,
+        STATUS,
+        STEP_NAME,
+        StartDate,
+        StepName,
+        TITLE,
+        Tags,
+        TaskName,
+        TaskStatus,
+        UPDATE_DATE,
+        end_date
+    }
+}

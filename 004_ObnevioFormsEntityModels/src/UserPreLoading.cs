@@ -1,0 +1,12 @@
+/*
+ * Values of UserPreLoading, as the callers name them; where two spellings stand for one state, both are listed.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum UserPreLoading
+    {
+        None = 0
+    }
+}
