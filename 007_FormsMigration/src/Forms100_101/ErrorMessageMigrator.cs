@@ -14,7 +14,7 @@ namespace FormsMigration.Forms100_101
         MigrationLogger _logWriter;
         private static string PublicErrorSettingKey = "PublicError";
         private static string PublicErrorLoadingFormSettingKey = "PublicErrorLoadingForm";
-        private static string FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms\\Web.config");
+        private static string FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms", "Web.config");
 
         public ErrorMessageMigrator(IEntityContext context, MigrationLogger logWriter)
         {

@@ -62,7 +62,7 @@ namespace FormsMigration.Forms93_100
             if (resume.draft_id != null)
             {
                 // Note: it seems _dbContext.cf_submissions.Remove(resume.cf_submissions); does not work so we need to initiate an instance to remove.
-                _dbContext.cf_submissions.Remove(new cf_submissions() { submission_id = (System.Guid)resume.draft_id });
+                _dbContext.cf_submissions.Remove(new cf_submissions() { submission_id = (int)resume.draft_id });
             }
             _dbContext.cf_bp_worker_instnc_to_resume.Remove(resume);
 

@@ -317,9 +317,9 @@ namespace FormsMigration.Forms_911_92
             entity addressEntity = null;
             rootProcess = _dbContext.cf_bp_processes.Find(rootInfo.process_id);
 
-            addressEntity = _dbContext.entity.FirstOrDefault(e => e.top_level_process_id == rootProcess.process_id && e.type == base_entity.Address);
+            addressEntity = _dbContext.entity.FirstOrDefault(e => e.top_level_process_id == rootProcess.process_id && e.type == entity_type.SystemDefault && e.name == "Address");
             // Build member paths.
-            foreach (var dataset in rootInfo.cf_bp_dataset.Where(d => d.member != null && (d.member.entity_associated == null || (d.member.entity_associated != null && d.member.entity_associated.type != base_entity.Address)) ).ToList())
+            foreach (var dataset in rootInfo.cf_bp_dataset.Where(d => d.member != null && (d.member.entity_associated == null || (d.member.entity_associated != null && !d.member.entity_associated.IsSystemDefaultAddressEntity())) ).ToList())
             {
                 _rowCount++;
                 try

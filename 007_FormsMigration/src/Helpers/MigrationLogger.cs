@@ -10,7 +10,7 @@ namespace FormsMigration.Helpers
 
         public MigrationLogger(string logLocation, string database)
         {
-            writer = new StreamWriter(string.Format("{1}FormsMigration_{2}_{0:yyyy-MM-dd_HH-mm-ss}.log", DateTime.Now, logLocation, database), true);
+            writer = new StreamWriter(Path.Combine(logLocation, string.Format("FormsMigration_{1}_{0:yyyy-MM-dd_HH-mm-ss}.log", DateTime.Now, database)), true);
             writer.AutoFlush = true;
             timestampWrapper = delegate (string s){ return string.Format("[{0}] {1}", DateTime.Now, s);};
         }

@@ -14,7 +14,6 @@ using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.EntityModels.Services;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using System.Linq.Expressions;
-using Z.EntityFramework.Plus;
 using WebCommonCtrls;
 
 namespace Forms.Persistence.EntityFramework.Repositories
@@ -50,29 +49,29 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 var query = _dbContext.cf_bp_main_instances as IQueryable<cf_bp_main_instances>;
                 if (mode.HasFlag(InstancePreloadingMode.Submission))
                 {
-                    query = query.IncludeOptimized(i => i.cf_submissions);
+                    query = query.Include(i => i.cf_submissions);
                 }
 
                 if (mode.HasFlag(InstancePreloadingMode.Data))
                 {
                     query = query
-                        .IncludeOptimized(i => i.cf_submissions)
-                        .IncludeOptimized(i => i.cf_submissions.Select(s => s.cf_bp_data));
+                        .Include(i => i.cf_submissions)
+                        .Include(i => i.cf_submissions.Select(s => s.cf_bp_data));
                 }
                 if (mode.HasFlag(InstancePreloadingMode.Process))
                 {
-                    query = query.IncludeOptimized(i => i.cf_bp_processes)
-                        .IncludeOptimized(i => i.cf_bp_processes.cf_business_processes);
+                    query = query.Include(i => i.cf_bp_processes)
+                        .Include(i => i.cf_bp_processes.cf_business_processes);
                 }
                 if (mode.HasFlag(InstancePreloadingMode.Dataset))
                 {
                     query = query
-                        .IncludeOptimized(i => i.cf_bp_processes)
-                        .IncludeOptimized(i => i.cf_bp_processes.cf_business_processes)
-                        .IncludeOptimized(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes)
-                        .IncludeOptimized(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes
+                        .Include(i => i.cf_bp_processes)
+                        .Include(i => i.cf_bp_processes.cf_business_processes)
+                        .Include(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes)
+                        .Include(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes
                             .Select(f => f.cf_bp_dataset))
-                        .IncludeOptimized(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes
+                        .Include(i => i.cf_bp_processes.cf_business_processes.cf_bp_processes
                             .Select(f => f.cf_bp_dataset.Select(d => d.member)));
                 }
                 return query.FirstOrDefault(i => i.bp_instance_id == instanceId);

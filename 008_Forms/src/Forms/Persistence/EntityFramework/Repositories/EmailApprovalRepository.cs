@@ -64,7 +64,8 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 resume = Find(resumeId);
             }
 
-            _dbContext.email_approval_to_resume.Remove(resume);
+            if (resume != null)
+                _dbContext.email_approval_to_resume.Remove(resume);
         }
 
         public void Dispose()

@@ -4,7 +4,6 @@ namespace Forms.Persistence.EntityFramework.Repositories {
     
     using Obnevio.Forms.EntityModels;
     using Obnevio.Forms.EntityModels.Repositories;
-    using Obnevio.Forms.EntityModels.Shared;
     using System.Data;
     using System.Data.Entity;
 

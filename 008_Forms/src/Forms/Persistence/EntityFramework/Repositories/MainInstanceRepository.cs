@@ -25,6 +25,11 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 throw new ArgumentException();
         }
 
+        public MainInstanceRepository(IFormsEntities dbContext)
+        {
+            this._dbContext = dbContext;
+        }
+
 
         #endregion
 

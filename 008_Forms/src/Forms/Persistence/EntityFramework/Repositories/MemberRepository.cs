@@ -1,4 +1,3 @@
-using Obnevio.Forms.EntityModels.Shared;
 using WebCommonCtrls;
 namespace Forms.Persistence.EntityFramework.Repositories {
     using System;
@@ -22,6 +21,10 @@ namespace Forms.Persistence.EntityFramework.Repositories {
             if (_dbContext == null) {
                 throw new ArgumentException();
             }
+        }
+
+        public MemberRepository(IFormsEntities dbContext) {
+            _dbContext = dbContext;
         }
 
         public IQueryable<member> All {

@@ -628,7 +628,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             var asOption = _dbContext.cf_options.FirstOrDefault(p => p.optionname == optionKey);
             if (asOption == null)
             {
-                cf_options eASUrlOption = new cf_options() { optionname = "AnswersServerURL", optionvalue = ASURL };
+                cf_options eASUrlOption = new cf_options() { optionname = optionKey, optionvalue = ASURL };
                 _dbContext.cf_options.Add(eASUrlOption);
                 asOption = eASUrlOption;
             }
@@ -810,7 +810,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             var asOption = _dbContext.cf_options.FirstOrDefault(p => p.optionname == optionKey);
             if (asOption == null)
             {
-                cf_options eASUrlOption = new cf_options() { optionname = "AnswersServerURL", optionvalue = "" };
+                cf_options eASUrlOption = new cf_options() { optionname = optionKey, optionvalue = "" };
                 _dbContext.cf_options.Add(eASUrlOption);
             }
             else
@@ -1428,6 +1428,38 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public void SetDisableMonitorExpensiveSearch(bool value)
         {
             this.SetFormsOptions(OptionKeys.DisableMonitorExpensiveSearch, value.ToString());
+        }
+
+        public bool GetDisableMonitorReportVariableSearch()
+        {
+            bool output;
+            return bool.TryParse(this.GetFormsOptionsMemoize(OptionKeys.DisableMonitorReportVariableSearch, true, bool.FalseString), out output) && output;
+        }
+
+        /// <summary>
+        /// The Forms host that email links use instead of FormsHost; empty when none is set.
+        /// </summary>
+        public string GetFormsHostEmailOverride()
+        {
+            return this.GetFormsOptionsMemoize(OptionKeys.FormsHostEmailOverride, true, "");
+        }
+
+        public int GetActionHistoryLimitInEmail()
+        {
+            int limit;
+            return int.TryParse(this.GetFormsOptionsMemoize(OptionKeys.ActionHistoryLimitInEmail, true, "10"), out limit) ? limit : 10;
+        }
+
+        public bool GetDatabaseQueryLoggingEnabled()
+        {
+            bool output;
+            return bool.TryParse(this.GetFormsOptionsMemoize(OptionKeys.DatabaseQueryLoggingEnabled, true, bool.FalseString), out output) && output;
+        }
+
+        public int GetDatabaseQueryLoggingThreshold()
+        {
+            int threshold;
+            return int.TryParse(this.GetFormsOptionsMemoize(OptionKeys.DatabaseQueryLoggingThreshold, true, "5000"), out threshold) ? threshold : 5000;
         }
 
         public bool GetLegacyRoutingErrorCleared()

@@ -27,6 +27,11 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 throw new ArgumentException();
             }
         }
+
+        public ReportSchedulingRepository(IFormsEntities dbContext)
+        {
+            _dbContext = dbContext;
+        }
         public report_email_scheduling Find(object schedulingId)
         {
             return _dbContext.report_email_scheduling.FirstOrDefault(res => res.scheduling_id == (int)schedulingId);

@@ -1,4 +1,3 @@
-using Forms.Persistence.EntityFramework.DbContextHelper;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using System;

@@ -8,7 +8,6 @@ namespace Forms.Persistence.EntityFramework.Repositories {
 
     using Obnevio.Forms.EntityModels;
     using Obnevio.Forms.EntityModels.Repositories;
-    using Obnevio.Forms.EntityModels.Shared;
     using Obnevio.Forms.CommonUtils.Exceptions;
     
     public partial class UserRepository : IUserRepository {

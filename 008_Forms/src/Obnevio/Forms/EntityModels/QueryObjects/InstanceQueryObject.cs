@@ -1,5 +1,4 @@
 using Obnevio.Forms.EntityModels;
-using Obnevio.Repository.Api.Engine.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +6,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.QueryObjects
 {
-    public class InstanceQueryObject : QueryObject<cf_bp_main_instances>, Forms.Persistence.EntityFramework.QueryObjects.IInstanceQueryObject
+    public class InstanceQueryObject : QueryObject<cf_bp_main_instances>, global::Forms.Persistence.EntityFramework.QueryObjects.IInstanceQueryObject
     {
         public IEnumerable<cf_bp_main_instances> EnumerableQueryByKey(int keyValue, InstancePreLoadingComponents eagerLoadingMode = null, Expression<Func<cf_bp_main_instances, bool>> where = null, IEntityContext entityContext = null)
         {
@@ -75,7 +74,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
             switch (pComponent)
             {
                 case InstanceComponents.Steps:
-                    return new string[] { "cf_bp_main_instances.cf_bp_steps" };
+                    return new string[] { "cf_bp_processes.cf_bp_steps" };
                 case InstanceComponents.WorkerInstances:
                     return new string[] { "cf_bp_worker_instances", "cf_bp_worker_instances.cf_bp_steps" };
                 case InstanceComponents.WorkerInstancesHistory:

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Obnevio.Forms.EntityModels;
 using Forms.Persistence.EntityFramework;
-using Z.EntityFramework.Plus;
 using System.Data.Entity;
 
 namespace Obnevio.Forms.EntityModels.QueryObjects

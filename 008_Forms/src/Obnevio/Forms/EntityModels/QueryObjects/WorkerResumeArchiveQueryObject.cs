@@ -8,12 +8,12 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
   {
     public cf_bp_worker_instnc_to_resume_archive QueryByKey(int keyValue, InstancePreLoadingComponents eagerLoadingMode = null, System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, bool>> where = null, IEntityContext entityContext = null)
     {
-      return base.QueryByKey("bp_instance_id", keyValue, GetEagerLoadingEntities(eagerLoadingMode), where, entityContext);
+      return base.QueryByKey("id", keyValue, GetEagerLoadingEntities(eagerLoadingMode), where, entityContext);
     }
 
     public IEnumerable<cf_bp_worker_instnc_to_resume_archive> EnumerableQueryByKey(int keyValue, InstancePreLoadingComponents eagerLoadingMode = null, System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, bool>> where = null, IEntityContext entityContext = null)
     {
-      return base.EnumerableQueryByKey("bp_instance_id", keyValue, GetEagerLoadingEntities(eagerLoadingMode), where, entityContext);
+      return base.EnumerableQueryByKey("id", keyValue, GetEagerLoadingEntities(eagerLoadingMode), where, entityContext);
     }
 
     public cf_bp_worker_instnc_to_resume_archive DoViewQueryByKey(int keyValue, InstancePreLoadingComponents eagerLoadingMode = null, System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, bool>> where = null, IEntityContext entityContext = null)
@@ -54,7 +54,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
     {
       if (pComponent == InstanceComponents.Steps)
       {
-        return new[] { "cf_bp_main_instances.cf_bp_steps" };
+        return new[] { "cf_bp_worker_instances.cf_bp_steps" };
       }
       return null;
     }

@@ -3,16 +3,20 @@ using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using Z.EntityFramework.Plus;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
     public static class QueryExtensions
     {
-        public static IQueryable<T> AllIncluding<T>(IFormsEntities _dbContext,
+        public static IQueryable<T> AllIncluding<T>(this IFormsEntities _dbContext,
             params Expression<Func<T, object>>[] includeProperties) where T : class
         {
-            IQueryable<T> query = (IQueryable<T>)_dbContext.GetType().GetProperty(typeof(T).Name).GetValue(_dbContext);
+            return GetSet<T>(_dbContext).AllIncluding(includeProperties);
+        }
+
+        public static IQueryable<T> AllIncluding<T>(this IQueryable<T> query,
+            params Expression<Func<T, object>>[] includeProperties) where T : class
+        {
             foreach (var includeProperty in includeProperties)
             {
                 query = query.Include(includeProperty);
@@ -22,19 +26,32 @@ namespace Obnevio.Forms.EntityModels.Repositories
         }
 
         /// <summary>
-        /// Allows for integration with Entity Framework Plus optimized join/include implementation
-        /// IncludeOptimized - works only for .IncludeOptimized(x => Child.Collection)
+        /// Eager loading of the given navigation properties through Entity Framework's Include
         /// </summary>
-        public static IQueryable<T> AllIncludingOptimized<T, TChild>(IFormsEntities _dbContext,
+        public static IQueryable<T> AllIncludingOptimized<T, TChild>(this IFormsEntities _dbContext,
             params Expression<Func<T, TChild>>[] includeProperties) where T : class where TChild : class
         {
-            IQueryable<T> query = (IQueryable<T>)_dbContext.GetType().GetProperty(typeof(T).Name).GetValue(_dbContext);
+            return GetSet<T>(_dbContext).AllIncludingOptimized(includeProperties);
+        }
+
+        public static IQueryable<T> AllIncludingOptimized<T, TChild>(this IQueryable<T> query,
+            params Expression<Func<T, TChild>>[] includeProperties) where T : class where TChild : class
+        {
             foreach (var includeProperty in includeProperties)
             {
-                query = query.IncludeOptimized(includeProperty);
+                query = query.Include(includeProperty);
             }
 
             return query;
+        }
+
+        /// <summary>
+        /// The context's set of T, found by its type: the set's name is not always the type's (formulae, landings).
+        /// </summary>
+        private static IQueryable<T> GetSet<T>(IFormsEntities _dbContext) where T : class
+        {
+            return (IQueryable<T>)_dbContext.GetType().GetProperties()
+                .First(p => p.PropertyType == typeof(DbSet<T>)).GetValue(_dbContext);
         }
 
         public enum Order
