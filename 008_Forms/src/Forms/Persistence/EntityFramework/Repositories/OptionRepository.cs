@@ -346,7 +346,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         {
             object val = null;
             var optionKey = option.ToString();
-            EntityKey key = new EntityKey("FormsEntities.cf_options", "optionname", optionKey);
+            EntityKey key = new EntityKey(this._dbContext.ConvertToObjectContext().DefaultContainerName + ".cf_options", "optionname", optionKey);
 
             if (this._dbContext.ConvertToObjectContext().TryGetObjectByKey(key, out val))
             {

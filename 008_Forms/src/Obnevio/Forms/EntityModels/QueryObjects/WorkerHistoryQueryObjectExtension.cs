@@ -1,6 +1,5 @@
 using System;
 using System.Data.Entity;
-using System.Data.Entity.SqlServer;
 using System.Linq;
 
 namespace Obnevio.Forms.EntityModels.QueryObjects
@@ -41,7 +40,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                         step_id = k.Key,
                         step_deleted = k.Select(h => h.cf_bp_steps.is_deleted).FirstOrDefault(),
 
-                        total_cycle_time = (double)k.Sum(t => skipWeekend ? (long)CustomDbFunctions.DiffSecondsSkipExcluded(SqlFunctions.DateAdd("hour", timeZoneOffset, t.task_first_assigned_date), SqlFunctions.DateAdd("hour", timeZoneOffset, t.finish_date)) : (long)DbFunctions.DiffSeconds(t.task_first_assigned_date, t.finish_date))
+                        total_cycle_time = (double)k.Sum(t => skipWeekend ? (long)CustomDbFunctions.DiffSecondsSkipExcluded(DbFunctions.AddHours(t.task_first_assigned_date, (int)timeZoneOffset), DbFunctions.AddHours(t.finish_date, (int)timeZoneOffset)) : (long)DbFunctions.DiffSeconds(t.task_first_assigned_date, t.finish_date))
                     }
 
                     );
