@@ -718,7 +718,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
                    excludeWeekends,
                    isInprogress,
                    currentUtcTime,
-                   false).AsEnumerable();
+                   backgroundQuery).AsEnumerable();
             }
             catch (Exception ex)
             {
