@@ -6,6 +6,10 @@ namespace Obnevio.Forms.DataObjects
         SummarizeReport = 1,
         Tasks = 2,
         StaticReport        = 3,
+        InProcessForms      = Instances,
+        AnalyzedReport      = SummarizeReport,
+        MyTasks             = Tasks,
+        AllRows             = StaticReport,
     }
 
     public enum ExportModeType
@@ -15,5 +19,6 @@ namespace Obnevio.Forms.DataObjects
         CombinedDashboard= 2,
         Reports          = 3,
         SummarizeDrilldown   = 4,
+        All                  = 5,
     }
 }

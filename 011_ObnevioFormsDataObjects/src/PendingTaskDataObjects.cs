@@ -49,7 +49,21 @@ namespace Obnevio.Forms.DataObjects
         [EnumMember]
         Interrupt,
         [EnumMember]
-        UpdateVariableValue
+        UpdateVariableValue,
+        [EnumMember]
+        RestartStep,
+        [EnumMember]
+        Reserved,
+        [EnumMember]
+        AcceptActiveTask,
+        [EnumMember]
+        RejectActiveTask,
+        [EnumMember]
+        DelegateActiveTask,
+        None = NoAction,
+        SkipStep = Skip,
+        RetryStep = Retry,
+        InterruptStep = Interrupt
     }
 
     [Serializable]

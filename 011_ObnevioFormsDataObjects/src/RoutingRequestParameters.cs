@@ -52,5 +52,8 @@ namespace Obnevio.Forms.DataObjects
         [DataMember]
         public string ActionComment { get; set; }
 
+        [DataMember(EmitDefaultValue = false)]
+        public AuditEventInfo AuditEventInfo { get; set; }
+
     }
 }

@@ -13,6 +13,8 @@ namespace Obnevio.Forms.DataObjects
         public SubmissionHeaderData HeaderData { get; set; }
         [DataMember(EmitDefaultValue = false)]
         public SubmissionAttributeData[] AttributeDataSet { get; set; }
+        [DataMember(EmitDefaultValue = false)]
+        public Dictionary<string, SubmissionChoiceData> ChoiceDataSet { get; set; }
     }
 
     [Serializable]
@@ -63,6 +65,20 @@ namespace Obnevio.Forms.DataObjects
         public Nullable<int> MemberId { get; set; }
 
         public string FieldLabel { get; set; }
+    }
+
+    [Serializable]
+    [DataContract]
+    public class SubmissionChoiceData //choices of a field changed by a script, saved with the submission
+    {
+        [DataMember]
+        public int AttributeId { get; set; }
+        [DataMember]
+        public int RepeatId { get; set; }
+        [DataMember]
+        public string Choices { get; set; }
+        [DataMember]
+        public string Type { get; set; }
     }
 
     public class SubmissionAttributeDataComparer : IEqualityComparer<SubmissionAttributeData>

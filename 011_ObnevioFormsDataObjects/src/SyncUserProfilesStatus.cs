@@ -14,7 +14,9 @@ namespace Obnevio.Forms.DataObjects
         Ready,
 
         [EnumMember]
-        Unknown
+        Unknown,
+
+        Syncing = InProgress
     }
 
     [Serializable]
@@ -28,6 +30,18 @@ namespace Obnevio.Forms.DataObjects
         LDAPUser,
 
         [EnumMember]
-        AllUser
+        AllUser,
+
+        [EnumMember]
+        Auto,
+
+        [EnumMember]
+        Form,
+
+        [EnumMember]
+        MAIN,
+
+        [EnumMember]
+        SSO
     }
 }

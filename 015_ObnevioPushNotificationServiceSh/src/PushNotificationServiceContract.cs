@@ -29,6 +29,9 @@ namespace Obnevio.PushNotificationService.SharedContracts
    public enum RegisteredApplication
    {
       [EnumMember(Value = "CymeTix")]CymeTix,
+      [EnumMember(Value = "Forms")]Forms,
+      [EnumMember(Value = "ObnevioForms")]ObnevioForms,
+      [EnumMember(Value = "FormsServerAppName")]FormsServerAppName,
    }
 
    [ServiceContract(ProtectionLevel = System.Net.Security.ProtectionLevel.None)]

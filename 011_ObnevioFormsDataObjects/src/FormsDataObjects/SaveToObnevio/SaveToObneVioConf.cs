@@ -14,9 +14,22 @@ namespace FormsDataObjects.SaveToObnevio
         public string Variable { get; set; }
     }
 
+    [DataContract]
+    public enum ActionHistorySavedPlace
+    {
+        [EnumMember]
+        AsSeparatedFiles,
+        [EnumMember]
+        AsersionHistoryFile
+    }
+
     [DataContract(Name="stlConf", Namespace="")]
     public class STLConf
     {
+        public const string STR_NO_TEMPLATE = "<STR_NO_TEMPLATE>";
+        public const string STR_SAME_FORM_TEMPLATE = "<STR_SAME_FORM_TEMPLATE>";
+        public const string STR_LEAVE_TEMPLATE = "<STR_LEAVE_TEMPLATE>";
+
         [DataMember(Name = "lfProfileId", EmitDefaultValue = false)]
         public int LfProfileId { get; set; }
 
@@ -48,6 +61,18 @@ namespace FormsDataObjects.SaveToObnevio
 
         [DataMember(Name = "saveHistory", EmitDefaultValue = true)]
         public bool SaveHistory { get; set; } //value = 0 or 1 (value = 0 -> history indexing disabled)
+
+        [DataMember(Name = "actionHistoryName", EmitDefaultValue = false)]
+        public string ActionHistoryName { get; set; }
+
+        [DataMember(Name = "actionHistorySavedPlace", EmitDefaultValue = false)]
+        public ActionHistorySavedPlace ActionHistorySavedPlace { get; set; }
+
+        [DataMember(Name = "excludeAttachmentWhenSave", EmitDefaultValue = true)]
+        public bool ExcludeAttachmentWhenSave { get; set; } //value = 0 or 1
+
+        [DataMember(Name = "useFormFieldSettings", EmitDefaultValue = true)]
+        public bool UseFormFieldSettings { get; set; } //value = 0 or 1
 
         [DataMember(Name = "ignorePageError", EmitDefaultValue = true)]
         public bool IgnorePageError { get; set; } //value = 0 or 1 => Forms can't convert to PDF -> fail. Take default BP instead BP of this step
