@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel.Activation;
-using Obnevio.FormsResource;
+using FormsResource;
 using Obnevio.Forms.EntityModels.Factories;
 
 namespace Obnevio.Forms.EntityModels

@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
-using FormsResource = Obnevio.Forms.FormsResource;
+using FormsResource = global::FormsResource;
 
 namespace Obnevio.Forms.SharedServices.QueryServices
 {
@@ -508,7 +508,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 accountDC.DisplayName = usergroup.friendly_name;
                 if (usergroup.group_id == -1)
                 {
-                    accountDC.DisplayName = Forms.FormsResource.Properties.Resources.STR_EVERYONE;
+                    accountDC.DisplayName = FormsResource.Properties.Resources.STR_EVERYONE;
                 }
                 else if (string.IsNullOrEmpty(accountDC.DisplayName)) // Using Full Group Name When Friendly Name is Empty
                 {
