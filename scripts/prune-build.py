@@ -6,6 +6,7 @@ proj = os.path.abspath(sys.argv[1]); pdir = os.path.dirname(proj)
 MARK_START = '  <!-- Files that don\'t compile yet, each with the missing names it waits for. -->\n  <ItemGroup>\n'
 def read(): return open(proj).read()
 def removes(s):
+    s = s[s.index(MARK_START):]
     return re.findall(r'<Compile Remove="([^"]+)" />(?: *<!-- (.*?) -->)?', s)
 def write(entries):
     s = read()
