@@ -56,16 +56,16 @@ funcExpr : FUNC (RPAREN | e+=optionalParam (COMMA e+=optionalParam)* RPAREN) # F
 
 optionalParam : andOrExpr? ;
 
-AND : [Aa] [Nn] [Dd] | '&&' ;
-OR : [Oo] [Rr] | '||' ;
+AND : [Aa] [Nn] [Dd] ;
+OR : [Oo] [Rr] ;
 BOOL : [Tt] [Rr] [Uu] [Ee] | [Ff] [Aa] [Ll] [Ss] [Ee] ;
 
 GTE : '>=' ;
 LTE : '<=' ;
-NEQ : '<>' | '!=' ;
+NEQ : '<>' ;
 GT : '>' ;
 LT : '<' ;
-EQ : '=' | '==' ;
+EQ : '=' ;
 
 PLUS : '+' ;
 MINUS : '-' ;

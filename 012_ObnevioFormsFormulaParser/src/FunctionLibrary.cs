@@ -63,8 +63,6 @@ namespace Obnevio.Forms.FormulaParser
                     return result.DVal.ToString("G15", CultureInfo.InvariantCulture);
                 case EvalType.Boolean:
                     return result.BVal ? "TRUE" : "FALSE";
-                case EvalType.Date:
-                    return result.DateVal.ToString(CultureInfo.InvariantCulture);
                 case EvalType.Undefined:
                     return string.Empty;
                 default:
@@ -204,8 +202,6 @@ namespace Obnevio.Forms.FormulaParser
                     return value.DVal;
                 case EvalType.Boolean:
                     return value.BVal ? 1 : 0;
-                case EvalType.Date:
-                    return DateToSerialNumber(value.DateVal);
                 case EvalType.String:
                     if (double.TryParse(value.SVal, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var number))
                         return number;
