@@ -73,7 +73,8 @@ namespace Obnevio.Forms.DataObjects
         [EnumMember]
         FormSubmission,
         [EnumMember]
-        DataSubmission
+        DataSubmission,
+        Form = FormSubmission
     }
 
     [Serializable]

@@ -14,7 +14,11 @@ namespace Obnevio.Forms.DataObjects
             [Description("Downloadlink")]
             DOWNLOADLINK,
             [Description("Attachment")]
-            ATTACHMENT
+            ATTACHMENT,
+            [Description("Saved snapshot")]
+            SavedSnapshot,
+            Download = DOWNLOADLINK,
+            AttachFile = ATTACHMENT
         }
 
         [DataMember(Name = "sendEmail")]

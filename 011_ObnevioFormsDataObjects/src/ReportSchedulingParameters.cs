@@ -57,6 +57,7 @@ namespace Obnevio.Forms.DataObjects
         [Description("Yearly")]
         YEARLY,
         [Description("None")]
-        None //running this report once
+        None, //running this report once
+        No = None
     }
 }

@@ -58,5 +58,7 @@ namespace Obnevio.Forms.DataObjects
         public bool WithStar { get; set; }
         [DataMember]
         public bool ShowDataMarker { get; set; }
+        [DataMember]
+        public string RetrievalMode { get; set; }
     }
 }

@@ -9,5 +9,15 @@ namespace Obnevio.Forms.DataObjects
         public ReportEmailParameters emailParameters;
         [DataMember]
         public ReportingExportParameters exportParameters ;
+        [DataMember]
+        public int SchedulingId { get; set; }
+        [DataMember]
+        public bool SendEmail { get; set; }
+        [DataMember]
+        public bool SaveToObnevio { get; set; }
+        [DataMember]
+        public FormsDataObjects.SaveToObnevio.STLConf SaveToLFParameters { get; set; }
+        [DataMember]
+        public string SaveToObnevioFilePath { get; set; }
     }
 }

@@ -68,6 +68,9 @@ namespace FormsDataObjects.SaveToObnevio
         [DataMember(Name = "actionHistorySavedPlace", EmitDefaultValue = false)]
         public ActionHistorySavedPlace ActionHistorySavedPlace { get; set; }
 
+        [DataMember(Name = "actionHistoryTitle", EmitDefaultValue = false)]
+        public string ActionHistoryTitle { get; set; }
+
         [DataMember(Name = "excludeAttachmentWhenSave", EmitDefaultValue = true)]
         public bool ExcludeAttachmentWhenSave { get; set; } //value = 0 or 1
 

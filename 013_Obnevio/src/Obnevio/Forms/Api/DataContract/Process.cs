@@ -15,7 +15,7 @@ using Obnevio.Forms.Api.DataContract.RepositoryAPI;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 using Obnevio.Forms.Api.Models;
 using Obnevio.Forms.EntityModels.Factories;
-using Obnevio.PushNotificationService.SharedContract;
+using Obnevio.PushNotificationService.SharedContracts;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.Api.DataContract;
 
