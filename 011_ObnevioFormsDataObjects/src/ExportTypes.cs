@@ -6,10 +6,10 @@ namespace Obnevio.Forms.CommonUtils.SharedDataContract
         SummarizeReport = 1,
         Tasks = 2,
         StaticReport        = 3,
-        AllRows = 4,
-        InProcessForms = Instances,
-        AnalyzedReport = SummarizeReport,
-        MyTasks = Tasks,
+        InProcessForms      = Instances,
+        AnalyzedReport      = SummarizeReport,
+        MyTasks             = Tasks,
+        AllRows             = StaticReport,
     }
 
     public enum ExportModeType
@@ -19,5 +19,6 @@ namespace Obnevio.Forms.CommonUtils.SharedDataContract
         CombinedDashboard= 2,
         Reports          = 3,
         SummarizeDrilldown   = 4,
+        All                  = 5,
     }
 }

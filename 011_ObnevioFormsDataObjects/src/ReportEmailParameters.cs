@@ -15,7 +15,11 @@ namespace Obnevio.Forms.CommonUtils.SharedDataContract
             [Description("Downloadlink")]
             DOWNLOADLINK,
             [Description("Attachment")]
-            ATTACHMENT
+            ATTACHMENT,
+            [Description("Saved snapshot")]
+            SavedSnapshot,
+            Download = DOWNLOADLINK,
+            AttachFile = ATTACHMENT
         }
 
         [DataMember(Name = "sendEmail")]

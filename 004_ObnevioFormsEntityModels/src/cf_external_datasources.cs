@@ -1,0 +1,12 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class cf_external_datasources : IAggregateRoot
+    {
+        public int datasource_id { get; set; }
+        public int database_id { get; set; }
+        public virtual cf_external_databases cf_external_databases { get; set; }
+    }
+}
