@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
+using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;

@@ -1,4 +1,5 @@
 using Obnevio.Forms.Api.DataContract;
+using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.Attachments;
