@@ -88,9 +88,12 @@ namespace Obnevio.Forms.Tests
                 File.WriteAllText(Path.Combine(folder, "forms.licx"),
                     "<license demo=\"false\"><feature>OnlinePayment</feature><feature>FormsWeb</feature>"
                     + "<Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignatureValue>AAAA</SignatureValue></Signature></license>");
-                CymeTixException madeUp = Assert.Throws<CymeTixException>(() => LFAuthService.ValidateLicense(typeof(LFAuthService), false));
+                // The licensing service of the routing engine checks through the same path.
+                var licensingService = new LicensingServiceLib.LicensingService();
+                CymeTixException madeUp = Assert.Throws<CymeTixException>(() => licensingService.CheckLicense());
                 Assert.Equal(FormsErrorCode.LicenseValidationNoSuccess, madeUp.ErrorCode);
-                Assert.Throws<CymeTixException>(() => License.GetLicenseFeatures(new AssemblyHelper(typeof(LFAuthService)), true));
+                Assert.Throws<CymeTixException>(() => licensingService.HasLicenseFeature(LicenseFeatures.FeatureList.OnlinePayment));
+                Assert.Throws<CymeTixException>(() => licensingService.GetLFLicenseTo());
 
                 CymeTixException server = Assert.Throws<CymeTixException>(() => LFAuthService.ValidateServerLicense(typeof(LFAuthService), "localhost", false, false));
                 Assert.Equal(FormsErrorCode.LFServerNotLicensed, server.ErrorCode);

@@ -1,7 +1,7 @@
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.CommonUtils.LFHelper;
+using static Obnevio.Forms.CommonUtils.LFHelper;
 using Obnevio.Forms.EntityModels;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.Routing;
