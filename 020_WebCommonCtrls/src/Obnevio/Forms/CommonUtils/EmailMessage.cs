@@ -19,6 +19,9 @@ namespace Obnevio.Forms.CommonUtils
         public int Priority { get; set; }
         public string TrackingInfo { get; set; }
 
+        /// <summary>The user a recurring aggregated notification goes to.</summary>
+        public int AggregatedEmailUserId { get; set; }
+
         [XmlIgnore]
         public List<AttachmentData> Attachments { get; set; }
 
