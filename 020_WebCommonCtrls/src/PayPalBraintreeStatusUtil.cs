@@ -6,8 +6,8 @@ namespace WebCommonCtrls
     public static class PayPalBraintreeStatusUtil
     {
         /// <summary>
-        /// The amount rounded to the currency's minor unit: none for a zero-decimal currency,
-        /// cents otherwise.
+        /// The amount rounded to the currency's minor unit (none for a zero-decimal currency, cents
+        /// otherwise) the way the payment forms round the amount they show.
         /// </summary>
         public static decimal FormatAmountInput(decimal amount, string currency)
         {

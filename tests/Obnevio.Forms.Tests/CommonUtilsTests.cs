@@ -171,5 +171,18 @@ namespace Obnevio.Forms.Tests
             Assert.Equal("1.234.567", LocaleNumberFormat.AddThousandsSeparators("1234567", "."));
             Assert.Equal("-123", LocaleNumberFormat.AddThousandsSeparators("-123", ","));
         }
+
+        [Fact]
+        public void StoredNamesAndAmountsMapToTheirValues()
+        {
+            // Attribute types are stored by their description, which is not always the member name.
+            Assert.Equal(Obnevio.Forms.EntityModels.AttributeType.CollectionEnd, EnumUtility.GetValueFromDescription<Obnevio.Forms.EntityModels.AttributeType>("collection-end"));
+            Assert.Equal("collection-end", EnumUtility.GetDescriptionFromEnumValue(Obnevio.Forms.EntityModels.AttributeType.CollectionEnd));
+            Assert.Throws<ArgumentException>(() => EnumUtility.GetValueFromDescription<Obnevio.Forms.EntityModels.AttributeType>("no-such-type"));
+
+            // A payment is charged in the currency's minor unit, rounded as the payment form shows it.
+            Assert.Equal(12.35m, PayPalBraintreeStatusUtil.FormatAmountInput(12.346m, "USD"));
+            Assert.Equal(1235m, PayPalBraintreeStatusUtil.FormatAmountInput(1234.6m, "JPY"));
+        }
     }
 }
