@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class attributes_grouping_map
     {
         public int attribute_id { get; set; }
-        public virtual ICollection<attributes_grouping_key> attributes_grouping_key { get; set; }
+        public virtual attributes_grouping_key attributes_grouping_key { get; set; }
         public string attributes_grouping_key_guid { get; set; }
     }
 }

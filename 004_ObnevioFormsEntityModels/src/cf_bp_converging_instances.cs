@@ -6,10 +6,9 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_bp_converging_instances
     {
         public int bp_instance_id { get; set; }
-        public string converging_starttime { get; set; }
+        public DateTime? converging_starttime { get; set; }
         public int process_id { get; set; }
         public int step_id { get; set; }
-        public string worker_in { get; set; }
         public int worker_instance_id { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace Obnevio.Forms.EntityModels
         public string member_path { get; set; }
         public int repeat_id { get; set; }
         public int submission_id { get; set; }
-        public double value { get; set; }
+        public string value { get; set; }
     }
 }

@@ -25,16 +25,15 @@ namespace Obnevio.Forms.EntityModels
         public string description { get; set; }
         public virtual ICollection<entity> entity { get; set; }
         public string full_name { get; set; }
-        public int id { get; set; }
-        public bool is_activated { get; set; }
-        public bool is_deleted { get; set; }
-        public bool is_global { get; set; }
+        public short is_activated { get; set; }
+        public short is_deleted { get; set; }
+        public short is_global { get; set; }
         public int? parent_process_id { get; set; }
         public int process_id { get; set; }
         public string process_name { get; set; }
         public int? root_process_id { get; set; }
         public int start_entity_id { get; set; }
-        public string starting_entity { get; set; }
+        public virtual entity starting_entity { get; set; }
         public int step_id { get; set; }
         public string style_json { get; set; }
         public int submission_id { get; set; }
@@ -59,5 +58,8 @@ namespace Obnevio.Forms.EntityModels
             }
             return query.FirstOrDefault(p => p.process_id == processId);
         }
+    
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsGlobal => this.is_global != 0;
     }
 }

@@ -5,8 +5,8 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_signals : IAggregateRoot
     {
-        public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
-        public bool is_deleted { get; set; }
+        public virtual cf_bp_processes cf_bp_processes { get; set; }
+        public short is_deleted { get; set; }
         public string name { get; set; }
         public int process_id { get; set; }
         public int s_order { get; set; }

@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_bp_static_reports : IAggregateRoot
     {
         public string chart_config { get; set; }
-        public int chart_type { get; set; }
+        public byte? chart_type { get; set; }
         public string cols { get; set; }
         public DateTime? created_at { get; set; }
         public string created_by { get; set; }
@@ -17,8 +17,8 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<static_report_favs> static_report_favs { get; set; }
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public virtual ICollection<static_report_security> static_report_security { get; set; }
-        public int status { get; set; }
+        public StaticReportStatus status { get; set; }
         public double total { get; set; }
-        public int type { get; set; }
+        public ReportType type { get; set; }
     }
 }

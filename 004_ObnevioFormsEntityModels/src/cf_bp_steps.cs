@@ -6,45 +6,45 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_steps : IAggregateRoot
     {
-        public bool auto_offline { get; set; }
+        public short auto_offline { get; set; }
         public int? attachedToRef { get; set; }
         public virtual cf_bp_milestones cf_bp_milestones { get; set; }
         public virtual cf_bp_processes cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
         public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
-        public virtual ICollection<cf_bp_step_workflow_mapping> cf_bp_step_workflow_mapping { get; set; }
+        public virtual cf_bp_step_workflow_mapping cf_bp_step_workflow_mapping { get; set; }
         public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
         public virtual ICollection<cf_bp_worker_instances> cf_bp_worker_instances { get; set; }
         public string definition_json { get; set; }
         public string doc { get; set; }
         public int form_id { get; set; }
         public string global_lfrepo_profiles { get; set; }
-        public bool is_deleted { get; set; }
-        public bool is_inactive { get; set; }
-        public string milestone { get; set; }
+        public short is_deleted { get; set; }
+        public short is_inactive { get; set; }
+        public int milestone { get; set; }
         public string name { get; set; }
         public int process_id { get; set; }
         public int rel_ms_offset_x { get; set; }
         public int rel_ms_offset_y { get; set; }
         public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
-        public string signal_catch { get; set; }
-        public string signal_throw { get; set; }
+        public int? signal_catch { get; set; }
+        public int? signal_throw { get; set; }
         public virtual ICollection<simulation_task> simulation_task { get; set; }
         public int step_id { get; set; }
         public string step_sub_type { get; set; }
         public string step_type { get; set; }
         public string style_json { get; set; }
         public int? subprocess_id { get; set; }
-        public string swimming_lane { get; set; }
+        public int swimming_lane { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
-        public int unique_id { get; set; }
+        public Guid? unique_id { get; set; }
     
         /// <summary>
         /// The first step of a process: its start event that is not deleted, else its first step.
         /// </summary>
         public static cf_bp_steps GetFirstStep(cf_bp_processes process)
         {
-            var steps = process.cf_bp_steps.Where(s => !s.is_deleted).OrderBy(s => s.step_id).ToList();
+            var steps = process.cf_bp_steps.Where(s => s.is_deleted == 0).OrderBy(s => s.step_id).ToList();
             return steps.FirstOrDefault(s => s.step_type == "startEvent") ?? steps.FirstOrDefault();
         }
 
@@ -54,8 +54,9 @@ namespace Obnevio.Forms.EntityModels
         /// </summary>
         public bool DoesStepCatchError(int attachedStepId, int errorId)
         {
-            return !this.is_deleted && this.attachedToRef == attachedStepId
+            return this.is_deleted == 0 && this.attachedToRef == attachedStepId
                 && this.cf_bp_step_error_mapping.Any(m => m.custom_error_id == errorId || m.custom_error_id == null);
         }
+            public virtual cf_bp_swimming_lanes cf_bp_swimming_lanes { get; set; }
     }
 }

@@ -6,9 +6,9 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_bp_worker_instance_history : IAggregateRoot
     {
         public virtual cf_user_snapshot actor_snapshot { get; set; }
-        public int actor_snapshot_id { get; set; }
+        public int? actor_snapshot_id { get; set; }
         public int? approver_id { get; set; }
-        public string archived_worker_instnc_to_resume { get; set; }
+        public int? archived_worker_instnc_to_resume { get; set; }
         public string assigned_comment { get; set; }
         public string assigned_resume_id { get; set; }
         public virtual cf_bp_steps cf_bp_steps { get; set; }
@@ -20,22 +20,21 @@ namespace Obnevio.Forms.EntityModels
         public string external_op_data1 { get; set; }
         public DateTime? finish_date { get; set; }
         public int history_id { get; set; }
-        public int id { get; set; }
         public int instance_id { get; set; }
         public int process_id { get; set; }
-        public int reminder_id { get; set; }
+        public int? reminder_id { get; set; }
         public string sid { get; set; }
         public DateTime? start_date { get; set; }
         public string status { get; set; }
         public int step_id { get; set; }
         public virtual cf_submissions submission { get; set; }
-        public int submission_id { get; set; }
+        public int? submission_id { get; set; }
         public int? target_snapshot_id { get; set; }
         public DateTime? task_first_assigned_date { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public virtual cf_user_snapshot task_target_snapshot { get; set; }
         public virtual team team { get; set; }
-        public int team_id { get; set; }
-        public byte[] worker_instance_history_extended_data { get; set; }
+        public int? team_id { get; set; }
+        public virtual worker_instance_history_extended_data worker_instance_history_extended_data { get; set; }
     }
 }

@@ -10,21 +10,21 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_triggers> cf_bp_triggers { get; set; }
         public virtual cf_bp_worker_instances cf_bp_worker_instances { get; set; }
         public virtual ICollection<cf_submissions> cf_submissions { get; set; }
-        public int current_priority { get; set; }
+        public byte current_priority { get; set; }
         public DateTime? date_created { get; set; }
-        public int draft_id { get; set; }
+        public int? draft_id { get; set; }
         public DateTime? due_date { get; set; }
-        public int form_id { get; set; }
-        public int last_submission_id { get; set; }
+        public int? form_id { get; set; }
+        public int? last_submission_id { get; set; }
         public int owner_snapshot_id { get; set; }
         public int resume_count { get; set; }
-        public int resume_id { get; set; }
+        public string resume_id { get; set; }
         public WorkerInstanceToResumeStatus status { get; set; }
         public int step_id { get; set; }
         public string step_name { get; set; }
         public string task_own { get; set; }
         public virtual cf_user_snapshot task_owner_snapshot { get; set; }
-        public virtual ICollection<team> team { get; set; }
+        public virtual team team { get; set; }
         public int team_id { get; set; }
         public int worker_instance_id { get; set; }
     }

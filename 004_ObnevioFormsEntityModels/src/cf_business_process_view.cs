@@ -5,5 +5,8 @@ namespace Obnevio.Forms.EntityModels.QueryObjects.Views
 
     public partial class cf_business_process_view
     {
+        public cf_business_processes BusinessProcess { get; set; }
+        public int TotalInstanceCount { get; set; }
+        public int InstanceInProgressCount { get; set; }
     }
 }

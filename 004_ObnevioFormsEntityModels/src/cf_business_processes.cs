@@ -7,7 +7,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_business_processes : IAggregateRoot
     {
         public int bp_id { get; set; }
-        public virtual cf_blobcache cf_blobcache { get; set; }
+        public virtual ICollection<cf_blobcache> cf_blobcache { get; set; }
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
         public virtual ICollection<cf_canvas_thumbnail> cf_canvas_thumbnail { get; set; }
@@ -29,15 +29,15 @@ namespace Obnevio.Forms.EntityModels
         public int instance_data_retention_days { get; set; }
         public bool instance_data_retention_enabled { get; set; }
         public bool instance_stats_retention_enabled { get; set; }
-        public bool is_activated { get; set; }
-        public bool is_archived { get; set; }
+        public short is_activated { get; set; }
+        public short is_archived { get; set; }
         public bool is_delet { get; set; }
-        public bool is_deleted { get; set; }
-        public bool is_savetolf { get; set; }
-        public bool is_savetolf_xml_included { get; set; }
-        public bool is_suspend_notification_enabled { get; set; }
-        public bool is_terminal_notification_enabled { get; set; }
-        public bool is_triggerpublic { get; set; }
+        public short is_deleted { get; set; }
+        public short is_savetolf { get; set; }
+        public short is_savetolf_xml_included { get; set; }
+        public short is_suspend_notification_enabled { get; set; }
+        public short is_terminal_notification_enabled { get; set; }
+        public short is_triggerpublic { get; set; }
         public string name { get; set; }
         public virtual ICollection<prediction_options> prediction_options { get; set; }
         public string savetolf_format { get; set; }

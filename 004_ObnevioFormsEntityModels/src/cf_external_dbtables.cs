@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_external_dbtables : cf_external_datasources
     {
+            public string table_name { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_external_stored_procedures : cf_external_datasources
     {
+            public string stored_procedure_name { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_field_column_mapping
     {
-        public virtual ICollection<cf_fields> cf_fields { get; set; }
+        public virtual cf_fields cf_fields { get; set; }
         public virtual cf_lookup_rules cf_lookup_rules { get; set; }
         public string external_datasource_column { get; set; }
         public int field_id { get; set; }

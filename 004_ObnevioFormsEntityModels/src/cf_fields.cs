@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_fields
     {
         public int attribute_id { get; set; }
-        public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
+        public virtual cf_bp_dataset cf_bp_dataset { get; set; }
         public virtual ICollection<cf_field_column_mapping> cf_field_column_mapping { get; set; }
         public string class_names { get; set; }
         public string col { get; set; }
@@ -14,7 +14,7 @@ namespace Obnevio.Forms.EntityModels
         public string component { get; set; }
         public string currency_format { get; set; }
         public string custom_field_name { get; set; }
-        public double default_value { get; set; }
+        public string default_value { get; set; }
         public int field_id { get; set; }
         public virtual field_typed_formula field_typed_formula { get; set; }
         public string file_extensions { get; set; }
@@ -41,8 +41,11 @@ namespace Obnevio.Forms.EntityModels
         public string subla { get; set; }
         public string sublabel { get; set; }
         public string tooltip { get; set; }
-        public int type { get; set; }
+        public string type { get; set; }
         public string validation_pattern { get; set; }
         public string wrapper { get; set; }
+            public virtual cf_forms cf_forms { get; set; }
+        public string choices { get; set; }
+        public int? field_typed_formula_id { get; set; }
     }
 }

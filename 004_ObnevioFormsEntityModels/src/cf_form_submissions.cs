@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public int bp_instance_id { get; set; }
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
         public virtual cf_bp_step_form_mapping cf_bp_step_form_mapping { get; set; }
-        public virtual ICollection<cf_bp_steps> cf_bp_steps { get; set; }
+        public virtual cf_bp_steps cf_bp_steps { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume> cf_bp_worker_instnc_to_resume { get; set; }
         public virtual cf_user_snapshot cf_user_snapshot { get; set; }
         public string comment { get; set; }
@@ -22,8 +22,8 @@ namespace Obnevio.Forms.EntityModels
         public string ip_address { get; set; }
         public int prev_submission_id { get; set; }
         public int priority { get; set; }
-        public int process_id { get; set; }
-        public int status { get; set; }
+        public int? process_id { get; set; }
+        public SubmissionStatus status { get; set; }
         public int step_id { get; set; }
         public int submission_id { get; set; }
         public int unique_id { get; set; }

@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_forms_updated_info
     {
+        public int id { get; set; }
     }
 }

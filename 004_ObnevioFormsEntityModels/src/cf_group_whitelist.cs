@@ -5,6 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_group_whitelist
     {
+        public int id { get; set; }
         public string name { get; set; }
         public string sid { get; set; }
     }

@@ -5,6 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_lfdb
     {
+        public int id { get; set; }
         public string lf_datasource { get; set; }
         public string lf_repo { get; set; }
         public string lf_server { get; set; }

@@ -11,7 +11,7 @@ namespace Obnevio.Forms.EntityModels
         public string created_by { get; set; }
         public DateTime? date_created { get; set; }
         public int external_datasource_id { get; set; }
-        public bool is_disabled { get; set; }
+        public short is_disabled { get; set; }
         public int lookup_rule_id { get; set; }
         public int position { get; set; }
         public string sort_by { get; set; }

@@ -5,12 +5,12 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_lookup_tokens
     {
-        public virtual ICollection<cf_forms> cf_forms { get; set; }
+        public virtual cf_forms cf_forms { get; set; }
         public virtual cf_lookup_rules cf_lookup_rules { get; set; }
         public string external_datasource_column { get; set; }
         public int form_id { get; set; }
         public bool is_trigger { get; set; }
         public int position { get; set; }
-        public int token_type { get; set; }
+        public string token_type { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_options_by_tenant
     {
         public string optionname { get; set; }
-        public double optionvalue { get; set; }
+        public string optionvalue { get; set; }
+        public int tenant_id { get; set; }
     }
 }

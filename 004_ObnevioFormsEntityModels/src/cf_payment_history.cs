@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_payment_history
     {
         public double amount { get; set; }
-        public virtual ICollection<cf_submissions> cf_submissions { get; set; }
+        public virtual cf_submissions cf_submissions { get; set; }
         public string currency { get; set; }
         public string merc { get; set; }
         public int merchant_id { get; set; }
@@ -14,6 +14,7 @@ namespace Obnevio.Forms.EntityModels
         public int payment_gateway_id { get; set; }
         public int submission_id { get; set; }
         public int transaction_id { get; set; }
-        public string transaction_status { get; set; }
+        public short transaction_status { get; set; }
+            public PaymentGateway Payment_gateway_type { get; set; }
     }
 }

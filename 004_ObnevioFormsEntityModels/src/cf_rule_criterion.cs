@@ -5,9 +5,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_rule_criterion
     {
+        public int rule_id { get; set; }
         public string answer { get; set; }
         public int field_id { get; set; }
         public int position { get; set; }
-        public int type { get; set; }
+        public string type { get; set; }
+            public string @operator { get; set; }
     }
 }

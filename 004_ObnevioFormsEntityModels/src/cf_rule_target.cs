@@ -5,14 +5,15 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_rule_target
     {
+        public int rule_id { get; set; }
         public string action { get; set; }
         public string button_name { get; set; }
         public string css_classes { get; set; }
         public int field_id { get; set; }
-        public string hidden_behavior { get; set; }
+        public HiddenFieldValidationType? hidden_behavior { get; set; }
         public int position { get; set; }
-        public int type { get; set; }
+        public string type { get; set; }
         public string validation_requirement { get; set; }
-        public int validation_type { get; set; }
+        public DynamicFieldValidationType? validation_type { get; set; }
     }
 }

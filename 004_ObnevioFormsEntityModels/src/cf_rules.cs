@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_rules
     {
-        public string category { get; set; }
+        public int category { get; set; }
         public virtual ICollection<cf_rule_criterion> cf_rule_criterion { get; set; }
         public virtual ICollection<cf_rule_target> cf_rule_target { get; set; }
         public string criteria_expression { get; set; }
@@ -13,5 +13,6 @@ namespace Obnevio.Forms.EntityModels
         public bool is_disabled { get; set; }
         public int num { get; set; }
         public int rule_id { get; set; }
+            public string @operator { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_session_variables
     {
+        public int id { get; set; }
     }
 }

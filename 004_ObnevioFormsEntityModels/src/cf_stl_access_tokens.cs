@@ -5,7 +5,8 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_stl_access_tokens : IAggregateRoot
     {
-        public string token { get; set; }
-        public double value { get; set; }
+        public int id { get; set; }
+        public Guid token { get; set; }
+        public string value { get; set; }
     }
 }

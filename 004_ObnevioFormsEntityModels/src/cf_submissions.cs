@@ -13,8 +13,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_payment_history> cf_payment_history { get; set; }
         public virtual cf_user_snapshot cf_user_snapshot { get; set; }
         public string comment { get; set; }
-        public DateTime? date_created { get; set; }
-        public int id { get; set; }
+        public DateTime date_created { get; set; }
         public string ip_address { get; set; }
         public string ip_address_internal { get; set; }
         public int prev_submission_id { get; set; }
@@ -22,9 +21,9 @@ namespace Obnevio.Forms.EntityModels
         public string sid { get; set; }
         public byte[] submission_extended_data { get; set; }
         public int submission_id { get; set; }
-        public string submission_worker_instance_history { get; set; }
+        public virtual cf_bp_worker_instance_history submission_worker_instance_history { get; set; }
         public int unique_id { get; set; }
         public int user_snapshot_id { get; set; }
-        public string worker_instance_history { get; set; }
+        public virtual ICollection<cf_bp_worker_instance_history> worker_instance_history { get; set; }
     }
 }

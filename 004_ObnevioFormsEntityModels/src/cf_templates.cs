@@ -5,6 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_templates
     {
+        public int id { get; set; }
         public string bizprocess_applied { get; set; }
         public string body { get; set; }
         public string subject { get; set; }

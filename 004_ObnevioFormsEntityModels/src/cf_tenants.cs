@@ -14,5 +14,6 @@ namespace Obnevio.Forms.EntityModels
         public string name { get; set; }
         public virtual ICollection<payment_gateway> payment_gateway { get; set; }
         public int tenant_id { get; set; }
+            public virtual ICollection<cf_options_by_tenant> cf_options_by_tenant { get; set; }
     }
 }

@@ -9,11 +9,11 @@ namespace Obnevio.Forms.EntityModels
         public int id { get; set; }
         public string json { get; set; }
         public virtual logo logo { get; set; }
-        public int logo_id { get; set; }
+        public int? logo_id { get; set; }
         public virtual ICollection<modern_theme_image_mapping> modern_theme_image_mapping { get; set; }
         public string name { get; set; }
-        public string show { get; set; }
+        public int? show { get; set; }
         public int theme_sub_type { get; set; }
-        public int type { get; set; }
+        public string type { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_timers
     {
-        public int main_instance_id { get; set; }
+        public int? main_instance_id { get; set; }
         public int process_id { get; set; }
         public int status { get; set; }
         public int step_id { get; set; }

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public string full_group_name { get; set; }
         public int group_id { get; set; }
         public int group_type { get; set; }
-        public bool is_activated { get; set; }
+        public short is_activated { get; set; }
         public DateTime? member_sync_date { get; set; }
         public virtual ICollection<prediction_engine_security> prediction_engine_security { get; set; }
         public string sid { get; set; }

@@ -14,10 +14,9 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
         public string displayname { get; set; }
         public string email { get; set; }
-        public bool is_activated { get; set; }
-        public bool is_lfadmin { get; set; }
+        public short is_activated { get; set; }
+        public short is_lfadmin { get; set; }
         public string lfds_sid { get; set; }
-        public string pass { get; set; }
         public string password { get; set; }
         public virtual ICollection<prediction_engine_security> prediction_engine_security { get; set; }
         public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
@@ -25,7 +24,6 @@ namespace Obnevio.Forms.EntityModels
         public string sid { get; set; }
         public int user_id { get; set; }
         public UserType user_type { get; set; }
-        public string usern { get; set; }
         public string username { get; set; }
         public virtual ICollection<cf_user_snapshot> cf_user_snapshot { get; set; }
     
@@ -71,5 +69,8 @@ namespace Obnevio.Forms.EntityModels
             }
             return latest;
         }
+    
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsActivated => this.is_activated != 0;
     }
 }

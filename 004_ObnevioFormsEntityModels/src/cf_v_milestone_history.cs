@@ -5,9 +5,9 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_v_milestone_history
     {
-        public DateTime? end_time { get; set; }
         public int milestone_id { get; set; }
         public string milestone_name { get; set; }
         public DateTime? start_time { get; set; }
+        public DateTime? end_time { get; set; }
     }
 }

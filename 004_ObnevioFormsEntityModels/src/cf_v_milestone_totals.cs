@@ -7,6 +7,7 @@ namespace Obnevio.Forms.EntityModels
     {
         public int id { get; set; }
         public string name { get; set; }
-        public double total { get; set; }
+        public int total { get; set; }
+        public double cycleTime { get; set; }
     }
 }

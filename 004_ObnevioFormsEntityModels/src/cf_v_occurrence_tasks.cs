@@ -9,8 +9,8 @@ namespace Obnevio.Forms.EntityModels
         public int step_id { get; set; }
         public string subprocess_name { get; set; }
         public string task_name { get; set; }
-        public int task_sub_type { get; set; }
-        public int task_type { get; set; }
-        public double total { get; set; }
+        public string task_sub_type { get; set; }
+        public string task_type { get; set; }
+        public int total { get; set; }
     }
 }

@@ -7,6 +7,10 @@ namespace Obnevio.Forms.EntityModels
     {
         public int id { get; set; }
         public string name { get; set; }
-        public string overdue { get; set; }
+        public cf_user_snapshot userSnapshot { get; set; }
+        public bool isDeleted { get; set; }
+        public int onTime { get; set; }
+        public int overdue { get; set; }
+        public int dueWithin24Hours { get; set; }
     }
 }

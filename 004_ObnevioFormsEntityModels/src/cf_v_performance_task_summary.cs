@@ -5,11 +5,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_v_performance_task_summary
     {
-        public string complete { get; set; }
-        public string interrupte { get; set; }
-        public string pending { get; set; }
-        public string skipped { get; set; }
-        public string terminate { get; set; }
-        public double total { get; set; }
+        public int complete { get; set; }
+        public int pending { get; set; }
+        public int terminate { get; set; }
+        public int interrupte { get; set; }
+        public int skipped { get; set; }
+        public int total { get; set; }
     }
 }

@@ -6,9 +6,10 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_v_user_performance
     {
         public string displayname { get; set; }
-        public string overdue { get; set; }
         public string sid { get; set; }
-        public double total { get; set; }
-        public DateTime? total_cycle_time { get; set; }
+        public int isUserValid { get; set; }
+        public int overdue { get; set; }
+        public int total { get; set; }
+        public double total_cycle_time { get; set; }
     }
 }

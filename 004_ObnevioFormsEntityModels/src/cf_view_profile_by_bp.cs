@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_view_profile_by_bp
     {
         public virtual ICollection<cf_business_processes> cf_business_processes { get; set; }
-        public virtual cf_view_security cf_view_security { get; set; }
+        public virtual ICollection<cf_view_security> cf_view_security { get; set; }
         public string external { get; set; }
         public bool include_archived_instance { get; set; }
         public bool is_deleted { get; set; }
@@ -14,5 +14,6 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public int view_id { get; set; }
         public string view_name { get; set; }
+            public DateTime? last_updated { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_view_security
     {
-        public int type { get; set; }
+        public byte type { get; set; }
         public int user_group_id { get; set; }
         public int view_id { get; set; }
     }

@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_volume_security
     {
+        public int id { get; set; }
     }
 }

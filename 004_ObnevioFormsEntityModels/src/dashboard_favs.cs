@@ -5,5 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class dashboard_favs
     {
+        public int id { get; set; }
     }
 }

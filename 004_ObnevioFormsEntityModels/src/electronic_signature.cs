@@ -2,14 +2,16 @@ namespace Obnevio.Forms.EntityModels
 {
     using System;
     using System.Collections.Generic;
+    using Obnevio.Forms.EntityModels.Factories;
 
     public partial class electronic_signature
     {
         public string data_url { get; set; }
-        public int signature_type { get; set; }
-        public string type_font { get; set; }
+        public SignatureType signature_type { get; set; }
+        public SignatureFont type_font { get; set; }
         public string type_name { get; set; }
-            public electronic_signature()
+
+        public electronic_signature()
         {
         }
 
@@ -21,15 +23,13 @@ namespace Obnevio.Forms.EntityModels
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public WebCommonCtrls.ILFImageService ImageService { get; set; }
 
-        public string signature_text { get; set; }
-        public byte[] signature_image { get; set; }
 
         /// <summary>
-        /// A signature is set when it holds typed text or an image.
+        /// A signature is set when it holds a drawn image or a typed name.
         /// </summary>
         public bool HasSignature()
         {
-            return !string.IsNullOrEmpty(this.signature_text) || (this.signature_image != null && this.signature_image.Length > 0);
+            return !string.IsNullOrEmpty(this.data_url) || !string.IsNullOrEmpty(this.type_name);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class team : IAggregateRoot
     {
-        public int avatar_id { get; set; }
+        public int? avatar_id { get; set; }
         public virtual ICollection<cf_bp_instance_approvers> cf_bp_instance_approvers { get; set; }
         public virtual ICollection<cf_bp_instance_approvers_archive> cf_bp_instance_approvers_archive { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
@@ -20,7 +20,7 @@ namespace Obnevio.Forms.EntityModels
         public bool is_deleted { get; set; }
         public string name { get; set; }
         public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
-        public string settings { get; set; }
+        public long? settings { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public virtual ICollection<team_member> team_member { get; set; }
         public virtual ICollection<team_role> team_role { get; set; }

@@ -5,11 +5,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class v_total_cycle_by_milestone
     {
+        public int milestone { get; set; }
         public int canvas_order { get; set; }
         public int main_instance_count { get; set; }
-        public string milestone { get; set; }
-        public string milestone_deleted { get; set; }
+        public short milestone_deleted { get; set; }
         public string milestone_name { get; set; }
-        public DateTime? total_cycle_time { get; set; }
+        public decimal? total_cycle_time { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public string form_name { get; set; }
         public string get_approvers { get; set; }
         public string milestone_name { get; set; }
-        public int resume_id { get; set; }
+        public string resume_id { get; set; }
         public DateTime? start_date { get; set; }
         public int status { get; set; }
         public string step_deleted { get; set; }

@@ -541,7 +541,90 @@ namespace Obnevio.Forms.EntityModels
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            // Code first in place of the EDMX model: each entity maps to the table of its name, keyed by
+            // its id column; a subtype shares its base type's table.
+            modelBuilder.Types().Where(t => t.BaseType == typeof(object) && KeyOf(t) != null)
+                .Configure(c => c.ToTable(c.ClrType.Name).HasKey(KeyOf(c.ClrType)));
+            modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
+                .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
+            modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_prev)
+                .WithMany(w => w.cf_bp_worker_instances_next).HasForeignKey(w => w.ref_instance_id);
+            modelBuilder.Entity<cf_bp_worker_instances>().HasRequired(w => w.cf_bp_steps)
+                .WithMany(s => s.cf_bp_worker_instances).HasForeignKey(w => w.current_step_id);
+            modelBuilder.Entity<cf_bp_worker_instances>().HasRequired(w => w.cf_bp_main_instances)
+                .WithMany(m => m.cf_bp_worker_instances).HasForeignKey(w => w.bp_instance_id);
+            modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_processes)
+                .WithMany(p => p.cf_bp_steps).HasForeignKey(s => s.process_id);
+            modelBuilder.Entity<formula_operand>().HasRequired(o => o.formula).WithMany(f => f.operands).HasForeignKey(o => o.formula_id);
+            modelBuilder.Entity<main_instance_extended_data>().HasRequired(e => e.cf_bp_main_instances).WithOptional(m => m.main_instance_extended_data);
+            modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
+                .WithMany().HasForeignKey(p => p.parent_process_id);
+        }
+
+        /// <summary>
+        /// The key of an entity type: its "id", "&lt;type&gt;_id" or the first "..._id" property it declares, unless Keys names it.
+        /// </summary>
+        private static readonly Dictionary<string, string[]> Keys = new Dictionary<string, string[]>
+        {
+            { "attributes_grouping_key", new[] { "attributes_grouping_key_guid" } },
+            { "attributes_grouping_map", new[] { "attribute_id", "attributes_grouping_key_guid" } },
+            { "cf_blobcache", new[] { "key" } },
+            { "cf_bp_chart_config", new[] { "chart_id" } },
+            { "cf_bp_convergence", new[] { "bp_instance_id", "process_id", "step_id", "previous_step_id" } },
+            { "cf_bp_converging_instances", new[] { "bp_instance_id", "process_id", "step_id", "worker_instance_id" } },
+            { "cf_bp_custom_errors", new[] { "error_id" } },
+            { "cf_bp_data", new[] { "bp_data_id" } },
+            { "cf_bp_non_executables", new[] { "process_id", "object_id" } },
+            { "cf_bp_processes", new[] { "process_id" } },
+            { "cf_bp_signals", new[] { "signal_id" } },
+            { "cf_bp_step_form_mapping", new[] { "step_id", "form_id" } },
+            { "cf_bp_step_workflow_mapping", new[] { "step_id", "workflow_server_id" } },
+            { "cf_bp_steps", new[] { "step_id" } },
+            { "cf_bp_task_reminders", new[] { "reminder_id" } },
+            { "cf_bp_transitions", new[] { "process_id", "source_step_id", "target_step_id" } },
+            { "cf_bp_worker_instance_history", new[] { "history_id" } },
+            { "cf_bp_worker_instnc_to_resume", new[] { "resume_id" } },
+            { "cf_field_column_mapping", new[] { "mapping_id" } },
+            { "cf_fields", new[] { "field_id" } },
+            { "cf_lookup_rules", new[] { "lookup_rule_id" } },
+            { "cf_lookup_tokens", new[] { "form_id", "position" } },
+            { "cf_options", new[] { "optionname" } },
+            { "cf_options_by_tenant", new[] { "tenant_id", "optionname" } },
+            { "cf_payment_history", new[] { "transaction_id" } },
+            { "cf_rule_criterion", new[] { "rule_id", "position" } },
+            { "cf_rule_target", new[] { "rule_id", "position" } },
+            { "cf_rules", new[] { "rule_id" } },
+            { "cf_sessions", new[] { "sess_id" } },
+            { "cf_static_report_data", new[] { "sr_id" } },
+            { "cf_submissions", new[] { "submission_id" } },
+            { "cf_tenant_group_mapping", new[] { "tenant_group_id" } },
+            { "cf_timers", new[] { "main_instance_id", "worker_instance_id", "step_id" } },
+            { "cf_user_profile", new[] { "sid" } },
+            { "cf_users_in_role", new[] { "user_role_id" } },
+            { "cf_usergroups_in_role", new[] { "group_role_id" } },
+            { "cf_view_profile_by_bp", new[] { "view_id" } },
+            { "cf_view_security", new[] { "view_id", "user_group_id", "type" } },
+            { "dashboards_by_user", new[] { "dashboard_id", "user_id" } },
+            { "distribution_order", new[] { "round_robin_distribution_id", "user_id" } },
+            { "file_table", new[] { "unique_id" } },
+            { "list_option", new[] { "option_id" } },
+            { "prediction_engine_security", new[] { "id" } },
+            { "prediction_engines", new[] { "id" } },
+            { "task_shown_columns", new[] { "user_id", "column_name" } },
+        };
+
+        private static string[] KeyOf(Type type)
+        {
+            if (Keys.TryGetValue(type.Name, out var key))
+            {
+                return key;
+            }
+
+            var names = type.GetProperties().Where(p => p.DeclaringType == type && (p.PropertyType == typeof(int) || p.PropertyType == typeof(string) || p.PropertyType == typeof(long)))
+                .Select(p => p.Name).ToList();
+            var name = names.FirstOrDefault(n => n == "id") ?? names.FirstOrDefault(n => n == type.Name + "_id")
+                ?? names.FirstOrDefault(n => n.EndsWith("_id"));
+            return name == null ? null : new[] { name };
         }
 
         #region entity sets

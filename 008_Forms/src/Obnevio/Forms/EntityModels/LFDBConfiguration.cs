@@ -34,6 +34,18 @@ namespace Obnevio.Forms.EntityModels
                        : new SqlAzureRetryExecutionStrategy(MaxRetryCount.HasValue? MaxRetryCount.Value : DEFAULT_MAX_RETRY_COUNT));
                 SetTransactionHandler("System.Data.SqlClient", () => new CommitFailureHandler());
             }
+
+            // MariaDB through MySql.Data.Entity: its provider, a retry strategy as for SQL Server, and the
+            // interceptor that buffers every result (MariaDB has no multiple active result sets).
+            SetProviderServices("MySql.Data.MySqlClient", new MySql.Data.MySqlClient.MySqlProviderServices());
+            SetProviderFactory("MySql.Data.MySqlClient", new MySql.Data.MySqlClient.MySqlClientFactory());
+            SetExecutionStrategy(
+                "MySql.Data.MySqlClient", () =>
+                   EntityModelHelper.SuspendExecutionStrategy
+                   ? (IDbExecutionStrategy)new DefaultExecutionStrategy()
+                   : new MySql.Data.Entity.MySqlExecutionStrategy());
+            SetDefaultConnectionFactory(new MySql.Data.Entity.MySqlConnectionFactory());
+            AddInterceptor(new BufferingReaderInterceptor());
         }
         private void CheckTurnOffCommitFailureFeature()
         {

@@ -1,0 +1,13 @@
+/*
+ * The kind of form designer a form was built with.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum FormType
+    {
+        Frames,
+        Modern
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * Which teams a team listing shows to the asking user.
+ */
+namespace Obnevio.Forms.EntityModels
+{
+    using System;
+
+    public enum TeamListingMode
+    {
+        NONE,
+        ALL,
+        MANAGEABLE_MEMBERSHIP,
+        UserTeamOnly,
+        UserTeamWithFullRights
+    }
+}
