@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class attributes_grouping_key
     {
-        public string attributes_grouping_key_guid { get; set; }
+        public Guid attributes_grouping_key_guid { get; set; }
         public virtual ICollection<attributes_grouping_map> attributes_grouping_map { get; set; }
         public string attributes_grouping_name { get; set; }
         public virtual ICollection<report_aggregations> report_aggregations { get; set; }

@@ -7,6 +7,6 @@ namespace Obnevio.Forms.EntityModels
     {
         public int attribute_id { get; set; }
         public virtual attributes_grouping_key attributes_grouping_key { get; set; }
-        public string attributes_grouping_key_guid { get; set; }
+        public Guid attributes_grouping_key_guid { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class bp_instance_error
     {
+        public int bp_instance_id { get; set; }
         public int id { get; set; }
         public DateTime? date { get; set; }
     }

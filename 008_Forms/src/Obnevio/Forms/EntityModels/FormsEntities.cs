@@ -3,6 +3,7 @@ namespace Obnevio.Forms.EntityModels
     using System.Data.Entity;
     using System;
     using System.Data.Entity.Infrastructure;
+    using System.Data.Entity.ModelConfiguration.Conventions;
     using System.Linq;
     using System.Collections.Generic;
     using System.Data.Entity.Core.Objects;
@@ -543,6 +544,7 @@ namespace Obnevio.Forms.EntityModels
         {
             // Code first in place of the EDMX model: each entity maps to the table of its name, keyed by
             // its id column; a subtype shares its base type's table.
+            modelBuilder.Conventions.AddBefore<ForeignKeyAssociationMultiplicityConvention>(new UnderscoreForeignKeyConvention());
             modelBuilder.Types().Where(t => t.BaseType == typeof(object) && KeyOf(t) != null)
                 .Configure(c => c.ToTable(c.ClrType.Name).HasKey(KeyOf(c.ClrType)));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
@@ -557,6 +559,14 @@ namespace Obnevio.Forms.EntityModels
                 .WithMany(p => p.cf_bp_steps).HasForeignKey(s => s.process_id);
             modelBuilder.Entity<formula_operand>().HasRequired(o => o.formula).WithMany(f => f.operands).HasForeignKey(o => o.formula_id);
             modelBuilder.Entity<main_instance_extended_data>().HasRequired(e => e.cf_bp_main_instances).WithOptional(m => m.main_instance_extended_data);
+            modelBuilder.Entity<worker_instance_history_extended_data>().HasRequired(e => e.cf_bp_worker_instance_history).WithOptional(h => h.worker_instance_history_extended_data);
+            modelBuilder.Entity<submission_extended_data>().HasRequired(e => e.cf_submissions).WithOptional(s => s.submission_extended_data);
+            modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.main_instance_data).WithRequired();
+            modelBuilder.Entity<cf_bp_step_workflow_mapping>().HasRequired(m => m.cf_bp_steps).WithOptional(s => s.cf_bp_step_workflow_mapping);
+            modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_milestones).WithMany(m => m.cf_bp_steps).HasForeignKey(s => s.milestone);
+            modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_swimming_lanes).WithMany(l => l.cf_bp_steps).HasForeignKey(s => s.swimming_lane);
+            modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasRequired(r => r.cf_bp_worker_instances)
+                .WithMany(w => w.cf_bp_worker_instnc_to_resume).HasForeignKey(r => r.worker_instance_id);
             modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
                 .WithMany().HasForeignKey(p => p.parent_process_id);
         }
@@ -578,7 +588,7 @@ namespace Obnevio.Forms.EntityModels
             { "cf_bp_processes", new[] { "process_id" } },
             { "cf_bp_signals", new[] { "signal_id" } },
             { "cf_bp_step_form_mapping", new[] { "step_id", "form_id" } },
-            { "cf_bp_step_workflow_mapping", new[] { "step_id", "workflow_server_id" } },
+            { "cf_bp_step_workflow_mapping", new[] { "step_id" } },
             { "cf_bp_steps", new[] { "step_id" } },
             { "cf_bp_task_reminders", new[] { "reminder_id" } },
             { "cf_bp_transitions", new[] { "process_id", "source_step_id", "target_step_id" } },
@@ -799,7 +809,10 @@ namespace Obnevio.Forms.EntityModels
                 new ObjectParameter("worker_instance_id", worker_instance_id) :
                 new ObjectParameter("worker_instance_id", typeof(decimal));
 
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("AddNewConvergingInfo", bp_instance_idParameter, process_idParameter, step_idParameter, prev_step_idParameter, worker_instance_idParameter, return_value);
+            // The EDMX function import becomes a call of the MariaDB function of that name.
+            var result = this.Database.SqlQuery<int>("SELECT AddNewConvergingInfo(@p0, @p1, @p2, @p3, @p4)", bp_instance_id, process_id, step_id, prev_step_id, worker_instance_id).Single();
+            return_value.Value = (decimal)result;
+            return result;
         }
 
         public virtual int CheckToResetConvergingInfo(Nullable<decimal> bp_instance_id, Nullable<decimal> process_id, Nullable<decimal> step_id, Nullable<decimal> total_branch_count, ObjectParameter return_value)
@@ -820,7 +833,10 @@ namespace Obnevio.Forms.EntityModels
                 new ObjectParameter("total_branch_count", total_branch_count) :
                 new ObjectParameter("total_branch_count", typeof(decimal));
 
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("CheckToResetConvergingInfo", bp_instance_idParameter, process_idParameter, step_idParameter, total_branch_countParameter, return_value);
+            // The EDMX function import becomes a call of the MariaDB function of that name.
+            var result = this.Database.SqlQuery<int>("SELECT CheckToResetConvergingInfo(@p0, @p1, @p2, @p3)", bp_instance_id, process_id, step_id, total_branch_count).Single();
+            return_value.Value = (decimal)result;
+            return result;
         }
 
         public virtual int FixMilestoneDuplicate(Nullable<int> process_id)
