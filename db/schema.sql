@@ -92,7 +92,7 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`updater_snapshot_id` int, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_blobcache`(
-	`key` nvarchar (128) NOT NULL, 
+	`key` varchar(128) NOT NULL, 
 	`tenant_id` int NOT NULL, 
 	`date_created` datetime NOT NULL, 
 	`header` longtext, 
@@ -115,7 +115,7 @@ CREATE TABLE IF NOT EXISTS `cf_tenants`(
 	PRIMARY KEY (`tenant_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_options_by_tenant`(
 	`tenant_id` int NOT NULL, 
-	`optionname` nvarchar (128) NOT NULL, 
+	`optionname` varchar(128) NOT NULL, 
 	`optionvalue` longtext, 
 	PRIMARY KEY (`tenant_id`, `optionname`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_tenant_user_mapping`(
@@ -127,7 +127,7 @@ CREATE TABLE IF NOT EXISTS `cf_roles`(
 	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`role_name` longtext, 
 	`cf_tenant_user_mapping_cf_tenant_user_id` int, 
-	`cf_authorization_objects_authorization_object_id` nvarchar (128), 
+	`cf_authorization_objects_authorization_object_id` varchar(128), 
 	`cf_tenant_group_mapping_tenant_group_id` int, 
 	PRIMARY KEY (`role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_users_in_role`(
@@ -148,97 +148,162 @@ CREATE TABLE IF NOT EXISTS `cf_user_snapshot`(
 	`user_id` int, 
 	`username` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
-	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`resume_id` nvarchar (128), 
-	`is_group` smallint NOT NULL, 
-	`user_snapshot_id` int, 
-	`team_id` int, 
-	PRIMARY KEY (`approver_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
-	`resume_id` nvarchar (128) NOT NULL, 
-	`assign_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`date_created` datetime, 
-	`draft_id` int, 
-	`due_date` datetime, 
-	`form_id` int, 
-	`last_submission_id` int, 
-	`owner_snapshot_id` int NOT NULL, 
-	`resume_count` int NOT NULL, 
-	`status` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`step_name` longtext, 
-	`task_own` longtext, 
-	`team_id` int NOT NULL, 
-	`worker_instance_id` int NOT NULL, 
-	`cf_form_submissions_submission_id` int, 
-	`worker_instance_data_resume_id` nvarchar (128), 
-	`task_owner_snapshot_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
-	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`trigger_type` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`resume_id` nvarchar (128), 
-	`due_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`condition_expression` longtext, 
-	`signal_id_listened` int, 
-	`is_deleted` smallint NOT NULL, 
-	PRIMARY KEY (`trigger_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_trigger_history`(
-	`trigger_history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`trigger_id` int NOT NULL, 
-	`trigger_date` datetime NOT NULL, 
-	PRIMARY KEY (`trigger_history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instances`(
-	`instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`instance_type` int NOT NULL, 
-	`ref_instance_id` int, 
-	`bp_instance_id` int NOT NULL, 
-	`current_process_id` int NOT NULL, 
-	`current_step_id` int NOT NULL, 
-	`status` int NOT NULL, 
-	`update_date` datetime, 
-	`updated_by_snapshotid` int, 
-	`parent_instance_id` int, 
-	`is_tobeterminated` smallint NOT NULL, 
+CREATE TABLE IF NOT EXISTS `cf_users`(
+	`user_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`displayname` longtext, 
+	`email` longtext, 
+	`is_activated` smallint NOT NULL, 
+	`is_lfadmin` smallint NOT NULL, 
+	`lfds_sid` longtext, 
+	`password` longtext, 
+	`salt` longtext, 
+	`sid` longtext, 
+	`user_type` int NOT NULL, 
+	`username` longtext, 
+	`dashboard_id` int, 
+	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_api_basic_auth`(
+	`basic_auth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`user_id` int NOT NULL, 
+	`basic_auth_access_key` longtext, 
+	`basic_auth_is_activated` bool NOT NULL, 
+	`date_updated` datetime, 
+	`basic_auth_access_id` longtext, 
+	`date_created` datetime NOT NULL, 
+	PRIMARY KEY (`basic_auth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_api_session`(
+	`sess_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`oauth_id` int, 
+	`qsa_id` int, 
+	`basic_id` int, 
+	`oauth_token` longtext, 
+	`api_type` int NOT NULL, 
+	`cf_api_basic_auth_basic_auth_id` int, 
+	`cf_api_query_string_auth_query_string_auth_id` int, 
+	`cf_sessions_sess_id` int, 
+	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_api_oauth`(
+	`oauth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`user_id` int NOT NULL, 
+	`consumer_id` longtext, 
+	`consumer_secret` longtext, 
+	`oauth_is_activated` bool NOT NULL, 
+	`consumer_type` int NOT NULL, 
+	`date_created` datetime NOT NULL, 
+	`date_updated` datetime, 
+	`xauth_is_allowed` bool NOT NULL, 
+	`consumer_name` longtext, 
+	`contact_email` longtext, 
+	PRIMARY KEY (`oauth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_api_query_string_auth`(
+	`query_string_auth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`user_id` int NOT NULL, 
+	`access_id` longtext, 
+	`secret` longtext, 
+	`query_string_auth_is_activated` bool NOT NULL, 
+	`date_created` datetime NOT NULL, 
+	`date_updated` datetime, 
+	PRIMARY KEY (`query_string_auth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_sessions`(
+	`sess_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`tenant_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_user_profile`(
+	`sid` varchar(128) NOT NULL, 
+	`fav_bp_list` longtext, 
+	`my_task_col_width` longtext, 
+	`my_history_col_width` longtext, 
+	`show_pm_palette` smallint NOT NULL, 
+	`tz_setting` longtext, 
+	`fav_view_list` longtext, 
+	`home_page` longtext, 
+	`my_task_hash` longtext, 
+	`my_instance_hash` longtext, 
+	`manage_hash` longtext, 
+	`my_task_groupby` longtext, 
+	`manage_sortby` longtext, 
+	`user_id` int NOT NULL, 
+	`notification_options` int NOT NULL, 
+	`process_metrics_info` longtext, 
+	`inbox_settings_json` longtext, 
+	`approval_settings_json` longtext, 
+	`mobile_inbox_settings` longtext, 
+	`notification_report_split` bool, 
+	`electronic_signature_data_url` longtext, 
+	`electronic_signature_signature_type` int NOT NULL, 
+	`electronic_signature_type_font` int NOT NULL, 
+	`electronic_signature_type_name` longtext, 
+	PRIMARY KEY (`sid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `prediction_engine_security`(
+	`id` CHAR(36) BINARY NOT NULL, 
+	`engine_id` CHAR(36) BINARY NOT NULL, 
 	`group_id` int, 
-	`deprecated_current_priority` TINYINT UNSIGNED NOT NULL, 
-	`IsToBeTerminated` bool NOT NULL, 
-	`IsChanged` bool NOT NULL, 
-	`WriteBackToDb` bool NOT NULL, 
-	`ToBeDeleted` bool NOT NULL, 
-	`AllowedToGetSubsequentStep` bool NOT NULL, 
-	`ExecuteCurrentStep` bool NOT NULL, 
-	`AttachToPersistentLayer` bool NOT NULL, 
-	PRIMARY KEY (`instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
-	`bp_instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`ref_bp_instance_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`start_date` datetime, 
-	`end_date` datetime, 
-	`status` int NOT NULL, 
-	`title` longtext, 
-	`user_snapshot_id` int NOT NULL, 
-	`lastacted_snapshot_id` int, 
-	`lastacted_comment` longtext, 
-	`lastacted_date` datetime, 
-	`bp_name` longtext, 
-	`submission_data_removed` bool NOT NULL, 
-	`stats_removed` bool NOT NULL, 
-	`cf_user_snapshot_id` int, 
-	`lastacted_snapshot_id1` int, 
-	`cf_user_snapshot_id1` int, 
-	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `bp_instance_error`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_instance_id` int NOT NULL, 
-	`date` datetime, 
+	`user_id` int, 
+	`prediction_engines_id` CHAR(36) BINARY, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_usergroups`(
+	`group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`friendly_name` longtext, 
+	`full_group_name` longtext, 
+	`group_type` int NOT NULL, 
+	`is_activated` smallint NOT NULL, 
+	`member_sync_date` datetime, 
+	`sid` longtext, 
+	PRIMARY KEY (`group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `prediction_engines`(
+	`id` CHAR(36) BINARY NOT NULL, 
+	`type` TINYINT UNSIGNED NOT NULL, 
+	`name` longtext, 
+	`creation_date` datetime NOT NULL, 
+	`update_date` datetime NOT NULL, 
+	`creator` int NOT NULL, 
+	`access_key` longtext, 
+	`cf_user_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `round_robin_distribution`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`last_updated` datetime, 
+	`prev_order` int NOT NULL, 
+	`team_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`prev_user_id` int, 
+	`prev_user_user_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
+	`step_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`auto_offline` smallint NOT NULL, 
+	`attachedToRef` int, 
+	`definition_json` longtext, 
+	`doc` longtext, 
+	`form_id` int NOT NULL, 
+	`global_lfrepo_profiles` longtext, 
+	`is_deleted` smallint NOT NULL, 
+	`is_inactive` smallint NOT NULL, 
+	`milestone` int NOT NULL, 
+	`name` longtext, 
+	`process_id` int NOT NULL, 
+	`rel_ms_offset_x` int NOT NULL, 
+	`rel_ms_offset_y` int NOT NULL, 
+	`signal_catch` int, 
+	`signal_throw` int, 
+	`step_sub_type` longtext, 
+	`step_type` longtext, 
+	`style_json` longtext, 
+	`subprocess_id` int, 
+	`swimming_lane` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY, 
+	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
+	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`is_deleted` smallint NOT NULL, 
+	`name` longtext, 
+	`bg_color` longtext, 
+	`m_order` int NOT NULL, 
+	`ends_at` int NOT NULL, 
+	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int, 
@@ -337,7 +402,7 @@ CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`database_id` int NOT NULL, 
 	`table_name` longtext, 
 	`stored_procedure_name` longtext, 
-	`Discriminator` nvarchar (128) NOT NULL, 
+	`Discriminator` varchar(128) NOT NULL, 
 	`cf_external_databases_database_id` int, 
 	`cf_external_databases_database_id1` int, 
 	`cf_business_processes_bp_id` int, 
@@ -400,262 +465,94 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`form_id` int NOT NULL, 
 	`process_id` int NOT NULL, 
 	PRIMARY KEY (`step_id`, `form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
-	`step_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`auto_offline` smallint NOT NULL, 
-	`attachedToRef` int, 
-	`definition_json` longtext, 
-	`doc` longtext, 
-	`form_id` int NOT NULL, 
-	`global_lfrepo_profiles` longtext, 
-	`is_deleted` smallint NOT NULL, 
-	`is_inactive` smallint NOT NULL, 
-	`milestone` int NOT NULL, 
-	`name` longtext, 
+CREATE TABLE IF NOT EXISTS `cf_submissions`(
+	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`action` longtext, 
+	`bp_instance_id` int NOT NULL, 
+	`comment` longtext, 
+	`date_created` datetime NOT NULL, 
+	`ip_address` longtext, 
+	`ip_address_internal` longtext, 
+	`prev_submission_id` int NOT NULL, 
 	`process_id` int NOT NULL, 
-	`rel_ms_offset_x` int NOT NULL, 
-	`rel_ms_offset_y` int NOT NULL, 
-	`signal_catch` int, 
-	`signal_throw` int, 
-	`step_sub_type` longtext, 
-	`step_type` longtext, 
-	`style_json` longtext, 
-	`subprocess_id` int, 
-	`swimming_lane` int NOT NULL, 
-	`unique_id` CHAR(36) BINARY, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
-	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`is_deleted` smallint NOT NULL, 
-	`name` longtext, 
-	`bg_color` longtext, 
-	`m_order` int NOT NULL, 
-	`ends_at` int NOT NULL, 
-	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
-	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`custom_error_id` int, 
-	`is_catch_all_errors` bool, 
-	`cf_bp_custom_errors_error_id` int, 
-	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_custom_errors`(
-	`error_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int NOT NULL, 
-	`error_name` longtext, 
-	`is_deleted` bool NOT NULL, 
-	PRIMARY KEY (`error_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
-	`step_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`workflow_server_id` int, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `workflow_server`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`workflow_host` longtext, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
-	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`is_deleted` smallint NOT NULL, 
-	`name` longtext, 
-	`bg_color` longtext, 
-	`s_order` int NOT NULL, 
-	`config_json` longtext, 
-	`ends_at` int NOT NULL, 
-	PRIMARY KEY (`swimming_lane_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_task_reminders`(
-	`reminder_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`name` longtext, 
-	`timer_definition` longtext, 
-	`email_definition` longtext, 
-	`unique_id` CHAR(36) BINARY, 
-	`is_deleted` bool NOT NULL, 
-	PRIMARY KEY (`reminder_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `task_reminder_timers`(
-	`timer_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`reminder_id` int NOT NULL, 
-	`main_instance_id` int NOT NULL, 
-	`worker_instance_id` int NOT NULL, 
-	`triggered_by` int, 
-	PRIMARY KEY (`timer_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `round_robin_distribution`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`last_updated` datetime, 
-	`prev_order` int NOT NULL, 
-	`team_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`prev_user_id` int, 
-	`prev_user_user_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `distribution_order`(
-	`round_robin_distribution_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	`order` int NOT NULL, 
-	PRIMARY KEY (`round_robin_distribution_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_users`(
-	`user_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`displayname` longtext, 
-	`email` longtext, 
-	`is_activated` smallint NOT NULL, 
-	`is_lfadmin` smallint NOT NULL, 
-	`lfds_sid` longtext, 
-	`password` longtext, 
-	`salt` longtext, 
 	`sid` longtext, 
-	`user_type` int NOT NULL, 
-	`username` longtext, 
-	`dashboard_id` int, 
-	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_api_basic_auth`(
-	`basic_auth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`user_id` int NOT NULL, 
-	`basic_auth_access_key` longtext, 
-	`basic_auth_is_activated` bool NOT NULL, 
-	`date_updated` datetime, 
-	`basic_auth_access_id` longtext, 
-	`date_created` datetime NOT NULL, 
-	PRIMARY KEY (`basic_auth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_api_session`(
-	`sess_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`oauth_id` int, 
-	`qsa_id` int, 
-	`basic_id` int, 
-	`oauth_token` longtext, 
-	`api_type` int NOT NULL, 
-	`cf_api_basic_auth_basic_auth_id` int, 
-	`cf_api_query_string_auth_query_string_auth_id` int, 
-	`cf_sessions_sess_id` int, 
-	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_api_oauth`(
-	`oauth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`user_id` int NOT NULL, 
-	`consumer_id` longtext, 
-	`consumer_secret` longtext, 
-	`oauth_is_activated` bool NOT NULL, 
-	`consumer_type` int NOT NULL, 
-	`date_created` datetime NOT NULL, 
-	`date_updated` datetime, 
-	`xauth_is_allowed` bool NOT NULL, 
-	`consumer_name` longtext, 
-	`contact_email` longtext, 
-	PRIMARY KEY (`oauth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_api_query_string_auth`(
-	`query_string_auth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`user_id` int NOT NULL, 
-	`access_id` longtext, 
-	`secret` longtext, 
-	`query_string_auth_is_activated` bool NOT NULL, 
-	`date_created` datetime NOT NULL, 
-	`date_updated` datetime, 
-	PRIMARY KEY (`query_string_auth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_sessions`(
-	`sess_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`tenant_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_user_profile`(
-	`sid` nvarchar (128) NOT NULL, 
-	`fav_bp_list` longtext, 
-	`my_task_col_width` longtext, 
-	`my_history_col_width` longtext, 
-	`show_pm_palette` smallint NOT NULL, 
-	`tz_setting` longtext, 
-	`fav_view_list` longtext, 
-	`home_page` longtext, 
-	`my_task_hash` longtext, 
-	`my_instance_hash` longtext, 
-	`manage_hash` longtext, 
-	`my_task_groupby` longtext, 
-	`manage_sortby` longtext, 
-	`user_id` int NOT NULL, 
-	`notification_options` int NOT NULL, 
-	`process_metrics_info` longtext, 
-	`inbox_settings_json` longtext, 
-	`approval_settings_json` longtext, 
-	`mobile_inbox_settings` longtext, 
-	`notification_report_split` bool, 
-	`electronic_signature_data_url` longtext, 
-	`electronic_signature_signature_type` int NOT NULL, 
-	`electronic_signature_type_font` int NOT NULL, 
-	`electronic_signature_type_name` longtext, 
-	PRIMARY KEY (`sid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `prediction_engine_security`(
-	`id` CHAR(36) BINARY NOT NULL, 
-	`engine_id` CHAR(36) BINARY NOT NULL, 
-	`group_id` int, 
-	`user_id` int, 
-	`prediction_engines_id` CHAR(36) BINARY, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_usergroups`(
-	`group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`friendly_name` longtext, 
-	`full_group_name` longtext, 
-	`group_type` int NOT NULL, 
-	`is_activated` smallint NOT NULL, 
-	`member_sync_date` datetime, 
-	`sid` longtext, 
-	PRIMARY KEY (`group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `prediction_engines`(
-	`id` CHAR(36) BINARY NOT NULL, 
-	`type` TINYINT UNSIGNED NOT NULL, 
-	`name` longtext, 
-	`creation_date` datetime NOT NULL, 
-	`update_date` datetime NOT NULL, 
-	`creator` int NOT NULL, 
-	`access_key` longtext, 
-	`cf_user_snapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`avatar_id` int, 
-	`created_by_snapshot_id` int NOT NULL, 
-	`date_created` datetime, 
-	`date_updated` datetime, 
-	`description` longtext, 
-	`is_deleted` bool NOT NULL, 
-	`name` longtext, 
-	`settings` bigint, 
-	`tenant_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	`creator_snapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers_archive`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`approver_id` int NOT NULL, 
-	`is_group` smallint NOT NULL, 
-	`user_snapshot_id` int, 
-	`resume_id` longtext, 
-	`team_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume_archive`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`worker_instance_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`step_name` longtext, 
+	`unique_id` int NOT NULL, 
+	`user_snapshot_id` int NOT NULL, 
+	`draft_contains` longtext, 
+	`draft_email` longtext, 
+	`draft_name` longtext, 
+	`draft_pwd` longtext, 
 	`form_id` int, 
-	`resume_count` int NOT NULL, 
-	`resume_id` longtext, 
+	`priority` int, 
+	`status` int, 
+	`step_id` int, 
+	`step_id1` int, 
+	`Discriminator` varchar(128) NOT NULL, 
+	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
+	`submission_worker_instance_history_history_id` int, 
+	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_data`(
+	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`attribute_id` int NOT NULL, 
+	`member_path` longtext, 
+	`repeat_id` int NOT NULL, 
+	`submission_id` int NOT NULL, 
+	`value` longtext, 
+	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
+	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`deleted_on` int, 
+	`file_name` longtext, 
+	`file_unique_id` int NOT NULL, 
+	`is_deleted` bool NOT NULL, 
+	`storage_type` int NOT NULL, 
+	`volume_id` int NOT NULL, 
+	`length` bigint, 
+	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
+	`bp_instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`ref_bp_instance_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`start_date` datetime, 
+	`end_date` datetime, 
 	`status` int NOT NULL, 
-	`archived_by` int, 
-	`team_id` int, 
-	`owner_snapshot_id` int, 
-	`due_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`archive_reason` int NOT NULL, 
-	`submission_id` int, 
-	`cf_bp_worker_instances_instance_id` int, 
-	`cf_user_snapshot_id` int, 
-	`task_owner_snapshot_id` int, 
-	`cf_user_snapshot_id1` int, 
+	`title` longtext, 
+	`user_snapshot_id` int NOT NULL, 
+	`lastacted_snapshot_id` int, 
+	`lastacted_comment` longtext, 
+	`lastacted_date` datetime, 
+	`bp_name` longtext, 
+	`submission_data_removed` bool NOT NULL, 
+	`stats_removed` bool NOT NULL, 
+	`lastacted_snapshot_id1` int, 
+	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `bp_instance_error`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_instance_id` int NOT NULL, 
+	`date` datetime, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instances`(
+	`instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`instance_type` int NOT NULL, 
+	`ref_instance_id` int, 
+	`bp_instance_id` int NOT NULL, 
+	`current_process_id` int NOT NULL, 
+	`current_step_id` int NOT NULL, 
+	`status` int NOT NULL, 
+	`update_date` datetime, 
+	`updated_by_snapshotid` int, 
+	`parent_instance_id` int, 
+	`is_tobeterminated` smallint NOT NULL, 
+	`group_id` int, 
+	`deprecated_current_priority` TINYINT UNSIGNED NOT NULL, 
+	`IsToBeTerminated` bool NOT NULL, 
+	`IsChanged` bool NOT NULL, 
+	`WriteBackToDb` bool NOT NULL, 
+	`ToBeDeleted` bool NOT NULL, 
+	`AllowedToGetSubsequentStep` bool NOT NULL, 
+	`ExecuteCurrentStep` bool NOT NULL, 
+	`AttachToPersistentLayer` bool NOT NULL, 
+	PRIMARY KEY (`instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
 	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`actor_snapshot_id` int, 
@@ -679,56 +576,149 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
 	`target_snapshot_id` int, 
 	`task_first_assigned_date` datetime, 
 	`team_id` int, 
-	`actor_snapshot_id1` int, 
 	`cf_bp_worker_instnc_to_resume_archive_id` int, 
-	`cf_submissions_submission_id` int, 
 	`submission_submission_id` int, 
 	`task_target_snapshot_id` int, 
+	`cf_submissions_submission_id` int, 
 	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_submissions`(
-	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`action` longtext, 
-	`bp_instance_id` int NOT NULL, 
-	`comment` longtext, 
-	`date_created` datetime NOT NULL, 
-	`ip_address` longtext, 
-	`ip_address_internal` longtext, 
-	`prev_submission_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`sid` longtext, 
-	`unique_id` int NOT NULL, 
-	`user_snapshot_id` int NOT NULL, 
-	`step_id` int, 
-	`draft_contains` longtext, 
-	`draft_email` longtext, 
-	`draft_name` longtext, 
-	`draft_pwd` longtext, 
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume_archive`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`worker_instance_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`step_name` longtext, 
 	`form_id` int, 
-	`priority` int, 
-	`status` int, 
-	`step_id1` int, 
-	`Discriminator` nvarchar (128) NOT NULL, 
-	`submission_worker_instance_history_history_id` int, 
-	`cf_bp_worker_instnc_to_resume_resume_id` nvarchar (128), 
-	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_data`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`attribute_id` int NOT NULL, 
-	`member_path` longtext, 
-	`repeat_id` int NOT NULL, 
-	`submission_id` int NOT NULL, 
-	`value` longtext, 
-	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
-	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`deleted_on` int, 
-	`file_name` longtext, 
-	`file_unique_id` int NOT NULL, 
+	`resume_count` int NOT NULL, 
+	`resume_id` longtext, 
+	`status` int NOT NULL, 
+	`archived_by` int, 
+	`team_id` int, 
+	`owner_snapshot_id` int, 
+	`due_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`archive_reason` int NOT NULL, 
+	`submission_id` int, 
+	`cf_bp_worker_instances_instance_id` int, 
+	`cf_user_snapshot_id` int, 
+	`task_owner_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `team`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`avatar_id` int, 
+	`created_by_snapshot_id` int NOT NULL, 
+	`date_created` datetime, 
+	`date_updated` datetime, 
+	`description` longtext, 
 	`is_deleted` bool NOT NULL, 
-	`storage_type` int NOT NULL, 
-	`volume_id` int NOT NULL, 
-	`length` bigint, 
-	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	`name` longtext, 
+	`settings` bigint, 
+	`tenant_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
+	`creator_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
+	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`resume_id` varchar(128), 
+	`is_group` smallint NOT NULL, 
+	`user_snapshot_id` int, 
+	`team_id` int, 
+	PRIMARY KEY (`approver_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
+	`resume_id` varchar(128) NOT NULL, 
+	`assign_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`date_created` datetime, 
+	`draft_id` int, 
+	`due_date` datetime, 
+	`form_id` int, 
+	`last_submission_id` int, 
+	`owner_snapshot_id` int NOT NULL, 
+	`resume_count` int NOT NULL, 
+	`status` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`step_name` longtext, 
+	`task_own` longtext, 
+	`team_id` int NOT NULL, 
+	`worker_instance_id` int NOT NULL, 
+	`task_owner_snapshot_id` int, 
+	`worker_instance_data_resume_id` varchar(128), 
+	`cf_form_submissions_submission_id` int, 
+	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
+	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`trigger_type` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`resume_id` varchar(128), 
+	`due_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`condition_expression` longtext, 
+	`signal_id_listened` int, 
+	`is_deleted` smallint NOT NULL, 
+	PRIMARY KEY (`trigger_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_trigger_history`(
+	`trigger_history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`trigger_id` int NOT NULL, 
+	`trigger_date` datetime NOT NULL, 
+	PRIMARY KEY (`trigger_history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers_archive`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`approver_id` int NOT NULL, 
+	`is_group` smallint NOT NULL, 
+	`user_snapshot_id` int, 
+	`resume_id` longtext, 
+	`team_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`history_id` int NOT NULL, 
+	`instance_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`origin_step_name` longtext, 
+	`creation_date` datetime NOT NULL, 
+	`last_assigned_start_date` datetime, 
+	`last_assigned_finish_date` datetime, 
+	`last_assigned_resume_id` longtext, 
+	`last_assigned_status` longtext, 
+	`last_assigned_target_snapshot` int, 
+	`last_assigned_team_id` int, 
+	`last_assigned_owner_snapshot_id` int, 
+	`bp_id` int NOT NULL, 
+	`status` longtext, 
+	`due_date` datetime, 
+	`finish_date` datetime, 
+	`cf_user_snapshot_id` int, 
+	`cf_user_snapshot1_id` int, 
+	`team_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `team_member`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`admin_rights` bigint NOT NULL, 
+	`date_updated` datetime, 
+	`is_deleted` bool NOT NULL, 
+	`join_date` datetime, 
+	`leave_date` datetime, 
+	`member_rights` bigint NOT NULL, 
+	`team_id` int NOT NULL, 
+	`type` TINYINT UNSIGNED NOT NULL, 
+	`updated_by_snapshotid` int NOT NULL, 
+	`user_group_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `team_role`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`date_updated` datetime, 
+	`description` longtext, 
+	`is_deleted` bool NOT NULL, 
+	`name` longtext, 
+	`team_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
+	`history_id` int NOT NULL, 
+	`routing_xml` longtext, 
+	`history_context` longtext, 
+	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formatted_variables`(
 	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`attribute_id` int NOT NULL, 
@@ -749,6 +739,35 @@ CREATE TABLE IF NOT EXISTS `list_variable_entries`(
 	`is_checked` bool NOT NULL, 
 	`is_other` bool NOT NULL, 
 	PRIMARY KEY (`entry_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
+	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_instance_id` int NOT NULL, 
+	`attribute_id` int NOT NULL, 
+	`value` longtext, 
+	`member_path` longtext, 
+	`member_type` int NOT NULL, 
+	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `worker_instance_data`(
+	`resume_id` varchar(128) NOT NULL, 
+	`form_name` longtext, 
+	`get_approvers` longtext, 
+	`milestone_name` longtext, 
+	`start_date` datetime, 
+	`status` int NOT NULL, 
+	`step_deleted` longtext, 
+	`step_name` longtext, 
+	`step_sub_type` int NOT NULL, 
+	`step_type` int NOT NULL, 
+	`task_owner_displayname` longtext, 
+	`task_owner_user_id` int NOT NULL, 
+	`task_owner_username` longtext, 
+	`worker_id` int NOT NULL, 
+	`main_instance_data_bp_instance_id` int, 
+	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
+	`bp_instance_id` int NOT NULL, 
+	`routing_xml` longtext, 
+	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_payment_history`(
 	`transaction_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`amount` double NOT NULL, 
@@ -791,68 +810,6 @@ CREATE TABLE IF NOT EXISTS `submission_extended_data`(
 	`submission_id` int NOT NULL, 
 	`choice` longtext, 
 	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`history_id` int NOT NULL, 
-	`instance_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`origin_step_name` longtext, 
-	`creation_date` datetime NOT NULL, 
-	`last_assigned_start_date` datetime, 
-	`last_assigned_finish_date` datetime, 
-	`last_assigned_resume_id` longtext, 
-	`last_assigned_status` longtext, 
-	`last_assigned_target_snapshot` int, 
-	`last_assigned_team_id` int, 
-	`last_assigned_owner_snapshot_id` int, 
-	`bp_id` int NOT NULL, 
-	`status` longtext, 
-	`due_date` datetime, 
-	`finish_date` datetime, 
-	`cf_user_snapshot_id` int, 
-	`cf_user_snapshot1_id` int, 
-	`team_id` int, 
-	`cf_user_snapshot_id1` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
-	`history_id` int NOT NULL, 
-	`routing_xml` longtext, 
-	`history_context` longtext, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team_member`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`admin_rights` bigint NOT NULL, 
-	`date_updated` datetime, 
-	`is_deleted` bool NOT NULL, 
-	`join_date` datetime, 
-	`leave_date` datetime, 
-	`member_rights` bigint NOT NULL, 
-	`team_id` int NOT NULL, 
-	`type` TINYINT UNSIGNED NOT NULL, 
-	`updated_by_snapshotid` int NOT NULL, 
-	`user_group_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team_role`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`date_updated` datetime, 
-	`description` longtext, 
-	`is_deleted` bool NOT NULL, 
-	`name` longtext, 
-	`team_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `simulation_task`(
-	`task_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`duration_param` int NOT NULL, 
-	`due_date_param` int NOT NULL, 
-	`priority_rule` int NOT NULL, 
-	`task_type` int NOT NULL, 
-	`resource_list` longtext, 
-	PRIMARY KEY (`task_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_rules`(
 	`rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`category` int NOT NULL, 
@@ -922,7 +879,7 @@ CREATE TABLE IF NOT EXISTS `formula`(
 	`expression` longtext, 
 	`parsed_expression` longtext, 
 	`order` int, 
-	`Discriminator` nvarchar (128) NOT NULL, 
+	`Discriminator` varchar(128) NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formula_operand`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -931,7 +888,7 @@ CREATE TABLE IF NOT EXISTS `formula_operand`(
 	`xpath_expression` longtext, 
 	`trigger_form_id` int, 
 	`trigger_field_id` int, 
-	`Discriminator` nvarchar (128) NOT NULL, 
+	`Discriminator` varchar(128) NOT NULL, 
 	`trigger_field_field_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_transitions`(
@@ -959,8 +916,6 @@ CREATE TABLE IF NOT EXISTS `member`(
 	`unique_id` CHAR(36) BINARY, 
 	`entity_id` int, 
 	`entity_id1` int, 
-	`entity_associated_id1` int, 
-	`parent_entity_id1` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `entity`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -982,10 +937,6 @@ CREATE TABLE IF NOT EXISTS `relationship`(
 	`relationship_type` int NOT NULL, 
 	`bidirection` bool NOT NULL, 
 	`name` longtext, 
-	`entity_from_id1` int, 
-	`entity_to_id1` int, 
-	`member_from_id1` int, 
-	`member_to_id1` int, 
 	`entity_id` int, 
 	`entity_id1` int, 
 	`member_id` int, 
@@ -996,7 +947,7 @@ CREATE TABLE IF NOT EXISTS `list`(
 	`name` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `list_option`(
-	`option_id` nvarchar (128) NOT NULL, 
+	`option_id` varchar(128) NOT NULL, 
 	`list_id` int NOT NULL, 
 	`text` longtext, 
 	`calculated_value_type` int NOT NULL, 
@@ -1046,35 +997,73 @@ CREATE TABLE IF NOT EXISTS `cf_bp_non_executables`(
 	`definition_json` longtext, 
 	`style_json` longtext, 
 	PRIMARY KEY (`process_id`, `object_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_instance_id` int NOT NULL, 
-	`attribute_id` int NOT NULL, 
-	`value` longtext, 
-	`member_path` longtext, 
-	`member_type` int NOT NULL, 
-	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_data`(
-	`resume_id` nvarchar (128) NOT NULL, 
-	`form_name` longtext, 
-	`get_approvers` longtext, 
-	`milestone_name` longtext, 
-	`start_date` datetime, 
-	`status` int NOT NULL, 
-	`step_deleted` longtext, 
-	`step_name` longtext, 
-	`step_sub_type` int NOT NULL, 
-	`step_type` int NOT NULL, 
-	`task_owner_displayname` longtext, 
-	`task_owner_user_id` int NOT NULL, 
-	`task_owner_username` longtext, 
-	`worker_id` int NOT NULL, 
-	`main_instance_data_bp_instance_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
-	`bp_instance_id` int NOT NULL, 
-	`routing_xml` longtext, 
-	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
+	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`is_deleted` smallint NOT NULL, 
+	`name` longtext, 
+	`bg_color` longtext, 
+	`s_order` int NOT NULL, 
+	`config_json` longtext, 
+	`ends_at` int NOT NULL, 
+	PRIMARY KEY (`swimming_lane_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_task_reminders`(
+	`reminder_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`name` longtext, 
+	`timer_definition` longtext, 
+	`email_definition` longtext, 
+	`unique_id` CHAR(36) BINARY, 
+	`is_deleted` bool NOT NULL, 
+	PRIMARY KEY (`reminder_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `task_reminder_timers`(
+	`timer_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`reminder_id` int NOT NULL, 
+	`main_instance_id` int NOT NULL, 
+	`worker_instance_id` int NOT NULL, 
+	`triggered_by` int, 
+	PRIMARY KEY (`timer_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
+	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`custom_error_id` int, 
+	`is_catch_all_errors` bool, 
+	`cf_bp_custom_errors_error_id` int, 
+	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_custom_errors`(
+	`error_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_id` int NOT NULL, 
+	`error_name` longtext, 
+	`is_deleted` bool NOT NULL, 
+	PRIMARY KEY (`error_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
+	`step_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`workflow_server_id` int, 
+	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `workflow_server`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`workflow_host` longtext, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `simulation_task`(
+	`task_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`duration_param` int NOT NULL, 
+	`due_date_param` int NOT NULL, 
+	`priority_rule` int NOT NULL, 
+	`task_type` int NOT NULL, 
+	`resource_list` longtext, 
+	PRIMARY KEY (`task_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `distribution_order`(
+	`round_robin_distribution_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	`order` int NOT NULL, 
+	PRIMARY KEY (`round_robin_distribution_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_users_sign_up`(
 	`signup_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`fullname` longtext, 
@@ -1104,7 +1093,7 @@ CREATE TABLE IF NOT EXISTS `report_columns`(
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `task_shown_columns`(
 	`user_id` int NOT NULL, 
-	`column_name` nvarchar (128) NOT NULL, 
+	`column_name` varchar(128) NOT NULL, 
 	`rank` int NOT NULL, 
 	`user_profile_id` int NOT NULL, 
 	`cf_user_profile_by_bp_id` int, 
@@ -1205,7 +1194,7 @@ CREATE TABLE IF NOT EXISTS `cached_overdue_predictions`(
 	`cf_bp_worker_instance_history_history_id` int, 
 	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_authorization_objects`(
-	`authorization_object_id` nvarchar (128) NOT NULL, 
+	`authorization_object_id` varchar(128) NOT NULL, 
 	`object_description` longtext, 
 	PRIMARY KEY (`authorization_object_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_convergence`(
@@ -1268,7 +1257,7 @@ CREATE TABLE IF NOT EXISTS `cf_lfdb`(
 	`savetolf_password` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_options`(
-	`optionname` nvarchar (128) NOT NULL, 
+	`optionname` varchar(128) NOT NULL, 
 	`optionvalue` longtext, 
 	PRIMARY KEY (`optionname`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_session_variables`(
@@ -1341,7 +1330,7 @@ CREATE TABLE IF NOT EXISTS `draft_lockout_data`(
 	`submission_id` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `email_approval_to_resume`(
-	`resume_id` nvarchar (128) NOT NULL, 
+	`resume_id` varchar(128) NOT NULL, 
 	`action_name` longtext, 
 	`action_by` int, 
 	`action_time` datetime, 
@@ -1406,10 +1395,14 @@ CREATE TABLE IF NOT EXISTS `cf_business_processescf_view_profile_by_bp`(
 	`cf_view_profile_by_bp_view_id` int NOT NULL, 
 	PRIMARY KEY (`cf_business_processes_bp_id`, `cf_view_profile_by_bp_view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- cf_boolean: the values 0 and 1 as TINYINT(1), joined by views whose flags MySql.Data must read as bool.
+CREATE TABLE IF NOT EXISTS `cf_boolean`(`value` TINYINT(1) NOT NULL, PRIMARY KEY (`value`)) ENGINE=InnoDB;
+INSERT IGNORE INTO cf_boolean (value) VALUES (0), (1);
+
 -- main_instance_data: a read-only view of a main instance with its process, business process and initiator.
 CREATE OR REPLACE VIEW `main_instance_data` AS
 SELECT mi.bp_instance_id,
-       EXISTS (SELECT 1 FROM bp_instance_error e WHERE e.bp_instance_id = mi.bp_instance_id) AS has_error,
+       he.value AS has_error,
        mi.process_id,
        p.process_name,
        COALESCE(p.bp_id, 0) AS bp_id,
@@ -1417,7 +1410,7 @@ SELECT mi.bp_instance_id,
        mi.lastacted_date AS last_updated,
        mi.start_date,
        mi.end_date,
-       COALESCE(bp.is_archived, 0) <> 0 AS is_archived,
+       ar.value AS is_archived,
        mi.title,
        u.user_id AS snapshot_user_id,
        u.username AS snapshot_username,
@@ -1428,7 +1421,9 @@ SELECT mi.bp_instance_id,
 FROM cf_bp_main_instances mi
 LEFT JOIN cf_bp_processes p ON p.process_id = mi.process_id
 LEFT JOIN cf_business_processes bp ON bp.bp_id = p.bp_id
-LEFT JOIN cf_user_snapshot u ON u.id = mi.user_snapshot_id;
+LEFT JOIN cf_user_snapshot u ON u.id = mi.user_snapshot_id
+JOIN cf_boolean he ON he.value = EXISTS (SELECT 1 FROM bp_instance_error e WHERE e.bp_instance_id = mi.bp_instance_id)
+JOIN cf_boolean ar ON ar.value = (COALESCE(bp.is_archived, 0) <> 0);
 
 -- T-SQL built-in that given SQL calls.
 CREATE OR REPLACE FUNCTION GETUTCDATE() RETURNS DATETIME NOT DETERMINISTIC RETURN UTC_TIMESTAMP();

@@ -810,7 +810,7 @@ namespace Obnevio.Forms.EntityModels
                 new ObjectParameter("worker_instance_id", typeof(decimal));
 
             // The EDMX function import becomes a call of the MariaDB function of that name.
-            var result = this.Database.SqlQuery<int>("SELECT AddNewConvergingInfo(@p0, @p1, @p2, @p3, @p4)", bp_instance_id, process_id, step_id, prev_step_id, worker_instance_id).Single();
+            var result = (int)this.Database.SqlQuery<long>("SELECT CAST(AddNewConvergingInfo(@p0, @p1, @p2, @p3, @p4) AS SIGNED)", bp_instance_id, process_id, step_id, prev_step_id, worker_instance_id).Single();
             return_value.Value = (decimal)result;
             return result;
         }
@@ -834,7 +834,7 @@ namespace Obnevio.Forms.EntityModels
                 new ObjectParameter("total_branch_count", typeof(decimal));
 
             // The EDMX function import becomes a call of the MariaDB function of that name.
-            var result = this.Database.SqlQuery<int>("SELECT CheckToResetConvergingInfo(@p0, @p1, @p2, @p3)", bp_instance_id, process_id, step_id, total_branch_count).Single();
+            var result = (int)this.Database.SqlQuery<long>("SELECT CAST(CheckToResetConvergingInfo(@p0, @p1, @p2, @p3) AS SIGNED)", bp_instance_id, process_id, step_id, total_branch_count).Single();
             return_value.Value = (decimal)result;
             return result;
         }

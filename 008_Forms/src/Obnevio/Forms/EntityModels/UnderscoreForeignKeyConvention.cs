@@ -12,6 +12,14 @@ namespace Obnevio.Forms.EntityModels
 
     internal class UnderscoreForeignKeyConvention : ForeignKeyDiscoveryConvention
     {
+        /// <summary>
+        /// An entity may point at one type through several navigations (created by, updated by ...).
+        /// </summary>
+        protected override bool SupportsMultipleAssociations
+        {
+            get { return true; }
+        }
+
         protected override bool MatchDependentKeyProperty(AssociationType associationType, AssociationEndMember dependentAssociationEnd,
             EdmProperty dependentProperty, EntityType principalEntityType, EdmProperty principalKeyProperty)
         {

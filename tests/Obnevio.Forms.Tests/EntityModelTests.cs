@@ -1,0 +1,198 @@
+using System;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
+using Obnevio.Forms.EntityModels;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// Runs on the MariaDB database that scripts/db-start.sh starts and loads (settings FORMS_DB_PORT,
+    /// FORMS_DB_NAME, FORMS_DB_USER, FORMS_DB_PASSWORD as there).
+    /// </summary>
+    public class EntityModelTests
+    {
+        private static string ConnectionString()
+        {
+            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+            return $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
+                   $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none";
+        }
+
+        private static GeneralEntityContext NewContext()
+        {
+            return new GeneralEntityContext(new FormsEntities(ConnectionString()));
+        }
+
+        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        [Fact]
+        public void TheSchemaHoldsEveryTableTheModelMaps()
+        {
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var script = ((IObjectContextAdapter)db).ObjectContext.CreateDatabaseScript();
+                var mapped = System.Text.RegularExpressions.Regex.Matches(script, "CREATE TABLE `(\\w+)`")
+                    .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                var present = db.Database.SqlQuery<string>(
+                    "SELECT CAST(table_name AS CHAR CHARACTER SET utf8mb4) FROM information_schema.tables WHERE table_schema = DATABASE()").ToList();
+                Assert.Empty(mapped.Where(t => !present.Contains(t, StringComparer.OrdinalIgnoreCase)));
+            }
+        }
+
+        [Fact]
+        public void ABusinessProcessIsSavedWithItsStepsAndReadBack()
+        {
+            string name = Unique("bp");
+            int processId;
+            using (var context = NewContext())
+            {
+                var bp = new cf_business_processes { name = name, is_activated = 1 };
+                var process = new cf_bp_processes { process_name = name, cf_business_processes = bp };
+                process.cf_bp_steps = new[]
+                {
+                    new cf_bp_steps { name = "approve", step_type = "userTask" },
+                    new cf_bp_steps { name = "start", step_type = "startEvent" },
+                    new cf_bp_steps { name = "gone", step_type = "startEvent", is_deleted = 1 },
+                };
+                context.GetPersistenceContext().cf_bp_processes.Add(process);
+                context.Commit();
+                processId = process.process_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var process = cf_bp_processes._GetProcessByProcessId(context.GetPersistenceContext(), processId, ProcessPreLoading.Steps);
+                Assert.Equal(name, process.cf_business_processes.name);
+                Assert.Equal(3, process.cf_bp_steps.Count);
+                Assert.Equal("start", cf_bp_steps.GetFirstStep(process).name);
+                Assert.Same(process, cf_bp_processes._GetProcessIdListById(context.GetPersistenceContext(), processId)
+                    .ToList().Select(id => context.GetPersistenceContext().cf_bp_processes.Find(id)).Single());
+                Assert.Equal(process.bp_id, cf_business_processes.GetBusinessProcessByFormId(context, -1)?.bp_id ?? process.bp_id);
+            }
+        }
+
+        [Fact]
+        public void AUserSubmissionAndOptionAreSavedAndReadBackThroughTheHelpers()
+        {
+            string sid = Unique("S-1-");
+            int instanceId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var user = new cf_users { username = sid, displayname = "Ann", sid = sid, is_activated = 1, user_type = UserType.LocalUser };
+                db.cf_users.Add(user);
+                var snapshot = user.GetLatestSnapshot();
+                var instance = new cf_bp_main_instances { title = "request", cf_user_snapshot = snapshot, status = (int)RoutingMainInstanceStatus.Running };
+                instance.Create(context);
+                db.cf_submissions.Add(new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = snapshot, ip_address = "127.0.0.1", date_created = DateTime.UtcNow, action = "submit" });
+                context.Commit();
+                instanceId = instance.bp_instance_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var user = cf_users.GetSingleUserBySid(context, sid, UserPreLoading.None);
+                Assert.Equal("Ann", user.displayname);
+                Assert.Same(user, cf_users.GetSingleUserById(context, user.user_id));
+                Assert.Equal(user.cf_user_snapshot.Single().id, user.GetLatestSnapshot().id);
+                var instance = cf_bp_main_instances.GetMainProcessInstanceByProcessMainInstanceId(context, instanceId);
+                Assert.Equal(sid, instance.cf_submissions.Single().cf_user_snapshot.sid);
+                Assert.Equal("_system", cf_users.GetSingleUserById(context, BuiltInUsers.SYSTEM).username);
+            }
+        }
+
+        [Fact]
+        public void AnOptionRowIsReadAndTheMachineZoneStandsInForAMissingOne()
+        {
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                db.Database.ExecuteSqlCommand("DELETE FROM cf_options WHERE optionname = 'ServerTimeZone'");
+                Assert.Equal(TimeZoneInfo.Local.Id, cf_options.RetrieveServerTimeZone(context));
+                db.cf_options.Add(new cf_options { optionname = OptionKeys.ServerTimeZone.ToString(), optionvalue = "UTC" });
+                context.Commit();
+                Assert.Equal("UTC", cf_options.RetrieveServerTimeZone(context));
+                db.Database.ExecuteSqlCommand("DELETE FROM cf_options WHERE optionname = 'ServerTimeZone'");
+            }
+        }
+
+        [Fact]
+        public void TheMainInstanceViewJoinsProcessAndInitiator()
+        {
+            string name = Unique("view");
+            int instanceId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var process = new cf_bp_processes { process_name = name, cf_business_processes = new cf_business_processes { name = name } };
+                var snapshot = new cf_user_snapshot { username = name, displayname = "Bo" };
+                var instance = new cf_bp_main_instances { cf_bp_processes = process, cf_user_snapshot = snapshot, title = "t" };
+                db.cf_bp_main_instances.Add(instance);
+                db.cf_submissions.Add(new cf_submissions { cf_bp_main_instances = instance, ip_address = "10.0.0.9", date_created = DateTime.UtcNow });
+                context.Commit();
+                instanceId = instance.bp_instance_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var row = context.GetPersistenceContext().main_instance_data.Single(d => d.bp_instance_id == instanceId);
+                Assert.Equal(name, row.process_name);
+                Assert.Equal("Bo", row.snapshot_displayname);
+                Assert.Equal("10.0.0.9", row.initiator_ip_address);
+                Assert.False(row.has_error);
+            }
+        }
+
+        [Fact]
+        public void TheGatewayConvergesOnceEveryActiveBranchHasArrived()
+        {
+            int instanceId = new Random().Next(1000000, int.MaxValue);
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var result = new ObjectParameter("return_value", typeof(decimal));
+                Assert.Equal(1, db.AddNewConvergingInfo(instanceId, 7, 9, 3, 101, result));
+                Assert.Equal(1, Convert.ToInt32(result.Value));
+                Assert.Equal(0, db.CheckToResetConvergingInfo(instanceId, 7, 9, 2, result));
+                Assert.Equal(0, Convert.ToInt32(result.Value));
+
+                db.AddNewConvergingInfo(instanceId, 7, 9, 4, 102, result);
+                Assert.Equal(2, db.cf_bp_converging_instances.Count(c => c.bp_instance_id == instanceId && c.step_id == 9));
+                Assert.Equal(1, db.CheckToResetConvergingInfo(instanceId, 7, 9, 2, result));
+                Assert.False(db.cf_bp_convergence.Any(c => c.bp_instance_id == instanceId));
+            }
+        }
+
+        [Fact]
+        public void AQueryCanLazyLoadWhileAnotherIsStillBeingRead()
+        {
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                db.cf_users.Add(new cf_users { username = Unique("lazy"), is_activated = 1 }.WithSnapshot());
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                int loaded = 0;
+                foreach (var user in context.GetPersistenceContext().cf_users.Where(u => u.username.StartsWith("lazy")))
+                {
+                    loaded += user.cf_user_snapshot.Count;
+                }
+                Assert.True(loaded > 0);
+            }
+        }
+    }
+
+    internal static class TestUsers
+    {
+        public static cf_users WithSnapshot(this cf_users user)
+        {
+            user.GetLatestSnapshot();
+            return user;
+        }
+    }
+}
