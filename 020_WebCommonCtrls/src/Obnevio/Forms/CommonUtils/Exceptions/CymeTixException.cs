@@ -6,7 +6,8 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
 {
     /// <summary>
     /// An error of the server, with the code that names it. The code also stands in the exception's
-    /// Data under LogKey.Error and LogKey.ErrorCode, where the loggers read it.
+    /// Data under LogKey.Error (read by the loggers), LogKey.ErrorCode and LogKey.CurrentErrorCode
+    /// (read by the routing callers).
     /// </summary>
     [Serializable]
     public class CymeTixException : Exception
@@ -19,6 +20,7 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             this.ErrorCode = errorCode;
             this.Data[LogKey.Error] = (int)errorCode;
             this.Data[LogKey.ErrorCode] = (int)errorCode;
+            this.Data[LogKey.CurrentErrorCode] = (int)errorCode;
         }
 
         protected CymeTixException(SerializationInfo info, StreamingContext context)

@@ -40,6 +40,15 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             return _ToLog(this._Create(innerException, errorCode, formatArgs));
         }
 
+        /// <summary>
+        /// Wraps the exception; its message goes into the new message when includeInnerMessage is set.
+        /// </summary>
+        public CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode, bool includeInnerMessage)
+        {
+            object[] formatArgs = includeInnerMessage ? new object[] { innerException?.Message } : new object[0];
+            return _ToLog(this._Create(innerException, errorCode, formatArgs));
+        }
+
         public CymeTixException NewExceptionToLog(int instanceId, int bpId, FormsErrorCode errorCode, params object[] formatArgs)
         {
             return this.NewExceptionToLog(errorCode, formatArgs).SetInstanceId(instanceId).SetBpId(bpId);

@@ -12,6 +12,8 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
 
         CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode = FormsErrorCode.GenericError, params object[] formatArgs);
 
+        CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode, bool includeInnerMessage);
+
         CymeTixException NewExceptionToLog(int instanceId, int bpId, FormsErrorCode errorCode, params object[] formatArgs);
 
         CymeTixException NewExceptionToLog(int instanceId, int bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs);
