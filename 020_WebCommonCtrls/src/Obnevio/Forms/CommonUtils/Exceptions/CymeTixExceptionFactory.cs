@@ -26,6 +26,12 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             return this._Create(innerException, errorCode, formatArgs);
         }
 
+        /// <summary>An error of the business process bpId.</summary>
+        public CymeTixException NewException(int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
+        {
+            return this._Create(null, errorCode, formatArgs).SetBpId(bpId.GetValueOrDefault());
+        }
+
         public CymeTixException NewExceptionToLog(FormsErrorCode errorCode, params object[] formatArgs)
         {
             return _ToLog(this._Create(null, errorCode, formatArgs));
@@ -49,14 +55,21 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             return _ToLog(this._Create(innerException, errorCode, formatArgs));
         }
 
-        public CymeTixException NewExceptionToLog(int instanceId, int bpId, FormsErrorCode errorCode, params object[] formatArgs)
+        /// <summary>An error of the business process bpId, to log.</summary>
+        public CymeTixException NewExceptionToLog(int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
         {
-            return this.NewExceptionToLog(errorCode, formatArgs).SetInstanceId(instanceId).SetBpId(bpId);
+            return this.NewExceptionToLog(errorCode, formatArgs).SetBpId(bpId.GetValueOrDefault());
         }
 
-        public CymeTixException NewExceptionToLog(int instanceId, int bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs)
+        /// <summary>An error of the process instance instanceId of the business process bpId, to log.</summary>
+        public CymeTixException NewExceptionToLog(int? instanceId, int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
         {
-            return this.NewExceptionToLog(innerException, errorCode, formatArgs).SetInstanceId(instanceId).SetBpId(bpId);
+            return this.NewExceptionToLog(errorCode, formatArgs).SetInstanceId(instanceId.GetValueOrDefault()).SetBpId(bpId.GetValueOrDefault());
+        }
+
+        public CymeTixException NewExceptionToLog(int? instanceId, int? bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs)
+        {
+            return this.NewExceptionToLog(innerException, errorCode, formatArgs).SetInstanceId(instanceId.GetValueOrDefault()).SetBpId(bpId.GetValueOrDefault());
         }
 
         public CymeTixException UnexpectedError(string message)

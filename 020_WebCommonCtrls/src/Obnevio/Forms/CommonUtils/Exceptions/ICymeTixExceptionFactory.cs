@@ -8,15 +8,19 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
 
         CymeTixException NewException(Exception innerException, FormsErrorCode errorCode, params object[] formatArgs);
 
+        CymeTixException NewException(int? bpId, FormsErrorCode errorCode, params object[] formatArgs);
+
         CymeTixException NewExceptionToLog(FormsErrorCode errorCode, params object[] formatArgs);
 
         CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode = FormsErrorCode.GenericError, params object[] formatArgs);
 
         CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode, bool includeInnerMessage);
 
-        CymeTixException NewExceptionToLog(int instanceId, int bpId, FormsErrorCode errorCode, params object[] formatArgs);
+        CymeTixException NewExceptionToLog(int? bpId, FormsErrorCode errorCode, params object[] formatArgs);
 
-        CymeTixException NewExceptionToLog(int instanceId, int bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs);
+        CymeTixException NewExceptionToLog(int? instanceId, int? bpId, FormsErrorCode errorCode, params object[] formatArgs);
+
+        CymeTixException NewExceptionToLog(int? instanceId, int? bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs);
 
         CymeTixException UnexpectedError(string message);
 
