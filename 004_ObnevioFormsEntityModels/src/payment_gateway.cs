@@ -4,7 +4,6 @@
  * settings. The IsValid property uses the gateway kind to decide which credential fields must be
  * filled.
  */
-using Obnevio.Forms.Payment;
 using System;
 using System.ComponentModel.DataAnnotations;
 
