@@ -90,6 +90,7 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`creator_snapshot_id` int, 
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
+	`global_lfrepo_profiles_profile_id` int, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_blobcache`(
 	`key` varchar(128) NOT NULL, 
@@ -294,6 +295,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
 	`subprocess_id` int, 
 	`swimming_lane` int NOT NULL, 
 	`unique_id` CHAR(36) BINARY, 
+	`global_lfrepo_profiles_profile_id` int, 
 	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
 	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1335,6 +1337,21 @@ CREATE TABLE IF NOT EXISTS `email_approval_to_resume`(
 	`action_by` int, 
 	`action_time` datetime, 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `global_lfrepo_profiles`(
+	`profile_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`name` longtext, 
+	`server` longtext, 
+	`repository` longtext, 
+	`username` longtext, 
+	`password` longtext, 
+	`ssl` bool NOT NULL, 
+	PRIMARY KEY (`profile_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `global_lfrepo_profile_security`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`profile_id` int NOT NULL, 
+	`user_group_id` int NOT NULL, 
+	`type` int NOT NULL, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `landing`(
 	`landing_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`name` longtext, 
@@ -1458,6 +1475,40 @@ BEGIN
         RETURN 1;
     END IF;
     RETURN 0;
+END //
+DELIMITER ;
+
+-- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, DiffSeconds).
+CREATE OR REPLACE FUNCTION AddHours(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n HOUR;
+CREATE OR REPLACE FUNCTION DiffSeconds(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC RETURN TIMESTAMPDIFF(SECOND, s, e);
+
+-- The store functions of CustomDbFunctions (008).
+DELIMITER //
+-- Seconds from s to e that fall on Monday to Friday.
+CREATE OR REPLACE FUNCTION DiffSecondsSkipExcluded(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC
+BEGIN
+    DECLARE total BIGINT DEFAULT 0;
+    DECLARE d DATETIME;
+    DECLARE next_day DATETIME;
+    IF s IS NULL OR e IS NULL THEN
+        RETURN NULL;
+    END IF;
+    SET d = s;
+    WHILE d < e DO
+        SET next_day = LEAST(CAST(DATE(d) AS DATETIME) + INTERVAL 1 DAY, e);
+        IF DAYOFWEEK(d) NOT IN (1, 7) THEN
+            SET total = total + TIMESTAMPDIFF(SECOND, d, next_day);
+        END IF;
+        SET d = next_day;
+    END WHILE;
+    RETURN total;
+END //
+
+-- When a worker instance was last assigned at a step: the start of its latest history row there.
+CREATE OR REPLACE FUNCTION GetTaskMostRecentAssignedDate(instanceId INT, stepId INT) RETURNS DATETIME
+READS SQL DATA
+BEGIN
+    RETURN (SELECT MAX(start_date) FROM cf_bp_worker_instance_history WHERE instance_id = instanceId AND step_id = stepId);
 END //
 DELIMITER ;
 

@@ -162,6 +162,7 @@ namespace Obnevio.Forms.EntityModels
         DbSet<email_approval_to_resume> email_approval_to_resume { get; set; }
         DbSet<dashboard_favs> dashboard_favs { get; set; }
         DbSet<submission_extended_data> submission_extended_data { get; set; }
+        DbSet<global_lfrepo_profiles> global_lfrepo_profiles { get; set; }
 
         void SetHint(string hint);
         void DisableHint();

@@ -183,6 +183,7 @@ namespace Obnevio.Forms.EntityModels
         WFResponseTimeout = 173,
         WFSSL = 174,
         WorkflowCallbackThrottleMaxCount = 175,
-        ServerTimeZone = 176
+        ServerTimeZone = 176,
+        DatabaseQueryLoggingEnabled = 177
     }
 }

@@ -278,8 +278,9 @@ namespace Obnevio.Forms.EntityModels
         public static cf_bp_worker_instances GetProcessWorkerInstanceByIdFromCache(IEntityContext appContext, int processWorkerInstanceId)
         {
             IFormsEntities dbContext = EntityModelHelper.GetEntityContext(appContext);
-            EntityKey key = new EntityKey("FormsEntities.cf_bp_worker_instances", "instance_id", processWorkerInstanceId);
-            return dbContext.ConvertToObjectContext().GetObjectByKey(key) as cf_bp_worker_instances;
+            ObjectContext objectContext = dbContext.ConvertToObjectContext();
+            EntityKey key = new EntityKey(objectContext.DefaultContainerName + ".cf_bp_worker_instances", "instance_id", processWorkerInstanceId);
+            return objectContext.GetObjectByKey(key) as cf_bp_worker_instances;
         }
 
         public static IEnumerable<cf_bp_worker_instances> GetProcessWorkerInstanceList(IEntityContext appContext, int processInstanceId)

@@ -22,5 +22,17 @@ namespace Obnevio.Forms.EntityModels
 
             base.Database.CommandTimeout = timeoutValue;
         }
+
+        /// <summary>
+        /// A context whose database commands go to the operation's log when query logging is on
+        /// (FormsDatabaseLogFormatter writes them).
+        /// </summary>
+        public CymeTixEntities(OperationLogger operationLogger) : this()
+        {
+            if (Obnevio.Forms.EntityModels.Services.EnvironmentSettingService.ShouldLogDatabaseQuery)
+            {
+                this.Database.Log = message => operationLogger.Log(message, LogPolicy.Debug);
+            }
+        }
     }
 }

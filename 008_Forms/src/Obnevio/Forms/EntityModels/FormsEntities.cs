@@ -545,6 +545,7 @@ namespace Obnevio.Forms.EntityModels
             // Code first in place of the EDMX model: each entity maps to the table of its name, keyed by
             // its id column; a subtype shares its base type's table.
             modelBuilder.Conventions.AddBefore<ForeignKeyAssociationMultiplicityConvention>(new UnderscoreForeignKeyConvention());
+            modelBuilder.Conventions.Add(new QueryObjects.CustomDbFunctionsConvention());
             modelBuilder.Types().Where(t => t.BaseType == typeof(object) && KeyOf(t) != null)
                 .Configure(c => c.ToTable(c.ClrType.Name).HasKey(KeyOf(c.ClrType)));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
@@ -784,6 +785,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual DbSet<email_approval_to_resume> email_approval_to_resume { get; set; }
         public virtual DbSet<dashboard_favs> dashboard_favs { get; set; }
         public virtual DbSet<submission_extended_data> submission_extended_data { get; set; }
+        public virtual DbSet<global_lfrepo_profiles> global_lfrepo_profiles { get; set; }
         #endregion
 
         #region function imports

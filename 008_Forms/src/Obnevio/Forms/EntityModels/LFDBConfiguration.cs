@@ -46,6 +46,7 @@ namespace Obnevio.Forms.EntityModels
                    : new MySql.Data.Entity.MySqlExecutionStrategy());
             SetDefaultConnectionFactory(new MySql.Data.Entity.MySqlConnectionFactory());
             AddInterceptor(new BufferingReaderInterceptor());
+            SetDatabaseLogFormatter((context, writeAction) => new FormsDatabaseLogFormatter(context, writeAction));
         }
         private void CheckTurnOffCommitFailureFeature()
         {
