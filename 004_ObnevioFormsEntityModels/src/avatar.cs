@@ -6,8 +6,8 @@ namespace Obnevio.Forms.EntityModels
     public partial class avatar : IAggregateRoot
     {
         public int id { get; set; }
-        public string original { get; set; }
-        public byte[] thumbnail1 { get; set; }
-        public byte[] thumbnail2 { get; set; }
+        public Guid original { get; set; }
+        public Guid? thumbnail1 { get; set; }
+        public Guid? thumbnail2 { get; set; }
     }
 }

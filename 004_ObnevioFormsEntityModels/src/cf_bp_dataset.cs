@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_dataset : IAggregateRoot
@@ -14,7 +15,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_bp_processes cf_bp_processes { get; set; }
         public virtual ICollection<cf_fields> cf_fields { get; set; }
         public virtual ICollection<formatted_variables> formatted_variables { get; set; }
-        public bool is_deleted { get; set; }
+        public short is_deleted { get; set; }
         public short? is_user_in_summary { get; set; }
         public virtual ICollection<list_variable_entries> list_variable_entries { get; set; }
         public virtual member member { get; set; }
@@ -23,5 +24,20 @@ namespace Obnevio.Forms.EntityModels
     
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsUserInSummary => (this.is_user_in_summary ?? 0) != 0;
+    
+        /// <summary>
+        /// Removes the dataset's grouping-key mappings, and the grouping keys that no other dataset maps.
+        /// </summary>
+        public static void DeleteAttributesGroupingKeys(IFormsEntities dbContext, cf_bp_dataset dataset)
+        {
+            var maps = dbContext.attributes_grouping_map.Where(m => m.attribute_id == dataset.attribute_id).ToList();
+            var keyIds = maps.Select(m => m.attributes_grouping_key_guid).Distinct().ToList();
+            dbContext.attributes_grouping_map.RemoveRange(maps);
+            var orphanKeys = dbContext.attributes_grouping_key
+                .Where(k => keyIds.Contains(k.attributes_grouping_key_guid)
+                    && !dbContext.attributes_grouping_map.Any(m => m.attributes_grouping_key_guid == k.attributes_grouping_key_guid && m.attribute_id != dataset.attribute_id))
+                .ToList();
+            dbContext.attributes_grouping_key.RemoveRange(orphanKeys);
+        }
     }
 }

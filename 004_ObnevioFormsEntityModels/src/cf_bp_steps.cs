@@ -11,7 +11,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_bp_milestones cf_bp_milestones { get; set; }
         public virtual cf_bp_processes cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_error_mapping> cf_bp_step_error_mapping { get; set; }
-        public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
+        public virtual cf_bp_step_form_mapping cf_bp_step_form_mapping { get; set; }
         public virtual cf_bp_step_workflow_mapping cf_bp_step_workflow_mapping { get; set; }
         public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
         public virtual ICollection<cf_bp_worker_instances> cf_bp_worker_instances { get; set; }
@@ -58,5 +58,11 @@ namespace Obnevio.Forms.EntityModels
                 && this.cf_bp_step_error_mapping.Any(m => m.custom_error_id == errorId || m.custom_error_id == null);
         }
             public virtual cf_bp_swimming_lanes cf_bp_swimming_lanes { get; set; }
+    
+        /// <summary>
+        /// Whether this step is the first step of its process (see GetFirstStep).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsFirstStep => this.cf_bp_processes != null && GetFirstStep(this.cf_bp_processes) == this;
     }
 }

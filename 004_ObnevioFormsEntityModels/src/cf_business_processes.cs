@@ -57,5 +57,6 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId)
                 .Select(f => f.cf_bp_processes.cf_business_processes).FirstOrDefault();
         }
+            public virtual cf_user_snapshot cf_user_snapshot { get; set; }
     }
 }

@@ -47,5 +47,20 @@ namespace Obnevio.Forms.EntityModels
             public virtual cf_forms cf_forms { get; set; }
         public string choices { get; set; }
         public int? field_typed_formula_id { get; set; }
+            public bool IsRequired { get; set; }
+        public bool AllowQR { get; set; }
+        public bool AppendChoices { get; set; }
+        public bool HideSectionLabel { get; set; }
+        public bool IsUnique { get; set; }
+        public bool IsReadOnly { get; set; }
+        public bool IsPreviousDataPreserved { get; set; }
+        public bool IsDigits { get; set; }
+        public bool IsOtherAllowed { get; set; }
+        public bool IsSeparatorEnabled { get; set; }
+        public bool IsNumberStringUsedAsText { get; set; }
+        public bool SignatureOptionLoadDefaultSignature { get; set; }
+        public bool IsValueUsed { get; set; }
+        public bool ShowTime { get; set; }
+        public string MemberPath { get; set; }
     }
 }

@@ -37,5 +37,27 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int validation_level { get; set; }
+            public virtual cf_theme cf_thmem { get; set; }
+
+        /// <summary>
+        /// The business process whose process holds this form.
+        /// </summary>
+        public cf_business_processes GetBusinessProcess()
+        {
+            return this.cf_bp_processes?.cf_business_processes;
+        }
+    
+        /// <summary>
+        /// The top-level process above the form's process: the process itself when it has no parent.
+        /// </summary>
+        public cf_bp_processes FindTopLevelProcess()
+        {
+            var process = this.cf_bp_processes;
+            while (process?.cf_bp_processes_parent != null)
+            {
+                process = process.cf_bp_processes_parent;
+            }
+            return process;
+        }
     }
 }

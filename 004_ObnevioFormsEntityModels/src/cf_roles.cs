@@ -8,6 +8,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
         public virtual ICollection<cf_users_sign_up> cf_users_sign_up { get; set; }
         public int role_id { get; set; }
-            public string role_name { get; set; }
+        public string role_name { get; set; }
+            public virtual ICollection<cf_tenant_user_mapping> cf_tenant_user_mapping { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<modern_theme_image_mapping> modern_theme_image_mapping { get; set; }
         public string name { get; set; }
         public int? show { get; set; }
-        public int theme_sub_type { get; set; }
+        public ThemeSubType theme_sub_type { get; set; }
         public string type { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_usergroups_in_role
     {
-        public string bizprocess_applied { get; set; }
+        public int bizprocess_applied { get; set; }
         public int group_id { get; set; }
         public int group_role_id { get; set; }
         public int role_id { get; set; }

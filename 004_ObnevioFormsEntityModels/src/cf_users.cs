@@ -10,7 +10,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_api_oauth> cf_api_oauth { get; set; }
         public virtual ICollection<cf_api_query_string_auth> cf_api_query_string_auth { get; set; }
         public virtual ICollection<cf_tenant_user_mapping> cf_tenant_user_mapping { get; set; }
-        public virtual ICollection<cf_user_profile> cf_user_profile { get; set; }
+        public virtual ICollection<cf_user_profile> user_profile { get; set; }
         public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
         public string displayname { get; set; }
         public string email { get; set; }
@@ -32,7 +32,7 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_users.FirstOrDefault(u => u.user_id == userId);
         }
 
-        public static cf_users GetSingleUserBySid(IEntityContext appContext, string sid, UserPreLoading preLoading)
+        public static cf_users GetSingleUserBySid(IEntityContext appContext, string sid, UserPreLoading preLoading = UserPreLoading.None)
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_users.FirstOrDefault(u => u.sid == sid);
         }
@@ -72,5 +72,17 @@ namespace Obnevio.Forms.EntityModels
     
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsActivated => this.is_activated != 0;
+            public int? avatar_id { get; set; }
+        public virtual avatar avatar { get; set; }
+        public virtual ICollection<task_shown_columns> task_shown_columns { get; set; }
+        public virtual ICollection<dashboards_by_user> dashboards_by_user { get; set; }
+
+        /// <summary>
+        /// A participant account, signed in through a participant or a local participant login.
+        /// </summary>
+        public bool IsParticipantUser()
+        {
+            return this.user_type == UserType.Participant || this.user_type == UserType.ParticipantLocal;
+        }
     }
 }

@@ -19,5 +19,6 @@ namespace Obnevio.Forms.EntityModels
         public string Name { get; set; }
         public int RoleId { get; set; }
         public string Sid { get; set; }
+            public int UniqueId { get; set; }
     }
 }

@@ -563,6 +563,9 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<worker_instance_history_extended_data>().HasRequired(e => e.cf_bp_worker_instance_history).WithOptional(h => h.worker_instance_history_extended_data);
             modelBuilder.Entity<submission_extended_data>().HasRequired(e => e.cf_submissions).WithOptional(s => s.submission_extended_data);
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.main_instance_data).WithRequired();
+            modelBuilder.Entity<cf_bp_step_form_mapping>().HasRequired(m => m.cf_bp_steps).WithOptional(s => s.cf_bp_step_form_mapping);
+            modelBuilder.Entity<cf_user_profile>().HasRequired(p => p.user).WithMany(u => u.user_profile).HasForeignKey(p => p.user_id);
+            modelBuilder.Entity<cf_forms>().HasRequired(f => f.cf_thmem).WithMany().HasForeignKey(f => f.theme_id);
             modelBuilder.Entity<cf_bp_step_workflow_mapping>().HasRequired(m => m.cf_bp_steps).WithOptional(s => s.cf_bp_step_workflow_mapping);
             modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_milestones).WithMany(m => m.cf_bp_steps).HasForeignKey(s => s.milestone);
             modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_swimming_lanes).WithMany(l => l.cf_bp_steps).HasForeignKey(s => s.swimming_lane);
@@ -588,7 +591,7 @@ namespace Obnevio.Forms.EntityModels
             { "cf_bp_non_executables", new[] { "process_id", "object_id" } },
             { "cf_bp_processes", new[] { "process_id" } },
             { "cf_bp_signals", new[] { "signal_id" } },
-            { "cf_bp_step_form_mapping", new[] { "step_id", "form_id" } },
+            { "cf_bp_step_form_mapping", new[] { "step_id" } },
             { "cf_bp_step_workflow_mapping", new[] { "step_id" } },
             { "cf_bp_steps", new[] { "step_id" } },
             { "cf_bp_task_reminders", new[] { "reminder_id" } },
