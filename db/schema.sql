@@ -14,131 +14,68 @@ CREATE TABLE IF NOT EXISTS `attributes_grouping_map`(
 	`attribute_id` int NOT NULL, 
 	`attributes_grouping_key_guid` CHAR(36) BINARY NOT NULL, 
 	PRIMARY KEY (`attribute_id`, `attributes_grouping_key_guid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_aggregations`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`subview_id` int NOT NULL, 
-	`aggregate_type` int NOT NULL, 
-	`display_name` longtext, 
-	`aggregation_column_id` int, 
-	`attributes_grouping_key_guid` CHAR(36) BINARY, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_subview`(
-	`subview_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`view_id` int NOT NULL, 
-	`type` int NOT NULL, 
-	`style_json` longtext, 
-	`filters` longtext, 
-	PRIMARY KEY (`subview_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_chart_config`(
-	`chart_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int, 
-	`category_id` longtext, 
-	`category_title` longtext, 
-	`chart_color` int, 
-	`chart_color_code` longtext, 
-	`chart_title` longtext, 
-	`chart_type` int, 
-	`series_id` longtext, 
-	`series_operation` int, 
-	`series_title` longtext, 
-	`show_chart_or_report` int, 
-	`show_data_marker` bool, 
-	`subview_id` int, 
-	PRIMARY KEY (`chart_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bp`(
-	`view_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`external` longtext, 
-	`include_archived_instance` bool NOT NULL, 
-	`is_deleted` bool NOT NULL, 
-	`unique_id` int NOT NULL, 
-	`view_name` longtext, 
-	`last_updated` datetime, 
-	PRIMARY KEY (`view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_business_processes`(
-	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`custom_error_msg` longtext, 
-	`date_created` datetime, 
-	`date_updated` datetime, 
-	`description` longtext, 
-	`faq_group_id` int NOT NULL, 
-	`faq_group_name` longtext, 
-	`faq_options` longtext, 
-	`friendly_name` longtext, 
-	`global_lfrepo_profiles` longtext, 
-	`hide_history_from_participant` bool NOT NULL, 
-	`instance_data_retention_days` int NOT NULL, 
-	`instance_data_retention_enabled` bool NOT NULL, 
-	`instance_stats_retention_enabled` bool NOT NULL, 
-	`is_activated` smallint NOT NULL, 
-	`is_archived` smallint NOT NULL, 
-	`is_delet` bool NOT NULL, 
+CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
+	`attribute_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`attachment_retention_days` int, 
+	`attachment_retention_enabled` bool NOT NULL, 
+	`attribute_name` longtext, 
+	`attribute_type` longtext, 
 	`is_deleted` smallint NOT NULL, 
-	`is_savetolf` smallint NOT NULL, 
-	`is_savetolf_xml_included` smallint NOT NULL, 
-	`is_suspend_notification_enabled` smallint NOT NULL, 
-	`is_terminal_notification_enabled` smallint NOT NULL, 
-	`is_triggerpublic` smallint NOT NULL, 
-	`name` longtext, 
-	`savetolf_format` longtext, 
-	`status_date_updated` datetime, 
-	`style_json` longtext, 
-	`suspend_email_template` longtext, 
-	`tenant_id` int NOT NULL, 
-	`terminal_email_template` longtext, 
-	`unique_id` int NOT NULL, 
-	`update_option` datetime, 
-	`creator_snapshot_id` int, 
-	`status_updater_snapshot_id` int, 
-	`updater_snapshot_id` int, 
-	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_blobcache`(
-	`key` varchar(128) NOT NULL, 
-	`tenant_id` int NOT NULL, 
-	`date_created` datetime NOT NULL, 
-	`header` longtext, 
-	`data1` longblob, 
-	`data2` longblob, 
-	`data3` longblob, 
-	`data4` longblob, 
-	`data5` longblob, 
-	`persisted` bool NOT NULL, 
-	`guid` CHAR(36) BINARY NOT NULL, 
+	`is_user_in_summary` smallint, 
+	`member_id` int, 
+	`member_path` longtext, 
+	`cf_bp_processes_process_id` int, 
+	`cf_forms_form_id` int, 
+	PRIMARY KEY (`attribute_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
+	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int, 
-	`date_range` TINYINT UNSIGNED, 
-	PRIMARY KEY (`key`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_tenants`(
-	`tenant_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`created_by` longtext, 
-	`date_created` datetime, 
+	`cf_bp_processes_root` longtext, 
+	`customized_title` longtext, 
 	`description` longtext, 
+	`full_name` longtext, 
+	`is_activated` smallint NOT NULL, 
+	`is_deleted` smallint NOT NULL, 
+	`is_global` smallint NOT NULL, 
+	`parent_process_id` int, 
+	`process_name` longtext, 
+	`root_process_id` int, 
+	`start_entity_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`style_json` longtext, 
+	`submission_id` int NOT NULL, 
+	`type` int NOT NULL, 
+	`tz_setting` longtext, 
+	`unique_id` int NOT NULL, 
+	`starting_entity_id` int, 
+	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int, 
 	`name` longtext, 
-	PRIMARY KEY (`tenant_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_options_by_tenant`(
-	`tenant_id` int NOT NULL, 
-	`optionname` varchar(128) NOT NULL, 
-	`optionvalue` longtext, 
-	PRIMARY KEY (`tenant_id`, `optionname`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_tenant_user_mapping`(
-	`cf_tenant_user_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`tenant_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	PRIMARY KEY (`cf_tenant_user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_roles`(
-	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`role_name` longtext, 
-	`cf_tenant_user_mapping_cf_tenant_user_id` int, 
-	`cf_authorization_objects_authorization_object_id` varchar(128), 
-	`cf_tenant_group_mapping_tenant_group_id` int, 
-	PRIMARY KEY (`role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_users_in_role`(
-	`user_role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`user_id` int NOT NULL, 
-	`bizprocess_applied` int NOT NULL, 
-	`role_id` int NOT NULL, 
-	`date_updated` datetime, 
-	`updated_by_snapshotid` int, 
+	`server` longtext, 
+	`repository` longtext, 
+	`username` longtext, 
+	`password` longtext, 
+	`ssl` bool NOT NULL, 
+	`scheduling_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_email_scheduling`(
+	`scheduling_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`subview_id` int NOT NULL, 
+	`status` TINYINT UNSIGNED NOT NULL, 
+	`scheduling_definition_json` longtext, 
+	`email_definition_json` longtext, 
+	`name` longtext, 
+	`created_by` int NOT NULL, 
+	`frequency` TINYINT UNSIGNED NOT NULL, 
+	`creation_date` datetime, 
+	`last_updated` datetime, 
+	`last_trigger_time` datetime, 
+	`next_trigger_time` datetime, 
+	`repository_configuration_json` longtext, 
 	`cf_user_snapshot_id` int, 
-	PRIMARY KEY (`user_role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`scheduling_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_user_snapshot`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`displayname` longtext, 
@@ -160,8 +97,15 @@ CREATE TABLE IF NOT EXISTS `cf_users`(
 	`sid` longtext, 
 	`user_type` int NOT NULL, 
 	`username` longtext, 
+	`avatar_id` int, 
 	`dashboard_id` int, 
 	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `avatar`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`original` CHAR(36) BINARY NOT NULL, 
+	`thumbnail1` CHAR(36) BINARY, 
+	`thumbnail2` CHAR(36) BINARY, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_api_basic_auth`(
 	`basic_auth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`user_id` int NOT NULL, 
@@ -209,136 +153,89 @@ CREATE TABLE IF NOT EXISTS `cf_sessions`(
 	`tenant_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
 	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_user_profile`(
-	`sid` varchar(128) NOT NULL, 
-	`fav_bp_list` longtext, 
-	`my_task_col_width` longtext, 
-	`my_history_col_width` longtext, 
-	`show_pm_palette` smallint NOT NULL, 
-	`tz_setting` longtext, 
-	`fav_view_list` longtext, 
-	`home_page` longtext, 
-	`my_task_hash` longtext, 
-	`my_instance_hash` longtext, 
-	`manage_hash` longtext, 
-	`my_task_groupby` longtext, 
-	`manage_sortby` longtext, 
+CREATE TABLE IF NOT EXISTS `cf_tenant_user_mapping`(
+	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`cf_tenant_user_id` int NOT NULL, 
+	`tenant_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
-	`notification_options` int NOT NULL, 
-	`process_metrics_info` longtext, 
-	`inbox_settings_json` longtext, 
-	`approval_settings_json` longtext, 
-	`mobile_inbox_settings` longtext, 
-	`notification_report_split` bool, 
-	`electronic_signature_data_url` longtext, 
-	`electronic_signature_signature_type` int NOT NULL, 
-	`electronic_signature_type_font` int NOT NULL, 
-	`electronic_signature_type_name` longtext, 
-	PRIMARY KEY (`sid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `prediction_engine_security`(
-	`id` CHAR(36) BINARY NOT NULL, 
-	`engine_id` CHAR(36) BINARY NOT NULL, 
-	`group_id` int, 
-	`user_id` int, 
-	`prediction_engines_id` CHAR(36) BINARY, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_usergroups`(
-	`group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`friendly_name` longtext, 
-	`full_group_name` longtext, 
-	`group_type` int NOT NULL, 
-	`is_activated` smallint NOT NULL, 
-	`member_sync_date` datetime, 
-	`sid` longtext, 
-	PRIMARY KEY (`group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `prediction_engines`(
-	`id` CHAR(36) BINARY NOT NULL, 
-	`type` TINYINT UNSIGNED NOT NULL, 
-	`name` longtext, 
-	`creation_date` datetime NOT NULL, 
-	`update_date` datetime NOT NULL, 
-	`creator` int NOT NULL, 
-	`access_key` longtext, 
+	`cf_roles_role_id` int, 
+	PRIMARY KEY (`role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_roles`(
+	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`role_name` longtext, 
+	`cf_authorization_objects_authorization_object_id` varchar(128), 
+	PRIMARY KEY (`role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_users_in_role`(
+	`user_role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`user_id` int NOT NULL, 
+	`bizprocess_applied` int NOT NULL, 
+	`role_id` int NOT NULL, 
+	`date_updated` datetime, 
+	`updated_by_snapshotid` int, 
 	`cf_user_snapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `round_robin_distribution`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`last_updated` datetime, 
-	`prev_order` int NOT NULL, 
-	`team_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`prev_user_id` int, 
-	`prev_user_user_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
-	`step_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`auto_offline` smallint NOT NULL, 
-	`attachedToRef` int, 
-	`definition_json` longtext, 
-	`doc` longtext, 
-	`form_id` int NOT NULL, 
-	`global_lfrepo_profiles` longtext, 
-	`is_deleted` smallint NOT NULL, 
-	`is_inactive` smallint NOT NULL, 
-	`milestone` int NOT NULL, 
-	`name` longtext, 
-	`process_id` int NOT NULL, 
-	`rel_ms_offset_x` int NOT NULL, 
-	`rel_ms_offset_y` int NOT NULL, 
-	`signal_catch` int, 
-	`signal_throw` int, 
-	`step_sub_type` longtext, 
-	`step_type` longtext, 
-	`style_json` longtext, 
-	`subprocess_id` int, 
-	`swimming_lane` int NOT NULL, 
-	`unique_id` CHAR(36) BINARY, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
-	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`is_deleted` smallint NOT NULL, 
-	`name` longtext, 
-	`bg_color` longtext, 
-	`m_order` int NOT NULL, 
-	`ends_at` int NOT NULL, 
-	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
-	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int, 
-	`cf_bp_processes_root` longtext, 
-	`customized_title` longtext, 
+	PRIMARY KEY (`user_role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_users_sign_up`(
+	`signup_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`fullname` longtext, 
+	`signup_date` datetime NOT NULL, 
+	`invitation_code` longtext, 
+	`tenant_id` int NOT NULL, 
+	`role_id` int NOT NULL, 
+	PRIMARY KEY (`signup_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_tenants`(
+	`tenant_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`created_by` longtext, 
+	`date_created` datetime, 
 	`description` longtext, 
-	`full_name` longtext, 
-	`is_activated` smallint NOT NULL, 
-	`is_deleted` smallint NOT NULL, 
-	`is_global` smallint NOT NULL, 
-	`parent_process_id` int, 
-	`process_name` longtext, 
-	`root_process_id` int, 
-	`start_entity_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`style_json` longtext, 
-	`submission_id` int NOT NULL, 
+	`name` longtext, 
+	PRIMARY KEY (`tenant_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_options_by_tenant`(
+	`tenant_id` int NOT NULL, 
+	`optionname` varchar(128) NOT NULL, 
+	`optionvalue` longtext, 
+	PRIMARY KEY (`tenant_id`, `optionname`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `entity`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`name` longtext, 
+	`namespace` longtext, 
 	`type` int NOT NULL, 
-	`tz_setting` longtext, 
-	`unique_id` int NOT NULL, 
-	`starting_entity_id` int, 
-	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
-	`attribute_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`attachment_retention_days` int, 
-	`attachment_retention_enabled` bool NOT NULL, 
-	`attribute_name` longtext, 
-	`attribute_type` longtext, 
 	`is_deleted` bool NOT NULL, 
-	`is_user_in_summary` smallint, 
-	`member_id` int, 
-	`member_path` longtext, 
+	`top_level_process_id` int, 
+	`tenant_tenant_id` int, 
+	`top_level_process_process_id` int, 
 	`cf_bp_processes_process_id` int, 
-	`cf_forms_form_id` int, 
-	PRIMARY KEY (`attribute_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `member`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`name` longtext, 
+	`member_type_id` int NOT NULL, 
+	`list_id` int, 
+	`entity_associated_id` int, 
+	`multiplicity` int, 
+	`is_deleted` bool NOT NULL, 
+	`display_name` longtext, 
+	`parent_entity_id` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY, 
+	`entity_id` int, 
+	`entity_id1` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `formula_operand`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`formula_id` int NOT NULL, 
+	`member_id` int, 
+	`xpath_expression` longtext, 
+	`trigger_form_id` int, 
+	`trigger_field_id` int, 
+	`Discriminator` varchar(128) NOT NULL, 
+	`trigger_field_field_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `formula`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`expression` longtext, 
+	`parsed_expression` longtext, 
+	`order` int, 
+	`Discriminator` varchar(128) NOT NULL, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`field_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`attribute_id` int NOT NULL, 
@@ -378,6 +275,21 @@ CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`wrapper` longtext, 
 	`choices` longtext, 
 	`field_typed_formula_id` int, 
+	`IsRequired` bool NOT NULL, 
+	`AllowQR` bool NOT NULL, 
+	`AppendChoices` bool NOT NULL, 
+	`HideSectionLabel` bool NOT NULL, 
+	`IsUnique` bool NOT NULL, 
+	`IsReadOnly` bool NOT NULL, 
+	`IsPreviousDataPreserved` bool NOT NULL, 
+	`IsDigits` bool NOT NULL, 
+	`IsOtherAllowed` bool NOT NULL, 
+	`IsSeparatorEnabled` bool NOT NULL, 
+	`IsNumberStringUsedAsText` bool NOT NULL, 
+	`SignatureOptionLoadDefaultSignature` bool NOT NULL, 
+	`IsValueUsed` bool NOT NULL, 
+	`ShowTime` bool NOT NULL, 
+	`MemberPath` longtext, 
 	PRIMARY KEY (`field_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -462,569 +374,43 @@ CREATE TABLE IF NOT EXISTS `cf_forms`(
 	PRIMARY KEY (`form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`form_id` int, 
+	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
+	`step_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`auto_offline` smallint NOT NULL, 
+	`attachedToRef` int, 
+	`definition_json` longtext, 
+	`doc` longtext, 
 	`form_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	PRIMARY KEY (`step_id`, `form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_submissions`(
-	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`action` longtext, 
-	`bp_instance_id` int NOT NULL, 
-	`comment` longtext, 
-	`date_created` datetime NOT NULL, 
-	`ip_address` longtext, 
-	`ip_address_internal` longtext, 
-	`prev_submission_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`sid` longtext, 
-	`unique_id` int NOT NULL, 
-	`user_snapshot_id` int NOT NULL, 
-	`draft_contains` longtext, 
-	`draft_email` longtext, 
-	`draft_name` longtext, 
-	`draft_pwd` longtext, 
-	`form_id` int, 
-	`priority` int, 
-	`status` int, 
-	`step_id` int, 
-	`step_id1` int, 
-	`Discriminator` varchar(128) NOT NULL, 
-	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
-	`submission_worker_instance_history_history_id` int, 
-	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_data`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`attribute_id` int NOT NULL, 
-	`member_path` longtext, 
-	`repeat_id` int NOT NULL, 
-	`submission_id` int NOT NULL, 
-	`value` longtext, 
-	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
-	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`deleted_on` int, 
-	`file_name` longtext, 
-	`file_unique_id` int NOT NULL, 
-	`is_deleted` bool NOT NULL, 
-	`storage_type` int NOT NULL, 
-	`volume_id` int NOT NULL, 
-	`length` bigint, 
-	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
-	`bp_instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`ref_bp_instance_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`start_date` datetime, 
-	`end_date` datetime, 
-	`status` int NOT NULL, 
-	`title` longtext, 
-	`user_snapshot_id` int NOT NULL, 
-	`lastacted_snapshot_id` int, 
-	`lastacted_comment` longtext, 
-	`lastacted_date` datetime, 
-	`bp_name` longtext, 
-	`submission_data_removed` bool NOT NULL, 
-	`stats_removed` bool NOT NULL, 
-	`lastacted_snapshot_id1` int, 
-	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `bp_instance_error`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_instance_id` int NOT NULL, 
-	`date` datetime, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instances`(
-	`instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`instance_type` int NOT NULL, 
-	`ref_instance_id` int, 
-	`bp_instance_id` int NOT NULL, 
-	`current_process_id` int NOT NULL, 
-	`current_step_id` int NOT NULL, 
-	`status` int NOT NULL, 
-	`update_date` datetime, 
-	`updated_by_snapshotid` int, 
-	`parent_instance_id` int, 
-	`is_tobeterminated` smallint NOT NULL, 
-	`group_id` int, 
-	`deprecated_current_priority` TINYINT UNSIGNED NOT NULL, 
-	`IsToBeTerminated` bool NOT NULL, 
-	`IsChanged` bool NOT NULL, 
-	`WriteBackToDb` bool NOT NULL, 
-	`ToBeDeleted` bool NOT NULL, 
-	`AllowedToGetSubsequentStep` bool NOT NULL, 
-	`ExecuteCurrentStep` bool NOT NULL, 
-	`AttachToPersistentLayer` bool NOT NULL, 
-	PRIMARY KEY (`instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
-	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`actor_snapshot_id` int, 
-	`approver_id` int, 
-	`archived_worker_instnc_to_resume` int, 
-	`assigned_comment` longtext, 
-	`assigned_resume_id` longtext, 
-	`current_priority` int NOT NULL, 
-	`due_date` datetime, 
-	`external_op` longtext, 
-	`external_op_data1` longtext, 
-	`finish_date` datetime, 
-	`instance_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`reminder_id` int, 
-	`sid` longtext, 
-	`start_date` datetime, 
-	`status` longtext, 
-	`step_id` int NOT NULL, 
-	`submission_id` int, 
-	`target_snapshot_id` int, 
-	`task_first_assigned_date` datetime, 
-	`team_id` int, 
-	`cf_bp_worker_instnc_to_resume_archive_id` int, 
-	`submission_submission_id` int, 
-	`task_target_snapshot_id` int, 
-	`cf_submissions_submission_id` int, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume_archive`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`worker_instance_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`step_name` longtext, 
-	`form_id` int, 
-	`resume_count` int NOT NULL, 
-	`resume_id` longtext, 
-	`status` int NOT NULL, 
-	`archived_by` int, 
-	`team_id` int, 
-	`owner_snapshot_id` int, 
-	`due_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`archive_reason` int NOT NULL, 
-	`submission_id` int, 
-	`cf_bp_worker_instances_instance_id` int, 
-	`cf_user_snapshot_id` int, 
-	`task_owner_snapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`avatar_id` int, 
-	`created_by_snapshot_id` int NOT NULL, 
-	`date_created` datetime, 
-	`date_updated` datetime, 
-	`description` longtext, 
-	`is_deleted` bool NOT NULL, 
-	`name` longtext, 
-	`settings` bigint, 
-	`tenant_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	`creator_snapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
-	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`resume_id` varchar(128), 
-	`is_group` smallint NOT NULL, 
-	`user_snapshot_id` int, 
-	`team_id` int, 
-	PRIMARY KEY (`approver_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
-	`resume_id` varchar(128) NOT NULL, 
-	`assign_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`date_created` datetime, 
-	`draft_id` int, 
-	`due_date` datetime, 
-	`form_id` int, 
-	`last_submission_id` int, 
-	`owner_snapshot_id` int NOT NULL, 
-	`resume_count` int NOT NULL, 
-	`status` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`step_name` longtext, 
-	`task_own` longtext, 
-	`team_id` int NOT NULL, 
-	`worker_instance_id` int NOT NULL, 
-	`task_owner_snapshot_id` int, 
-	`worker_instance_data_resume_id` varchar(128), 
-	`cf_form_submissions_submission_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
-	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`trigger_type` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`resume_id` varchar(128), 
-	`due_date` datetime, 
-	`current_priority` TINYINT UNSIGNED NOT NULL, 
-	`condition_expression` longtext, 
-	`signal_id_listened` int, 
+	`global_lfrepo_profiles` longtext, 
 	`is_deleted` smallint NOT NULL, 
-	PRIMARY KEY (`trigger_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_trigger_history`(
-	`trigger_history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`trigger_id` int NOT NULL, 
-	`trigger_date` datetime NOT NULL, 
-	PRIMARY KEY (`trigger_history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers_archive`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`approver_id` int NOT NULL, 
-	`is_group` smallint NOT NULL, 
-	`user_snapshot_id` int, 
-	`resume_id` longtext, 
-	`team_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`history_id` int NOT NULL, 
-	`instance_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
+	`is_inactive` smallint NOT NULL, 
+	`milestone` int NOT NULL, 
+	`name` longtext, 
 	`process_id` int NOT NULL, 
-	`origin_step_name` longtext, 
-	`creation_date` datetime NOT NULL, 
-	`last_assigned_start_date` datetime, 
-	`last_assigned_finish_date` datetime, 
-	`last_assigned_resume_id` longtext, 
-	`last_assigned_status` longtext, 
-	`last_assigned_target_snapshot` int, 
-	`last_assigned_team_id` int, 
-	`last_assigned_owner_snapshot_id` int, 
-	`bp_id` int NOT NULL, 
-	`status` longtext, 
-	`due_date` datetime, 
-	`finish_date` datetime, 
-	`cf_user_snapshot_id` int, 
-	`cf_user_snapshot1_id` int, 
-	`team_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team_member`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`admin_rights` bigint NOT NULL, 
-	`date_updated` datetime, 
-	`is_deleted` bool NOT NULL, 
-	`join_date` datetime, 
-	`leave_date` datetime, 
-	`member_rights` bigint NOT NULL, 
-	`team_id` int NOT NULL, 
-	`type` TINYINT UNSIGNED NOT NULL, 
-	`updated_by_snapshotid` int NOT NULL, 
-	`user_group_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `team_role`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`date_updated` datetime, 
-	`description` longtext, 
-	`is_deleted` bool NOT NULL, 
-	`name` longtext, 
-	`team_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
-	`history_id` int NOT NULL, 
-	`routing_xml` longtext, 
-	`history_context` longtext, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `formatted_variables`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`attribute_id` int NOT NULL, 
-	`bp_instance_id` int NOT NULL, 
-	`value_string` longtext, 
-	`value_decimal` decimal( 18, 2 ) , 
-	`value_time` time, 
-	`value_datetime` datetime, 
-	`value_repeat` int, 
-	`cf_bp_data_bp_data_id` int, 
-	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `list_variable_entries`(
-	`entry_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_instance_id` int NOT NULL, 
-	`bp_data_id` int NOT NULL, 
-	`attribute_id` int NOT NULL, 
-	`name` longtext, 
-	`is_checked` bool NOT NULL, 
-	`is_other` bool NOT NULL, 
-	PRIMARY KEY (`entry_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_instance_id` int NOT NULL, 
-	`attribute_id` int NOT NULL, 
-	`value` longtext, 
-	`member_path` longtext, 
-	`member_type` int NOT NULL, 
-	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_data`(
-	`resume_id` varchar(128) NOT NULL, 
-	`form_name` longtext, 
-	`get_approvers` longtext, 
-	`milestone_name` longtext, 
-	`start_date` datetime, 
-	`status` int NOT NULL, 
-	`step_deleted` longtext, 
-	`step_name` longtext, 
-	`step_sub_type` int NOT NULL, 
-	`step_type` int NOT NULL, 
-	`task_owner_displayname` longtext, 
-	`task_owner_user_id` int NOT NULL, 
-	`task_owner_username` longtext, 
-	`worker_id` int NOT NULL, 
-	`main_instance_data_bp_instance_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
-	`bp_instance_id` int NOT NULL, 
-	`routing_xml` longtext, 
-	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_payment_history`(
-	`transaction_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`amount` double NOT NULL, 
-	`currency` longtext, 
-	`merc` longtext, 
-	`merchant_id` int NOT NULL, 
-	`payment_gateway_id` int NOT NULL, 
-	`submission_id` int NOT NULL, 
-	`transaction_status` smallint NOT NULL, 
-	`Payment_gateway_type` int NOT NULL, 
-	PRIMARY KEY (`transaction_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `payment_gateway`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`tenant_id` int NOT NULL, 
-	`gateway_type` int NOT NULL, 
-	`merchant_id` longtext, 
-	`private_key` longtext, 
-	`public_key` longtext, 
-	`currency` int, 
-	`is_sandbox` smallint NOT NULL, 
-	`api_login_key` longtext, 
-	`transaction_key` longtext, 
-	`opt_card_code` smallint, 
-	`opt_zip_code` smallint, 
-	`opt_full_name` smallint, 
-	`name` longtext, 
-	`is_deleted` bool NOT NULL, 
-	`opt_b_company` smallint, 
-	`opt_b_address` smallint, 
-	`opt_b_city` smallint, 
-	`opt_b_state` smallint, 
-	`opt_b_country` smallint, 
-	`opt_b_phone` smallint, 
-	`opt_b_fax` smallint, 
-	`opt_b_email` smallint, 
-	`opt_b_customer_id` smallint, 
-	`cf_payment_history_transaction_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `submission_extended_data`(
-	`submission_id` int NOT NULL, 
-	`choice` longtext, 
-	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_rules`(
-	`rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`category` int NOT NULL, 
-	`criteria_expression` longtext, 
-	`form_id` int NOT NULL, 
-	`is_disabled` bool NOT NULL, 
-	`num` int NOT NULL, 
-	`operator` longtext, 
-	PRIMARY KEY (`rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_rule_criterion`(
-	`rule_id` int NOT NULL, 
-	`position` int NOT NULL, 
-	`answer` longtext, 
-	`field_id` int NOT NULL, 
-	`type` longtext, 
-	`operator` longtext, 
-	PRIMARY KEY (`rule_id`, `position`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_rule_target`(
-	`rule_id` int NOT NULL, 
-	`position` int NOT NULL, 
-	`action` longtext, 
-	`button_name` longtext, 
-	`css_classes` longtext, 
-	`field_id` int NOT NULL, 
-	`hidden_behavior` smallint, 
-	`type` longtext, 
-	`validation_requirement` longtext, 
-	`validation_type` smallint, 
-	PRIMARY KEY (`rule_id`, `position`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `modern_form_image_mapping`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`modern_form_id` int NOT NULL, 
-	`logo_id` int NOT NULL, 
-	`cf_forms_form_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `logo`(
-	`logo_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`unique_id` CHAR(36) BINARY NOT NULL, 
-	PRIMARY KEY (`logo_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_theme`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`css` longtext, 
-	`json` longtext, 
-	`logo_id` int, 
-	`name` longtext, 
-	`show` int, 
-	`theme_sub_type` int NOT NULL, 
-	`type` longtext, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `modern_theme_image_mapping`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`modern_theme_id` int NOT NULL, 
-	`logo_id` int NOT NULL, 
-	`cf_theme_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `file_table`(
-	`unique_id` CHAR(36) BINARY NOT NULL, 
-	`file_name` longtext, 
-	`file_type` longtext, 
-	`created_by_snapshot_id` int NOT NULL, 
-	`date_created` datetime NOT NULL, 
-	`data` longblob, 
-	`cf_user_snapshot_id` int, 
-	PRIMARY KEY (`unique_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `formula`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`expression` longtext, 
-	`parsed_expression` longtext, 
-	`order` int, 
-	`Discriminator` varchar(128) NOT NULL, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `formula_operand`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`formula_id` int NOT NULL, 
-	`member_id` int, 
-	`xpath_expression` longtext, 
-	`trigger_form_id` int, 
-	`trigger_field_id` int, 
-	`Discriminator` varchar(128) NOT NULL, 
-	`trigger_field_field_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_transitions`(
-	`process_id` int NOT NULL, 
-	`source_step_id` int NOT NULL, 
-	`target_step_id` int NOT NULL, 
-	`name` longtext, 
-	`is_default` smallint, 
-	`definition_json` longtext, 
+	`rel_ms_offset_x` int NOT NULL, 
+	`rel_ms_offset_y` int NOT NULL, 
+	`signal_catch` int, 
+	`signal_throw` int, 
+	`step_sub_type` longtext, 
+	`step_type` longtext, 
 	`style_json` longtext, 
-	`dataset_typed_formula_id` int, 
-	`priority` int NOT NULL, 
-	`IsDefault` bool NOT NULL, 
-	PRIMARY KEY (`process_id`, `source_step_id`, `target_step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `member`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`name` longtext, 
-	`member_type_id` int NOT NULL, 
-	`list_id` int, 
-	`entity_associated_id` int, 
-	`multiplicity` int, 
-	`is_deleted` bool NOT NULL, 
-	`display_name` longtext, 
-	`parent_entity_id` int NOT NULL, 
+	`subprocess_id` int, 
+	`swimming_lane` int NOT NULL, 
 	`unique_id` CHAR(36) BINARY, 
-	`entity_id` int, 
-	`entity_id1` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `entity`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`name` longtext, 
-	`namespace` longtext, 
-	`type` int NOT NULL, 
-	`is_deleted` bool NOT NULL, 
-	`top_level_process_id` int, 
-	`tenant_tenant_id` int, 
-	`top_level_process_process_id` int, 
-	`cf_bp_processes_process_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `relationship`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`entity_from_id` int NOT NULL, 
-	`member_from_id` int, 
-	`entity_to_id` int NOT NULL, 
-	`member_to_id` int, 
-	`relationship_type` int NOT NULL, 
-	`bidirection` bool NOT NULL, 
-	`name` longtext, 
-	`entity_id` int, 
-	`entity_id1` int, 
-	`member_id` int, 
-	`member_id1` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `list`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`name` longtext, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `list_option`(
-	`option_id` varchar(128) NOT NULL, 
-	`list_id` int NOT NULL, 
-	`text` longtext, 
-	`calculated_value_type` int NOT NULL, 
-	`string_value` longtext, 
-	`date_value` datetime, 
-	`numeric_value` decimal( 18, 2 ), 
-	PRIMARY KEY (`option_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int, 
-	`name` longtext, 
-	`server` longtext, 
-	`repository` longtext, 
-	`username` longtext, 
-	`password` longtext, 
-	`ssl` bool NOT NULL, 
-	`scheduling_id` int, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_email_scheduling`(
-	`scheduling_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`subview_id` int NOT NULL, 
-	`status` TINYINT UNSIGNED NOT NULL, 
-	`scheduling_definition_json` longtext, 
-	`email_definition_json` longtext, 
-	`name` longtext, 
-	`created_by` int NOT NULL, 
-	`frequency` TINYINT UNSIGNED NOT NULL, 
-	`creation_date` datetime, 
-	`last_updated` datetime, 
-	`last_trigger_time` datetime, 
-	`next_trigger_time` datetime, 
-	`repository_configuration_json` longtext, 
-	`cf_user_snapshot_id` int, 
-	PRIMARY KEY (`scheduling_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `email_report_timer`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`scheduling_id` int NOT NULL, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_email_scheduling_favs`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`scheduling_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_non_executables`(
-	`process_id` int NOT NULL, 
-	`object_id` int NOT NULL, 
-	`definition_json` longtext, 
-	`style_json` longtext, 
-	PRIMARY KEY (`process_id`, `object_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
-	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`global_lfrepo_profiles_profile_id` int, 
+	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
+	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`process_id` int NOT NULL, 
 	`is_deleted` smallint NOT NULL, 
 	`name` longtext, 
 	`bg_color` longtext, 
-	`s_order` int NOT NULL, 
-	`config_json` longtext, 
+	`m_order` int NOT NULL, 
 	`ends_at` int NOT NULL, 
-	PRIMARY KEY (`swimming_lane_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_task_reminders`(
-	`reminder_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`name` longtext, 
-	`timer_definition` longtext, 
-	`email_definition` longtext, 
-	`unique_id` CHAR(36) BINARY, 
-	`is_deleted` bool NOT NULL, 
-	PRIMARY KEY (`reminder_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `task_reminder_timers`(
-	`timer_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`reminder_id` int NOT NULL, 
-	`main_instance_id` int NOT NULL, 
-	`worker_instance_id` int NOT NULL, 
-	`triggered_by` int, 
-	PRIMARY KEY (`timer_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
 	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int NOT NULL, 
@@ -1040,38 +426,60 @@ CREATE TABLE IF NOT EXISTS `cf_bp_custom_errors`(
 	`error_name` longtext, 
 	`is_deleted` bool NOT NULL, 
 	PRIMARY KEY (`error_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
-	`step_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
-	`workflow_server_id` int, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `workflow_server`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`workflow_host` longtext, 
-	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `simulation_task`(
-	`task_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`process_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
-	`duration_param` int NOT NULL, 
-	`due_date_param` int NOT NULL, 
-	`priority_rule` int NOT NULL, 
-	`task_type` int NOT NULL, 
-	`resource_list` longtext, 
-	PRIMARY KEY (`task_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `distribution_order`(
-	`round_robin_distribution_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	`order` int NOT NULL, 
-	PRIMARY KEY (`round_robin_distribution_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_users_sign_up`(
-	`signup_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`fullname` longtext, 
-	`signup_date` datetime NOT NULL, 
-	`invitation_code` longtext, 
+CREATE TABLE IF NOT EXISTS `cf_business_processes`(
+	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`custom_error_msg` longtext, 
+	`date_created` datetime, 
+	`date_updated` datetime, 
+	`description` longtext, 
+	`faq_group_id` int NOT NULL, 
+	`faq_group_name` longtext, 
+	`faq_options` longtext, 
+	`friendly_name` longtext, 
+	`global_lfrepo_profiles` longtext, 
+	`hide_history_from_participant` bool NOT NULL, 
+	`instance_data_retention_days` int NOT NULL, 
+	`instance_data_retention_enabled` bool NOT NULL, 
+	`instance_stats_retention_enabled` bool NOT NULL, 
+	`is_activated` smallint NOT NULL, 
+	`is_archived` smallint NOT NULL, 
+	`is_delet` bool NOT NULL, 
+	`is_deleted` smallint NOT NULL, 
+	`is_savetolf` smallint NOT NULL, 
+	`is_savetolf_xml_included` smallint NOT NULL, 
+	`is_suspend_notification_enabled` smallint NOT NULL, 
+	`is_terminal_notification_enabled` smallint NOT NULL, 
+	`is_triggerpublic` smallint NOT NULL, 
+	`name` longtext, 
+	`savetolf_format` longtext, 
+	`status_date_updated` datetime, 
+	`style_json` longtext, 
+	`suspend_email_template` longtext, 
 	`tenant_id` int NOT NULL, 
-	`role_id` int NOT NULL, 
-	PRIMARY KEY (`signup_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	`terminal_email_template` longtext, 
+	`unique_id` int NOT NULL, 
+	`update_option` datetime, 
+	`cf_user_snapshot_id` int, 
+	`creator_snapshot_id` int, 
+	`status_updater_snapshot_id` int, 
+	`updater_snapshot_id` int, 
+	`global_lfrepo_profiles_profile_id` int, 
+	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_blobcache`(
+	`key` varchar(128) NOT NULL, 
+	`tenant_id` int NOT NULL, 
+	`date_created` datetime NOT NULL, 
+	`header` longtext, 
+	`data1` longblob, 
+	`data2` longblob, 
+	`data3` longblob, 
+	`data4` longblob, 
+	`data5` longblob, 
+	`persisted` bool NOT NULL, 
+	`guid` CHAR(36) BINARY NOT NULL, 
+	`bp_id` int, 
+	`date_range` TINYINT UNSIGNED, 
+	PRIMARY KEY (`key`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_canvas_thumbnail`(
 	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`thumbnail` longblob, 
@@ -1089,6 +497,72 @@ CREATE TABLE IF NOT EXISTS `report_columns`(
 	`display_name` longtext, 
 	`rank` smallint NOT NULL, 
 	`user_profile_by_bp_id` int, 
+	`attributes_grouping_key_guid` CHAR(36) BINARY, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_subview`(
+	`subview_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`view_id` int NOT NULL, 
+	`type` int NOT NULL, 
+	`style_json` longtext, 
+	`filters` longtext, 
+	PRIMARY KEY (`subview_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_chart_config`(
+	`chart_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_id` int, 
+	`category_id` longtext, 
+	`category_title` longtext, 
+	`chart_color` int, 
+	`chart_color_code` longtext, 
+	`chart_title` longtext, 
+	`chart_type` int, 
+	`series_id` longtext, 
+	`series_operation` int, 
+	`series_title` longtext, 
+	`show_chart_or_report` int, 
+	`show_data_marker` bool, 
+	`subview_id` int, 
+	PRIMARY KEY (`chart_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bp`(
+	`view_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`external` longtext, 
+	`include_archived_instance` bool NOT NULL, 
+	`is_deleted` bool NOT NULL, 
+	`unique_id` int NOT NULL, 
+	`view_name` longtext, 
+	`last_updated` datetime, 
+	PRIMARY KEY (`view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_view_security`(
+	`view_id` int NOT NULL, 
+	`user_group_id` int NOT NULL, 
+	`type` TINYINT UNSIGNED NOT NULL, 
+	PRIMARY KEY (`view_id`, `user_group_id`, `type`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_aggregations`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`subview_id` int NOT NULL, 
+	`aggregate_type` int NOT NULL, 
+	`display_name` longtext, 
+	`aggregation_column_id` int, 
+	`attributes_grouping_key_guid` CHAR(36) BINARY, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_grouping_keys`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`subview_id` int NOT NULL, 
+	`groupby_column_id` int, 
+	`also_by_year` bool NOT NULL, 
+	`attributes_grouping_key_guid` CHAR(36) BINARY, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_grouping_modifiers`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`group_id` int NOT NULL, 
+	`modifier` int NOT NULL, 
+	`report_grouping_keys_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_sorting`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`subview_id` int NOT NULL, 
+	`regular_column_id` int, 
+	`direction` int NOT NULL, 
+	`priority` smallint, 
 	`attributes_grouping_key_guid` CHAR(36) BINARY, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `task_shown_columns`(
@@ -1148,38 +622,588 @@ CREATE TABLE IF NOT EXISTS `static_report_security`(
 	`sr_id` int NOT NULL, 
 	`user_group_sid` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_view_security`(
-	`view_id` int NOT NULL, 
-	`user_group_id` int NOT NULL, 
+CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
+	`step_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`workflow_server_id` int, 
+	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `workflow_server`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`workflow_host` longtext, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
+	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`is_deleted` smallint NOT NULL, 
+	`name` longtext, 
+	`bg_color` longtext, 
+	`s_order` int NOT NULL, 
+	`config_json` longtext, 
+	`ends_at` int NOT NULL, 
+	PRIMARY KEY (`swimming_lane_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_task_reminders`(
+	`reminder_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`name` longtext, 
+	`timer_definition` longtext, 
+	`email_definition` longtext, 
+	`unique_id` CHAR(36) BINARY, 
+	`is_deleted` bool NOT NULL, 
+	PRIMARY KEY (`reminder_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `task_reminder_timers`(
+	`timer_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`reminder_id` int NOT NULL, 
+	`main_instance_id` int NOT NULL, 
+	`worker_instance_id` int NOT NULL, 
+	`triggered_by` int, 
+	PRIMARY KEY (`timer_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instances`(
+	`instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`instance_type` int NOT NULL, 
+	`ref_instance_id` int, 
+	`bp_instance_id` int NOT NULL, 
+	`current_process_id` int NOT NULL, 
+	`current_step_id` int NOT NULL, 
+	`status` int NOT NULL, 
+	`update_date` datetime, 
+	`updated_by_snapshotid` int, 
+	`parent_instance_id` int, 
+	`is_tobeterminated` smallint NOT NULL, 
+	`group_id` int, 
+	`deprecated_current_priority` TINYINT UNSIGNED NOT NULL, 
+	`IsToBeTerminated` bool NOT NULL, 
+	`IsChanged` bool NOT NULL, 
+	`WriteBackToDb` bool NOT NULL, 
+	`ToBeDeleted` bool NOT NULL, 
+	`AllowedToGetSubsequentStep` bool NOT NULL, 
+	`ExecuteCurrentStep` bool NOT NULL, 
+	`AttachToPersistentLayer` bool NOT NULL, 
+	PRIMARY KEY (`instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
+	`bp_instance_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`ref_bp_instance_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`start_date` datetime, 
+	`end_date` datetime, 
+	`status` int NOT NULL, 
+	`title` longtext, 
+	`user_snapshot_id` int NOT NULL, 
+	`lastacted_snapshot_id` int, 
+	`lastacted_comment` longtext, 
+	`lastacted_date` datetime, 
+	`bp_name` longtext, 
+	`submission_data_removed` bool NOT NULL, 
+	`stats_removed` bool NOT NULL, 
+	`lastacted_snapshot_id1` int, 
+	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `bp_instance_error`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_instance_id` int NOT NULL, 
+	`date` datetime, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_submissions`(
+	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`action` longtext, 
+	`bp_instance_id` int NOT NULL, 
+	`comment` longtext, 
+	`date_created` datetime NOT NULL, 
+	`ip_address` longtext, 
+	`ip_address_internal` longtext, 
+	`prev_submission_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`sid` longtext, 
+	`unique_id` int NOT NULL, 
+	`user_snapshot_id` int NOT NULL, 
+	`step_id` int, 
+	`draft_contains` longtext, 
+	`draft_email` longtext, 
+	`draft_name` longtext, 
+	`draft_pwd` longtext, 
+	`form_id` int, 
+	`priority` int, 
+	`status` int, 
+	`step_id1` int, 
+	`Discriminator` varchar(128) NOT NULL, 
+	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
+	`submission_worker_instance_history_history_id` int, 
+	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_data`(
+	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`attribute_id` int NOT NULL, 
+	`member_path` longtext, 
+	`repeat_id` int NOT NULL, 
+	`submission_id` int NOT NULL, 
+	`value` longtext, 
+	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
+	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`deleted_on` int, 
+	`file_name` longtext, 
+	`file_unique_id` int NOT NULL, 
+	`is_deleted` bool NOT NULL, 
+	`storage_type` int NOT NULL, 
+	`volume_id` int NOT NULL, 
+	`length` bigint, 
+	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `formatted_variables`(
+	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`attribute_id` int NOT NULL, 
+	`bp_instance_id` int NOT NULL, 
+	`value_string` longtext, 
+	`value_decimal` decimal( 18, 2 ) , 
+	`value_time` time, 
+	`value_datetime` datetime, 
+	`value_repeat` int, 
+	`cf_bp_data_bp_data_id` int, 
+	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `list_variable_entries`(
+	`entry_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_instance_id` int NOT NULL, 
+	`bp_data_id` int NOT NULL, 
+	`attribute_id` int NOT NULL, 
+	`name` longtext, 
+	`is_checked` bool NOT NULL, 
+	`is_other` bool NOT NULL, 
+	PRIMARY KEY (`entry_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume_archive`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`worker_instance_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`step_name` longtext, 
+	`form_id` int, 
+	`resume_count` int NOT NULL, 
+	`resume_id` longtext, 
+	`status` int NOT NULL, 
+	`archived_by` int, 
+	`team_id` int, 
+	`owner_snapshot_id` int, 
+	`due_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`archive_reason` int NOT NULL, 
+	`submission_id` int, 
+	`cf_bp_worker_instances_instance_id` int, 
+	`cf_user_snapshot_id` int, 
+	`task_owner_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
+	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`actor_snapshot_id` int, 
+	`approver_id` int, 
+	`archived_worker_instnc_to_resume` int, 
+	`assigned_comment` longtext, 
+	`assigned_resume_id` longtext, 
+	`current_priority` int NOT NULL, 
+	`due_date` datetime, 
+	`external_op` longtext, 
+	`external_op_data1` longtext, 
+	`finish_date` datetime, 
+	`instance_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`reminder_id` int, 
+	`sid` longtext, 
+	`start_date` datetime, 
+	`status` longtext, 
+	`step_id` int NOT NULL, 
+	`submission_id` int, 
+	`target_snapshot_id` int, 
+	`task_first_assigned_date` datetime, 
+	`team_id` int, 
+	`cf_bp_worker_instnc_to_resume_archive_id` int, 
+	`submission_submission_id` int, 
+	`task_target_snapshot_id` int, 
+	`cf_submissions_submission_id` int, 
+	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`history_id` int NOT NULL, 
+	`instance_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`origin_step_name` longtext, 
+	`creation_date` datetime NOT NULL, 
+	`last_assigned_start_date` datetime, 
+	`last_assigned_finish_date` datetime, 
+	`last_assigned_resume_id` longtext, 
+	`last_assigned_status` longtext, 
+	`last_assigned_target_snapshot` int, 
+	`last_assigned_team_id` int, 
+	`last_assigned_owner_snapshot_id` int, 
+	`bp_id` int NOT NULL, 
+	`status` longtext, 
+	`due_date` datetime, 
+	`finish_date` datetime, 
+	`cf_user_snapshot_id` int, 
+	`cf_user_snapshot1_id` int, 
+	`team_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `team`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`avatar_id` int, 
+	`created_by_snapshot_id` int NOT NULL, 
+	`date_created` datetime, 
+	`date_updated` datetime, 
+	`description` longtext, 
+	`is_deleted` bool NOT NULL, 
+	`name` longtext, 
+	`settings` bigint, 
+	`tenant_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
+	`creator_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
+	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`resume_id` varchar(128), 
+	`is_group` smallint NOT NULL, 
+	`user_snapshot_id` int, 
+	`team_id` int, 
+	PRIMARY KEY (`approver_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
+	`resume_id` varchar(128) NOT NULL, 
+	`assign_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`date_created` datetime, 
+	`draft_id` int, 
+	`due_date` datetime, 
+	`form_id` int, 
+	`last_submission_id` int, 
+	`owner_snapshot_id` int NOT NULL, 
+	`resume_count` int NOT NULL, 
+	`status` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`step_name` longtext, 
+	`task_own` longtext, 
+	`team_id` int NOT NULL, 
+	`worker_instance_id` int NOT NULL, 
+	`task_owner_snapshot_id` int, 
+	`cf_form_submissions_submission_id` int, 
+	`worker_instance_data_resume_id` varchar(128), 
+	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
+	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`trigger_type` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`resume_id` varchar(128), 
+	`due_date` datetime, 
+	`current_priority` TINYINT UNSIGNED NOT NULL, 
+	`condition_expression` longtext, 
+	`signal_id_listened` int, 
+	`is_deleted` smallint NOT NULL, 
+	PRIMARY KEY (`trigger_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_trigger_history`(
+	`trigger_history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`trigger_id` int NOT NULL, 
+	`trigger_date` datetime NOT NULL, 
+	PRIMARY KEY (`trigger_history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers_archive`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`approver_id` int NOT NULL, 
+	`is_group` smallint NOT NULL, 
+	`user_snapshot_id` int, 
+	`resume_id` longtext, 
+	`team_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `round_robin_distribution`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`last_updated` datetime, 
+	`prev_order` int NOT NULL, 
+	`team_id` int NOT NULL, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`prev_user_id` int, 
+	`prev_user_user_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `distribution_order`(
+	`round_robin_distribution_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	`order` int NOT NULL, 
+	PRIMARY KEY (`round_robin_distribution_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `team_member`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`admin_rights` bigint NOT NULL, 
+	`date_updated` datetime, 
+	`is_deleted` bool NOT NULL, 
+	`join_date` datetime, 
+	`leave_date` datetime, 
+	`member_rights` bigint NOT NULL, 
+	`team_id` int NOT NULL, 
 	`type` TINYINT UNSIGNED NOT NULL, 
-	PRIMARY KEY (`view_id`, `user_group_id`, `type`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_grouping_keys`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`subview_id` int NOT NULL, 
-	`groupby_column_id` int, 
-	`also_by_year` bool NOT NULL, 
-	`attributes_grouping_key_guid` CHAR(36) BINARY, 
+	`updated_by_snapshotid` int NOT NULL, 
+	`user_group_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_grouping_modifiers`(
+CREATE TABLE IF NOT EXISTS `team_role`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`group_id` int NOT NULL, 
-	`modifier` int NOT NULL, 
-	`report_grouping_keys_id` int, 
+	`date_updated` datetime, 
+	`description` longtext, 
+	`is_deleted` bool NOT NULL, 
+	`name` longtext, 
+	`team_id` int NOT NULL, 
+	`cf_updated_by_usersnapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `report_sorting`(
+CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
+	`history_id` int NOT NULL, 
+	`routing_xml` longtext, 
+	`history_context` longtext, 
+	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_payment_history`(
+	`transaction_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`amount` double NOT NULL, 
+	`currency` longtext, 
+	`merc` longtext, 
+	`merchant_id` int NOT NULL, 
+	`payment_gateway_id` int NOT NULL, 
+	`submission_id` int NOT NULL, 
+	`transaction_status` smallint NOT NULL, 
+	`Payment_gateway_type` int NOT NULL, 
+	PRIMARY KEY (`transaction_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `payment_gateway`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`subview_id` int NOT NULL, 
-	`regular_column_id` int, 
-	`direction` int NOT NULL, 
-	`priority` smallint, 
-	`attributes_grouping_key_guid` CHAR(36) BINARY, 
+	`tenant_id` int NOT NULL, 
+	`gateway_type` int NOT NULL, 
+	`merchant_id` longtext, 
+	`private_key` longtext, 
+	`public_key` longtext, 
+	`currency` int, 
+	`is_sandbox` smallint NOT NULL, 
+	`api_login_key` longtext, 
+	`transaction_key` longtext, 
+	`opt_card_code` smallint, 
+	`opt_zip_code` smallint, 
+	`opt_full_name` smallint, 
+	`name` longtext, 
+	`is_deleted` bool NOT NULL, 
+	`opt_b_company` smallint, 
+	`opt_b_address` smallint, 
+	`opt_b_city` smallint, 
+	`opt_b_state` smallint, 
+	`opt_b_country` smallint, 
+	`opt_b_phone` smallint, 
+	`opt_b_fax` smallint, 
+	`opt_b_email` smallint, 
+	`opt_b_customer_id` smallint, 
+	`cf_payment_history_transaction_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `avatar`(
+CREATE TABLE IF NOT EXISTS `submission_extended_data`(
+	`submission_id` int NOT NULL, 
+	`choice` longtext, 
+	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
+	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_instance_id` int NOT NULL, 
+	`attribute_id` int NOT NULL, 
+	`value` longtext, 
+	`member_path` longtext, 
+	`member_type` int NOT NULL, 
+	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `worker_instance_data`(
+	`resume_id` varchar(128) NOT NULL, 
+	`form_name` longtext, 
+	`get_approvers` longtext, 
+	`milestone_name` longtext, 
+	`start_date` datetime, 
+	`status` int NOT NULL, 
+	`step_deleted` longtext, 
+	`step_name` longtext, 
+	`step_sub_type` int NOT NULL, 
+	`step_type` int NOT NULL, 
+	`task_owner_displayname` longtext, 
+	`task_owner_user_id` int NOT NULL, 
+	`task_owner_username` longtext, 
+	`worker_id` int NOT NULL, 
+	`main_instance_data_bp_instance_id` int, 
+	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
+	`bp_instance_id` int NOT NULL, 
+	`routing_xml` longtext, 
+	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `simulation_task`(
+	`task_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`process_id` int NOT NULL, 
+	`step_id` int NOT NULL, 
+	`duration_param` int NOT NULL, 
+	`due_date_param` int NOT NULL, 
+	`priority_rule` int NOT NULL, 
+	`task_type` int NOT NULL, 
+	`resource_list` longtext, 
+	PRIMARY KEY (`task_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_rules`(
+	`rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`category` int NOT NULL, 
+	`criteria_expression` longtext, 
+	`form_id` int NOT NULL, 
+	`is_disabled` bool NOT NULL, 
+	`num` int NOT NULL, 
+	`operator` longtext, 
+	PRIMARY KEY (`rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_rule_criterion`(
+	`rule_id` int NOT NULL, 
+	`position` int NOT NULL, 
+	`answer` longtext, 
+	`field_id` int NOT NULL, 
+	`type` longtext, 
+	`operator` longtext, 
+	PRIMARY KEY (`rule_id`, `position`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_rule_target`(
+	`rule_id` int NOT NULL, 
+	`position` int NOT NULL, 
+	`action` longtext, 
+	`button_name` longtext, 
+	`css_classes` longtext, 
+	`field_id` int NOT NULL, 
+	`hidden_behavior` smallint, 
+	`type` longtext, 
+	`validation_requirement` longtext, 
+	`validation_type` smallint, 
+	PRIMARY KEY (`rule_id`, `position`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_theme`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`original` longtext, 
-	`thumbnail1` longblob, 
-	`thumbnail2` longblob, 
+	`css` longtext, 
+	`json` longtext, 
+	`logo_id` int, 
+	`name` longtext, 
+	`show` int, 
+	`theme_sub_type` int NOT NULL, 
+	`type` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `logo`(
+	`logo_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`unique_id` CHAR(36) BINARY NOT NULL, 
+	PRIMARY KEY (`logo_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `file_table`(
+	`unique_id` CHAR(36) BINARY NOT NULL, 
+	`file_name` longtext, 
+	`file_type` longtext, 
+	`created_by_snapshot_id` int NOT NULL, 
+	`date_created` datetime NOT NULL, 
+	`data` longblob, 
+	`cf_user_snapshot_id` int, 
+	PRIMARY KEY (`unique_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `modern_form_image_mapping`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`modern_form_id` int NOT NULL, 
+	`logo_id` int NOT NULL, 
+	`cf_forms_form_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `modern_theme_image_mapping`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`modern_theme_id` int NOT NULL, 
+	`logo_id` int NOT NULL, 
+	`cf_theme_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_transitions`(
+	`process_id` int NOT NULL, 
+	`source_step_id` int NOT NULL, 
+	`target_step_id` int NOT NULL, 
+	`name` longtext, 
+	`is_default` smallint, 
+	`definition_json` longtext, 
+	`style_json` longtext, 
+	`dataset_typed_formula_id` int, 
+	`priority` int NOT NULL, 
+	`IsDefault` bool NOT NULL, 
+	PRIMARY KEY (`process_id`, `source_step_id`, `target_step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `list`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`name` longtext, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `list_option`(
+	`option_id` varchar(128) NOT NULL, 
+	`list_id` int NOT NULL, 
+	`text` longtext, 
+	`calculated_value_type` int NOT NULL, 
+	`string_value` longtext, 
+	`date_value` datetime, 
+	`numeric_value` decimal( 18, 2 ), 
+	PRIMARY KEY (`option_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `relationship`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`entity_from_id` int NOT NULL, 
+	`member_from_id` int, 
+	`entity_to_id` int NOT NULL, 
+	`member_to_id` int, 
+	`relationship_type` int NOT NULL, 
+	`bidirection` bool NOT NULL, 
+	`name` longtext, 
+	`member_id` int, 
+	`member_id1` int, 
+	`entity_id` int, 
+	`entity_id1` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
+	`dashboard_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	`settings_json` longtext, 
+	PRIMARY KEY (`dashboard_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `prediction_engine_security`(
+	`id` CHAR(36) BINARY NOT NULL, 
+	`engine_id` CHAR(36) BINARY NOT NULL, 
+	`group_id` int, 
+	`user_id` int, 
+	`prediction_engines_id` CHAR(36) BINARY, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_usergroups`(
+	`group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`friendly_name` longtext, 
+	`full_group_name` longtext, 
+	`group_type` longtext, 
+	`is_activated` smallint NOT NULL, 
+	`member_sync_date` datetime, 
+	`sid` longtext, 
+	PRIMARY KEY (`group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `prediction_engines`(
+	`id` CHAR(36) BINARY NOT NULL, 
+	`type` TINYINT UNSIGNED NOT NULL, 
+	`name` longtext, 
+	`creation_date` datetime NOT NULL, 
+	`update_date` datetime NOT NULL, 
+	`creator` int NOT NULL, 
+	`access_key` longtext, 
+	`cf_user_snapshot_id` int, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_user_profile`(
+	`sid` varchar(128) NOT NULL, 
+	`fav_bp_list` longtext, 
+	`my_task_col_width` longtext, 
+	`my_history_col_width` longtext, 
+	`show_pm_palette` smallint NOT NULL, 
+	`tz_setting` longtext, 
+	`fav_view_list` longtext, 
+	`home_page` longtext, 
+	`my_task_hash` longtext, 
+	`my_instance_hash` longtext, 
+	`manage_hash` longtext, 
+	`my_task_groupby` longtext, 
+	`manage_sortby` longtext, 
+	`user_id` int NOT NULL, 
+	`notification_options` int NOT NULL, 
+	`process_metrics_info` longtext, 
+	`inbox_settings_json` longtext, 
+	`approval_settings_json` longtext, 
+	`mobile_inbox_settings` longtext, 
+	`notification_report_split` bool, 
+	`electronic_signature_data_url` longtext, 
+	`electronic_signature_signature_type` int NOT NULL, 
+	`electronic_signature_type_font` int NOT NULL, 
+	`electronic_signature_type_name` longtext, 
+	PRIMARY KEY (`sid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `email_report_timer`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`scheduling_id` int NOT NULL, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `report_email_scheduling_favs`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`scheduling_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_non_executables`(
+	`process_id` int NOT NULL, 
+	`object_id` int NOT NULL, 
+	`definition_json` longtext, 
+	`style_json` longtext, 
+	PRIMARY KEY (`process_id`, `object_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `business_rule`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`label` longtext, 
@@ -1285,6 +1309,7 @@ CREATE TABLE IF NOT EXISTS `cf_templates`(
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_tenant_group_mapping`(
 	`tenant_group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`role_id` int NOT NULL, 
 	`group_id` int NOT NULL, 
 	`tenant_id` int NOT NULL, 
 	PRIMARY KEY (`tenant_group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -1302,7 +1327,7 @@ CREATE TABLE IF NOT EXISTS `cf_timers`(
 	PRIMARY KEY (`main_instance_id`, `worker_instance_id`, `step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_usergroups_in_role`(
 	`group_role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bizprocess_applied` longtext, 
+	`bizprocess_applied` int NOT NULL, 
 	`group_id` int NOT NULL, 
 	`role_id` int NOT NULL, 
 	PRIMARY KEY (`group_role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -1320,11 +1345,6 @@ CREATE TABLE IF NOT EXISTS `cf_volumes`(
 CREATE TABLE IF NOT EXISTS `dashboard_favs`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
-	`dashboard_id` int NOT NULL, 
-	`user_id` int NOT NULL, 
-	`settings_json` longtext, 
-	PRIMARY KEY (`dashboard_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `draft_lockout_data`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`submission_id` int NOT NULL, 
@@ -1335,6 +1355,21 @@ CREATE TABLE IF NOT EXISTS `email_approval_to_resume`(
 	`action_by` int, 
 	`action_time` datetime, 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `global_lfrepo_profiles`(
+	`profile_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`name` longtext, 
+	`server` longtext, 
+	`repository` longtext, 
+	`username` longtext, 
+	`password` longtext, 
+	`ssl` bool NOT NULL, 
+	PRIMARY KEY (`profile_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `global_lfrepo_profile_security`(
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`profile_id` int NOT NULL, 
+	`user_group_id` int NOT NULL, 
+	`type` int NOT NULL, 
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `landing`(
 	`landing_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`name` longtext, 
@@ -1382,6 +1417,10 @@ CREATE TABLE IF NOT EXISTS `wfcallback_recovery`(
 	`xml_content` longtext, 
 	`type` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bpcf_business_processes`(
+	`cf_view_profile_by_bp_view_id` int NOT NULL, 
+	`cf_business_processes_bp_id` int NOT NULL, 
+	PRIMARY KEY (`cf_view_profile_by_bp_view_id`, `cf_business_processes_bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_attachment_datacf_bp_data`(
 	`cf_bp_attachment_data_attachment_id` int NOT NULL, 
 	`cf_bp_data_bp_data_id` int NOT NULL, 
@@ -1390,10 +1429,6 @@ CREATE TABLE IF NOT EXISTS `team_roleteam_member`(
 	`team_role_id` int NOT NULL, 
 	`team_member_id` int NOT NULL, 
 	PRIMARY KEY (`team_role_id`, `team_member_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_business_processescf_view_profile_by_bp`(
-	`cf_business_processes_bp_id` int NOT NULL, 
-	`cf_view_profile_by_bp_view_id` int NOT NULL, 
-	PRIMARY KEY (`cf_business_processes_bp_id`, `cf_view_profile_by_bp_view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- cf_boolean: the values 0 and 1 as TINYINT(1), joined by views whose flags MySql.Data must read as bool.
 CREATE TABLE IF NOT EXISTS `cf_boolean`(`value` TINYINT(1) NOT NULL, PRIMARY KEY (`value`)) ENGINE=InnoDB;
@@ -1458,6 +1493,40 @@ BEGIN
         RETURN 1;
     END IF;
     RETURN 0;
+END //
+DELIMITER ;
+
+-- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, DiffSeconds).
+CREATE OR REPLACE FUNCTION AddHours(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n HOUR;
+CREATE OR REPLACE FUNCTION DiffSeconds(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC RETURN TIMESTAMPDIFF(SECOND, s, e);
+
+-- The store functions of CustomDbFunctions (008).
+DELIMITER //
+-- Seconds from s to e that fall on Monday to Friday.
+CREATE OR REPLACE FUNCTION DiffSecondsSkipExcluded(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC
+BEGIN
+    DECLARE total BIGINT DEFAULT 0;
+    DECLARE d DATETIME;
+    DECLARE next_day DATETIME;
+    IF s IS NULL OR e IS NULL THEN
+        RETURN NULL;
+    END IF;
+    SET d = s;
+    WHILE d < e DO
+        SET next_day = LEAST(CAST(DATE(d) AS DATETIME) + INTERVAL 1 DAY, e);
+        IF DAYOFWEEK(d) NOT IN (1, 7) THEN
+            SET total = total + TIMESTAMPDIFF(SECOND, d, next_day);
+        END IF;
+        SET d = next_day;
+    END WHILE;
+    RETURN total;
+END //
+
+-- When a worker instance was last assigned at a step: the start of its latest history row there.
+CREATE OR REPLACE FUNCTION GetTaskMostRecentAssignedDate(instanceId INT, stepId INT) RETURNS DATETIME
+READS SQL DATA
+BEGIN
+    RETURN (SELECT MAX(start_date) FROM cf_bp_worker_instance_history WHERE instance_id = instanceId AND step_id = stepId);
 END //
 DELIMITER ;
 
