@@ -278,8 +278,9 @@ namespace Obnevio.Forms.EntityModels
         public static cf_bp_worker_instances GetProcessWorkerInstanceByIdFromCache(IEntityContext appContext, int processWorkerInstanceId)
         {
             IFormsEntities dbContext = EntityModelHelper.GetEntityContext(appContext);
-            EntityKey key = new EntityKey("FormsEntities.cf_bp_worker_instances", "instance_id", processWorkerInstanceId);
-            return dbContext.ConvertToObjectContext().GetObjectByKey(key) as cf_bp_worker_instances;
+            ObjectContext objectContext = dbContext.ConvertToObjectContext();
+            EntityKey key = new EntityKey(objectContext.DefaultContainerName + ".cf_bp_worker_instances", "instance_id", processWorkerInstanceId);
+            return objectContext.GetObjectByKey(key) as cf_bp_worker_instances;
         }
 
         public static IEnumerable<cf_bp_worker_instances> GetProcessWorkerInstanceList(IEntityContext appContext, int processInstanceId)
@@ -413,7 +414,7 @@ namespace Obnevio.Forms.EntityModels
             {
                 // A process without a business process id reports 0 here through
                 // GetValueOrDefault.
-                throw CymeTixExceptionFactory.Current.NewException(process.bp_id.GetValueOrDefault(), FormsErrorCode.StartStepNotFound);
+                throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.StartStepNotFound, process.bp_id.GetValueOrDefault());
             }
 
             // Sets only the step navigation; this method does not change status or the history.
