@@ -14,6 +14,32 @@ namespace Obnevio.Forms.CommonUtils
             return this._Handle(error, LogPolicy.GeneralError);
         }
 
+        /// <summary>
+        /// Logs the error of a task whose team filter rule failed, with the rule and its details.
+        /// </summary>
+        public bool HandleError(IEntityContext appContext, Exception error, object teamFilterDetail, int? filterRuleId)
+        {
+            return this._Handle(_AddTeamFilter(error, teamFilterDetail, filterRuleId), LogPolicy.GeneralError);
+        }
+
+        public bool HandleInfoError(IEntityContext appContext, Exception error, object teamFilterDetail, int? filterRuleId)
+        {
+            return this._Handle(_AddTeamFilter(error, teamFilterDetail, filterRuleId), LogPolicy.Information);
+        }
+
+        private static Exception _AddTeamFilter(Exception error, object teamFilterDetail, int? filterRuleId)
+        {
+            if (error != null && filterRuleId.HasValue)
+            {
+                error.Data["Team filter rule"] = filterRuleId.Value;
+                if (teamFilterDetail != null)
+                {
+                    error.Data["Team filter"] = teamFilterDetail.ToString();
+                }
+            }
+            return error;
+        }
+
         public bool HandleWarning(IEntityContext appContext, Exception error)
         {
             return this._Handle(error, LogPolicy.Warning);
