@@ -11,4 +11,6 @@ if [ ${#missing[@]} -gt 0 ]; then
   export DEBIAN_FRONTEND=noninteractive
   apt-get update -qq >/dev/null
   apt-get install -y -qq --no-install-recommends "${missing[@]}" >/dev/null
+  # The package may start the system's own MariaDB on port 3306; scripts/db-start.sh runs the project's own.
+  if [[ " ${missing[*]} " == *" mariadb-server "* ]]; then service mariadb stop >/dev/null 2>&1 || true; fi
 fi
