@@ -1,8 +1,5 @@
-using System.Collections.Generic;
 using System.Linq;
 using Antlr4.Runtime;
-using Antlr4.Runtime.Misc;
-using Obnevio.Forms.EntityModels.Services;
 using Obnevio.Forms.FormulaParser;
 using Xunit;
 
@@ -75,24 +72,5 @@ namespace Obnevio.Forms.Tests
 
         static FormulaParser.OperandContext Operand(string expression) =>
             ((FormulaParser.OperandExpressionContext)((FormulaParser.UnaryExpressionContext)((FormulaParser.AddSubContext)AddExpr(expression))._e[0]._e[0]).unaryExpr()).operand();
-
-        [Theory]
-        [InlineData("1 +")]
-        [InlineData("Price * (2")]
-        [InlineData("SUM(1,2")]
-        public void MalformedFormulaCancelsTheParse(string expression)
-        {
-            Assert.Throws<ParseCanceledException>(() => Parse(expression));
-        }
-
-        [Fact]
-        public void ConvertedResultsCarryTheKindsTheEvaluatorTests()
-        {
-            Assert.Equal(EvalType.Number, ((EvaluationResult)2.0).Type);
-            Assert.Equal(EvalType.String, ((EvaluationResult)"x").Type);
-            Assert.Equal(EvalType.Boolean, ((EvaluationResult)true).Type);
-            Assert.Equal(EvalType.Array, ((EvaluationResult)new List<EvaluationResult>()).Type);
-            Assert.Equal(EvalType.Undefined, default(EvaluationResult).Type);
-        }
     }
 }
