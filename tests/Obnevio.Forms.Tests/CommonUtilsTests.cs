@@ -184,5 +184,40 @@ namespace Obnevio.Forms.Tests
             Assert.Equal(12.35m, PayPalBraintreeStatusUtil.FormatAmountInput(12.346m, "USD"));
             Assert.Equal(1235m, PayPalBraintreeStatusUtil.FormatAmountInput(1234.6m, "JPY"));
         }
+
+        [Fact]
+        public void TimersFireOnTheChosenDaysAndSkipWeekends()
+        {
+            // Weekly on Monday and Thursday at 09:00 New York time, started years ago: the next fire is the first of
+            // those after now, at 09:00 local.
+            const string zone = "America/New_York";
+            var days = new System.Collections.Generic.List<bool> { false, true, false, false, true, false, false };
+            DateTime next = TimerTriggerTimeCalculator.UpdateNextTriggerTime(1, "weekly", DateTime.UtcNow.AddYears(-3), new DateTime(2020, 1, 6, 9, 0, 0), zone, days);
+            DateTime local = TimeZoneInfo.ConvertTimeFromUtc(next, TimeZoneInfo.FindSystemTimeZoneById(zone));
+            Assert.True(next > DateTime.UtcNow && next < DateTime.UtcNow.AddDays(5));
+            Assert.Contains(local.DayOfWeek, new[] { DayOfWeek.Monday, DayOfWeek.Thursday });
+            Assert.Equal(new TimeSpan(9, 0, 0), local.TimeOfDay);
+            DateTime once = new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(once, TimerTriggerTimeCalculator.UpdateNextTriggerTime(1, "none", once, once, zone, null));
+
+            // Eight working hours after Friday 20:00 (UTC) end on Monday 04:00; before Monday 02:00 means Friday 18:00.
+            DateTime friday = new DateTime(2026, 12, 18, 20, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(new DateTime(2026, 12, 21, 4, 0, 0), TimerTriggerTimeCalculator.GetWaitForDuration(friday, 8 * 3600, "UTC", true, 1));
+            Assert.Equal(friday.AddHours(8), TimerTriggerTimeCalculator.GetWaitForDuration(friday, 8 * 3600, "UTC", false, 1));
+            Assert.Equal(new DateTime(2026, 12, 18, 18, 0, 0), TimerTriggerTimeCalculator.GetWaitForDuration(new DateTime(2026, 12, 21, 2, 0, 0), 8 * 3600, "UTC", true, -1));
+            Assert.Equal(new DateTime(2026, 12, 24, 20, 0, 0), TimerTriggerTimeCalculator.CalculateNextTriggerTime(friday, "days", 4, "UTC", true));
+        }
+
+        [Fact]
+        public void HowLongAgoCountsDaysInTheViewersTimeZone()
+        {
+            // 02:00 UTC on 10 March is still 9 March in New York, so 03:00 UTC on 9 March (8 March there) was yesterday.
+            var calculator = new DateTimeCalculator { Baseline = new DateTime(2026, 3, 10, 2, 0, 0, DateTimeKind.Utc), TimeZone = "America/New_York" };
+            DateTimeCalculator.Ago ago = calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 3, 9, 3, 0, 0));
+            Assert.Equal(AgoType.Yesterday, ago.AgoType);
+            Assert.Equal("23 hours", ago.AgoDetail);
+            Assert.Equal(AgoType.Today, calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 3, 9, 5, 0, 0)).AgoType);
+            Assert.Equal(AgoType.Older, calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 2, 1)).AgoType);
+        }
     }
 }
