@@ -97,6 +97,8 @@ namespace Obnevio.Forms.Tests
 
                 CymeTixException server = Assert.Throws<CymeTixException>(() => LFAuthService.ValidateServerLicense(typeof(LFAuthService), "localhost", false, false));
                 Assert.Equal(FormsErrorCode.LFServerNotLicensed, server.ErrorCode);
+                // No repository account is accepted, as no repository server is licensed.
+                Assert.Throws<CymeTixException>(() => LFAuthService.CheckRepoUser("localhost", "repo", "agent", "pw", false, false, true, out _, out _, out _, out _));
             }
             finally
             {

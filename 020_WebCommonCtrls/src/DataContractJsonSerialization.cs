@@ -3,7 +3,7 @@ using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Text;
 
-namespace Obnevio.Forms.CommonUtils
+namespace WebCommonCtrls
 {
     /// <summary>
     /// JSON through the data contract serializer, in UTF-8.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Obnevio.Forms.CommonUtils
+namespace WebCommonCtrls
 {
     public interface IJsonSerialization
     {
