@@ -712,7 +712,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`ip_address` longtext, 
 	`ip_address_internal` longtext, 
 	`prev_submission_id` int NOT NULL, 
-	`process_id` int NOT NULL, 
+	`process_id` int, 
 	`sid` longtext, 
 	`unique_id` int NOT NULL, 
 	`user_snapshot_id` int NOT NULL, 
@@ -1527,6 +1527,94 @@ CREATE OR REPLACE FUNCTION GetTaskMostRecentAssignedDate(instanceId INT, stepId 
 READS SQL DATA
 BEGIN
     RETURN (SELECT MAX(start_date) FROM cf_bp_worker_instance_history WHERE instance_id = instanceId AND step_id = stepId);
+END //
+DELIMITER ;
+
+-- Stored procedures the context calls. A SQL Server table-valued id list arrives as a comma-separated string.
+DELIMITER //
+-- Sets the due date (EditDueDate) or the priority (EditPriority) of the given tasks; one row a task, result
+-- NULL when it was changed, 'NotFound' when no task has that id.
+CREATE OR REPLACE PROCEDURE Forms_EditTaskProperty(IN actorSnapshotId INT, IN comment LONGTEXT, IN property VARCHAR(32),
+    IN dueDate DATETIME, IN priority INT, IN resumeIds LONGTEXT)
+BEGIN
+    IF property = 'EditDueDate' THEN
+        UPDATE cf_bp_worker_instnc_to_resume SET due_date = dueDate WHERE FIND_IN_SET(resume_id, resumeIds);
+    ELSEIF property = 'EditPriority' THEN
+        UPDATE cf_bp_worker_instnc_to_resume SET current_priority = priority WHERE FIND_IN_SET(resume_id, resumeIds);
+    END IF;
+    SELECT ids.id AS resume_id, 0 AS submission_id, IF(r.resume_id IS NULL, 'NotFound', NULL) AS result
+    FROM JSON_TABLE(CONCAT('["', REPLACE(resumeIds, ',', '","'), '"]'), '$[*]' COLUMNS (id VARCHAR(128) PATH '$')) ids
+    LEFT JOIN cf_bp_worker_instnc_to_resume r ON r.resume_id = ids.id;
+END //
+
+-- Renames drafts; one row a submission, result NULL when renamed, 'NotDraft' when it is no draft.
+-- Status 1 is SubmissionStatus.Draft.
+CREATE OR REPLACE PROCEDURE Forms_RenameDraft(IN draftName LONGTEXT, IN submissionIds LONGTEXT)
+BEGIN
+    UPDATE cf_submissions SET draft_name = draftName WHERE FIND_IN_SET(submission_id, submissionIds) AND status = 1;
+    SELECT NULL AS resume_id, ids.id AS submission_id, IF(s.status = 1, NULL, 'NotDraft') AS result
+    FROM JSON_TABLE(CONCAT('[', submissionIds, ']'), '$[*]' COLUMNS (id INT PATH '$')) ids
+    LEFT JOIN cf_submissions s ON s.submission_id = ids.id;
+END //
+
+-- Deletes draft submissions with their variable data and extension rows.
+CREATE OR REPLACE PROCEDURE Forms_DeleteDraftSubmissions(IN ids LONGTEXT)
+BEGIN
+    DELETE FROM cf_bp_data WHERE FIND_IN_SET(submission_id, ids);
+    DELETE FROM submission_extended_data WHERE FIND_IN_SET(submission_id, ids);
+    DELETE FROM draft_lockout_data WHERE FIND_IN_SET(submission_id, ids);
+    DELETE FROM cf_submissions WHERE FIND_IN_SET(submission_id, ids);
+END //
+
+-- Data retention for main instances: unless kept, the submission data (submissions and their variables) and
+-- the analytics data (history, task metrics) go and the instance records that they are gone; an instance
+-- that keeps neither is deleted with its branches and tasks.
+CREATE OR REPLACE PROCEDURE Forms_DeleteMainInstances(IN mainInstanceIds LONGTEXT, IN keepAnalyticsData BOOL, IN keepSubmissionData BOOL)
+BEGIN
+    IF NOT keepSubmissionData THEN
+        DELETE d FROM cf_bp_data d JOIN cf_submissions s ON s.submission_id = d.submission_id
+            WHERE FIND_IN_SET(s.bp_instance_id, mainInstanceIds);
+        DELETE e FROM submission_extended_data e JOIN cf_submissions s ON s.submission_id = e.submission_id
+            WHERE FIND_IN_SET(s.bp_instance_id, mainInstanceIds);
+        DELETE FROM cf_submissions WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+        UPDATE cf_bp_main_instances SET submission_data_removed = 1 WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+    END IF;
+    IF NOT keepAnalyticsData THEN
+        DELETE h FROM cf_bp_worker_instance_history h JOIN cf_bp_worker_instances w ON w.instance_id = h.instance_id
+            WHERE FIND_IN_SET(w.bp_instance_id, mainInstanceIds);
+        DELETE m FROM task_metrics_mapping m JOIN cf_bp_worker_instances w ON w.instance_id = m.instance_id
+            WHERE FIND_IN_SET(w.bp_instance_id, mainInstanceIds);
+        UPDATE cf_bp_main_instances SET stats_removed = 1 WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+    END IF;
+    IF NOT keepSubmissionData AND NOT keepAnalyticsData THEN
+        DELETE a FROM cf_bp_instance_approvers a JOIN cf_bp_worker_instnc_to_resume r ON r.resume_id = a.resume_id
+            JOIN cf_bp_worker_instances w ON w.instance_id = r.worker_instance_id WHERE FIND_IN_SET(w.bp_instance_id, mainInstanceIds);
+        DELETE r FROM cf_bp_worker_instnc_to_resume r JOIN cf_bp_worker_instances w ON w.instance_id = r.worker_instance_id
+            WHERE FIND_IN_SET(w.bp_instance_id, mainInstanceIds);
+        DELETE FROM cf_bp_converging_instances WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+        DELETE FROM cf_bp_convergence WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+        DELETE FROM cf_bp_worker_instances WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+        DELETE FROM main_instance_extended_data WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+        DELETE FROM cf_bp_main_instances WHERE FIND_IN_SET(bp_instance_id, mainInstanceIds);
+    END IF;
+END //
+
+-- Migration step: deletes, a batch at a time, the instances of deleted business processes; the caller
+-- repeats until a call affects no row.
+CREATE OR REPLACE PROCEDURE Forms_MigrationDeleteMainInstances()
+BEGIN
+    DECLARE ids LONGTEXT;
+    SET ids = (SELECT GROUP_CONCAT(bp_instance_id) FROM (
+        SELECT mi.bp_instance_id FROM cf_bp_main_instances mi
+        JOIN cf_bp_processes p ON p.process_id = mi.process_id
+        JOIN cf_business_processes bp ON bp.bp_id = p.bp_id
+        WHERE bp.is_deleted <> 0 LIMIT 1000) batch);
+    IF ids IS NOT NULL THEN
+        CALL Forms_DeleteMainInstances(ids, FALSE, FALSE);
+    ELSE
+        -- The affected-row count the caller reads comes from the last statement: none here.
+        UPDATE cf_boolean SET value = value;
+    END IF;
 END //
 DELIMITER ;
 

@@ -5,28 +5,16 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_form_submissions : cf_submissions
     {
-        public string action { get; set; }
-        public int bp_instance_id { get; set; }
-        public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
         public virtual cf_bp_step_form_mapping cf_bp_step_form_mapping { get; set; }
         public virtual cf_bp_steps cf_bp_steps { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume> cf_bp_worker_instnc_to_resume { get; set; }
-        public virtual cf_user_snapshot cf_user_snapshot { get; set; }
-        public string comment { get; set; }
-        public DateTime? date_created { get; set; }
         public string draft_contains { get; set; }
         public string draft_email { get; set; }
         public string draft_name { get; set; }
         public string draft_pwd { get; set; }
         public int form_id { get; set; }
-        public string ip_address { get; set; }
-        public int prev_submission_id { get; set; }
         public int priority { get; set; }
-        public int? process_id { get; set; }
         public SubmissionStatus status { get; set; }
         public int step_id { get; set; }
-        public int submission_id { get; set; }
-        public int unique_id { get; set; }
-        public int user_snapshot_id { get; set; }
     }
 }

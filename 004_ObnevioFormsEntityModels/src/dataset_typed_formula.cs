@@ -6,6 +6,5 @@ namespace Obnevio.Forms.EntityModels
     public partial class dataset_typed_formula : formula
     {
         public virtual ICollection<cf_bp_transitions> cf_bp_transitions { get; set; }
-        public string expression { get; set; }
     }
 }

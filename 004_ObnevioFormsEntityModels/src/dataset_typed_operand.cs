@@ -5,7 +5,6 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class dataset_typed_operand : formula_operand
     {
-        public int id { get; set; }
         public virtual member member { get; set; }
         public int member_id { get; set; }
         public string xpath_expression { get; set; }

@@ -167,6 +167,64 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void RetentionDeletesSubmissionDataThenTheInstance()
+        {
+            int instanceId, submissionId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var instance = new cf_bp_main_instances { title = Unique("retention") };
+                var submission = new cf_submissions { cf_bp_main_instances = instance, date_created = DateTime.UtcNow };
+                db.cf_submissions.Add(submission);
+                db.cf_bp_data.Add(new cf_bp_data { cf_submissions = submission, value = "v" });
+                context.Commit();
+                instanceId = instance.bp_instance_id;
+                submissionId = submission.submission_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                db.DeleteMainInstances(new[] { instanceId }, keepAnalyticsData: true, keepSubmissionData: false);
+                Assert.False(db.cf_submissions.Any(s => s.submission_id == submissionId));
+                Assert.False(db.cf_bp_data.Any(d => d.submission_id == submissionId));
+                Assert.True(db.cf_bp_main_instances.Single(m => m.bp_instance_id == instanceId).submission_data_removed);
+
+                db.DeleteMainInstances(new[] { instanceId }, keepAnalyticsData: false, keepSubmissionData: false);
+                Assert.False(db.cf_bp_main_instances.AsNoTracking().Any(m => m.bp_instance_id == instanceId));
+            }
+        }
+
+        [Fact]
+        public void OnlyDraftsAreRenamed()
+        {
+            int draftId, submittedId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var draft = new cf_form_submissions { status = SubmissionStatus.Draft, draft_name = "old", date_created = DateTime.UtcNow };
+                var submitted = new cf_form_submissions { status = SubmissionStatus.Submitted, draft_name = "old", date_created = DateTime.UtcNow };
+                db.cf_submissions.Add(draft);
+                db.cf_submissions.Add(submitted);
+                context.Commit();
+                draftId = draft.submission_id;
+                submittedId = submitted.submission_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var results = db.RenameDraft("new", new[] { draftId, submittedId }).ToList();
+                Assert.Null(results.Single(r => r.submission_id == draftId).result);
+                Assert.NotNull(results.Single(r => r.submission_id == submittedId).result);
+                var names = db.cf_submissions.OfType<cf_form_submissions>().Where(s => s.submission_id == draftId || s.submission_id == submittedId)
+                    .ToDictionary(s => s.submission_id, s => s.draft_name);
+                Assert.Equal("new", names[draftId]);
+                Assert.Equal("old", names[submittedId]);
+            }
+        }
+
+        [Fact]
         public void AQueryCanLazyLoadWhileAnotherIsStillBeingRead()
         {
             using (var context = NewContext())

@@ -11,6 +11,7 @@ namespace Obnevio.Forms.EntityModels
     using System.Threading.Tasks;
     using System.Linq.Expressions;
     using System.Data;
+    using MySql.Data.MySqlClient;
 
     [DbConfigurationType(typeof(LFDBConfiguration))]
     public class FormsEntities : DbContext, IFormsEntities, IQueryHintContext
@@ -224,9 +225,10 @@ namespace Obnevio.Forms.EntityModels
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<cf_v_user_performance>("GetUserPerformanceMetrics @step_id, @limit, @bp_id, @sorting_order, @skip_weekend, @retrieve_type, @order_type, @start_date_from, @start_date_to, @end_date_from, @end_date_to, @timezone_offset", step_idParameter, limitParameter, bp_idParameter, sorting_orderParameter, skip_weekendParameter, retrieve_typeParameter, order_typeParameter, start_date_fromParameter, start_date_toParameter, end_date_fromParameter, end_date_toParameter, timezone_offsetParameter);
         }
 
-        private SqlParameter CreateParameter(string parameterName, SqlDbType type, object value)
+        // MariaDB takes MySqlParameter objects; the SQL Server type stays as the callers name it.
+        private MySqlParameter CreateParameter(string parameterName, SqlDbType type, object value)
         {
-            return new SqlParameter(parameterName, type) { Value = value ?? DBNull.Value };
+            return new MySqlParameter(parameterName, value ?? DBNull.Value);
         }
 
         public virtual ObjectResult<sp_edit_task_property_results> EditTaskProperty(Nullable<int> actorSnapshotId, string comment, EditTaskProperty property, Nullable<System.DateTime> dueDate, Nullable<int> priority, IEnumerable<string> resumeIds)
@@ -235,7 +237,7 @@ namespace Obnevio.Forms.EntityModels
 
             var commentParam = CreateParameter("@comment", SqlDbType.NVarChar, comment);
 
-            var propertyParam = new SqlParameter("@property", SqlDbType.NVarChar);
+            var propertyParam = CreateParameter("@property", SqlDbType.NVarChar, null);
             switch (property)
             {
                 case Forms.EntityModels.EditTaskProperty.DueDate:
@@ -252,17 +254,10 @@ namespace Obnevio.Forms.EntityModels
 
             var priorityParam = CreateParameter("@priority", SqlDbType.Int, priority);
 
-            var resumeIdsDataTable = new DataTable();
-            resumeIdsDataTable.Columns.Add("resumeId");
-            foreach (var resumeId in resumeIds)
-            {
-                resumeIdsDataTable.Rows.Add(resumeId);
-            }
-            var resumeIdsParam = new SqlParameter("@resumeIds", SqlDbType.Structured);
-            resumeIdsParam.Value = resumeIdsDataTable;
-            resumeIdsParam.TypeName = "dbo.Forms_TaskResumeIds";
+            // The table-valued parameter becomes a comma-separated list, and the T-SQL EXEC a CALL.
+            var resumeIdsParam = CreateParameter("@resumeIds", SqlDbType.NVarChar, string.Join(",", resumeIds));
 
-            var storeQuery = "Forms_EditTaskProperty @actorSnapshotId, @comment, @property, @dueDate, @priority, @resumeIds";
+            var storeQuery = "CALL Forms_EditTaskProperty(@actorSnapshotId, @comment, @property, @dueDate, @priority, @resumeIds)";
             // The following operation takes too long
             ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 300;
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<sp_edit_task_property_results>(storeQuery, actorParam, commentParam, propertyParam, dueDateParam, priorityParam, resumeIdsParam);
@@ -272,38 +267,22 @@ namespace Obnevio.Forms.EntityModels
         {
             var draftNameParam = CreateParameter("@draftName", SqlDbType.NVarChar, draftName);
 
-            var submissionIdsDataTable = new DataTable();
-            submissionIdsDataTable.Columns.Add("submissionId");
-            foreach (var id in submissionIds)
-            {
-                submissionIdsDataTable.Rows.Add(id);
-            }
-            var submissionIdParam = new SqlParameter("@submissionIds", SqlDbType.Structured);
-            submissionIdParam.Value = submissionIdsDataTable;
-            submissionIdParam.TypeName = "dbo.Forms_SubmissionIds";
+            var submissionIdParam = CreateParameter("@submissionIds", SqlDbType.NVarChar, string.Join(",", submissionIds));
 
-            var storeQuery = "Forms_RenameDraft @draftName, @submissionIds";
+            var storeQuery = "CALL Forms_RenameDraft(@draftName, @submissionIds)";
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<sp_edit_task_property_results>(storeQuery, draftNameParam, submissionIdParam);
         }
 
         public virtual void DeleteMainInstances(int[] mainInstanceIds, bool keepAnalyticsData, bool keepSubmissionData)
         {
-            var dataTable = new DataTable();
-            dataTable.Columns.Add("id");
-            foreach (var id in mainInstanceIds)
-            {
-                dataTable.Rows.Add(id);
-            }
-            var idList = new SqlParameter("@mainInstanceIds", SqlDbType.Structured);
-            idList.Value = dataTable;
-            idList.TypeName = "dbo.Forms_IdList";
+            var idList = CreateParameter("@mainInstanceIds", SqlDbType.NVarChar, string.Join(",", mainInstanceIds));
 
-            var keepAnalyticsDataParam = new SqlParameter("@keepAnalyticsData", keepAnalyticsData);
-            var keepSubmissionDataParam = new SqlParameter("@keepSubmissionData", keepSubmissionData);
+            var keepAnalyticsDataParam = CreateParameter("@keepAnalyticsData", SqlDbType.Bit, keepAnalyticsData);
+            var keepSubmissionDataParam = CreateParameter("@keepSubmissionData", SqlDbType.Bit, keepSubmissionData);
 
             // The following operation takes too long
             ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 1800;
-            var storeQuery = "Forms_DeleteMainInstances @mainInstanceIds, @keepAnalyticsData, @keepSubmissionData";
+            var storeQuery = "CALL Forms_DeleteMainInstances(@mainInstanceIds, @keepAnalyticsData, @keepSubmissionData)";
             ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, idList, keepAnalyticsDataParam, keepSubmissionDataParam);
         }
 
@@ -330,7 +309,7 @@ namespace Obnevio.Forms.EntityModels
             int totalRows;
             do
             {
-                totalRows = ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(System.Data.Entity.TransactionalBehavior.DoNotEnsureTransaction, "Forms_MigrationDeleteMainInstances");
+                totalRows = ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(System.Data.Entity.TransactionalBehavior.DoNotEnsureTransaction, "CALL Forms_MigrationDeleteMainInstances()");
             } while (totalRows != 0);
         }
 
@@ -474,19 +453,11 @@ namespace Obnevio.Forms.EntityModels
 
         public virtual void DeleteDraftSubmissions(IEnumerable<int> submissionIds)
         {
-            var dataTable = new DataTable();
-            dataTable.Columns.Add("id");
-            foreach (var id in submissionIds)
-            {
-                dataTable.Rows.Add(id);
-            }
-            var idList = new SqlParameter("@ids", SqlDbType.Structured);
-            idList.Value = dataTable;
-            idList.TypeName = "dbo.Forms_IdList";
+            var idList = CreateParameter("@ids", SqlDbType.NVarChar, string.Join(",", submissionIds));
 
             // The following operation takes too long
             ((IObjectContextAdapter)this).ObjectContext.CommandTimeout = 1800;
-            var storeQuery = "Forms_DeleteDraftSubmissions @ids";
+            var storeQuery = "CALL Forms_DeleteDraftSubmissions(@ids)";
             ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreCommand(storeQuery, idList);
         }
 
