@@ -1,4 +1,4 @@
-namespace Obnevio.Forms.DataObjects
+namespace Obnevio.Forms.CommonUtils.SharedDataContract
 {
     public enum ExportDataType
     {

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace Obnevio.Forms.DataObjects
+namespace Obnevio.Forms.CommonUtils.SharedDataContract
 {
     [DataContract]
     public class ScheduledEmailTaskParameters
