@@ -414,7 +414,7 @@ namespace Obnevio.Forms.EntityModels
             {
                 // A process without a business process id reports 0 here through
                 // GetValueOrDefault.
-                throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.StartStepNotFound, process.bp_id.GetValueOrDefault());
+                throw CymeTixExceptionFactory.Current.NewException(process.bp_id.GetValueOrDefault(), FormsErrorCode.StartStepNotFound);
             }
 
             // Sets only the step navigation; this method does not change status or the history.
