@@ -267,7 +267,6 @@ CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`rows` longtext, 
 	`size` int NOT NULL, 
 	`subfields` longtext, 
-	`subla` longtext, 
 	`sublabel` longtext, 
 	`tooltip` longtext, 
 	`type` longtext, 
@@ -443,7 +442,6 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`instance_stats_retention_enabled` bool NOT NULL, 
 	`is_activated` smallint NOT NULL, 
 	`is_archived` smallint NOT NULL, 
-	`is_delet` bool NOT NULL, 
 	`is_deleted` smallint NOT NULL, 
 	`is_savetolf` smallint NOT NULL, 
 	`is_savetolf_xml_included` smallint NOT NULL, 
@@ -575,7 +573,6 @@ CREATE TABLE IF NOT EXISTS `task_shown_columns`(
 CREATE TABLE IF NOT EXISTS `dashboard`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int NOT NULL, 
-	`da` longtext, 
 	`type` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard_security`(
@@ -873,7 +870,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`status` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`step_name` longtext, 
-	`task_own` longtext, 
 	`team_id` int NOT NULL, 
 	`worker_instance_id` int NOT NULL, 
 	`task_owner_snapshot_id` int, 
@@ -952,7 +948,6 @@ CREATE TABLE IF NOT EXISTS `cf_payment_history`(
 	`transaction_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`amount` double NOT NULL, 
 	`currency` longtext, 
-	`merc` longtext, 
 	`merchant_id` int NOT NULL, 
 	`payment_gateway_id` int NOT NULL, 
 	`submission_id` int NOT NULL, 

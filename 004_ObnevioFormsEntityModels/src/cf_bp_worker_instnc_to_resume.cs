@@ -22,7 +22,6 @@ namespace Obnevio.Forms.EntityModels
         public WorkerInstanceToResumeStatus status { get; set; }
         public int step_id { get; set; }
         public string step_name { get; set; }
-        public string task_own { get; set; }
         public virtual cf_user_snapshot task_owner_snapshot { get; set; }
         public virtual team team { get; set; }
         public int team_id { get; set; }

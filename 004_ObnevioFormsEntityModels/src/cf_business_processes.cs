@@ -31,7 +31,6 @@ namespace Obnevio.Forms.EntityModels
         public bool instance_stats_retention_enabled { get; set; }
         public short is_activated { get; set; }
         public short is_archived { get; set; }
-        public bool is_delet { get; set; }
         public short is_deleted { get; set; }
         public short is_savetolf { get; set; }
         public short is_savetolf_xml_included { get; set; }

@@ -38,7 +38,6 @@ namespace Obnevio.Forms.EntityModels
         public string rows { get; set; }
         public int size { get; set; }
         public string subfields { get; set; }
-        public string subla { get; set; }
         public string sublabel { get; set; }
         public string tooltip { get; set; }
         public string type { get; set; }

@@ -8,7 +8,6 @@ namespace Obnevio.Forms.EntityModels
         public double amount { get; set; }
         public virtual cf_submissions cf_submissions { get; set; }
         public string currency { get; set; }
-        public string merc { get; set; }
         public int merchant_id { get; set; }
         public virtual ICollection<payment_gateway> payment_gateway { get; set; }
         public int payment_gateway_id { get; set; }

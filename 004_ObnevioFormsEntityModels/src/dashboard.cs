@@ -8,7 +8,6 @@ namespace Obnevio.Forms.EntityModels
         public int bp_id { get; set; }
         public virtual cf_business_processes cf_business_processes { get; set; }
         public virtual ICollection<cf_users> cf_users { get; set; }
-        public string da { get; set; }
         public virtual ICollection<dashboard_security> dashboard_security { get; set; }
         public int id { get; set; }
         public int type { get; set; }
