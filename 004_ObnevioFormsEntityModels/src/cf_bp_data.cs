@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_data
@@ -16,5 +17,15 @@ namespace Obnevio.Forms.EntityModels
         public int repeat_id { get; set; }
         public int submission_id { get; set; }
         public string value { get; set; }
+    
+        /// <summary>
+        /// The newest value of a variable in a main instance, from the instance's latest submission that holds it.
+        /// </summary>
+        public static cf_bp_data GetBPDataByBPInstanceAttrId(IEntityContext appContext, int bpInstanceId, int attributeId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_data
+                .Where(d => d.attribute_id == attributeId && d.cf_submissions.bp_instance_id == bpInstanceId)
+                .OrderByDescending(d => d.cf_submissions.submission_id).FirstOrDefault();
+        }
     }
 }

@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Data.Entity;
     using System.Linq;
     using System.Collections.Generic;
 
@@ -38,6 +39,39 @@ namespace Obnevio.Forms.EntityModels
                     && !dbContext.attributes_grouping_map.Any(m => m.attributes_grouping_key_guid == k.attributes_grouping_key_guid && m.attribute_id != dataset.attribute_id))
                 .ToList();
             dbContext.attributes_grouping_key.RemoveRange(orphanKeys);
+        }
+    
+        public static cf_bp_dataset GetDatasetById(IEntityContext appContext, int attributeId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_dataset.FirstOrDefault(d => d.attribute_id == attributeId);
+        }
+
+        public static cf_bp_dataset GetDatasetByMemberId(IEntityContext appContext, int memberId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_dataset.FirstOrDefault(d => d.member_id == memberId && d.is_deleted == 0);
+        }
+
+        public static cf_bp_dataset GetDatasetByPath(IEntityContext appContext, string memberPath)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_dataset.FirstOrDefault(d => d.member_path == memberPath && d.is_deleted == 0);
+        }
+
+        /// <summary>
+        /// The variables of a process that are not deleted.
+        /// </summary>
+        public static IQueryable<cf_bp_dataset> GetDatasetByProcess(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_dataset.Where(d => d.cf_bp_processes.process_id == processId && d.is_deleted == 0);
+        }
+
+        public static IQueryable<cf_bp_dataset> GetDatasetByProcessIncludeMember(IEntityContext appContext, int processId)
+        {
+            return GetDatasetByProcess(appContext, processId).Include(d => d.member);
+        }
+
+        public static IQueryable<cf_bp_dataset> GetDeletedDatasetByProcess(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_dataset.Where(d => d.cf_bp_processes.process_id == processId && d.is_deleted != 0);
         }
     }
 }

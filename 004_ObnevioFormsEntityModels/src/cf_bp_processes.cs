@@ -61,5 +61,42 @@ namespace Obnevio.Forms.EntityModels
     
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsGlobal => this.is_global != 0;
+    
+        public static cf_bp_processes GetProcessByProcessId(IEntityContext appContext, int processId, ProcessPreLoading includeOptions = ProcessPreLoading.None)
+        {
+            return _GetProcessByProcessId(EntityModelHelper.GetEntityContext(appContext), processId, includeOptions);
+        }
+
+        public static IQueryable<int> GetProcessIdListById(IEntityContext appContext, int processId)
+        {
+            return _GetProcessIdListById(EntityModelHelper.GetEntityContext(appContext), processId);
+        }
+
+        /// <summary>
+        /// The main (global, top-level) process of a business process.
+        /// </summary>
+        public static cf_bp_processes GetMainProcessOfBp(IEntityContext appContext, int bpId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes
+                .FirstOrDefault(p => p.bp_id == bpId && p.is_global == 1 && p.root_process_id == null);
+        }
+
+        /// <summary>
+        /// The time zone setting of the top-level process above a process.
+        /// </summary>
+        public static string GetTimeZoneByProcessId(IEntityContext appContext, int processId)
+        {
+            var process = GetProcessByProcessId(appContext, processId);
+            while (process?.cf_bp_processes_parent != null)
+            {
+                process = process.cf_bp_processes_parent;
+            }
+            return process?.tz_setting;
+        }
+
+        public static cf_bp_processes GetProcessByFormId(IEntityContext appContext, int formId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId).Select(f => f.cf_bp_processes).FirstOrDefault();
+        }
     }
 }

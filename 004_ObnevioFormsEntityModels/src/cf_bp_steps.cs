@@ -64,5 +64,45 @@ namespace Obnevio.Forms.EntityModels
         /// </summary>
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsFirstStep => this.cf_bp_processes != null && GetFirstStep(this.cf_bp_processes) == this;
+    
+        public static cf_bp_steps GetStepById(IEntityContext appContext, int processId, int stepId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.FirstOrDefault(s => s.process_id == processId && s.step_id == stepId);
+        }
+
+        public static cf_bp_steps GetStepByIdOfProcess(cf_bp_processes process, int stepId)
+        {
+            return process.cf_bp_steps.FirstOrDefault(s => s.step_id == stepId);
+        }
+
+        public static int GetMaxStepIdOfProcess(cf_bp_processes process)
+        {
+            return process.cf_bp_steps.Select(s => s.step_id).DefaultIfEmpty(0).Max();
+        }
+
+        public static int GetMaxStepIdOfProcess(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Where(s => s.process_id == processId)
+                .Select(s => (int?)s.step_id).Max() ?? 0;
+        }
+
+        public static int GetStepCountOfProcess(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Count(s => s.process_id == processId);
+        }
+
+        /// <summary>
+        /// The id of the first step of a process (see GetFirstStep); 0 when it has none.
+        /// </summary>
+        public static int GetFirstStepId(IEntityContext appContext, int processId)
+        {
+            var process = cf_bp_processes.GetProcessByProcessId(appContext, processId, ProcessPreLoading.Steps);
+            return process == null ? 0 : GetFirstStep(process)?.step_id ?? 0;
+        }
+
+        public static string GetDefinitionStringOfStep(IEntityContext appContext, int processId, int stepId)
+        {
+            return GetStepById(appContext, processId, stepId)?.definition_json;
+        }
     }
 }

@@ -57,5 +57,57 @@ namespace Obnevio.Forms.EntityModels
                 .Select(f => f.cf_bp_processes.cf_business_processes).FirstOrDefault();
         }
             public virtual cf_user_snapshot cf_user_snapshot { get; set; }
+    
+        public static cf_business_processes GetBusinessProcessByBpId(IEntityContext appContext, int bpId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_business_processes.FirstOrDefault(b => b.bp_id == bpId);
+        }
+
+        public static cf_business_processes GetBusinessProcessByProcessId(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.process_id == processId)
+                .Select(p => p.cf_business_processes).FirstOrDefault();
+        }
+
+        public static int GetBusinessProcessIdByProcessId(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.process_id == processId)
+                .Select(p => p.bp_id).FirstOrDefault() ?? 0;
+        }
+
+        public static int GetBusinessProcessIdByFormId(IEntityContext appContext, int formId)
+        {
+            return GetBusinessProcessByFormId(appContext, formId)?.bp_id ?? 0;
+        }
+
+        public static string GetBusinessProcessNameByBpId(IEntityContext appContext, int bpId)
+        {
+            return GetBusinessProcessByBpId(appContext, bpId)?.name;
+        }
+
+        /// <summary>
+        /// The business processes, not deleted, with the given friendly name (compared without case).
+        /// </summary>
+        public static List<cf_business_processes> GetBPIdByFriendlyName(IEntityContext appContext, string friendlyName)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_business_processes
+                .Where(b => b.is_deleted == 0 && b.friendly_name.ToLower() == friendlyName.ToLower()).ToList();
+        }
+
+        /// <summary>
+        /// The top-level processes of this business process (those without a root process).
+        /// </summary>
+        public IEnumerable<cf_bp_processes> GetRootProccesses()
+        {
+            return this.cf_bp_processes.Where(p => p.root_process_id == null);
+        }
+
+        /// <summary>
+        /// Marks the business process deleted; the caller commits.
+        /// </summary>
+        public void MarkAsDelete()
+        {
+            this.is_deleted = 1;
+        }
     }
 }

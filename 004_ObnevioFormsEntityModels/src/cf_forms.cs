@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_forms : IAggregateRoot
@@ -58,6 +59,11 @@ namespace Obnevio.Forms.EntityModels
                 process = process.cf_bp_processes_parent;
             }
             return process;
+        }
+    
+        public static cf_forms GetFormById(IEntityContext appContext, int formId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_forms.FirstOrDefault(f => f.form_id == formId);
         }
     }
 }

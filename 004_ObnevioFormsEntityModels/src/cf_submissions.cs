@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_submissions : IAggregateRoot
@@ -25,5 +26,20 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public int user_snapshot_id { get; set; }
         public virtual ICollection<cf_bp_worker_instance_history> worker_instance_history { get; set; }
+    
+        public static cf_submissions GetSubmissionById(IEntityContext appContext, int submissionId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.submission_id == submissionId);
+        }
+
+        public static cf_form_submissions GetFormSubmissionById(IEntityContext appContext, int submissionId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.OfType<cf_form_submissions>().FirstOrDefault(s => s.submission_id == submissionId);
+        }
+
+        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, int uniqueId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.unique_id == uniqueId);
+        }
     }
 }

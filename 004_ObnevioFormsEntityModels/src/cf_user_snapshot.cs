@@ -25,5 +25,16 @@ namespace Obnevio.Forms.EntityModels
                 .Where(a => a.resume_id == resumeId && a.cf_user_snapshot != null && a.cf_user_snapshot.email == email && a.cf_user_snapshot.user_id > 0)
                 .Select(a => a.cf_user_snapshot).FirstOrDefault();
         }
+    
+        public string GetDisplayName()
+        {
+            return string.IsNullOrEmpty(this.displayname) ? this.username : this.displayname;
+        }
+
+        public static cf_user_snapshot GetLatestUserSnapshotByUserId(IEntityContext appContext, int userId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_user_snapshot.Where(s => s.user_id == userId)
+                .OrderByDescending(s => s.id).FirstOrDefault();
+        }
     }
 }

@@ -84,5 +84,26 @@ namespace Obnevio.Forms.EntityModels
         {
             return this.user_type == UserType.Participant || this.user_type == UserType.ParticipantLocal;
         }
+    
+        public string GetDisplayName()
+        {
+            return string.IsNullOrEmpty(this.displayname) ? this.username : this.displayname;
+        }
+
+        public static string GetEmailBySID(IEntityContext appContext, string sid)
+        {
+            return GetSingleUserBySid(appContext, sid)?.email;
+        }
+
+        public static List<string> GetUserNameBySID(IEntityContext appContext, IEnumerable<string> sids)
+        {
+            var list = sids.ToList();
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.Where(u => list.Contains(u.sid)).Select(u => u.username).ToList();
+        }
+
+        public static cf_users GetActiveUserByName(IEntityContext appContext, string username)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.FirstOrDefault(u => u.username == username && u.is_activated != 0);
+        }
     }
 }

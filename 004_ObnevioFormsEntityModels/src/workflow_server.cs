@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class workflow_server
@@ -8,5 +9,10 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_step_workflow_mapping> cf_bp_step_workflow_mapping { get; set; }
         public int id { get; set; }
         public string workflow_host { get; set; }
+    
+        public static workflow_server GetWorkflowServerById(IEntityContext appContext, int workflowServerId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).workflow_server.FirstOrDefault(w => w.id == workflowServerId);
+        }
     }
 }
