@@ -1312,14 +1312,15 @@ CREATE TABLE IF NOT EXISTS `cf_thumbnails`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_timers`(
-	`main_instance_id` int NOT NULL, 
-	`worker_instance_id` int NOT NULL, 
-	`step_id` int NOT NULL, 
+	`timer_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`main_instance_id` int, 
 	`process_id` int NOT NULL, 
 	`status` int NOT NULL, 
+	`step_id` int NOT NULL, 
 	`trigger_para_json` longtext, 
-	`trigger_type` int NOT NULL, 
-	PRIMARY KEY (`main_instance_id`, `worker_instance_id`, `step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	`trigger_type` longtext, 
+	`worker_instance_id` int NOT NULL, 
+	PRIMARY KEY (`timer_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_usergroups_in_role`(
 	`group_role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bizprocess_applied` int NOT NULL, 

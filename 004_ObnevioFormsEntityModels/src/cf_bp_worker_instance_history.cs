@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_worker_instance_history : IAggregateRoot
@@ -36,5 +37,42 @@ namespace Obnevio.Forms.EntityModels
         public virtual team team { get; set; }
         public int? team_id { get; set; }
         public virtual worker_instance_history_extended_data worker_instance_history_extended_data { get; set; }
+    
+        /// <summary>
+        /// Whether the stored status text is the given one (compared without case).
+        /// </summary>
+        public bool IsStatus(string status)
+        {
+            return string.Equals(this.status, status, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static cf_bp_worker_instance_history GetFirstHistoryByInstanceStep(IEntityContext appContext, int workerInstanceId, int stepId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instance_history
+                .Where(h => h.instance_id == workerInstanceId && h.step_id == stepId).OrderBy(h => h.history_id).FirstOrDefault();
+        }
+
+        public static cf_bp_worker_instance_history GetLastHistoryByInstanceStep(IEntityContext appContext, int workerInstanceId, int stepId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instance_history
+                .Where(h => h.instance_id == workerInstanceId && h.step_id == stepId).OrderByDescending(h => h.history_id).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The latest history entry of a branch at a step, by default its current step.
+        /// </summary>
+        public static cf_bp_worker_instance_history GetHistoryByWorkerInstance(IEntityContext appContext, cf_bp_worker_instances workerInstance, int? stepId = null)
+        {
+            return GetLastHistoryByInstanceStep(appContext, workerInstance.instance_id, stepId ?? workerInstance.current_step_id);
+        }
+
+        /// <summary>
+        /// How many history entries the branches that follow the given branch have at a step of a process.
+        /// </summary>
+        public static int GetHistoryCountByWorkerInstanceRefId(IEntityContext appContext, int workerInstanceId, int processId, int stepId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instance_history
+                .Count(h => h.cf_bp_worker_instances.ref_instance_id == workerInstanceId && h.process_id == processId && h.step_id == stepId);
+        }
     }
 }

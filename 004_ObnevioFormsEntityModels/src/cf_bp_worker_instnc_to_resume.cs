@@ -1,6 +1,8 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq.Expressions;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_bp_worker_instnc_to_resume : IAggregateRoot
@@ -26,5 +28,32 @@ namespace Obnevio.Forms.EntityModels
         public virtual team team { get; set; }
         public int team_id { get; set; }
         public int worker_instance_id { get; set; }
+    
+        private static readonly WorkerInstanceToResumeStatus[] ClosedStatuses =
+        {
+            WorkerInstanceToResumeStatus.Canceled, WorkerInstanceToResumeStatus.Complete, WorkerInstanceToResumeStatus.COMPLETED,
+            WorkerInstanceToResumeStatus.FINISHED, WorkerInstanceToResumeStatus.Skipped, WorkerInstanceToResumeStatus.SKIPPED,
+            WorkerInstanceToResumeStatus.Archived, WorkerInstanceToResumeStatus.ARCHIVED, WorkerInstanceToResumeStatus.DeletedByAdmin,
+            WorkerInstanceToResumeStatus.INTERRUPTED,
+        };
+
+        public static cf_bp_worker_instnc_to_resume GetInstanceToResumeByResumeId(IEntityContext appContext, string resumeId, Expression<Func<cf_bp_worker_instnc_to_resume, bool>> condition = null)
+        {
+            var query = EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instnc_to_resume.Where(r => r.resume_id == resumeId);
+            return (condition == null ? query : query.Where(condition)).FirstOrDefault();
+        }
+
+        public static cf_bp_worker_instnc_to_resume GetInstanceResumedByWorkerIntanceId(IEntityContext appContext, int workerInstanceId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instnc_to_resume.FirstOrDefault(r => r.worker_instance_id == workerInstanceId);
+        }
+
+        /// <summary>
+        /// The first task of a branch that is still open (not completed, canceled, skipped, archived or removed).
+        /// </summary>
+        public static cf_bp_worker_instnc_to_resume GetFirstValidWorkerResumeInWorkerInstance(cf_bp_worker_instances workerInstance)
+        {
+            return workerInstance.cf_bp_worker_instnc_to_resume.FirstOrDefault(r => !ClosedStatuses.Contains(r.status));
+        }
     }
 }

@@ -583,7 +583,6 @@ namespace Obnevio.Forms.EntityModels
             { "cf_static_report_data", new[] { "sr_id" } },
             { "cf_submissions", new[] { "submission_id" } },
             { "cf_tenant_group_mapping", new[] { "tenant_group_id" } },
-            { "cf_timers", new[] { "main_instance_id", "worker_instance_id", "step_id" } },
             { "cf_user_profile", new[] { "sid" } },
             { "cf_users_in_role", new[] { "user_role_id" } },
             { "cf_usergroups_in_role", new[] { "group_role_id" } },
