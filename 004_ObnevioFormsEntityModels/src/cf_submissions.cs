@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Linq;
     using System.Collections.Generic;
 
     public partial class cf_submissions : IAggregateRoot
@@ -17,7 +18,7 @@ namespace Obnevio.Forms.EntityModels
         public string ip_address { get; set; }
         public string ip_address_internal { get; set; }
         public int prev_submission_id { get; set; }
-        public int process_id { get; set; }
+        public int? process_id { get; set; }
         public string sid { get; set; }
         public virtual submission_extended_data submission_extended_data { get; set; }
         public int submission_id { get; set; }
@@ -25,5 +26,20 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public int user_snapshot_id { get; set; }
         public virtual ICollection<cf_bp_worker_instance_history> worker_instance_history { get; set; }
+    
+        public static cf_submissions GetSubmissionById(IEntityContext appContext, int submissionId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.submission_id == submissionId);
+        }
+
+        public static cf_form_submissions GetFormSubmissionById(IEntityContext appContext, int submissionId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.OfType<cf_form_submissions>().FirstOrDefault(s => s.submission_id == submissionId);
+        }
+
+        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, int uniqueId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.unique_id == uniqueId);
+        }
     }
 }
