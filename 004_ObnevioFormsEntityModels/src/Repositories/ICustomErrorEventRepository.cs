@@ -8,7 +8,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ICustomErrorEventRepository
+    public interface ICustomErrorEventRepository : IDisposable
     {
         cf_bp_custom_errors Find(object o);
 
@@ -19,8 +19,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_bp_custom_errors e);
 
         void InsertOrUpdate(cf_bp_custom_errors e);
-
-        void Dispose();
 
         void Delete(object id);
 

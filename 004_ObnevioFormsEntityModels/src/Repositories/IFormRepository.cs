@@ -3,6 +3,7 @@
  */
 using EntityState = System.Data.Entity.EntityState;
 using Forms.Persistence.EntityFramework.Repositories;
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Services;

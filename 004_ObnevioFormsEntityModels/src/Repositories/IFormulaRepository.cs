@@ -1,6 +1,7 @@
 /*
  * The contract of FormulaRepository (008), as its callers use it.
  */
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using System;
 using System.Collections.Generic;

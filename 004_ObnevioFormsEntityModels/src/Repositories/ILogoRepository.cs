@@ -9,7 +9,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ILogoRepository
+    public interface ILogoRepository : IDisposable
     {
         IQueryable<logo> All();
 
@@ -26,8 +26,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void Delete(object logoId);
 
         void Delete(logo logoToDelete, object fileRepo);
-
-        void Dispose();
 
         bool IsUsedInTheme(int id);
 

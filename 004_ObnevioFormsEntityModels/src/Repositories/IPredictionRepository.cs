@@ -11,11 +11,9 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IPredictionRepository
+    public interface IPredictionRepository : IDisposable
     {
         void Delete(object id);
-
-        void Dispose();
 
         prediction_engines Find(object id);
 

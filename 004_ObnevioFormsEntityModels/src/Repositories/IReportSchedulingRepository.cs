@@ -11,7 +11,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IReportSchedulingRepository
+    public interface IReportSchedulingRepository : IDisposable
     {
         report_email_scheduling Find(object schedulingId);
 
@@ -22,8 +22,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertOrUpdate(report_email_scheduling entity);
 
         void InsertGraph(report_email_scheduling entity);
-
-        void Dispose();
 
         bool DeleteSchedulings(List<int> schedulingIds );
 

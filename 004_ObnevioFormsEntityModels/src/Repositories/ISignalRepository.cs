@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ISignalRepository
+    public interface ISignalRepository : IDisposable
     {
         cf_bp_signals Find(object id);
 
@@ -23,8 +23,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_bp_signals entity);
 
         void Delete(object id);
-
-        void Dispose();
 
         cf_bp_signals GetByProcessIdSignalId(int process_id, int signal_id);
 

@@ -11,7 +11,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ISimulationRepository
+    public interface ISimulationRepository : IDisposable
     {
         void CreateNewSimulationTask(int task_id, int process_id, int step_id, string resource_list, int due_date_param, int duration_param, int priority, int task_type);
 
@@ -20,8 +20,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void Delete(int task_id);
 
         void DeleteBeta(int beta_id);
-
-        void Dispose();
 
         simulation_task Find(object id);
 

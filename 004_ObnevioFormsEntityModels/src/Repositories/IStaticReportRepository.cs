@@ -10,7 +10,7 @@ using WebCommonCtrls;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IStaticReportRepository
+    public interface IStaticReportRepository : IDisposable
     {
         cf_bp_static_reports Find(object srId);
 
@@ -21,8 +21,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertOrUpdate(cf_bp_static_reports entity);
 
         void InsertGraph(cf_bp_static_reports entity);
-
-        void Dispose();
 
         cf_bp_static_reports GetStaticReportInstance(int sr_id);
 

@@ -1,6 +1,7 @@
 /*
  * The contract of SubmissionRecoveryRepository (008), as its callers use it.
  */
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using System;
@@ -10,15 +11,13 @@ using System.Linq;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ISubmissionRecoveryRepository
+    public interface ISubmissionRecoveryRepository : IDisposable
     {
         /// <summary>
         /// Delete a submission_recovery object on its primary key
         /// </summary>
         /// <param name="id">the primary key of the submission_recovery object</param>
         void Delete(object id);
-
-        void Dispose();
 
         /// <summary>
         /// Find a submission_recovery references by primary key

@@ -10,10 +10,8 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface ITenantRepository
+    public interface ITenantRepository : IDisposable
     {
-        void Dispose();
-
         /// <summary>
         /// get tenant with given name
         /// </summary>

@@ -1,6 +1,7 @@
 /*
  * The contract of ThemeRepository (008), as its callers use it.
  */
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Services;
 using System;
@@ -11,7 +12,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IThemeRepository
+    public interface IThemeRepository : IDisposable
     {
         void Delete(object id);
 
@@ -36,7 +37,5 @@ namespace Obnevio.Forms.EntityModels.Repositories
         IDictionary<string, List<string>> findInUsedFormByTheme(int themeId);
 
         cf_theme SaveNewTheme(cf_theme theme);
-
-        void Dispose();
     }
 }

@@ -1,6 +1,7 @@
 /*
  * The contract of UserRepository (008), as its callers use it.
  */
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using System;

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IViewRepository
+    public interface IViewRepository : IDisposable
     {
         void UpdateViewProfile(int viewId, string viewName = "", string externalUrl = "", bool IncludeArchivedInst = true);
 
@@ -55,7 +55,5 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_view_profile_by_bp viewGraph);
 
         void InsertChart(cf_bp_chart_config chart);
-
-        void Dispose();
     }
 }

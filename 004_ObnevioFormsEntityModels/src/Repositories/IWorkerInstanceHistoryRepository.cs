@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IWorkerInstanceHistoryRepository
+    public interface IWorkerInstanceHistoryRepository : IDisposable
     {
         /// <summary>
         /// Get histories of given worker instance
@@ -41,7 +41,5 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_bp_worker_instance_history workerInstcHistory);
 
         void Delete(object historyId);
-
-        void Dispose();
     }
 }

@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IWorkerInstanceToResumeArchiveRepository
+    public interface IWorkerInstanceToResumeArchiveRepository : IDisposable
     {
         cf_bp_worker_instnc_to_resume_archive Find(object resumeid);
 
@@ -25,8 +25,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_bp_worker_instnc_to_resume_archive instncToResume);
 
         void Delete(object resumeId);
-
-        void Dispose();
 
         IEnumerable<cf_bp_worker_instnc_to_resume_archive> FilterWorkerResumeArchives(Expression<Func<cf_bp_worker_instnc_to_resume_archive, bool>> filter, params string[] includeProperties);
 

@@ -1,6 +1,7 @@
 /*
  * The contract of WorkerInstanceToResumeRepository (008), as its callers use it.
  */
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Services;
 using System;
@@ -11,7 +12,7 @@ using WebCommonCtrls;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IWorkerInstanceToResumeRepository
+    public interface IWorkerInstanceToResumeRepository : IDisposable
     {
         cf_bp_worker_instnc_to_resume Find(object resumeId);
 
@@ -24,8 +25,6 @@ namespace Obnevio.Forms.EntityModels.Repositories
         void InsertGraph(cf_bp_worker_instnc_to_resume instncToResume);
 
         void Delete(object resumeId);
-
-        void Dispose();
 
         IEnumerable<cf_bp_worker_instnc_to_resume> FilterWorkerResumes(System.Linq.Expressions.Expression<Func<cf_bp_worker_instnc_to_resume, bool>> filter, params string[] includeProperties);
 

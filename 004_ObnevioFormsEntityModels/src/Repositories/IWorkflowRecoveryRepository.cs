@@ -9,11 +9,9 @@ using System.Linq;
 
 namespace Obnevio.Forms.EntityModels.Repositories
 {
-    public interface IWorkflowRecoveryRepository
+    public interface IWorkflowRecoveryRepository : IDisposable
     {
         void Delete(object id);
-
-        void Dispose();
 
         wfcallback_recovery Find(object id);
 

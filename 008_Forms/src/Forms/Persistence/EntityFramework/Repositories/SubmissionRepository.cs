@@ -3,6 +3,7 @@ using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.CommonUtils.Loggers;
+using Obnevio.Forms.CommonUtils;
 using FormsResource.Properties;
 using System;
 using System.Collections.Generic;
