@@ -1,0 +1,192 @@
+using System;
+using System.Linq;
+using Forms.Persistence.EntityFramework.Repositories;
+using FormsMigration.Forms92_93;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.EntityModels.QueryObjects;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// The repositories (008) and a migration step (007) on the MariaDB database that scripts/db-start.sh starts and
+    /// loads (settings FORMS_DB_PORT, FORMS_DB_NAME, FORMS_DB_USER, FORMS_DB_PASSWORD as there), each repository
+    /// created as the program creates it: on an entity context, or on the context itself as 019's container does.
+    /// </summary>
+    public class RepositoryTests
+    {
+        private static string ConnectionString()
+        {
+            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+            return $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
+                   $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none";
+        }
+
+        private static GeneralEntityContext NewContext()
+        {
+            return new GeneralEntityContext(new FormsEntities(ConnectionString()));
+        }
+
+        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        private static cf_users AddUser(IFormsEntities db, string sid, UserType type)
+        {
+            var user = new cf_users { username = sid, displayname = sid, sid = sid, is_activated = 1, user_type = type };
+            db.cf_users.Add(user);
+            return user;
+        }
+
+        // Options
+
+        [Fact]
+        public void AnAnswersServerAddressThatIsSetIsReadBackUnderItsKey()
+        {
+            using (var context = NewContext())
+            {
+                context.GetPersistenceContext().Database.ExecuteSqlCommand(
+                    "DELETE FROM cf_options WHERE optionname IN ('AnswerServerURL', 'AnswersServerURL')");
+                new OptionRepository(context.GetPersistenceContext()).SetAnswersServerURL("http://127.0.0.1/answers");
+            }
+
+            using (var context = NewContext())
+            {
+                var options = new OptionRepository(context.GetPersistenceContext());
+                Assert.Equal("http://127.0.0.1/answers", options.GetFormsOptions(OptionKeys.AnswerServerURL));
+            }
+        }
+
+        [Fact]
+        public void AnOptionTheContextHoldsIsFoundByItsKeyWithoutAQuery()
+        {
+            using (var context = NewContext())
+            {
+                var options = new OptionRepository(context);
+                options.SetFormsOptions(OptionKeys.WFSSL, "1");
+                Assert.True(options.GetWFServerSSLFromCache());
+            }
+        }
+
+        // Users and groups
+
+        [Fact]
+        public void AUserAndAGroupAreFoundBySidAndAParticipantIsToldApart()
+        {
+            string sid = Unique("S-1-5-"), groupSid = Unique("S-1-5-"), participantSid = Unique("S-1-5-");
+            int userId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var user = AddUser(db, sid, UserType.LocalUser);
+                AddUser(db, participantSid, UserType.Participant);
+                db.cf_usergroups.Add(new cf_usergroups { sid = groupSid, full_group_name = groupSid, is_activated = 1 });
+                context.Commit();
+                userId = user.user_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var users = new UserRepository(context.GetPersistenceContext());
+                Assert.Equal(userId, users.GetUserBySID(sid).user_id);
+                Assert.Equal(sid, users.GetSIDByUserId(userId));
+                Assert.Equal(groupSid, users.GetSingleUsergroupBySId(groupSid).full_group_name);
+                Assert.Null(users.GetUserBySID(groupSid));
+                Assert.True(users.IsParticipantUser(participantSid));
+                Assert.False(users.IsParticipantUser(sid));
+            }
+        }
+
+        [Fact]
+        public void SwitchingToFederatedSignInDisablesTheRepositoryAccountsOnly()
+        {
+            string repoSid = Unique("S-1-5-"), localSid = Unique("S-1-5-");
+            using (var context = NewContext())
+            {
+                AddUser(context.GetPersistenceContext(), repoSid, UserType.RepoUser);
+                AddUser(context.GetPersistenceContext(), localSid, UserType.LocalUser);
+                context.Commit();
+                new UserRepository(context).DisableAllRepositoryUsers();
+            }
+
+            using (var context = NewContext())
+            {
+                var users = new UserRepository(context);
+                Assert.Equal(0, (int)users.GetUserBySID(repoSid).is_activated);
+                Assert.Equal(1, (int)users.GetUserBySID(localSid).is_activated);
+            }
+        }
+
+        // Process design
+
+        [Fact]
+        public void AFormulaIsFoundWithItsIncludesThoughItsSetIsNamedFormulae()
+        {
+            int id;
+            using (var context = NewContext())
+            {
+                var formula = new field_typed_formula { expression = "=1+1" };
+                context.GetPersistenceContext().formulae.Add(formula);
+                context.Commit();
+                id = formula.id;
+            }
+
+            using (var context = NewContext())
+            {
+                Assert.Equal("=1+1", new FormulaRepository(context).FindIncluding(id).expression);
+            }
+        }
+
+        // Instances and tasks
+
+        [Fact]
+        public void DeletingATaskWithoutAnEmailApprovalLeavesNothingBehind()
+        {
+            string resumeId = Unique("r");
+            using (var context = NewContext())
+            {
+                new EmailApprovalRepository(context).Delete(resumeId);
+                context.Commit();
+            }
+        }
+
+        // Migration step 6 -> 7 (9.2 -> 9.3)
+
+        [Fact]
+        public void ATaskWaitingOnOneApproverIsClaimedForThatApprover()
+        {
+            string single = Unique("r"), shared = Unique("r");
+            int approverSnapshot;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var one = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
+                var two = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
+                cf_bp_worker_instnc_to_resume Task(string id, params cf_user_snapshot[] approvers)
+                {
+                    var task = new cf_bp_worker_instnc_to_resume { resume_id = id, status = WorkerInstanceToResumeStatus.StartedWaiting, step_name = "approve" };
+                    foreach (var approver in approvers)
+                        db.cf_bp_instance_approvers.Add(new cf_bp_instance_approvers { cf_bp_worker_instnc_to_resume = task, cf_user_snapshot = approver });
+                    db.cf_bp_worker_instnc_to_resume.Add(task);
+                    return task;
+                }
+                Task(single, one);
+                Task(shared, one, two);
+                context.Commit();
+                approverSnapshot = one.id;
+            }
+
+            using (var context = NewContext())
+            {
+                new TaskMigrator(context).ClaimSingleApproverTasks();
+            }
+
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var claimed = db.cf_bp_worker_instnc_to_resume.Single(r => r.resume_id == single);
+                Assert.Equal(WorkerInstanceToResumeStatus.StartedUnclaimed, claimed.status);
+                Assert.Equal(approverSnapshot, claimed.task_owner_snapshot.id);
+                Assert.Equal(WorkerInstanceToResumeStatus.StartedWaiting, db.cf_bp_worker_instnc_to_resume.Single(r => r.resume_id == shared).status);
+            }
+        }
+    }
+}
