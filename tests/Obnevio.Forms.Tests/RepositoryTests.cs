@@ -148,6 +148,59 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void AnInstanceIsReadWithTheStepsOfItsProcess()
+        {
+            int instanceId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var process = new cf_bp_processes { process_name = Unique("p") };
+                process.cf_bp_steps = new[] { new cf_bp_steps { name = "approve", step_type = "userTask" } };
+                db.cf_bp_processes.Add(process);
+                var instance = new cf_bp_main_instances { title = "request", cf_bp_processes = process, user_snapshot_id = -5 };
+                db.cf_bp_main_instances.Add(instance);
+                context.Commit();
+                instanceId = instance.bp_instance_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var steps = new InstancePreLoadingComponents { Components = new[] { InstanceComponents.Steps }.ToList() };
+                var instance = new InstanceQueryObject().DoViewQueryByKey(instanceId, steps, entityContext: context);
+                Assert.Equal("approve", instance.cf_bp_processes.cf_bp_steps.Single().name);
+            }
+        }
+
+        // Reports
+
+        [Fact]
+        public void ATaskCycleTimeLeavesTheWeekendOutWhenAsked()
+        {
+            int stepId;
+            using (var context = NewContext())
+            {
+                var step = new cf_bp_steps { name = "approve", step_type = "userTask" };
+                context.GetPersistenceContext().cf_bp_steps.Add(step);
+                context.Commit();
+                stepId = step.step_id;
+                // Friday 10:00 to Monday 10:00: three days, one of them a working day.
+                context.GetPersistenceContext().cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history
+                {
+                    step_id = stepId, status = "Completed",
+                    task_first_assigned_date = new DateTime(2026, 12, 18, 10, 0, 0), finish_date = new DateTime(2026, 12, 21, 10, 0, 0)
+                });
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                var histories = context.GetPersistenceContext().cf_bp_worker_instance_history.Where(h => h.step_id == stepId);
+                Assert.Equal(86400, histories.GetTaskLengthMetricData(0, skipWeekend: true).Single().total_cycle_time);
+                Assert.Equal(3 * 86400, histories.GetTaskLengthMetricData(0).Single().total_cycle_time);
+            }
+        }
+
         // Migration step 6 -> 7 (9.2 -> 9.3)
 
         [Fact]
