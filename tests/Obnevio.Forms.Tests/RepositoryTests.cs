@@ -172,6 +172,25 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void AnArchivedTaskIsFoundByItsKey()
+        {
+            string resumeId = Unique("r");
+            int id;
+            using (var context = NewContext())
+            {
+                var archive = new cf_bp_worker_instnc_to_resume_archive { resume_id = resumeId, step_name = "approve" };
+                context.GetPersistenceContext().cf_bp_worker_instnc_to_resume_archive.Add(archive);
+                context.Commit();
+                id = archive.id;
+            }
+
+            using (var context = NewContext())
+            {
+                Assert.Equal(resumeId, new WorkerResumeArchiveQueryObject().QueryByKey(id, entityContext: context).resume_id);
+            }
+        }
+
         // Reports
 
         [Fact]
