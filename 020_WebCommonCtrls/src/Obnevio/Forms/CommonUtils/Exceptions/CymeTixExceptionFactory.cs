@@ -26,6 +26,12 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             return this._Create(innerException, errorCode, formatArgs);
         }
 
+        /// <summary>An error of the business process bpId.</summary>
+        public CymeTixException NewException(int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
+        {
+            return this._Create(null, errorCode, formatArgs).SetBpId(bpId.GetValueOrDefault());
+        }
+
         public CymeTixException NewExceptionToLog(FormsErrorCode errorCode, params object[] formatArgs)
         {
             return _ToLog(this._Create(null, errorCode, formatArgs));
@@ -40,14 +46,30 @@ namespace Obnevio.Forms.CommonUtils.Exceptions
             return _ToLog(this._Create(innerException, errorCode, formatArgs));
         }
 
-        public CymeTixException NewExceptionToLog(int instanceId, int bpId, FormsErrorCode errorCode, params object[] formatArgs)
+        /// <summary>
+        /// Wraps the exception; its message goes into the new message when includeInnerMessage is set.
+        /// </summary>
+        public CymeTixException NewExceptionToLog(Exception innerException, FormsErrorCode errorCode, bool includeInnerMessage)
         {
-            return this.NewExceptionToLog(errorCode, formatArgs).SetInstanceId(instanceId).SetBpId(bpId);
+            object[] formatArgs = includeInnerMessage ? new object[] { innerException?.Message } : new object[0];
+            return _ToLog(this._Create(innerException, errorCode, formatArgs));
         }
 
-        public CymeTixException NewExceptionToLog(int instanceId, int bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs)
+        /// <summary>An error of the business process bpId, to log.</summary>
+        public CymeTixException NewExceptionToLog(int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
         {
-            return this.NewExceptionToLog(innerException, errorCode, formatArgs).SetInstanceId(instanceId).SetBpId(bpId);
+            return this.NewExceptionToLog(errorCode, formatArgs).SetBpId(bpId.GetValueOrDefault());
+        }
+
+        /// <summary>An error of the process instance instanceId of the business process bpId, to log.</summary>
+        public CymeTixException NewExceptionToLog(int? instanceId, int? bpId, FormsErrorCode errorCode, params object[] formatArgs)
+        {
+            return this.NewExceptionToLog(errorCode, formatArgs).SetInstanceId(instanceId.GetValueOrDefault()).SetBpId(bpId.GetValueOrDefault());
+        }
+
+        public CymeTixException NewExceptionToLog(int? instanceId, int? bpId, Exception innerException, FormsErrorCode errorCode, params object[] formatArgs)
+        {
+            return this.NewExceptionToLog(innerException, errorCode, formatArgs).SetInstanceId(instanceId.GetValueOrDefault()).SetBpId(bpId.GetValueOrDefault());
         }
 
         public CymeTixException UnexpectedError(string message)
