@@ -220,6 +220,27 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void StaticReportsAreListedAPageAtATimeInTheAskedOrder()
+        {
+            string owner = Unique("S-1-5-");
+            using (var context = NewContext())
+            {
+                foreach (var name in new[] { "b", "c", "a" })
+                    context.GetPersistenceContext().cf_bp_static_reports.Add(new cf_bp_static_reports { name = name, created_by_sid = owner });
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                var reports = new StaticReportQueryObject();
+                Assert.Equal(3, reports.DoQueryForCounts(r => r.created_by_sid == owner, context));
+                var page = reports.DoQuery(r => r.created_by_sid == owner, r => r.name, SortDirection.Descending, r => r.sr_id, SortDirection.Ascending,
+                    r => r.name, SortDirection.Ascending, limit: 2, offset: 1, appContext: context);
+                Assert.Equal(new[] { "b", "a" }, page.Select(r => r.name));
+            }
+        }
+
         // Migration step 6 -> 7 (9.2 -> 9.3)
 
         [Fact]
