@@ -351,7 +351,6 @@ CREATE TABLE IF NOT EXISTS `cf_forms`(
 	`date_created` datetime, 
 	`date_updated` datetime, 
 	`description` longtext, 
-	`process_id` int, 
 	`form_js` longtext, 
 	`form_type` int NOT NULL, 
 	`form_width` longtext, 
@@ -1413,6 +1412,10 @@ CREATE TABLE IF NOT EXISTS `wfcallback_recovery`(
 	`xml_content` longtext, 
 	`type` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_formscf_bp_processes`(
+	`cf_forms_form_id` int NOT NULL, 
+	`cf_bp_processes_process_id` int NOT NULL, 
+	PRIMARY KEY (`cf_forms_form_id`, `cf_bp_processes_process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bpcf_business_processes`(
 	`cf_view_profile_by_bp_view_id` int NOT NULL, 
 	`cf_business_processes_bp_id` int NOT NULL, 

@@ -96,7 +96,7 @@ namespace Obnevio.Forms.EntityModels
 
         public static cf_bp_processes GetProcessByFormId(IEntityContext appContext, int formId)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId).Select(f => f.cf_bp_processes).FirstOrDefault();
+            return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId).SelectMany(f => f.cf_bp_processes).FirstOrDefault();
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Obnevio.Forms.EntityModels
         public static cf_business_processes GetBusinessProcessByFormId(IEntityContext appContext, int formId)
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId)
-                .Select(f => f.cf_bp_processes.cf_business_processes).FirstOrDefault();
+                .SelectMany(f => f.cf_bp_processes).Select(p => p.cf_business_processes).FirstOrDefault();
         }
             public virtual cf_user_snapshot cf_user_snapshot { get; set; }
     

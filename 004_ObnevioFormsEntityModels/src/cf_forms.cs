@@ -8,7 +8,7 @@ namespace Obnevio.Forms.EntityModels
     {
         public int auto_index { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
-        public virtual cf_bp_processes cf_bp_processes { get; set; }
+        public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
         public virtual ICollection<cf_fields> cf_fields { get; set; }
         public virtual ICollection<cf_lookup_tokens> cf_lookup_tokens { get; set; }
@@ -19,7 +19,6 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? date_updated { get; set; }
         public string description { get; set; }
         public int form_id { get; set; }
-        public int? process_id { get; set; }
         public string form_js { get; set; }
         public FormType form_type { get; set; }
         public string form_width { get; set; }
@@ -41,19 +40,19 @@ namespace Obnevio.Forms.EntityModels
             public virtual cf_theme cf_thmem { get; set; }
 
         /// <summary>
-        /// The business process whose process holds this form.
+        /// The business process of the first process that holds this form.
         /// </summary>
         public cf_business_processes GetBusinessProcess()
         {
-            return this.cf_bp_processes?.cf_business_processes;
+            return this.cf_bp_processes.FirstOrDefault()?.cf_business_processes;
         }
     
         /// <summary>
-        /// The top-level process above the form's process: the process itself when it has no parent.
+        /// The top-level process above the first process that holds this form: that process itself when it has no parent.
         /// </summary>
         public cf_bp_processes FindTopLevelProcess()
         {
-            var process = this.cf_bp_processes;
+            var process = this.cf_bp_processes.FirstOrDefault();
             while (process?.cf_bp_processes_parent != null)
             {
                 process = process.cf_bp_processes_parent;
