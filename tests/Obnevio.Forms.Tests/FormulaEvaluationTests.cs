@@ -28,7 +28,7 @@ namespace Obnevio.Forms.Tests
         {
             var data = new XmlDocument();
             data.LoadXml(FormData);
-            var field = new cf_fields { field_id = 9, form_id = 1, cf_forms = new cf_forms { cf_bp_processes = new cf_bp_processes() } };
+            var field = new cf_fields { field_id = 9, form_id = 1, cf_forms = new cf_forms { cf_bp_processes = new List<cf_bp_processes> { new cf_bp_processes() } } };
             formula.CreateFieldTypedFormula(expression, field);
             return new FormulaEvaluatorVisitor(data).Evaluate(field, -1, new List<cf_fields> { field });
         }
