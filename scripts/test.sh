@@ -9,7 +9,7 @@ if ! dotnet build Obnevio.Forms.sln -nologo -v:q -clp:ErrorsOnly; then
 fi
 RUNNER="$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)"
 OUT="$(mktemp)"
-xvfb-run -a mono "$RUNNER" tests/Obnevio.Forms.Tests/bin/Debug/Obnevio.Forms.Tests.dll -noshadow "$@" 2>&1 | tee "$OUT"
+xvfb-run -a mono "$RUNNER" tests/Obnevio.Forms.Tests/bin/Debug/Obnevio.Forms.Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$OUT"
 rc=${PIPESTATUS[0]}
 summary="$(grep -E 'Total: [0-9]+' "$OUT" | tail -1)"
 rm -f "$OUT"
