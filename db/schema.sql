@@ -435,6 +435,7 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`faq_options` longtext, 
 	`friendly_name` longtext, 
 	`global_lfrepo_profiles` longtext, 
+	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
 	`instance_data_retention_days` int NOT NULL, 
 	`instance_data_retention_enabled` bool NOT NULL, 

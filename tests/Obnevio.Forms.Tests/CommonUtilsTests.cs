@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Principal;
+using System.Threading;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using NLog;
@@ -9,6 +11,7 @@ using NLog.Targets;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
+using Obnevio.Forms.EntityModels;
 using WebCommonCtrls;
 using Xunit;
 
@@ -220,6 +223,80 @@ namespace Obnevio.Forms.Tests
             Assert.Equal("23 hours", ago.AgoDetail);
             Assert.Equal(AgoType.Today, calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 3, 9, 5, 0, 0)).AgoType);
             Assert.Equal(AgoType.Older, calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 2, 1)).AgoType);
+        }
+
+        private static GeneralEntityContext NewDbContext()
+        {
+            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+            return new GeneralEntityContext(new FormsEntities($"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
+                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
+        }
+
+        private static cf_users AddUser(IFormsEntities db)
+        {
+            string sid = "S-1-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var user = new cf_users { username = sid, sid = sid, is_activated = 1, user_type = UserType.LocalUser };
+            db.cf_users.Add(user);
+            return user;
+        }
+
+        private static void SignIn(cf_users user)
+        {
+            Thread.CurrentPrincipal = new GenericPrincipal(new ObnevioIdentity(user.username, Guid.NewGuid(), user.sid, 0, user.user_id), null);
+        }
+
+        [Fact]
+        public void ARoleIsHeldOnlyWhereAUserInRoleRowGrantsIt()
+        {
+            using (var context = NewDbContext())
+            {
+                var db = context.GetPersistenceContext();
+                var role = new cf_roles { role_name = "Data Admin" };
+                cf_users admin = AddUser(db), other = AddUser(db);
+                db.cf_roles.Add(role);
+                context.Commit();
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = admin.user_id, role_id = role.role_id, bizprocess_applied = 42 });
+                context.Commit();
+
+                SignIn(admin);
+                Assert.True(CymeTixRoles.Current.IsUserInRole(context, FormsBusinessProcessRole.DataAdmin, 42, TenantScope.Local));
+                Assert.False(CymeTixRoles.Current.IsUserInRole(context, FormsBusinessProcessRole.DataAdmin, 43, TenantScope.Local));
+                Assert.False(CymeTixRoles.Current.IsUserInRole(context, FormsBusinessProcessRole.MetricsAdmin, 42, TenantScope.Local));
+                Assert.Equal(new[] { 42 }, CymeTixRoles.Current.BusinessProcessesThatHasRole(context, FormsBusinessProcessRole.DataAdmin));
+                SignIn(other);
+                Assert.False(CymeTixRoles.Current.IsUserInRole(context, FormsBusinessProcessRole.DataAdmin, 42, TenantScope.Local));
+                Assert.Empty(CymeTixRoles.Current.BusinessProcessesThatHasRole(context, FormsBusinessProcessRole.DataAdmin));
+
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = other.user_id, role_id = role.role_id, bizprocess_applied = -1 });
+                context.Commit();
+                Assert.True(CymeTixRoles.Current.IsUserInRole(context, FormsBusinessProcessRole.DataAdmin, 43, TenantScope.Local));
+                Assert.Null(CymeTixRoles.Current.BusinessProcessesThatHasRole(context, FormsBusinessProcessRole.DataAdmin));
+            }
+        }
+
+        [Fact]
+        public void TheActionHistoryIsShownToTheInitiatorAndHiddenFromParticipantsWhenTheProcessSaysSo()
+        {
+            using (var context = NewDbContext())
+            {
+                var db = context.GetPersistenceContext();
+                cf_users initiator = AddUser(db), participant = AddUser(db), stranger = AddUser(db);
+                var process = new cf_bp_processes { process_name = "history", cf_business_processes = new cf_business_processes { name = "history", hide_history_from_participant = true } };
+                var instance = new cf_bp_main_instances { cf_bp_processes = process, cf_user_snapshot = initiator.GetLatestSnapshot(), title = "t" };
+                var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance, current_step_id = 7 };
+                db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, step_id = 7, sid = participant.sid, status = "completed" });
+                context.Commit();
+
+                foreach (var (user, granted) in new[] { (initiator, true), (participant, false), (stranger, false) })
+                {
+                    SignIn(user);
+                    Assert.Equal(granted, CymeTixActionHistoryAccessCalculator.Calculate(context, instance, null, 7, user.user_id, user.sid));
+                }
+                process.cf_business_processes.hide_history_from_participant = false;
+                context.Commit();
+                SignIn(participant);
+                Assert.True(CymeTixActionHistoryAccessCalculator.Calculate(context, instance, null, 7, participant.user_id, participant.sid));
+            }
         }
     }
 }

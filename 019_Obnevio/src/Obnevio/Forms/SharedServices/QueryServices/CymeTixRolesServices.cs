@@ -42,8 +42,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         public virtual bool IsUserInRole(IEntityContext context, FormsBusinessProcessRole role, int businessProcessId, TenantScope scope = TenantScope.WHOLE_SYSTEM)
             => CymeTixRoles.Current.IsUserInRole(context, role, businessProcessId, scope);
 
-        public virtual List<int> BusinessProcessesThatHasRole(IEntityContext appContext, FormsBusinessProcessRole role, bool byPass = false)
-            => CymeTixRoles.Current.BusinessProcessesThatHasRole(appContext, role, byPass);
+        public virtual List<int> BusinessProcessesThatHasRole(IEntityContext appContext, FormsBusinessProcessRole role, bool filterBasedOnActivationState = false)
+            => CymeTixRoles.Current.BusinessProcessesThatHasRole(appContext, role, filterBasedOnActivationState);
     }
 
 }
