@@ -196,7 +196,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
         public System.Guid? AttributesGroupId { get; set; }
 
         [DataMember(Name = "aggregationMethod")]
-        public DataFilter.AggregationType? AggregationMethod { get; set; }
+        public CommonUtils.DataFilter.AggregationType? AggregationMethod { get; set; }
 
         [DataMember(Name = "aggregationDisplayName")]
         public string AggregationDisplayName { get; set; }
