@@ -14,7 +14,12 @@ namespace Obnevio.Forms.EntityModels
     {
         DEFAULT,
         CURRENT_INSTANCE,
-        HISTORY_INSTANCE
+        HISTORY_INSTANCE,
+        All,
+        Process,
+        Task,
+        PERFORMANCE,
+        MEDIC
     }
 
     public enum FieldPreLoading
