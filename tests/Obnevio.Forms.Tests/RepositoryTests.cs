@@ -241,6 +241,43 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void OpenTasksAreCountedByDueDateForTheUserAndTheTeamThatHoldThem()
+        {
+            string stepName = Unique("step");
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var owner = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
+                var approver = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
+                var team = new team { name = Unique("team") };
+                db.team.Add(team);
+                context.Commit(); // a task of no team keeps team_id 0, which a team not yet saved would also have
+                void Task(DateTime? due, cf_user_snapshot taskOwner, team holder, params cf_user_snapshot[] approvers)
+                {
+                    var task = new cf_bp_worker_instnc_to_resume { resume_id = Unique("r"), step_name = stepName, due_date = due, task_owner_snapshot = taskOwner, team = holder };
+                    foreach (var a in approvers)
+                        db.cf_bp_instance_approvers.Add(new cf_bp_instance_approvers { cf_bp_worker_instnc_to_resume = task, cf_user_snapshot = a });
+                    db.cf_bp_worker_instnc_to_resume.Add(task);
+                }
+                Task(DateTime.UtcNow.AddHours(-1), owner, null);
+                Task(DateTime.UtcNow.AddHours(2), null, null, approver);
+                Task(null, null, null, owner, approver);
+                Task(DateTime.UtcNow.AddDays(3), null, team, approver);
+                Task(DateTime.UtcNow.AddHours(-5), null, team);
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                var tasks = new WorkerResumeQueryObject();
+                var users = tasks.DoQueryForUserTotals(wr => wr.step_name == stepName, "overdue", context).ToList();
+                Assert.Equal(new[] { (1, 0, 0), (0, 1, 0) }, users.Select(t => (t.overdue, t.dueWithin24Hours, t.onTime)));
+                var teams = tasks.DoQueryForTeamTotals(wr => wr.step_name == stepName, "name", context).Single();
+                Assert.Equal((1, 0, 1), (teams.overdue, teams.dueWithin24Hours, teams.onTime));
+            }
+        }
+
         // Migration step 6 -> 7 (9.2 -> 9.3)
 
         [Fact]
