@@ -154,12 +154,11 @@ CREATE TABLE IF NOT EXISTS `cf_sessions`(
 	`user_id` int NOT NULL, 
 	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_tenant_user_mapping`(
-	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`cf_tenant_user_id` int NOT NULL, 
+	`cf_tenant_user_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`role_id` int NOT NULL, 
 	`tenant_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
-	`cf_roles_role_id` int, 
-	PRIMARY KEY (`role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`cf_tenant_user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_roles`(
 	`role_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`role_name` longtext, 
@@ -227,7 +226,6 @@ CREATE TABLE IF NOT EXISTS `formula_operand`(
 	`trigger_form_id` int, 
 	`trigger_field_id` int, 
 	`Discriminator` varchar(128) NOT NULL, 
-	`trigger_field_field_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formula`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -237,7 +235,8 @@ CREATE TABLE IF NOT EXISTS `formula`(
 	`Discriminator` varchar(128) NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_fields`(
-	`field_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`form_id` int NOT NULL, 
+	`field_id` int NOT NULL, 
 	`attribute_id` int NOT NULL, 
 	`class_names` longtext, 
 	`col` longtext, 
@@ -248,7 +247,6 @@ CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`default_value` longtext, 
 	`file_extensions` longtext, 
 	`file_max_size` int NOT NULL, 
-	`form_id` int NOT NULL, 
 	`format` longtext, 
 	`helptext` longtext, 
 	`label` longtext, 
@@ -289,7 +287,7 @@ CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`IsValueUsed` bool NOT NULL, 
 	`ShowTime` bool NOT NULL, 
 	`MemberPath` longtext, 
-	PRIMARY KEY (`field_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`form_id`, `field_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`external_datasource_column` longtext, 
@@ -692,7 +690,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
 	`bp_name` longtext, 
 	`submission_data_removed` bool NOT NULL, 
 	`stats_removed` bool NOT NULL, 
-	`lastacted_snapshot_id1` int, 
 	PRIMARY KEY (`bp_instance_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `bp_instance_error`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 

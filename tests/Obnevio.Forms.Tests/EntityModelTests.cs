@@ -243,6 +243,27 @@ namespace Obnevio.Forms.Tests
                 Assert.True(loaded > 0);
             }
         }
+
+        [Fact]
+        public void AFieldFormulaIsFoundThroughTheFormOfItsTriggerField()
+        {
+            var formula = new field_typed_formula { expression = "=q1" };
+            var form = new cf_forms { name = Unique("form") };
+            using (var context = NewContext())
+            {
+                var trigger = new cf_fields { field_id = 1, label = "q1" };
+                form.cf_fields = new[] { trigger };
+                context.GetPersistenceContext().cf_forms.Add(form);
+                formula.AddOrUpdateFieldTypedOperand(trigger, new System.Collections.Generic.HashSet<int>());
+                context.GetPersistenceContext().formulae.Add(formula);
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                var ids = new global::Forms.Persistence.EntityFramework.Repositories.FormulaRepository(context).ObtainFieldFormulaIds(form.form_id);
+                Assert.Equal(new[] { formula.id }, ids);
+            }
+        }
     }
 
     internal static class TestUsers

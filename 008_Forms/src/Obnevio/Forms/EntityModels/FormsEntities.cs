@@ -544,6 +544,10 @@ namespace Obnevio.Forms.EntityModels
                 .WithMany(w => w.cf_bp_worker_instnc_to_resume).HasForeignKey(r => r.worker_instance_id);
             modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
                 .WithMany().HasForeignKey(p => p.parent_process_id);
+            modelBuilder.Entity<field_typed_operand>().HasRequired(o => o.trigger_field).WithMany()
+                .HasForeignKey(o => new { o.trigger_form_id, o.trigger_field_id });
+            modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.lastacted_snapshot).WithMany().HasForeignKey(m => m.lastacted_snapshot_id);
+            modelBuilder.Entity<cf_tenant_user_mapping>().HasRequired(m => m.cf_roles).WithMany(r => r.cf_tenant_user_mapping).HasForeignKey(m => m.role_id);
         }
 
         /// <summary>
@@ -570,7 +574,7 @@ namespace Obnevio.Forms.EntityModels
             { "cf_bp_worker_instance_history", new[] { "history_id" } },
             { "cf_bp_worker_instnc_to_resume", new[] { "resume_id" } },
             { "cf_field_column_mapping", new[] { "mapping_id" } },
-            { "cf_fields", new[] { "field_id" } },
+            { "cf_fields", new[] { "form_id", "field_id" } },
             { "cf_lookup_rules", new[] { "lookup_rule_id" } },
             { "cf_lookup_tokens", new[] { "form_id", "position" } },
             { "cf_options", new[] { "optionname" } },
@@ -583,6 +587,7 @@ namespace Obnevio.Forms.EntityModels
             { "cf_static_report_data", new[] { "sr_id" } },
             { "cf_submissions", new[] { "submission_id" } },
             { "cf_tenant_group_mapping", new[] { "tenant_group_id" } },
+            { "cf_tenant_user_mapping", new[] { "cf_tenant_user_id" } },
             { "cf_user_profile", new[] { "sid" } },
             { "cf_users_in_role", new[] { "user_role_id" } },
             { "cf_usergroups_in_role", new[] { "group_role_id" } },
