@@ -264,6 +264,55 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(new[] { formula.id }, ids);
             }
         }
+
+        [Fact]
+        public void AGroupsRoleOnABusinessProcessIsListedUntilTheAccountsAreRemoved()
+        {
+            string name = Unique("grp");
+            int bpId, roleId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var bp = cf_business_processes.Create(context, name, "", null, false);
+                var role = db.cf_roles.Add(new cf_roles { role_name = name });
+                var group = db.cf_usergroups.Add(new cf_usergroups { full_group_name = name, group_type = "W", is_activated = 1 });
+                context.Commit();
+                db.cf_usergroups_in_role.Add(new cf_usergroups_in_role { bizprocess_applied = bp.bp_id, group_id = group.group_id, role_id = role.role_id });
+                context.Commit();
+                bpId = bp.bp_id;
+                roleId = role.role_id;
+            }
+            using (var context = NewContext())
+            {
+                var group = cf_business_processes.GetAuthorizedGroups(context, bpId, 0).Single();
+                Assert.Equal(new object[] { name, roleId, true }, new object[] { group.Name, group.RoleId, group.IsGroup });
+                cf_business_processes.GetBusinessProcessByBpId(context, bpId).RemoveAccounts(context);
+                context.Commit();
+                Assert.Empty(cf_business_processes.GetAuthorizedGroups(context, bpId, 0));
+            }
+        }
+
+        [Fact]
+        public void NamedAccountsAreFilteredSortedAndPaged()
+        {
+            string name = Unique("named");
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                foreach (var suffix in new[] { "b", "a", "c" })
+                {
+                    var user = db.cf_users.Add(new cf_users { username = name + suffix, user_type = UserType.Forms, is_activated = 1 }.WithSnapshot());
+                    db.cf_tenant_user_mapping.Add(new cf_tenant_user_mapping { tenant_id = 0, cf_users = user, role_id = 1 });
+                }
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                var page = cf_business_processes.GetNamedAccounts(context, name.ToUpper(), "name_desc", 1, 1, out int total);
+                Assert.Equal(3, total);
+                Assert.Equal(name + "b", page.Single().Name);
+            }
+        }
     }
 
     internal static class TestUsers

@@ -1,0 +1,128 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System.Linq;
+
+    public partial class cf_bp_processes
+    {
+        /// <summary>
+        /// A new process of the business process, added to the context; a parent process id of 0 means none.
+        /// The caller commits.
+        /// </summary>
+        public static cf_bp_processes Create(IEntityContext appContext, cf_business_processes newBP, string name, string createdBy, bool isGlobal, int parentProcessId)
+        {
+            var process = new cf_bp_processes
+            {
+                cf_business_processes = newBP,
+                process_name = name,
+                is_global = (short)(isGlobal ? 1 : 0),
+                parent_process_id = parentProcessId == 0 ? (int?)null : parentProcessId
+            };
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Add(process);
+            return process;
+        }
+
+        /// <summary>
+        /// The process that holds the dataset attribute.
+        /// </summary>
+        public static cf_bp_processes GetProcessByAttributeId(IEntityContext appContext, int attributeId, ProcessPreLoading preLoading)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            int? processId = context.cf_bp_dataset.Where(d => d.attribute_id == attributeId).Select(d => (int?)d.cf_bp_processes.process_id).FirstOrDefault();
+            return processId.HasValue ? _GetProcessByProcessId(context, processId.Value, preLoading) : null;
+        }
+
+        /// <summary>
+        /// Adds the form to the process, if not there yet, and stamps the business process as updated by the user.
+        /// The caller commits.
+        /// </summary>
+        public static void AddFormProcessRelationship(IEntityContext appContext, int processId, int userId, cf_forms form)
+        {
+            var process = GetProcessByProcessId(appContext, processId);
+            if (process == null)
+            {
+                return;
+            }
+            if (!process.cf_forms.Contains(form))
+            {
+                process.cf_forms.Add(form);
+            }
+            process.cf_business_processes?.UpdateBpMetaData(cf_users.GetSingleUserById(appContext, userId));
+        }
+
+        public static void UpdateTimeZoneByProcessId(IEntityContext appContext, int processId, string tz)
+        {
+            var process = GetProcessByProcessId(appContext, processId);
+            if (process != null)
+            {
+                process.tz_setting = tz;
+            }
+        }
+
+        public static void UpdateTimeZoneByBPId(IEntityContext appContext, int bpId, string tz)
+        {
+            foreach (var process in EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.bp_id == bpId).ToList())
+            {
+                process.tz_setting = tz;
+            }
+        }
+
+        /// <summary>
+        /// Sets the title given to the instances of the business process's processes.
+        /// </summary>
+        public static void UpdateInstanceNameByBPId(IEntityContext appContext, int bpId, string instanceName)
+        {
+            foreach (var process in EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.bp_id == bpId).ToList())
+            {
+                process.customized_title = instanceName;
+            }
+        }
+
+        // The DeleteAll* methods mark the process's parts deleted (non-executables, which have no such flag,
+        // are removed); the caller commits.
+        public void DeleteAllSteps(IEntityContext appContext)
+        {
+            foreach (var step in EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Where(s => s.process_id == this.process_id).ToList())
+            {
+                step.is_deleted = 1;
+            }
+        }
+
+        public void DeleteAllNonExecutables(IEntityContext appContext)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            context.cf_bp_non_executables.RemoveRange(context.cf_bp_non_executables.Where(n => n.process_id == this.process_id));
+        }
+
+        public void DeleteAllMilestones()
+        {
+            foreach (var milestone in this.cf_bp_milestones)
+            {
+                milestone.is_deleted = 1;
+            }
+        }
+
+        public void DeleteAllSwimmingLanes()
+        {
+            foreach (var lane in this.cf_bp_swimming_lanes)
+            {
+                lane.is_deleted = 1;
+            }
+        }
+
+        public void DeleteAllTaskReminders()
+        {
+            foreach (var reminder in this.cf_bp_task_reminders)
+            {
+                reminder.is_deleted = true;
+            }
+        }
+
+        public void DeleteAllSignals(IEntityContext appContext)
+        {
+            foreach (var signal in EntityModelHelper.GetEntityContext(appContext).cf_bp_signals.Where(s => s.process_id == this.process_id).ToList())
+            {
+                signal.is_deleted = 1;
+            }
+        }
+    }
+}
