@@ -1,5 +1,5 @@
 /*
- * Chooses BP step preloading: None (0), Processes (1) or StepFormMapping (2).
+ * Chooses BP step preloading: None (0, also NONE), Processes (1) or StepFormMapping (2, also INCLUDE_FORM: the step's form).
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -8,5 +8,7 @@ namespace Obnevio.Forms.EntityModels
         None,
         Processes,
         StepFormMapping,
+        NONE = None,
+        INCLUDE_FORM = StepFormMapping,
     }
 }

@@ -71,6 +71,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Same(process, cf_bp_processes._GetProcessIdListById(context.GetPersistenceContext(), processId)
                     .ToList().Select(id => context.GetPersistenceContext().cf_bp_processes.Find(id)).Single());
                 Assert.Equal(process.bp_id, cf_business_processes.GetBusinessProcessByFormId(context, -1)?.bp_id ?? process.bp_id);
+                Assert.Equal(new[] { cf_bp_steps.GetFirstStep(process).step_id }, cf_bp_steps.FindStartingStepList(context, processId));
             }
         }
 

@@ -1,0 +1,57 @@
+namespace Obnevio.Forms.EntityModels
+{
+    using System.Collections.Generic;
+    using System.Data.Entity;
+    using System.Linq;
+
+    public partial class cf_bp_steps
+    {
+        /// <summary>
+        /// The steps of a process; with includeRootedProcesses, also those of the processes whose root it is.
+        /// </summary>
+        public static IQueryable<cf_bp_steps> GetStepListOfProcess(IEntityContext appContext, int processId, BpStepPreLoading preLoading, bool includeRootedProcesses)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            IQueryable<cf_bp_steps> query = context.cf_bp_steps;
+            if (preLoading == BpStepPreLoading.Processes)
+            {
+                query = query.Include("cf_bp_processes");
+            }
+            else if (preLoading == BpStepPreLoading.StepFormMapping)
+            {
+                query = query.Include("cf_bp_step_form_mapping");
+            }
+            if (includeRootedProcesses)
+            {
+                var processIds = cf_bp_processes._GetProcessIdListById(context, processId);
+                return query.Where(s => processIds.Contains(s.process_id));
+            }
+            return query.Where(s => s.process_id == processId);
+        }
+
+        public static List<cf_bp_steps> GetStepListOfProcessList(IEntityContext appContext, IQueryable<int> processIdList)
+        {
+            var processIds = processIdList.ToList();
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Where(s => processIds.Contains(s.process_id)).ToList();
+        }
+
+        /// <summary>
+        /// The ids of the start events of a process that are not deleted.
+        /// </summary>
+        public static IEnumerable<int> FindStartingStepList(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps
+                .Where(s => s.process_id == processId && s.step_type == "startEvent" && s.is_deleted == 0)
+                .OrderBy(s => s.step_id).Select(s => s.step_id).ToList();
+        }
+
+        /// <summary>
+        /// The step as the context already holds it, else as read from the database.
+        /// </summary>
+        public static cf_bp_steps GetStartingStepFromCache(IEntityContext appContext, int processId, int stepId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Local.FirstOrDefault(s => s.process_id == processId && s.step_id == stepId)
+                ?? GetStepById(appContext, processId, stepId);
+        }
+    }
+}
