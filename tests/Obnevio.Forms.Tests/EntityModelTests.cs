@@ -314,6 +314,28 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(name + "b", page.Single().Name);
             }
         }
+
+        [Fact]
+        public void AViewIsListedForItsProcessUntilItIsDeleted()
+        {
+            int bpId, viewId;
+            using (var context = NewContext())
+            {
+                var bp = cf_business_processes.Create(context, Unique("viewbp"), "", null, false);
+                var view = context.GetPersistenceContext().cf_view_profile_by_bp.Add(new cf_view_profile_by_bp { view_name = "v", cf_business_processes = new[] { bp } });
+                context.Commit();
+                bpId = bp.bp_id;
+                viewId = view.view_id;
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(new[] { viewId }, cf_view_profile_by_bp.GetAllViewProfilesByBPId(context, bpId).Select(v => v.view_id));
+                Assert.True(cf_view_profile_by_bp.DeleteViewProfile(context, viewId));
+                context.Commit();
+                Assert.False(cf_view_profile_by_bp.ValidateViewProfile(context, viewId));
+                Assert.Empty(cf_view_profile_by_bp.GetAllViewProfilesByBPId(context, bpId));
+            }
+        }
     }
 
     internal static class TestUsers
