@@ -10,6 +10,11 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_usergroups.Where(g => g.is_activated == 1).ToList();
         }
 
+        public static List<cf_usergroups> GetGroupsById(IEntityContext appContext, List<int> groupIds)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_usergroups.Where(g => groupIds.Contains(g.group_id)).ToList();
+        }
+
         /// <summary>
         /// The id of the group's role mapping, 0 when it has none; roleId gets the role. A business process id
         /// of -1 reads the group's mapping in the system tenant (0), another its role on that business process.

@@ -13,5 +13,21 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_users.Where(u => u.user_id > -1
                 && (u.user_type == UserType.Forms || u.user_type == UserType.LocalUser || u.user_type == UserType.WebUser || u.user_type == UserType.WinUser)).ToList();
         }
+
+        /// <summary>
+        /// The activated users that have one of the SIDs.
+        /// </summary>
+        public static List<cf_users> GetActiveUsersBySID(IEntityContext appContext, string[] sids)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.Where(u => u.is_activated == 1 && sids.Contains(u.sid)).ToList();
+        }
+
+        /// <summary>
+        /// Those of the SIDs that belong to a user.
+        /// </summary>
+        public static string[] GetSIDListOfExistingAccount(IEntityContext appContext, string[] sids)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_users.Where(u => sids.Contains(u.sid)).Select(u => u.sid).ToArray();
+        }
     }
 }

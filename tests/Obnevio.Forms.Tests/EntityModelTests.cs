@@ -336,6 +336,23 @@ namespace Obnevio.Forms.Tests
                 Assert.Empty(cf_view_profile_by_bp.GetAllViewProfilesByBPId(context, bpId));
             }
         }
+
+        [Fact]
+        public void OnlyActivatedUsersAreApproversBySid()
+        {
+            string active = Unique("sid"), inactive = Unique("sid");
+            using (var context = NewContext())
+            {
+                context.GetPersistenceContext().cf_users.Add(new cf_users { username = active, sid = active, is_activated = 1 }.WithSnapshot());
+                context.GetPersistenceContext().cf_users.Add(new cf_users { username = inactive, sid = inactive, is_activated = 0 }.WithSnapshot());
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(new[] { active }, cf_users.GetActiveUsersBySID(context, new[] { active, inactive }).Select(u => u.sid));
+                Assert.Equal(2, cf_user_snapshot.GetSnapshotIdsBySid(context, new System.Collections.Generic.List<string> { active, inactive }).Count());
+            }
+        }
     }
 
     internal static class TestUsers
