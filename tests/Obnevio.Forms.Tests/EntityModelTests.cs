@@ -353,6 +353,25 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(2, cf_user_snapshot.GetSnapshotIdsBySid(context, new System.Collections.Generic.List<string> { active, inactive }).Count());
             }
         }
+
+        [Fact]
+        public void AnAttachmentLeadsToTheDataEntryThatHoldsIt()
+        {
+            string path = Unique("path");
+            int attachmentId;
+            using (var context = NewContext())
+            {
+                var attachment = new cf_bp_attachment_data { file_name = "a.pdf" };
+                context.GetPersistenceContext().cf_bp_data.Add(new cf_bp_data { member_path = path, cf_bp_attachment_data = new[] { attachment } });
+                context.Commit();
+                attachmentId = attachment.attachment_id;
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(path, cf_bp_attachment_data.GetBPDataByAttachmentId(context, attachmentId).member_path);
+                Assert.Equal(new[] { "a.pdf" }, cf_bp_attachment_data.GetAttachmentFileNameListById(context, new[] { attachmentId }));
+            }
+        }
     }
 
     internal static class TestUsers
