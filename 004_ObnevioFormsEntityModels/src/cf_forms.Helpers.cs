@@ -1,0 +1,27 @@
+namespace Obnevio.Forms.EntityModels
+{
+    public partial class cf_forms
+    {
+        /// <summary>
+        /// Whether the form starts its process (is_triggerform).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsTriggerForm
+        {
+            get { return this.is_triggerform != 0; }
+            set { this.is_triggerform = (short)(value ? 1 : 0); }
+        }
+
+        /// <summary>
+        /// Marks the form as a trigger form (a start event's form); the caller commits.
+        /// </summary>
+        public static void SetOneFormAsTriggerForm(IEntityContext appContext, int formId)
+        {
+            var form = GetFormById(appContext, formId);
+            if (form != null)
+            {
+                form.IsTriggerForm = true;
+            }
+        }
+    }
+}
