@@ -71,6 +71,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Same(process, cf_bp_processes._GetProcessIdListById(context.GetPersistenceContext(), processId)
                     .ToList().Select(id => context.GetPersistenceContext().cf_bp_processes.Find(id)).Single());
                 Assert.Equal(process.bp_id, cf_business_processes.GetBusinessProcessByFormId(context, -1)?.bp_id ?? process.bp_id);
+                Assert.Equal(new[] { cf_bp_steps.GetFirstStep(process).step_id }, cf_bp_steps.FindStartingStepList(context, processId));
             }
         }
 
@@ -241,6 +242,134 @@ namespace Obnevio.Forms.Tests
                     loaded += user.cf_user_snapshot.Count;
                 }
                 Assert.True(loaded > 0);
+            }
+        }
+
+        [Fact]
+        public void AFieldFormulaIsFoundThroughTheFormOfItsTriggerField()
+        {
+            var formula = new field_typed_formula { expression = "=q1" };
+            var form = new cf_forms { name = Unique("form") };
+            using (var context = NewContext())
+            {
+                var trigger = new cf_fields { field_id = 1, label = "q1" };
+                form.cf_fields = new[] { trigger };
+                context.GetPersistenceContext().cf_forms.Add(form);
+                formula.AddOrUpdateFieldTypedOperand(trigger, new System.Collections.Generic.HashSet<int>());
+                context.GetPersistenceContext().formulae.Add(formula);
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                var ids = new global::Forms.Persistence.EntityFramework.Repositories.FormulaRepository(context).ObtainFieldFormulaIds(form.form_id);
+                Assert.Equal(new[] { formula.id }, ids);
+            }
+        }
+
+        [Fact]
+        public void AGroupsRoleOnABusinessProcessIsListedUntilTheAccountsAreRemoved()
+        {
+            string name = Unique("grp");
+            int bpId, roleId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var bp = cf_business_processes.Create(context, name, "", null, false);
+                var role = db.cf_roles.Add(new cf_roles { role_name = name });
+                var group = db.cf_usergroups.Add(new cf_usergroups { full_group_name = name, group_type = "W", is_activated = 1 });
+                context.Commit();
+                db.cf_usergroups_in_role.Add(new cf_usergroups_in_role { bizprocess_applied = bp.bp_id, group_id = group.group_id, role_id = role.role_id });
+                context.Commit();
+                bpId = bp.bp_id;
+                roleId = role.role_id;
+            }
+            using (var context = NewContext())
+            {
+                var group = cf_business_processes.GetAuthorizedGroups(context, bpId, 0).Single();
+                Assert.Equal(new object[] { name, roleId, true }, new object[] { group.Name, group.RoleId, group.IsGroup });
+                cf_business_processes.GetBusinessProcessByBpId(context, bpId).RemoveAccounts(context);
+                context.Commit();
+                Assert.Empty(cf_business_processes.GetAuthorizedGroups(context, bpId, 0));
+            }
+        }
+
+        [Fact]
+        public void NamedAccountsAreFilteredSortedAndPaged()
+        {
+            string name = Unique("named");
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                foreach (var suffix in new[] { "b", "a", "c" })
+                {
+                    var user = db.cf_users.Add(new cf_users { username = name + suffix, user_type = UserType.Forms, is_activated = 1 }.WithSnapshot());
+                    db.cf_tenant_user_mapping.Add(new cf_tenant_user_mapping { tenant_id = 0, cf_users = user, role_id = 1 });
+                }
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                var page = cf_business_processes.GetNamedAccounts(context, name.ToUpper(), "name_desc", 1, 1, out int total);
+                Assert.Equal(3, total);
+                Assert.Equal(name + "b", page.Single().Name);
+            }
+        }
+
+        [Fact]
+        public void AViewIsListedForItsProcessUntilItIsDeleted()
+        {
+            int bpId, viewId;
+            using (var context = NewContext())
+            {
+                var bp = cf_business_processes.Create(context, Unique("viewbp"), "", null, false);
+                var view = context.GetPersistenceContext().cf_view_profile_by_bp.Add(new cf_view_profile_by_bp { view_name = "v", cf_business_processes = new[] { bp } });
+                context.Commit();
+                bpId = bp.bp_id;
+                viewId = view.view_id;
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(new[] { viewId }, cf_view_profile_by_bp.GetAllViewProfilesByBPId(context, bpId).Select(v => v.view_id));
+                Assert.True(cf_view_profile_by_bp.DeleteViewProfile(context, viewId));
+                context.Commit();
+                Assert.False(cf_view_profile_by_bp.ValidateViewProfile(context, viewId));
+                Assert.Empty(cf_view_profile_by_bp.GetAllViewProfilesByBPId(context, bpId));
+            }
+        }
+
+        [Fact]
+        public void OnlyActivatedUsersAreApproversBySid()
+        {
+            string active = Unique("sid"), inactive = Unique("sid");
+            using (var context = NewContext())
+            {
+                context.GetPersistenceContext().cf_users.Add(new cf_users { username = active, sid = active, is_activated = 1 }.WithSnapshot());
+                context.GetPersistenceContext().cf_users.Add(new cf_users { username = inactive, sid = inactive, is_activated = 0 }.WithSnapshot());
+                context.Commit();
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(new[] { active }, cf_users.GetActiveUsersBySID(context, new[] { active, inactive }).Select(u => u.sid));
+                Assert.Equal(2, cf_user_snapshot.GetSnapshotIdsBySid(context, new System.Collections.Generic.List<string> { active, inactive }).Count());
+            }
+        }
+
+        [Fact]
+        public void AnAttachmentLeadsToTheDataEntryThatHoldsIt()
+        {
+            string path = Unique("path");
+            int attachmentId;
+            using (var context = NewContext())
+            {
+                var attachment = new cf_bp_attachment_data { file_name = "a.pdf" };
+                context.GetPersistenceContext().cf_bp_data.Add(new cf_bp_data { member_path = path, cf_bp_attachment_data = new[] { attachment } });
+                context.Commit();
+                attachmentId = attachment.attachment_id;
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(path, cf_bp_attachment_data.GetBPDataByAttachmentId(context, attachmentId).member_path);
+                Assert.Equal(new[] { "a.pdf" }, cf_bp_attachment_data.GetAttachmentFileNameListById(context, new[] { attachmentId }));
             }
         }
     }
