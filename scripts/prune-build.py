@@ -17,7 +17,7 @@ entries = {} if '--reset' in sys.argv else dict(removes(read()))
 if '--reset' in sys.argv: write(entries)
 rx = re.compile(r'^(.*?\.cs)\((\d+),\d+\): error (CS\d+): (.*?) \[')
 for it in range(60):
-    out = subprocess.run(['dotnet', 'build', proj, '--no-restore' if it else '-v:q', '-v:q', '-clp:NoSummary'], capture_output=True, text=True).stdout
+    out = subprocess.run(['dotnet', 'build', proj, '-v:q', '-clp:NoSummary'] + (['--no-restore'] if it else []), capture_output=True, text=True).stdout
     errs = {}
     for line in out.splitlines():
         m = rx.match(line.strip())

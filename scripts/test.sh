@@ -13,9 +13,9 @@ xvfb-run -a mono "$RUNNER" tests/Obnevio.Forms.Tests/bin/Debug/Obnevio.Forms.Tes
 rc=${PIPESTATUS[0]}
 summary="$(grep -E 'Total: [0-9]+' "$OUT" | tail -1)"
 rm -f "$OUT"
+if [ -z "$summary" ]; then echo "0 passed, 1 failed"; exit 1; fi
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary"); failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary")
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$summary")
-if [ -z "$summary" ]; then echo "0 passed, 1 failed"; exit 1; fi
 failed=$((failed + errors))
 echo "$((total - failed - skipped)) passed, $failed failed"
 [ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]
