@@ -1280,7 +1280,7 @@ CREATE TABLE IF NOT EXISTS `cf_session_variables`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_settings`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`id` int NOT NULL, 
 	`setting` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_static_report_data`(

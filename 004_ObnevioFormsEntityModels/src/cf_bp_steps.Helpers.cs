@@ -53,5 +53,44 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Local.FirstOrDefault(s => s.process_id == processId && s.step_id == stepId)
                 ?? GetStepById(appContext, processId, stepId);
         }
+
+        /// <summary>
+        /// The boundary events attached to a step of a process that are not deleted: all of them, or those of one kind.
+        /// </summary>
+        public static List<cf_bp_steps> GetBoundaryEventsByParentId(IEntityContext appContext, int processId, int parentStepId, BoundaryEvtType type)
+        {
+            var query = EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Where(s => s.process_id == processId
+                && s.attachedToRef == parentStepId && s.step_type == "boundaryEvent" && s.is_deleted == 0);
+            if (type != BoundaryEvtType.All)
+            {
+                string subType = type == BoundaryEvtType.Timer ? "timer" : "signal";
+                query = query.Where(s => s.step_sub_type == subType);
+            }
+            return query.ToList();
+        }
+
+        /// <summary>
+        /// The steps of a process of one type.
+        /// </summary>
+        public static List<cf_bp_steps> GetTaskList(cf_bp_processes process, string stepType)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == stepType).ToList();
+        }
+
+        /// <summary>
+        /// The steps of a process of one type that are not deleted.
+        /// </summary>
+        public static List<cf_bp_steps> GetTaskListNotDeleted(cf_bp_processes process, string stepType)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == stepType && s.is_deleted == 0).ToList();
+        }
+
+        /// <summary>
+        /// The message start events of a process.
+        /// </summary>
+        public static List<cf_bp_steps> GetMessageStartEventList(cf_bp_processes process)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == "startEvent" && s.step_sub_type == "message").ToList();
+        }
     }
 }
