@@ -460,6 +460,8 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
 	`global_lfrepo_profiles_profile_id` int, 
+	`volume_id` int, 
+	`attachment_migration_status` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_blobcache`(
 	`key` varchar(128) NOT NULL, 
@@ -1328,12 +1330,18 @@ CREATE TABLE IF NOT EXISTS `cf_volume_migration`(
 	`migration_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`error_message` longtext, 
 	`status` int NOT NULL, 
+	`bp_id` int NOT NULL, 
+	`dest_volume_id` int, 
+	`start_time` datetime, 
+	`finish_time` datetime, 
 	PRIMARY KEY (`migration_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volume_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volumes`(
 	`volume_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`volume_name` longtext, 
+	`volume_path` longtext, 
 	PRIMARY KEY (`volume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard_favs`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 

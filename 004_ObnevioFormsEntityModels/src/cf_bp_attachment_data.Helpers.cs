@@ -46,5 +46,17 @@ namespace Obnevio.Forms.EntityModels
                 set.Attach(attachment);
             }
         }
+
+        /// <summary>
+        /// The attachments of the migration's business process that are not deleted and not yet on the destination volume.
+        /// </summary>
+        public static List<int> GetAttachmentIdListByMigrationId(IEntityContext appContext, int migrationId, int? destVolumeId)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            var bpId = context.cf_volume_migration.Where(m => m.migration_id == migrationId).Select(m => m.bp_id).FirstOrDefault();
+            return context.cf_bp_attachment_data.Where(a => !a.is_deleted && a.volume_id != destVolumeId
+                    && a.cf_bp_data.Any(d => d.cf_submissions.cf_bp_main_instances.cf_bp_processes.bp_id == bpId))
+                .Select(a => a.attachment_id).OrderBy(id => id).ToList();
+        }
     }
 }

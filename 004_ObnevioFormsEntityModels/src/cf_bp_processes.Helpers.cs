@@ -1,5 +1,6 @@
 namespace Obnevio.Forms.EntityModels
 {
+    using System.Collections.Generic;
     using System.Linq;
 
     public partial class cf_bp_processes
@@ -123,6 +124,45 @@ namespace Obnevio.Forms.EntityModels
             {
                 signal.is_deleted = 1;
             }
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The sub-processes below a process (those whose root it is), each serialised beside it.
+        /// </summary>
+        public static List<cf_bp_processes> GetInlineSubProcessListOfProcess(IEntityContext appContext, int processId)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes
+                .Where(p => p.root_process_id == processId && p.process_id != processId).OrderBy(p => p.process_id).ToList();
+        }
+
+        /// <summary>
+        /// The event sub-processes of a process that no step of it refers to any more: its caller clears them.
+        /// </summary>
+        public static IQueryable<cf_bp_processes> GetUsefulEventSubProcess(IEntityContext appContext, int processId)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            var referenced = context.cf_bp_steps.Where(s => s.process_id == processId && s.is_deleted == 0 && s.subprocess_id != null)
+                .Select(s => s.subprocess_id.Value);
+            var eventSubProcessIds = context.cf_bp_steps.Where(s => s.process_id == processId && s.step_type == "eventSubProcess" && s.subprocess_id != null)
+                .Select(s => s.subprocess_id.Value);
+            return context.cf_bp_processes.Where(p => p.parent_process_id == processId && eventSubProcessIds.Contains(p.process_id) && !referenced.Contains(p.process_id));
+        }
+
+        public void Attach(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Attach(this);
+        }
+
+        public void Remove(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Remove(this);
         }
     }
 }

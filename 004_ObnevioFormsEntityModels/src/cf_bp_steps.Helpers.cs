@@ -92,5 +92,12 @@ namespace Obnevio.Forms.EntityModels
         {
             return process.cf_bp_steps.Where(s => s.step_type == "startEvent" && s.step_sub_type == "message").ToList();
         }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
     }
 }

@@ -129,5 +129,12 @@ namespace Obnevio.Forms.EntityModels
             var page = accounts.Skip(Math.Max(offset, 0));
             return (limit > 0 ? page.Take(limit) : page).ToList();
         }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
     }
 }

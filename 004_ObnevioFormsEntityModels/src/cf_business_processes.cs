@@ -51,6 +51,9 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public DateTime? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
+        public int? volume_id { get; set; }
+        public virtual cf_volumes cf_volumes { get; set; }
+        public short attachment_migration_status { get; set; }
     
         public static cf_business_processes GetBusinessProcessByFormId(IEntityContext appContext, int formId)
         {

@@ -6,5 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_volumes
     {
         public int volume_id { get; set; }
+        public string volume_name { get; set; }
+        public string volume_path { get; set; }
     }
 }
