@@ -99,5 +99,16 @@ namespace Obnevio.Forms.EntityModels
             get => this.is_deleted != 0;
             set => this.is_deleted = (short)(value ? 1 : 0);
         }
+
+        /// <summary>
+        /// The worker instances whose boundary timer on this step is registered.
+        /// </summary>
+        public List<cf_bp_worker_instances> GetWorkerInsPendingOnBoundaryTimer(IEntityContext appContext)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            var workerIds = context.cf_timers.Where(t => t.trigger_type == "BoundaryTimer" && t.process_id == this.process_id && t.step_id == this.step_id)
+                .Select(t => t.worker_instance_id);
+            return context.cf_bp_worker_instances.Where(w => workerIds.Contains(w.instance_id)).ToList();
+        }
     }
 }

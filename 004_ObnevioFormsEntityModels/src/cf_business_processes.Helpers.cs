@@ -136,5 +136,10 @@ namespace Obnevio.Forms.EntityModels
             get => this.is_deleted != 0;
             set => this.is_deleted = (short)(value ? 1 : 0);
         }
+
+        public static IQueryable<cf_business_processes> _GetBusinessProcessByBpIds(IFormsEntities dbContext, List<int> bpIds)
+        {
+            return dbContext.cf_business_processes.Where(b => bpIds.Contains(b.bp_id));
+        }
     }
 }
