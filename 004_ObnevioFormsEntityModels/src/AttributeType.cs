@@ -1,6 +1,6 @@
 /*
  * Defines the form field types, each with an explicit number and a lowercase Description string
- * that System.ComponentModel can read. The numbers run from 0 to 18, with Unknown at -1, so
+ * that System.ComponentModel can read. The numbers run from 0 to 21 (other spellings share them), with Unknown at -1, so
  * renumbering a member changes the meaning of any number already saved for it.
  */
 using System.ComponentModel;
@@ -56,5 +56,47 @@ namespace Obnevio.Forms.EntityModels
         Time = 17,
         [Description("richtext")]
         Richtext = 18,
+        [Description("attachment")]
+        ATTACHMENT = 19,
+        [Description("datetime")]
+        DATETIME = 20,
+        [Description("list")]
+        LIST = 21,
+
+        // The other spellings callers use for the same types.
+        [Description("unknown")]
+        None = Unknown,
+        [Description("address")]
+        AddressBlock = Address,
+        [Description("checkbox")]
+        CHECKBOX = Checkbox,
+        [Description("checkbox")]
+        Checkboxes = Checkbox,
+        [Description("checkbox")]
+        Multiple = Checkbox,
+        [Description("checkbox")]
+        StringArray = Checkbox,
+        [Description("currency")]
+        CURRENCY = Currency,
+        [Description("date")]
+        DATE = Date,
+        [Description("date")]
+        DateTime_NoTime = Date,
+        [Description("number")]
+        NUMBER = Number,
+        [Description("radio")]
+        RADIOBUTTON = Radio,
+        [Description("radio")]
+        MultipleChoice = Radio,
+        [Description("select")]
+        Dropdown = Select,
+        [Description("time")]
+        TIME = Time,
+        [Description("attachment")]
+        Upload = ATTACHMENT,
+        [Description("datetime")]
+        DateTime = DATETIME,
+        [Description("list")]
+        LISTVAR = LIST,
     }
 }
