@@ -1,5 +1,5 @@
 /*
- * Lists the gateway's transaction and fraud review states as 16-bit values numbered 0 to 24 in
+ * Lists the gateway's transaction and fraud review states as 16-bit values numbered 0 to 26 in
  * declaration order. Inserting or reordering a member renumbers every member after it.
  */
 using System;
@@ -46,5 +46,9 @@ namespace Obnevio.Forms.EntityModels
         pendingSettlement,
         updatingSettlement,
         freePayment,
+        skipped,
+        expiredNonce,
+        Authorized_Pending_Capture = authorizedPendingCapture,
+        Captured_Pending_Settlement = capturedPendingSettlement,
     }
 }

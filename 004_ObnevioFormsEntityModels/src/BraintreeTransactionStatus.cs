@@ -1,6 +1,6 @@
 /*
- * Lists this gateway's transaction states as 16-bit values numbered 0 to 14 in declaration order.
- * Names are upper snake case, AUTHORIZED is the default, and FREE_PAYMENT is last at 14.
+ * Lists this gateway's transaction states as 16-bit values numbered 0 to 16 in declaration order.
+ * AUTHORIZED is the default; after FREE_PAYMENT (14) come skipped (no amount) and expiredNonce.
  */
 using System;
 
@@ -23,5 +23,7 @@ namespace Obnevio.Forms.EntityModels
         UNRECOGNIZED,
         VOIDED,
         FREE_PAYMENT,
+        skipped,
+        expiredNonce,
     }
 }

@@ -6,6 +6,8 @@ namespace Obnevio.Forms.EntityModels
     public enum CombinedDashboardType
     {
         Task,
-        Instance
+        Instance,
+        Completed,
+        MyProcesses
     }
 }

@@ -14,5 +14,9 @@ namespace Obnevio.Forms.EntityModels
         /// Top results are the ones with the least amount of formation completed.
         /// </summary>
         Least,
+
+        TotalCount,
+
+        OnTimeCount,
     }
 }

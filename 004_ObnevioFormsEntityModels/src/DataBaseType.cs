@@ -10,6 +10,7 @@ namespace Obnevio.Forms.EntityModels
         MySql,
         Excel,
         Access,
-        ODBC
+        ODBC,
+        MSSQL = Sql
     }
 }

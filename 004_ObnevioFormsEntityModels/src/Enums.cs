@@ -33,13 +33,18 @@ namespace Obnevio.Forms.EntityModels
     {
         None,
         WorkerInstance,
-        Process
+        Process,
+        NoPreloading = None,
+        WORKER_INSTANCES = WorkerInstance,
+        WithWorkerInstances = WorkerInstance
     }
 
     public enum InstanceToResumePreLoading
     {
         None,
-        WorkerInstance
+        WorkerInstance,
+        BPLevelDetail,
+        WithInstanceAndWorkerInstance = WorkerInstance
     }
 
     /// <summary>
@@ -72,20 +77,27 @@ namespace Obnevio.Forms.EntityModels
     public enum LengthMetric
     {
         Longest,
-        Shortest
+        Shortest,
+        AverageCycleTime,
+        CycleTime,
+        TotalCycleTime
     }
 
     public enum LikelyOverdueType
     {
         MostLikely,
-        LeastLikely
+        LeastLikely,
+        PriorityByChronology
     }
 
     public enum EmailApprovalSetting
     {
         NotSet,
         EmailLink,
-        EmailServer
+        EmailServer,
+        DirectApprovalLink = EmailLink,
+        EmailServerResponse = EmailServer,
+        EnableEmailApprovalServer = EmailServer
     }
     /// <summary>
     /// Numbering starts at 1, so the default value 0 of an unset field matches no named status.
@@ -116,6 +128,15 @@ namespace Obnevio.Forms.EntityModels
         Repeatable,
         Terminated,
         Suspended,
+
+        // The names of the same template types (the templates_type of cf_templates) in other callers.
+        FormSaved = Draft,
+        SaveAsDraftEmailNotification = Draft,
+        PasswordReset = Retrieve,
+        FormSubmission = Notification,
+        AggregateNotification = Repeatable,
+        InstanceTerminated = Terminated,
+        FormSubmissionSuspended = Suspended,
     }
 
     /// <summary>
@@ -155,7 +176,10 @@ namespace Obnevio.Forms.EntityModels
         DependencyCycle,
 
         [EnumMember(Value = "countif")]
-        CountIfParam
+        CountIfParam,
+
+        [EnumMember(Value = "countif")]
+        OutdatedCountIf = CountIfParam
     }
 
     /// <summary>
@@ -164,7 +188,9 @@ namespace Obnevio.Forms.EntityModels
     public enum EditTaskProperty
     {
         DueDate = 1,
-        Priority
+        Priority,
+        EditDueDate = DueDate,
+        EditPriority = Priority
     }
 
     /// <summary>

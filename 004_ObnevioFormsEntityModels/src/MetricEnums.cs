@@ -12,6 +12,12 @@ namespace Obnevio.Forms.EntityModels
     public enum MetricStatus
     {
         Opened,
-        Closed
+        Closed,
+        ALL,
+        Completed,
+        Canceled,
+        Discarded,
+        Suspended,
+        StageFilter
     }
 }

@@ -22,5 +22,14 @@ namespace Obnevio.Forms.EntityModels
         UNRECOGNIZED,
         VOIDED,
         FREE_PAYMENT,
+
+        // A payment's status before and without a gateway answer; each gateway's values are those of its own enum.
+        Novalue = BraintreeTransactionStatus.skipped,
+        Expired = BraintreeTransactionStatus.expiredNonce,
+        Norecord,
+        Pending,
+        Novalue_AuthorizeDotNet = AuthorizeDotNetTransactionStatus.skipped,
+        Expired_AuthorizeDotNet = AuthorizeDotNetTransactionStatus.expiredNonce,
+        Norecord_AuthorizeDotNet,
     }
 }
