@@ -1627,12 +1627,16 @@ DELIMITER ;
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)
     VALUES (0, 'Default', 'Default tenant', '_system', UTC_TIMESTAMP());
 INSERT IGNORE INTO cf_users (user_id, username, displayname, email, sid, user_type, is_activated, is_lfadmin)
-    VALUES (-2, '_anonymous', 'Anonymous', NULL, '_anonymous', 14, 1, 0),
-           (-3, '_everyone', 'Everyone', NULL, '_everyone', 14, 1, 0),
-           (-4, '_scheduled', 'Scheduled', NULL, '_scheduled', 14, 1, 0),
-           (-5, '_system', 'System', NULL, '_system', 14, 1, 0),
-           (-6, '_workflow', 'Workflow', NULL, '_workflow', 14, 1, 0);
+    VALUES (-1, '_dummyAngent$', NULL, NULL, 'NO_SID_001', 0, 0, 0),
+           (-2, '_anonymous', 'STR_ANONYMOUS', NULL, 'NO_SID_002', 0, 1, 0),
+           (-3, '_scheduled', 'STR_SCHEDULED', NULL, 'NO_SID_003', 0, 1, 0),
+           (-4, '_everyone', 'STR_EVERYONE', NULL, 'NO_SID_004', 0, 1, 0),
+           (-5, '_system', 'STR_SYSTEM', NULL, 'NO_SID_005', 0, 1, 0),
+           (-6, '_dummyFirst$', NULL, NULL, 'NO_SID_006', 0, 0, 0),
+           (-7, '_workflow', 'STR_LF_WORKFLOW_DISPLAY_NAME', NULL, 'NO_SID_007', 0, 0, 0);
 INSERT IGNORE INTO cf_user_snapshot (id, user_id, username, displayname, email, sid, user_type)
-    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -6 AND -2;
+    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -7 AND -2;
+INSERT IGNORE INTO cf_roles (role_id, role_name)
+    VALUES (0, 'Inherit'), (1, 'Admin'), (2, 'Creator'), (3, 'Submitter'), (4, 'System Administrator'), (5, 'Participant'), (6, 'Basic User'), (7, 'Data Admin');
 INSERT IGNORE INTO cf_options (optionname, optionvalue)
     VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21');

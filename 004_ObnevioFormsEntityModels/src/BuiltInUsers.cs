@@ -9,10 +9,10 @@ namespace Obnevio.Forms.EntityModels
     public sealed class BuiltInUsers
     {
         public static readonly BuiltInUsers ANONYMOUS = new BuiltInUsers(-2, "_anonymous");
-        public static readonly BuiltInUsers EVERYONE = new BuiltInUsers(-3, "_everyone");
-        public static readonly BuiltInUsers SCHEDULED = new BuiltInUsers(-4, "_scheduled");
+        public static readonly BuiltInUsers EVERYONE = new BuiltInUsers(-4, "_everyone");
+        public static readonly BuiltInUsers SCHEDULED = new BuiltInUsers(-3, "_scheduled");
         public static readonly BuiltInUsers SYSTEM = new BuiltInUsers(-5, "_system");
-        public static readonly BuiltInUsers WORKFLOW = new BuiltInUsers(-6, "_workflow");
+        public static readonly BuiltInUsers WORKFLOW = new BuiltInUsers(-7, "_workflow");
 
         private static readonly BuiltInUsers[] All = { ANONYMOUS, EVERYONE, SCHEDULED, SYSTEM, WORKFLOW };
 
