@@ -300,11 +300,12 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`created_by` longtext, 
 	`date_created` datetime, 
-	`external_datasource_id` int NOT NULL, 
+	`external_datasource_id` int, 
 	`is_disabled` smallint NOT NULL, 
 	`position` int NOT NULL, 
 	`sort_by` longtext, 
-	`cf_external_datasources_datasource_id` int, 
+	`is_sort_ascending` smallint NOT NULL DEFAULT 1, 
+	`is_autofill_hidden` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`lookup_rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`datasource_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
