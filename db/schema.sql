@@ -48,6 +48,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`tz_setting` longtext, 
 	`unique_id` int NOT NULL, 
 	`starting_entity_id` int, 
+	`namespace` longtext, 
+	`is_autoTriggered` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -368,6 +370,17 @@ CREATE TABLE IF NOT EXISTS `cf_forms`(
 	`validation_level` int NOT NULL, 
 	`creator_snapshot_id` int, 
 	`updater_snapshot_id` int, 
+	`is_public` smallint NOT NULL DEFAULT 0, 
+	`is_responsive` smallint NOT NULL DEFAULT 0, 
+	`is_email_notify_set` smallint NOT NULL DEFAULT 0, 
+	`is_header_shown` smallint NOT NULL DEFAULT 0, 
+	`email_add` longtext, 
+	`email_txt` longtext, 
+	`friendly_name` longtext, 
+	`custom_error_msg` longtext, 
+	`pagination_options` longtext, 
+	`component` longtext, 
+	`wrapper` longtext, 
 	PRIMARY KEY (`form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
@@ -436,7 +449,9 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`global_lfrepo_profiles` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
-	`instance_data_retention_days` int NOT NULL, 
+	`instance_data_retention_days` int, 
+	`instance_stats_retention_days` int, 
+	`storage_type` tinyint unsigned, 
 	`instance_data_retention_enabled` bool NOT NULL, 
 	`instance_stats_retention_enabled` bool NOT NULL, 
 	`is_activated` smallint NOT NULL, 
@@ -846,7 +861,7 @@ CREATE TABLE IF NOT EXISTS `team`(
 	`name` longtext, 
 	`settings` bigint, 
 	`tenant_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
+	`updated_by_snapshotid` int, 
 	`creator_snapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
@@ -928,7 +943,6 @@ CREATE TABLE IF NOT EXISTS `team_member`(
 	`type` TINYINT UNSIGNED NOT NULL, 
 	`updated_by_snapshotid` int NOT NULL, 
 	`user_group_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_role`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 

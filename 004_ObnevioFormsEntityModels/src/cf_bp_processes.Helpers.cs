@@ -164,5 +164,20 @@ namespace Obnevio.Forms.EntityModels
         {
             EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Remove(this);
         }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsActivated
+        {
+            get => this.is_activated != 0;
+            set => this.is_activated = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The process's variable of the attribute id, or null.
+        /// </summary>
+        public cf_bp_dataset GetDatasetById(int attributeId)
+        {
+            return this.cf_bp_dataset.FirstOrDefault(d => d.attribute_id == attributeId);
+        }
     }
 }

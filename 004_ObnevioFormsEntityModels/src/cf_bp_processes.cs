@@ -40,6 +40,9 @@ namespace Obnevio.Forms.EntityModels
         public int type { get; set; }
         public string tz_setting { get; set; }
         public int unique_id { get; set; }
+        public string @namespace { get; set; }
+        public bool is_autoTriggered { get; set; }
+        public virtual ICollection<cf_bp_signals> cf_bp_signals { get; set; }
     
         /// <summary>
         /// The ids of a process and of every process whose root it is.

@@ -27,7 +27,10 @@ namespace Obnevio.Forms.EntityModels
         public string global_lfrepo_profiles { get; set; }
         public bool hide_history_from_initiator { get; set; }
         public bool hide_history_from_participant { get; set; }
-        public int instance_data_retention_days { get; set; }
+        public int? instance_data_retention_days { get; set; }
+        public int? instance_stats_retention_days { get; set; }
+        public byte? storage_type { get; set; }
+        public virtual ICollection<cf_bp_custom_errors> cf_bp_custom_errors { get; set; }
         public bool instance_data_retention_enabled { get; set; }
         public bool instance_stats_retention_enabled { get; set; }
         public short is_activated { get; set; }

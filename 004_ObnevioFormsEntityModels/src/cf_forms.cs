@@ -37,6 +37,35 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int validation_level { get; set; }
+        public short is_public { get; set; }
+        public short is_responsive { get; set; }
+        public short is_email_notify_set { get; set; }
+        public short is_header_shown { get; set; }
+        public string email_add { get; set; }
+        public string email_txt { get; set; }
+        public string friendly_name { get; set; }
+        public string custom_error_msg { get; set; }
+        public string pagination_options { get; set; }
+        public string component { get; set; }
+        public string wrapper { get; set; }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsPublic { get => this.is_public != 0; set => this.is_public = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsResponsive { get => this.is_responsive != 0; set => this.is_responsive = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsEmailNotifySet { get => this.is_email_notify_set != 0; set => this.is_email_notify_set = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsHeaderShown { get => this.is_header_shown != 0; set => this.is_header_shown = (short)(value ? 1 : 0); }
+
+        /// <summary>
+        /// The form's theme, the navigation cf_thmem under the name 013's form contract uses.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public cf_theme cf_theme { get => this.cf_thmem; set => this.cf_thmem = value; }
             public virtual cf_theme cf_thmem { get; set; }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_tenants cf_tenants { get; set; }
         public virtual cf_user_snapshot cf_updated_by_usersnapshot { get; set; }
         public int created_by_snapshot_id { get; set; }
+        public int? updated_by_snapshotid { get; set; }
         public virtual cf_user_snapshot creator_snapshot { get; set; }
         public DateTime? date_created { get; set; }
         public DateTime? date_updated { get; set; }

@@ -549,6 +549,8 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.lastacted_snapshot).WithMany().HasForeignKey(m => m.lastacted_snapshot_id);
             modelBuilder.Entity<cf_tenant_user_mapping>().HasRequired(m => m.cf_roles).WithMany(r => r.cf_tenant_user_mapping).HasForeignKey(m => m.role_id);
             modelBuilder.Entity<cf_lookup_rules>().HasOptional(r => r.cf_external_datasources).WithMany().HasForeignKey(r => r.external_datasource_id);
+            modelBuilder.Entity<team>().HasOptional(t => t.cf_updated_by_usersnapshot).WithMany().HasForeignKey(t => t.updated_by_snapshotid);
+            modelBuilder.Entity<team_member>().HasRequired(m => m.cf_updated_by_usersnapshot).WithMany().HasForeignKey(m => m.updated_by_snapshotid);
             modelBuilder.Entity<cf_settings>().Property(s => s.id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
         }
 
