@@ -297,6 +297,7 @@ CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`form_id` int NOT NULL, 
 	`lookup_rule_id` int NOT NULL, 
 	`position` int NOT NULL, 
+	`is_column_table_expanded` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -544,6 +545,7 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bp`(
 	`unique_id` int NOT NULL, 
 	`view_name` longtext, 
 	`last_updated` datetime, 
+	`created_by` int, 
 	PRIMARY KEY (`view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_view_security`(
 	`view_id` int NOT NULL, 

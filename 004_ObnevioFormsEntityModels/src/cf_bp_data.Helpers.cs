@@ -12,5 +12,10 @@ namespace Obnevio.Forms.EntityModels
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_bp_data.Where(d => d.submission_id == submissionId).ToList();
         }
+
+        public void Remove(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_data.Remove(this);
+        }
     }
 }

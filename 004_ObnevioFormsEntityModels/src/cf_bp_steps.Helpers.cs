@@ -110,5 +110,17 @@ namespace Obnevio.Forms.EntityModels
                 .Select(t => t.worker_instance_id);
             return context.cf_bp_worker_instances.Where(w => workerIds.Contains(w.instance_id)).ToList();
         }
+
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Add(this);
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsInactive
+        {
+            get => this.is_inactive != 0;
+            set => this.is_inactive = (short)(value ? 1 : 0);
+        }
     }
 }

@@ -13,5 +13,13 @@ namespace Obnevio.Forms.EntityModels
         public int lookup_rule_id { get; set; }
         public int mapping_id { get; set; }
         public int position { get; set; }
+        public short is_column_table_expanded { get; set; }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsColumnTableExpanded
+        {
+            get => this.is_column_table_expanded != 0;
+            set => this.is_column_table_expanded = (short)(value ? 1 : 0);
+        }
     }
 }

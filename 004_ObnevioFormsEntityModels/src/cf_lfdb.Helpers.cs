@@ -11,5 +11,10 @@ namespace Obnevio.Forms.EntityModels
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_lfdb.OrderBy(d => d.id).FirstOrDefault();
         }
+
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_lfdb.Add(this);
+        }
     }
 }

@@ -12,5 +12,10 @@ namespace Obnevio.Forms.EntityModels
             int templateType = (int)type;
             return EntityModelHelper.GetEntityContext(appContext).cf_templates.Where(t => t.templates_type == templateType).OrderBy(t => t.id).FirstOrDefault();
         }
+
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_templates.Add(this);
+        }
     }
 }

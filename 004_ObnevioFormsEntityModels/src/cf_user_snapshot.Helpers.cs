@@ -24,5 +24,10 @@ namespace Obnevio.Forms.EntityModels
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_user_snapshot.Where(s => sids.Contains(s.sid)).Select(s => s.id);
         }
+
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_user_snapshot.Add(this);
+        }
     }
 }

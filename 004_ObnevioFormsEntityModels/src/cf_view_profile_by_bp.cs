@@ -13,6 +13,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<report_subview> report_subview { get; set; }
         public int unique_id { get; set; }
         public int view_id { get; set; }
+        public int? created_by { get; set; }
         public string view_name { get; set; }
             public DateTime? last_updated { get; set; }
     }
