@@ -112,5 +112,11 @@ namespace Obnevio.Forms.EntityModels
 
         private const int DummyUserId = -6;
         private const int FormsAgentUserId = -1;
+
+        /// <summary>
+        /// The account type, under the name the user data contracts read.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public UserType UserType => this.user_type;
     }
 }
