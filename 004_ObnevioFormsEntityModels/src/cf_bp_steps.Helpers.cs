@@ -122,5 +122,14 @@ namespace Obnevio.Forms.EntityModels
             get => this.is_inactive != 0;
             set => this.is_inactive = (short)(value ? 1 : 0);
         }
+
+        /// <summary>
+        /// The first step of the process of the id (see GetFirstStep(process)), its steps loaded as asked.
+        /// </summary>
+        public static cf_bp_steps GetFirstStep(IEntityContext appContext, int processId, BpStepPreLoading preLoading)
+        {
+            var steps = GetStepListOfProcess(appContext, processId, preLoading, false).Where(s => s.is_deleted == 0).OrderBy(s => s.step_id).ToList();
+            return steps.FirstOrDefault(s => s.step_type == "startEvent") ?? steps.FirstOrDefault();
+        }
     }
 }
