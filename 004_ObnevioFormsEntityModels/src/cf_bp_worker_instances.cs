@@ -535,7 +535,7 @@ namespace Obnevio.Forms.EntityModels
         /// the add: GetLastHistory picks an open entry in no fixed order, so two open entries would
         /// make the pick ambiguous.
         /// </summary>
-        public cf_bp_worker_instance_history CompleteHistoryForSkip(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr, bool isUserTask)
+        public cf_bp_worker_instance_history CompleteHistoryForSkip(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr = null, bool isUserTask = false)
         {
             var lastHistory = this.CompleteLastHistory(RoutingHistoryStatus.Skipping, witr: wr);
 
@@ -564,7 +564,7 @@ namespace Obnevio.Forms.EntityModels
         /// Same order as the skip path: close the open entry as Interrupting, add an Interrupted
         /// entry, then close that one too.
         /// </summary>
-        public cf_bp_worker_instance_history CompleteHistoryForInterrupt(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr, bool isUserTask)
+        public cf_bp_worker_instance_history CompleteHistoryForInterrupt(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr = null, bool isUserTask = false)
         {
             var lastHistory = this.CompleteLastHistory(RoutingHistoryStatus.Interrupting, witr: wr);
             lastHistory.actor_snapshot = user;
@@ -585,7 +585,7 @@ namespace Obnevio.Forms.EntityModels
         /// Unlike skip and interrupt, the new Suspended entry is left open and has no owner, so it
         /// becomes the entry that the next transition closes. No task metrics are written.
         /// </summary>
-        public cf_bp_worker_instance_history CompleteHistoryForRetry(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr, bool isUserTask)
+        public cf_bp_worker_instance_history CompleteHistoryForRetry(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr = null, bool isUserTask = false)
         {
             var lastHistory = this.CompleteLastHistory(RoutingHistoryStatus.Retrying, witr: wr);
             lastHistory.actor_snapshot = user;
