@@ -112,6 +112,25 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AFailedReminderClosesItsHistoryEntryOnce()
+        {
+            using (var context = NewContext())
+            {
+                var process = new cf_bp_processes { process_name = Unique("r"), cf_business_processes = new cf_business_processes { name = "r" } };
+                var worker = new cf_bp_worker_instances { cf_bp_main_instances = new cf_bp_main_instances { cf_bp_processes = process, title = "t" }, current_step_id = 3 };
+                context.GetPersistenceContext().cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, step_id = 3, status = "running" });
+                context.Commit();
+                var entry = worker.PreCreateHistoryForReminder(3);
+                context.Commit();
+
+                Assert.True(cf_bp_worker_instance_history.CompleteHistoryForReminder(context, false, entry.history_id));
+                context.Commit();
+                Assert.Equal("failed", entry.status);
+                Assert.False(cf_bp_worker_instance_history.CompleteHistoryForReminder(context, true, entry.history_id));
+            }
+        }
+
+        [Fact]
         public void AVolumeIsStoredAndAnOverlappingFolderIsRefused()
         {
             string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("vol"));
