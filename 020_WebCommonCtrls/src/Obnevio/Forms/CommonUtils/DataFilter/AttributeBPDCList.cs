@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Obnevio.Forms.CommonUtils.DataFilter
+{
+    public class AttributeBPDCList : List<AttributeBPDC>
+    {
+    }
+}
