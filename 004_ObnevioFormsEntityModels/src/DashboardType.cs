@@ -1,15 +1,19 @@
 /*
- * The kinds of dashboard a user can keep.
+ * The kinds of dashboard a business process has; Type is the value of dashboard.type.
  */
 namespace Obnevio.Forms.EntityModels
 {
     using System;
 
-    public enum DashboardType
+    public sealed class DashboardType
     {
-        PerformanceDashboard,
-        MyProcesses,
-        Completed,
-        Task
+        public static readonly DashboardType PerformanceDashboard = new DashboardType(1);
+
+        private DashboardType(int type)
+        {
+            this.Type = type;
+        }
+
+        public int Type { get; }
     }
 }

@@ -103,6 +103,11 @@ namespace Obnevio.Forms.EntityModels
         WaitingForChild = 93,
         WaitReceived = 94,
         WILLRUN = 95,
-        WORKING = 96
+        WORKING = 96,
+        Incomplete = 97,
+        Undecided = 98,
+        FormEdited = 99,
+        FormProcessing = 100,
+        InprogressOrAssigned = 101
     }
 }

@@ -1,6 +1,8 @@
 namespace Obnevio.Forms.EntityModels
 {
+    using System.Collections.Generic;
     using System.Linq;
+    using Obnevio.Forms.EntityModels.Repositories;
 
     public partial class cf_bp_processes
     {
@@ -122,6 +124,34 @@ namespace Obnevio.Forms.EntityModels
             foreach (var signal in EntityModelHelper.GetEntityContext(appContext).cf_bp_signals.Where(s => s.process_id == this.process_id).ToList())
             {
                 signal.is_deleted = 1;
+            }
+        }
+
+        /// <summary>
+        /// The forms of the process by name.
+        /// </summary>
+        public static Dictionary<string, cf_forms> GetProcessFormInfo(IEntityContext appContext, int processId)
+        {
+            var process = _GetProcessByProcessId(EntityModelHelper.GetEntityContext(appContext), processId, ProcessPreLoading.None);
+            return process?.cf_forms.Where(f => !string.IsNullOrEmpty(f.name)).ToDictionary(f => f.name);
+        }
+
+        /// <summary>
+        /// Deletes the process's forms with their fields and the formulas they use; with updateBpMetaData the
+        /// business process is stamped as updated by the deleter. The caller commits.
+        /// </summary>
+        public void DeleteAllForm(IEntityContext appContext, cf_users deleter, bool updateBpMetaData, IFormulaRepository formulaRepo)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            foreach (var form in this.cf_forms.ToList())
+            {
+                formulaRepo.DeleteFieldFormulas(formulaRepo.ObtainFieldFormulaIds(form.form_id));
+                context.cf_fields.RemoveRange(form.cf_fields);
+                context.cf_forms.Remove(form);
+            }
+            if (updateBpMetaData)
+            {
+                this.cf_business_processes?.UpdateBpMetaData(deleter);
             }
         }
     }

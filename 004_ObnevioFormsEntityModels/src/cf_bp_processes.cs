@@ -4,6 +4,7 @@ namespace Obnevio.Forms.EntityModels
     using System.Data.Entity;
     using System.Linq;
     using System.Collections.Generic;
+    using global::Forms.Persistence.EntityFramework.Repositories;
 
     public partial class cf_bp_processes : IAggregateRoot
     {
@@ -37,7 +38,7 @@ namespace Obnevio.Forms.EntityModels
         public int step_id { get; set; }
         public string style_json { get; set; }
         public int submission_id { get; set; }
-        public int type { get; set; }
+        public string type { get; set; }
         public string tz_setting { get; set; }
         public int unique_id { get; set; }
     
@@ -94,9 +95,11 @@ namespace Obnevio.Forms.EntityModels
             return process?.tz_setting;
         }
 
-        public static cf_bp_processes GetProcessByFormId(IEntityContext appContext, int formId)
+        public static cf_bp_processes GetProcessByFormId(IEntityContext appContext, int formId, ProcessPreLoading preLoading = ProcessPreLoading.None)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_forms.Where(f => f.form_id == formId).SelectMany(f => f.cf_bp_processes).FirstOrDefault();
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            return BusinessProcessRepository._GetProcessQuery(context, preLoading)
+                .FirstOrDefault(p => p.cf_forms.Any(f => f.form_id == formId));
         }
     }
 }

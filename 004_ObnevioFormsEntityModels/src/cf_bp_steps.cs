@@ -15,6 +15,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_bp_step_workflow_mapping cf_bp_step_workflow_mapping { get; set; }
         public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
         public virtual ICollection<cf_bp_worker_instances> cf_bp_worker_instances { get; set; }
+        public virtual ICollection<cf_bp_worker_instance_history> cf_bp_worker_instance_history { get; set; }
         public string definition_json { get; set; }
         public string doc { get; set; }
         public int form_id { get; set; }

@@ -17,6 +17,26 @@ namespace Obnevio.Forms.EntityModels
         }
 
         /// <summary>
+        /// Whether the business process is started by anyone, without sign-in (is_triggerpublic).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsTriggerPublic
+        {
+            get { return this.is_triggerpublic != 0; }
+            set { this.is_triggerpublic = (short)(value ? 1 : 0); }
+        }
+
+        /// <summary>
+        /// One definition for each step, neither deleted nor inactive, of the business process's processes that are not deleted.
+        /// </summary>
+        public static List<BPStepDef> GetValidStepsByBPInstanceID(IEntityContext appContext, int bpid)
+        {
+            return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps
+                .Where(s => s.cf_bp_processes.bp_id == bpid && s.cf_bp_processes.is_deleted != 1 && s.is_deleted != 1 && s.is_inactive != 1)
+                .Select(s => s.step_id).ToList().Select(id => new BPStepDef()).ToList();
+        }
+
+        /// <summary>
         /// A new business process created by the given user, added to the context; the caller commits.
         /// </summary>
         public static cf_business_processes Create(IEntityContext appContext, string name, string description, cf_users createdBy, bool isPublic, int tenantId = 0)

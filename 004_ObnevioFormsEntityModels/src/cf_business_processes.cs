@@ -3,6 +3,8 @@ namespace Obnevio.Forms.EntityModels
     using System;
     using System.Linq;
     using System.Collections.Generic;
+    using System.Linq.Expressions;
+    using global::Forms.Persistence.EntityFramework.Repositories;
 
     public partial class cf_business_processes : IAggregateRoot
     {
@@ -59,26 +61,24 @@ namespace Obnevio.Forms.EntityModels
         }
             public virtual cf_user_snapshot cf_user_snapshot { get; set; }
     
-        public static cf_business_processes GetBusinessProcessByBpId(IEntityContext appContext, int bpId)
+        public static cf_business_processes GetBusinessProcessByBpId(IEntityContext appContext, int bpId, Expression<Func<cf_business_processes, bool>> condition = null)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_business_processes.FirstOrDefault(b => b.bp_id == bpId);
+            return new BusinessProcessRepository(appContext)._GetBusinessProcessByBpId(bpId, condition).FirstOrDefault();
         }
 
-        public static cf_business_processes GetBusinessProcessByProcessId(IEntityContext appContext, int processId)
+        public static cf_business_processes GetBusinessProcessByProcessId(IEntityContext appContext, int processId, Expression<Func<cf_business_processes, bool>> condition = null)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.process_id == processId)
-                .Select(p => p.cf_business_processes).FirstOrDefault();
+            return new BusinessProcessRepository(appContext)._GetBusinessProcessByProcessId(processId, condition).FirstOrDefault();
         }
 
-        public static int GetBusinessProcessIdByProcessId(IEntityContext appContext, int processId)
+        public static int GetBusinessProcessIdByProcessId(IEntityContext appContext, int processId, Expression<Func<cf_business_processes, bool>> condition = null)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Where(p => p.process_id == processId)
-                .Select(p => p.bp_id).FirstOrDefault() ?? 0;
+            return new BusinessProcessRepository(appContext)._GetBusinessProcessByProcessId(processId, condition).Select(b => (int?)b.bp_id).FirstOrDefault() ?? 0;
         }
 
-        public static int GetBusinessProcessIdByFormId(IEntityContext appContext, int formId)
+        public static int? GetBusinessProcessIdByFormId(IEntityContext appContext, int formId)
         {
-            return GetBusinessProcessByFormId(appContext, formId)?.bp_id ?? 0;
+            return GetBusinessProcessByFormId(appContext, formId)?.bp_id;
         }
 
         public static string GetBusinessProcessNameByBpId(IEntityContext appContext, int bpId)

@@ -10,7 +10,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_lookup_tokens> cf_lookup_tokens { get; set; }
         public string created_by { get; set; }
         public DateTime? date_created { get; set; }
-        public int external_datasource_id { get; set; }
+        public int? external_datasource_id { get; set; }
         public short is_disabled { get; set; }
         public int lookup_rule_id { get; set; }
         public int position { get; set; }

@@ -132,7 +132,7 @@ namespace Obnevio.Forms.CommonUtils
                 return false;
             }
             List<int> groupIds = GetAllGroupIds(context).ToList();
-            return db.dashboard.Where(d => d.bp_id == bpId && d.type == (int)dashboardType)
+            return db.dashboard.Where(d => d.bp_id == bpId && d.type == dashboardType.Type)
                 .Join(db.dashboard_security, d => d.id, s => s.dash_id, (d, s) => s)
                 .Any(s => (s.type == (int)AssigneeType.User && s.user_group_id == user.UserId) || (s.type == (int)AssigneeType.Group && groupIds.Contains(s.user_group_id)));
         }
