@@ -6,6 +6,14 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_data
     {
+        /// <summary>
+        /// Starts with an empty attachment set, so a new data entry can take attachments without a null check.
+        /// </summary>
+        public cf_bp_data()
+        {
+            this.cf_bp_attachment_data = new HashSet<cf_bp_attachment_data>();
+        }
+
         public int attribute_id { get; set; }
         public int bp_data_id { get; set; }
         public virtual ICollection<cf_bp_attachment_data> cf_bp_attachment_data { get; set; }

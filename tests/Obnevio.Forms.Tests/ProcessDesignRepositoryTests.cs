@@ -40,7 +40,7 @@ namespace Obnevio.Forms.Tests
         }
 
         /// <summary>
-        /// A business process with a global process, its start and task steps and one form, designed through the
+        /// A business process with a global process, its start and task steps (one deleted) and one form, designed through the
         /// repository and saved; returns the ids of the business process, the process and the form.
         /// </summary>
         private static (int bpId, int processId, int formId, int userId) Design(string name)
@@ -55,6 +55,7 @@ namespace Obnevio.Forms.Tests
                 {
                     new cf_bp_steps { name = "start", step_type = "startEvent", step_sub_type = "none" },
                     new cf_bp_steps { name = "approve", step_type = "userTask" },
+                    new cf_bp_steps { name = "retired", step_type = "userTask", is_deleted = 1 },
                 };
                 var form = new cf_forms { name = "request", title = "Request" };
                 process.cf_forms = new List<cf_forms> { form };
@@ -88,7 +89,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(userId, bp.updater_snapshot.user_id);
                 Assert.Equal(bpId, repo.GetBusinessProcessIdByFormId(formId));
                 var process = repo.GetProcessByFormId(formId, ProcessPreLoading.Steps);
-                Assert.Equal(new[] { "approve", "start" }, process.cf_bp_steps.Select(s => s.name).OrderBy(n => n));
+                Assert.Equal(new[] { "approve", "retired", "start" }, process.cf_bp_steps.Select(s => s.name).OrderBy(n => n));
                 Assert.Equal(formId, repo.GetProcessFormInfo(processId)["request"].form_id);
                 Assert.Equal(2, repo.GetValidStepsByBPInstanceID(bpId).Count);
             }
@@ -283,15 +284,26 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ADraftBecomesTheDataOfItsSubmission()
+        public void ADraftBecomesTheDataOfItsSubmissionWithItsAttachments()
         {
+            int submissionId, attachmentId;
+            using (var context = NewContext())
+            {
+                var attachment = new cf_bp_attachment_data { file_name = "invoice.pdf" };
+                context.GetPersistenceContext().cf_bp_attachment_data.Add(attachment);
+                context.Commit();
+                attachmentId = attachment.attachment_id;
+            }
             var data = new SubmissionDataSet
             {
                 HeaderData = new SubmissionHeaderData { Comment = "please approve" },
-                AttributeDataSet = new[] { new SubmissionAttributeData { AttributeId = 4, MemberPath = "4", Value = "42", Type = "number" } },
+                AttributeDataSet = new[]
+                {
+                    new SubmissionAttributeData { AttributeId = 4, MemberPath = "4", Value = "42", Type = "number" },
+                    new SubmissionAttributeData { AttributeId = 5, MemberPath = "5", Value = attachmentId + ",", Type = "doc" },
+                },
             };
             string json = new DataContractJsonSerialization().SerializeObject(typeof(SubmissionDataSet), data);
-            int submissionId;
             using (var context = NewContext())
             {
                 submissionId = AddSubmission(context, "SaveDraft", SubmissionStatus.Draft, json);
@@ -305,7 +317,8 @@ namespace Obnevio.Forms.Tests
                 var submission = (cf_form_submissions)new SubmissionRepository(context).Find(submissionId);
                 Assert.Null(submission.draft_contains);
                 Assert.Equal("please approve", submission.comment);
-                Assert.Equal(new[] { (4, "42") }, submission.cf_bp_data.Select(d => (d.attribute_id, d.value)));
+                Assert.Equal(new[] { (4, "42"), (5, "") }, submission.cf_bp_data.OrderBy(d => d.attribute_id).Select(d => (d.attribute_id, d.value)));
+                Assert.Equal(attachmentId, submission.cf_bp_data.Single(d => d.attribute_id == 5).cf_bp_attachment_data.Single().attachment_id);
             }
         }
 
