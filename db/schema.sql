@@ -1493,8 +1493,9 @@ BEGIN
 END //
 DELIMITER ;
 
--- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, DiffSeconds).
+-- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, AddMinutes, DiffSeconds).
 CREATE OR REPLACE FUNCTION AddHours(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n HOUR;
+CREATE OR REPLACE FUNCTION AddMinutes(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n MINUTE;
 CREATE OR REPLACE FUNCTION DiffSeconds(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC RETURN TIMESTAMPDIFF(SECOND, s, e);
 
 -- The store functions of CustomDbFunctions (008).

@@ -117,34 +117,38 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ASearchInADateColumnIsLeftToThePostProcessingInTheUsersZone()
+        public void ASearchInADateColumnIsNarrowedByTheQueryAndDecidedByThePostProcessingInTheUsersZone()
         {
             using (var context = NewContext())
             {
+                // 02:30 UTC is 21:30 the day before in New York in January (UTC-5), 22:30 in July (UTC-4)
                 int processId = Seed(context,
-                    new cf_bp_main_instances { title = "late", start_date = Utc("2024-03-10 03:30") },
-                    new cf_bp_main_instances { title = "2024-03-09 in title", start_date = Utc("2024-04-01 12:00") },
-                    new cf_bp_main_instances { title = "other", start_date = Utc("2024-03-09 12:00") },
-                    new cf_bp_main_instances { title = "none" });
+                    new cf_bp_main_instances { title = "january", start_date = Utc("2024-01-10 02:30") },
+                    new cf_bp_main_instances { title = "july", start_date = Utc("2024-07-10 02:30") },
+                    new cf_bp_main_instances { title = "title -09 22:30" },
+                    new cf_bp_main_instances { title = "none", start_date = Utc("2024-03-09 12:00") });
                 var columns = new List<ColumnParameter>
                 {
                     new ColumnParameter { RegularColumnId = ReportRegularColumnName.TITLE },
                     new ColumnParameter { RegularColumnId = ReportRegularColumnName.START_DATE }
                 };
-                var filter = DataFilterUtils.CreateSearchFilter(columns, "2024-03-09 2", null, false);
+                var filter = DataFilterUtils.CreateSearchFilter(columns, "-09 22:30", null, false);
                 var parser = new FormsReportParser(context);
+                List<string> PostProcessed()
+                {
+                    var post = parser.CreatePostProcessingExpression<cf_bp_main_instances>(filter.RootOperator, NewYork, out bool requiresPostProcessing);
+                    Assert.True(requiresPostProcessing);
+                    return context.GetPersistenceContext().cf_bp_main_instances.Where(mi => mi.process_id == processId).ToList()
+                        .Where(post.Compile()).Select(mi => mi.title).OrderBy(t => t).ToList();
+                }
 
-                // the query lets all pass; the post-processing compares the start date's text in New York
-                Assert.Equal(4, Titles(context, processId, parser.ConvertFilterToLinq<cf_bp_main_instances>(filter, NewYork)).Count);
-                var post = parser.CreatePostProcessingExpression<cf_bp_main_instances>(filter.RootOperator, NewYork, out bool requiresPostProcessing);
-                Assert.True(requiresPostProcessing);
-                var found = context.GetPersistenceContext().cf_bp_main_instances.Where(mi => mi.process_id == processId).ToList()
-                    .Where(post.Compile()).Select(mi => mi.title).ToList();
-                Assert.Equal(new[] { "late" }, found);
+                Assert.Equal(new[] { "january", "july", "title -09 22:30" }, Titles(context, processId, parser.ConvertFilterToLinq<cf_bp_main_instances>(filter, NewYork)));
+                Assert.Equal(new[] { "july", "title -09 22:30" }, PostProcessed());
 
-                // negated, the query still holds every instance the post-processing may keep
+                // negated, the query still holds every instance the post-processing keeps
                 filter.RootOperator.Negated = true;
-                Assert.Equal(4, Titles(context, processId, parser.ConvertFilterToLinq<cf_bp_main_instances>(filter, NewYork)).Count);
+                Assert.Equal(new[] { "january", "july", "none" }, Titles(context, processId, parser.ConvertFilterToLinq<cf_bp_main_instances>(filter, NewYork)));
+                Assert.Equal(new[] { "january", "none" }, PostProcessed());
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
@@ -14,8 +15,8 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
     /// <summary>
     /// Turns the DataFilter of a report into a condition on main instances. ConvertFilterToLinq gives the
     /// condition the database runs; CreatePostProcessingExpression gives the whole condition, run in memory
-    /// on the instances that query returned. A condition the SQL provider can't translate (the text of a
-    /// date as the user sees it in his time zone, of a number, the cycle time) is left to the
+    /// on the instances that query returned. A condition the SQL provider can't translate (the cycle time,
+    /// the text of a date in the user's time zone, whose offset changes over the year) is left to the
     /// post-processing: the query lets every instance it might hold pass, and requiresPostProcessing is set.
     /// DATE values are the user's wall-clock time in the time zone tz; the instances' dates are UTC.
     /// Variable values are compared as they are stored.
@@ -113,16 +114,16 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             }
             var access = GetColumn(column, op.Operator, value.Type);
             var valueType = Nullable.GetUnderlyingType(access.Value.Type) ?? access.Value.Type;
-            if (access.PostProcessingOnly || op.Operator == OperatorType.CONTAINS && valueType != typeof(string) && access.EnumType == null)
+            if (access.PostProcessingOnly || op.Operator == OperatorType.CONTAINS && valueType == typeof(DateTime) && access.IsUtcDate)
             {
                 _requiresPostProcessing = true;
-                if (_forQuery)
+                if (_forQuery && access.PostProcessingOnly)
                 {
                     return Expression.Constant(positive);
                 }
             }
 
-            var predicate = Compare(access, op.Operator, value);
+            var predicate = Compare(access, op.Operator, value, positive != op.Negated);
             if (op.Negated)
             {
                 predicate = Negate(predicate);
@@ -275,7 +276,10 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             return target;
         }
 
-        private Expression Compare(ColumnAccess access, OperatorType operatorType, DataFilterField field)
+        /// <summary>
+        /// positive tells, for a condition the query can only come near, whether it must hold what the condition holds or no more.
+        /// </summary>
+        private Expression Compare(ColumnAccess access, OperatorType operatorType, DataFilterField field, bool positive)
         {
             var column = access.Value;
             if (access.EnumType != null)
@@ -294,47 +298,49 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             var type = Nullable.GetUnderlyingType(column.Type) ?? column.Type;
             if (operatorType == OperatorType.CONTAINS || type == typeof(string))
             {
-                if (type != typeof(string))
-                {
-                    column = Expression.Call(typeof(FormsReportParser).GetMethod(nameof(ToText)), Expression.Convert(column, typeof(object)),
-                        Expression.Constant(access.IsUtcDate ? _timeZone : null, typeof(TimeZoneInfo)));
-                }
                 var text = System.Convert.ToString(field.Value, CultureInfo.InvariantCulture).ToLowerInvariant();
-                var lowered = Expression.Call(column, typeof(string).GetMethod("ToLower", Type.EmptyTypes));
-                Expression match;
-                switch (operatorType)
+                if (type == typeof(string))
                 {
-                    case OperatorType.CONTAINS:
-                        match = Expression.Call(lowered, typeof(string).GetMethod("Contains", new[] { typeof(string) }), Expression.Constant(text));
-                        break;
-                    case OperatorType.EQUALS:
-                        match = Expression.Equal(lowered, Expression.Constant(text));
-                        break;
-                    default:
-                        throw CymeTixExceptionFactory.Current.BadArgument("Text can't be compared by " + operatorType + ".");
+                    return TextCondition(column, operatorType, text);
                 }
-                return Expression.AndAlso(Expression.NotEqual(column, Expression.Constant(null, typeof(string))), match);
+                if (!_forQuery)
+                {
+                    return TextCondition(Expression.Call(typeof(FormsReportParser).GetMethod(nameof(ToText)), Expression.Convert(column, typeof(object)),
+                        Expression.Constant(access.IsUtcDate ? _timeZone : null, typeof(TimeZoneInfo))), operatorType, text);
+                }
+                if (type != typeof(DateTime) || !access.IsUtcDate)
+                {
+                    return TextCondition(AsText(column), operatorType, text);
+                }
+                // The query can't tell which of the zone's offsets a date takes: it holds the dates whose text
+                // matches in one of them, or where it must hold no more, in all of them.
+                var utcDate = Expression.Convert(column, typeof(DateTime?));
+                return GetUtcOffsetMinutes().Select(minutes => TextCondition(AsText(Expression.Call(typeof(DbFunctions), nameof(DbFunctions.AddMinutes), null,
+                        utcDate, Expression.Constant(minutes, typeof(int?)))), operatorType, text))
+                    .Aggregate((left, right) => positive ? Expression.OrElse(left, right) : Expression.AndAlso(left, right));
             }
 
+            Expression comparison;
             if (type == typeof(DateTime))
             {
                 var date = ToDate(field.Value);
                 var from = access.IsUtcDate ? ToUtc(operatorType == OperatorType.EQUALS ? date.Date : date) : date;
                 var to = access.IsUtcDate ? ToUtc(date.Date.AddDays(1)) : date.Date.AddDays(1);
-                switch (operatorType)
-                {
-                    case OperatorType.EQUALS:
-                        // a date equals a value on the same day
-                        return Expression.AndAlso(Expression.GreaterThanOrEqual(column, Expression.Constant(from, column.Type)),
-                            Expression.LessThan(column, Expression.Constant(to, column.Type)));
-                    case OperatorType.GREATER_THAN_OR_EQUAL:
-                        return Expression.GreaterThanOrEqual(column, Expression.Constant(from, column.Type));
-                    case OperatorType.LESS_THAN_OR_EQUAL:
-                        return Expression.LessThanOrEqual(column, Expression.Constant(from, column.Type));
-                }
+                // a date equals a value on the same day
+                comparison = operatorType == OperatorType.EQUALS
+                    ? Expression.AndAlso(Expression.GreaterThanOrEqual(column, Expression.Constant(from, column.Type)), Expression.LessThan(column, Expression.Constant(to, column.Type)))
+                    : Comparison(column, operatorType, Expression.Constant(from, column.Type));
             }
+            else
+            {
+                comparison = Comparison(column, operatorType, Expression.Constant(System.Convert.ChangeType(field.Value, type, CultureInfo.InvariantCulture), column.Type));
+            }
+            // a missing value matches nothing, in the query as in memory
+            return column.Type == type ? comparison : Expression.AndAlso(Expression.NotEqual(column, Expression.Constant(null, column.Type)), comparison);
+        }
 
-            var constant = Expression.Constant(System.Convert.ChangeType(field.Value, type, CultureInfo.InvariantCulture), column.Type);
+        private static Expression Comparison(Expression column, OperatorType operatorType, Expression constant)
+        {
             switch (operatorType)
             {
                 case OperatorType.EQUALS:
@@ -346,6 +352,41 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                 default:
                     throw CymeTixExceptionFactory.Current.BadArgument("A value can't be compared by " + operatorType + ".");
             }
+        }
+
+        /// <summary>
+        /// Text EQUALS or CONTAINS the lower-case text, whatever the case; null text never does.
+        /// </summary>
+        private static Expression TextCondition(Expression column, OperatorType operatorType, string text)
+        {
+            var lowered = Expression.Call(column, typeof(string).GetMethod("ToLower", Type.EmptyTypes));
+            Expression match;
+            switch (operatorType)
+            {
+                case OperatorType.CONTAINS:
+                    match = Expression.Call(lowered, typeof(string).GetMethod("Contains", new[] { typeof(string) }), Expression.Constant(text));
+                    break;
+                case OperatorType.EQUALS:
+                    match = Expression.Equal(lowered, Expression.Constant(text));
+                    break;
+                default:
+                    throw CymeTixExceptionFactory.Current.BadArgument("Text can't be compared by " + operatorType + ".");
+            }
+            return Expression.AndAlso(Expression.NotEqual(column, Expression.Constant(null, typeof(string))), match);
+        }
+
+        /// <summary>
+        /// The value's text in the query: a date as yyyy-MM-dd HH:mm:ss.
+        /// </summary>
+        private static Expression AsText(Expression value)
+        {
+            return Expression.Call(value, typeof(object).GetMethod("ToString"));
+        }
+
+        private IEnumerable<int?> GetUtcOffsetMinutes()
+        {
+            return new[] { _timeZone.BaseUtcOffset }.Concat(_timeZone.GetAdjustmentRules().Select(rule => _timeZone.BaseUtcOffset + rule.DaylightDelta))
+                .Select(offset => (int?)offset.TotalMinutes).Distinct();
         }
 
         private List<int> GetAttributeIds(Guid attributesGroupingKey)
