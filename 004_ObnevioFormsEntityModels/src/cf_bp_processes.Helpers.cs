@@ -2,6 +2,7 @@ namespace Obnevio.Forms.EntityModels
 {
     using System.Collections.Generic;
     using System.Linq;
+    using Obnevio.Forms.EntityModels.Repositories;
 
     public partial class cf_bp_processes
     {
@@ -134,25 +135,20 @@ namespace Obnevio.Forms.EntityModels
         }
 
         /// <summary>
-        /// The sub-processes below a process (those whose root it is), each serialised beside it.
+        /// The inline sub-processes below a process, as the business process repository lists them.
         /// </summary>
-        public static List<cf_bp_processes> GetInlineSubProcessListOfProcess(IEntityContext appContext, int processId)
+        public static IEnumerable<cf_bp_processes> GetInlineSubProcessListOfProcess(IEntityContext appContext, int processId)
         {
-            return EntityModelHelper.GetEntityContext(appContext).cf_bp_processes
-                .Where(p => p.root_process_id == processId && p.process_id != processId).OrderBy(p => p.process_id).ToList();
+            return new global::Forms.Persistence.EntityFramework.Repositories.BusinessProcessRepository(appContext).GetInlineSubProcessListOfProcess(processId);
         }
 
         /// <summary>
-        /// The event sub-processes of a process that no step of it refers to any more: its caller clears them.
+        /// The sub-processes of a process that gain no step in the pending save, as the business process repository
+        /// finds them; the routing process clears them.
         /// </summary>
-        public static IQueryable<cf_bp_processes> GetUsefulEventSubProcess(IEntityContext appContext, int processId)
+        public static IEnumerable<cf_bp_processes> GetUsefulEventSubProcess(IEntityContext appContext, int processId)
         {
-            var context = EntityModelHelper.GetEntityContext(appContext);
-            var referenced = context.cf_bp_steps.Where(s => s.process_id == processId && s.is_deleted == 0 && s.subprocess_id != null)
-                .Select(s => s.subprocess_id.Value);
-            var eventSubProcessIds = context.cf_bp_steps.Where(s => s.process_id == processId && s.step_type == "eventSubProcess" && s.subprocess_id != null)
-                .Select(s => s.subprocess_id.Value);
-            return context.cf_bp_processes.Where(p => p.parent_process_id == processId && eventSubProcessIds.Contains(p.process_id) && !referenced.Contains(p.process_id));
+            return new global::Forms.Persistence.EntityFramework.Repositories.BusinessProcessRepository(appContext).GetUsefulEventSubProcess(processId);
         }
 
         public void Attach(IEntityContext appContext)
@@ -178,6 +174,34 @@ namespace Obnevio.Forms.EntityModels
         public cf_bp_dataset GetDatasetById(int attributeId)
         {
             return this.cf_bp_dataset.FirstOrDefault(d => d.attribute_id == attributeId);
+        }
+
+        /// <summary>
+        /// The forms of the process by name.
+        /// </summary>
+        public static Dictionary<string, cf_forms> GetProcessFormInfo(IEntityContext appContext, int processId)
+        {
+            var process = _GetProcessByProcessId(EntityModelHelper.GetEntityContext(appContext), processId, ProcessPreLoading.None);
+            return process?.cf_forms.Where(f => !string.IsNullOrEmpty(f.name)).ToDictionary(f => f.name);
+        }
+
+        /// <summary>
+        /// Deletes the process's forms with their fields and the formulas they use; with updateBpMetaData the
+        /// business process is stamped as updated by the deleter. The caller commits.
+        /// </summary>
+        public void DeleteAllForm(IEntityContext appContext, cf_users deleter, bool updateBpMetaData, IFormulaRepository formulaRepo)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            foreach (var form in this.cf_forms.ToList())
+            {
+                formulaRepo.DeleteFieldFormulas(formulaRepo.ObtainFieldFormulaIds(form.form_id));
+                context.cf_fields.RemoveRange(form.cf_fields);
+                context.cf_forms.Remove(form);
+            }
+            if (updateBpMetaData)
+            {
+                this.cf_business_processes?.UpdateBpMetaData(deleter);
+            }
         }
     }
 }

@@ -9,18 +9,21 @@ namespace Obnevio.Forms.EntityModels
     /// </summary>
     public partial class cf_settings
     {
-        private const int EmailSettingId = 0;
+        /// <summary>
+        /// The id of the row that holds the email settings (an EmailParam); 018's aggregated notification reads it as 0.
+        /// </summary>
+        public const int EmailSettingsId = 0;
         private const int SyncSettingId = 1;
         private const int ActiveDirDomainSettingId = 2;
         private const int WindowsDomainSettingId = 3;
         private const int RecaptchaSiteKeySettingId = 4;
         private const int RecaptchaSecretKeySettingId = 5;
 
-        public static cf_settings GetSettingsConfig(IEntityContext appContext) => Get(appContext, EmailSettingId);
+        public static cf_settings GetSettingsConfig(IEntityContext appContext) => Get(appContext, EmailSettingsId);
 
-        public static cf_settings GetEmailConfig(IEntityContext appContext) => Get(appContext, EmailSettingId);
+        public static cf_settings GetEmailConfig(IEntityContext appContext) => Get(appContext, EmailSettingsId);
 
-        public static void SetEmailConfig(IEntityContext appContext, string setting) => Set(appContext, EmailSettingId, setting);
+        public static void SetEmailConfig(IEntityContext appContext, string setting) => Set(appContext, EmailSettingsId, setting);
 
         public static cf_settings GetSyncConfig(IEntityContext appContext) => Get(appContext, SyncSettingId);
 

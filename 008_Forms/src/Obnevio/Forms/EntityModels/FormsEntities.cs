@@ -552,6 +552,7 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<team>().HasOptional(t => t.cf_updated_by_usersnapshot).WithMany().HasForeignKey(t => t.updated_by_snapshotid);
             modelBuilder.Entity<team_member>().HasRequired(m => m.cf_updated_by_usersnapshot).WithMany().HasForeignKey(m => m.updated_by_snapshotid);
             modelBuilder.Entity<cf_settings>().Property(s => s.id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
+            modelBuilder.Entity<dashboard>().HasMany(d => d.dashboard_security).WithRequired().HasForeignKey(s => s.dash_id);
         }
 
         /// <summary>
