@@ -42,9 +42,7 @@ namespace Obnevio.Forms.EntityModels
     public enum InstanceToResumePreLoading
     {
         None,
-        WorkerInstance,
-        BPLevelDetail,
-        WithInstanceAndWorkerInstance = WorkerInstance
+        WorkerInstance
     }
 
     /// <summary>
