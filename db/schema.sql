@@ -644,6 +644,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
 CREATE TABLE IF NOT EXISTS `workflow_server`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`workflow_host` longtext, 
+	`useSSL` bool NOT NULL DEFAULT 0, 
+	`is_deleted` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
 	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -735,8 +737,8 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`draft_name` longtext, 
 	`draft_pwd` longtext, 
 	`form_id` int, 
-	`priority` int, 
-	`status` int, 
+	`priority` int NOT NULL DEFAULT 0, 
+	`status` int NOT NULL DEFAULT 0, 
 	`step_id1` int, 
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 

@@ -13,8 +13,6 @@ namespace Obnevio.Forms.EntityModels
         public string draft_name { get; set; }
         public string draft_pwd { get; set; }
         public int form_id { get; set; }
-        public int priority { get; set; }
-        public SubmissionStatus status { get; set; }
         public int step_id { get; set; }
     }
 }
