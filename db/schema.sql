@@ -30,7 +30,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
 CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int, 
-	`cf_bp_processes_root` longtext, 
 	`customized_title` longtext, 
 	`description` longtext, 
 	`full_name` longtext, 

@@ -15,7 +15,8 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_milestones> cf_bp_milestones { get; set; }
         public virtual ICollection<cf_bp_non_executables> cf_bp_non_executables { get; set; }
         public virtual cf_bp_processes cf_bp_processes_parent { get; set; }
-        public string cf_bp_processes_root { get; set; }
+        public virtual cf_bp_processes cf_bp_processes_root { get; set; }
+        public virtual ICollection<cf_bp_processes> cf_bp_processes_all_children { get; set; }
         public virtual ICollection<cf_bp_steps> cf_bp_steps { get; set; }
         public virtual ICollection<cf_bp_swimming_lanes> cf_bp_swimming_lanes { get; set; }
         public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }

@@ -36,6 +36,7 @@ namespace Obnevio.Forms.EntityModels
         public string step_type { get; set; }
         public string style_json { get; set; }
         public int? subprocess_id { get; set; }
+        public virtual cf_bp_processes cf_bp_subprocesses_called { get; set; }
         public int swimming_lane { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public Guid? unique_id { get; set; }

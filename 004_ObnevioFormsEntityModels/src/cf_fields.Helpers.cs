@@ -14,5 +14,11 @@ namespace Obnevio.Forms.EntityModels
             var attributeIds = context.attributes_grouping_map.Where(m => m.attributes_grouping_key_guid == attributesGroupingId).Select(m => m.attribute_id);
             return context.cf_fields.Where(f => attributeIds.Contains(f.attribute_id)).OrderBy(f => f.form_id).ThenBy(f => f.field_id).FirstOrDefault();
         }
+
+        /// <summary>
+        /// IsOtherAllowed as the 0/1 value 009's export reads.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public short is_otherallowed => (short)(this.IsOtherAllowed ? 1 : 0);
     }
 }

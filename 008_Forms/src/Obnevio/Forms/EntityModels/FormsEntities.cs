@@ -551,6 +551,8 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_lookup_rules>().HasOptional(r => r.cf_external_datasources).WithMany().HasForeignKey(r => r.external_datasource_id);
             modelBuilder.Entity<team>().HasOptional(t => t.cf_updated_by_usersnapshot).WithMany().HasForeignKey(t => t.updated_by_snapshotid);
             modelBuilder.Entity<team_member>().HasRequired(m => m.cf_updated_by_usersnapshot).WithMany().HasForeignKey(m => m.updated_by_snapshotid);
+            modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_root).WithMany(p => p.cf_bp_processes_all_children).HasForeignKey(p => p.root_process_id);
+            modelBuilder.Entity<cf_bp_steps>().HasOptional(s => s.cf_bp_subprocesses_called).WithMany().HasForeignKey(s => s.subprocess_id);
             modelBuilder.Entity<cf_settings>().Property(s => s.id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             modelBuilder.Entity<dashboard>().HasMany(d => d.dashboard_security).WithRequired().HasForeignKey(s => s.dash_id);
         }
