@@ -77,6 +77,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal("_dummyFirst$", cf_users.GetSingleDummyUser(context).username);
                 Assert.Equal("_dummyAngent$", cf_users.GetSingleFormsAgent(context).username);
                 Assert.Equal("_workflow", cf_users.GetSingleUserById(context, BuiltInUsers.WORKFLOW).username);
+                Assert.Equal("System", BuiltInUsers.GetBuiltInUser(-5).ToString());
                 var adminRole = cf_roles.GetSystemAdminRole(context);
                 var plain = AddUser(context, Unique("plain"), context.GetPersistenceContext().cf_roles.Single(r => r.role_name == "Basic User"));
                 AddUser(context, Unique("admin"), adminRole);
