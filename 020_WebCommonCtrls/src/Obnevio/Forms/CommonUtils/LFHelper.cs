@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
+using Obnevio.RepositoryAccess;
+
 namespace Obnevio.Forms.CommonUtils
 {
     /// <summary>
@@ -14,6 +19,79 @@ namespace Obnevio.Forms.CommonUtils
         public string GetLFLicenseTo()
         {
             return License.LoadValidLicense().DocumentElement.GetAttribute("licensedTo");
+        }
+
+        /// <summary>
+        /// The folder at the path (under the parent folder, else under the repository's root), creating the folders
+        /// of the path that don't exist yet, in the volume given (else in their parent's).
+        /// </summary>
+        public FolderInfo TryGetFolderByPath(Session session, FolderInfo parentFolder, string path, string volume)
+        {
+            var folder = parentFolder ?? (FolderInfo)Entry.GetEntryInfo(@"\", session);
+            foreach (var name in (path ?? string.Empty).Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()))
+            {
+                var child = Entry.TryGetEntryInfo(folder.Path.TrimEnd('\\') + @"\" + name, session);
+                if (child is FolderInfo childFolder)
+                {
+                    folder = childFolder;
+                }
+                else
+                {
+                    folder = folder.CreateFolder(name, volume);
+                }
+            }
+            return folder;
+        }
+
+        /// <summary>
+        /// A document for the save: with overwriteDoc, the document of that name in the folder, checked out until the
+        /// save checks it in; else a new one (the repository numbers a name that the folder holds). The name takes
+        /// the extension when addExtension says so.
+        /// </summary>
+        public DocumentInfo CreateNewLFDocument(Session session, string documentName, FolderInfo folder, bool overwriteDoc, string volume, string ext, bool addExtension, out bool documentCheckedOut)
+        {
+            string name = addExtension && !string.IsNullOrEmpty(ext) && !documentName.EndsWith(ext, StringComparison.OrdinalIgnoreCase) ? documentName + ext : documentName;
+            documentCheckedOut = false;
+            if (overwriteDoc && Entry.TryGetEntryInfo(folder.Path.TrimEnd('\\') + @"\" + name, session) is DocumentInfo existing)
+            {
+                existing.CheckOut();
+                documentCheckedOut = true;
+                return existing;
+            }
+            return folder.CreateDocument(name, volume);
+        }
+
+        /// <summary>
+        /// Gives the entry the template (none when null) and the field values, and stores them.
+        /// </summary>
+        public void SetValueToTemplateField(EntryInfo entry, string template, FieldValueCollection values)
+        {
+            entry.TemplateName = string.IsNullOrEmpty(template) ? null : template;
+            entry.SetFieldValues(values);
+            entry.Save();
+        }
+
+        /// <summary>
+        /// Imports the file that was made for the document as its electronic file; a save with no form imports none.
+        /// </summary>
+        public void TryImportDocument(DocumentInfo document, string fileName, TypeImport importType, bool ignorePageError)
+        {
+            if (importType == TypeImport.NO_FORM || string.IsNullOrEmpty(fileName))
+            {
+                return;
+            }
+            using (var stream = File.OpenRead(fileName))
+            {
+                ImportEFile(document, stream, Path.GetExtension(fileName));
+            }
+        }
+
+        /// <summary>
+        /// Stores the stream as the document's electronic file, of the extension given.
+        /// </summary>
+        public void ImportEFile(DocumentInfo document, Stream stream, string ext)
+        {
+            document.WriteElectronicFile(stream, ext);
         }
 
         /// <summary>

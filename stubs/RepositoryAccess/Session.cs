@@ -1,0 +1,65 @@
+/*
+ * Stand-in for the repository client SDK's session (not served): a session signed in to a repository of the
+ * stand-in store, with an account that the store's repositories.xml lists for that repository.
+ */
+using System;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Obnevio.RepositoryAccess
+{
+    public class Session : IDisposable
+    {
+        public RepositoryRegistration Repository { get; private set; }
+        public string UserName { get; private set; }
+        public int ServerVersionNumber { get; private set; }
+        public bool IsClosed { get; private set; }
+
+        internal XElement Definition => RepositoryStore.FindRepository(Repository.ServerName, Repository.Name);
+
+        private Session(RepositoryRegistration repository, string userName, int serverVersion)
+        {
+            Repository = repository;
+            UserName = userName;
+            ServerVersionNumber = serverVersion;
+        }
+
+        /// <summary>
+        /// Signs in to the repository. An unknown server or repository can't be reached; an account that the
+        /// repository doesn't list, or a wrong password, is refused.
+        /// </summary>
+        public static Session LogIn(RepositoryRegistration repository, string userName, string password)
+        {
+            var definition = RepositoryStore.FindRepository(repository.ServerName, repository.Name);
+            if (definition == null)
+            {
+                throw new NoConnectionException("No repository " + repository.Name + " on server " + repository.ServerName + ".");
+            }
+            bool accepted = definition.Elements("account").Any(a =>
+                string.Equals((string)a.Attribute("name"), userName, StringComparison.OrdinalIgnoreCase) && (string)a.Attribute("password") == password);
+            if (!accepted)
+            {
+                throw new AccessDeniedException("The repository refuses the account " + userName + ".");
+            }
+            return new Session(repository, userName, (int?)definition.Attribute("version") ?? 1000);
+        }
+
+        internal void EnsureOpen()
+        {
+            if (IsClosed)
+            {
+                throw new NoConnectionException("The session is closed.");
+            }
+        }
+
+        public void Close()
+        {
+            IsClosed = true;
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+    }
+}
