@@ -212,6 +212,7 @@ namespace Obnevio.RepositoryAccess
         public void Save()
         {
             Session.EnsureOpen();
+            System.Diagnostics.Trace.WriteLine((_Deleted ? "Deleted " : "Saved ") + EntryType + " " + Id + " " + Name, "Obnevio.RepositoryAccess");
             if (_Deleted)
             {
                 File.Delete(RepositoryStore.EntryFile(Session, Id));

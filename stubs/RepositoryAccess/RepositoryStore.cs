@@ -8,6 +8,7 @@
  *     <template id="1" name="Invoice"><field name="Amount"/></template><linkType id="1" source="a" target="b"/>
  *   </repository></server></repositories>
  * Each entry (folder or document) is <server>/<repository>/entries/<id>.xml, a document's file <id>.dat beside it.
+ * Sign-ins and saved entries are written to System.Diagnostics.Trace, category "Obnevio.RepositoryAccess".
  */
 using System;
 using System.Collections.Generic;

@@ -37,6 +37,7 @@ namespace Obnevio.RepositoryAccess
             }
             bool accepted = definition.Elements("account").Any(a =>
                 string.Equals((string)a.Attribute("name"), userName, StringComparison.OrdinalIgnoreCase) && (string)a.Attribute("password") == password);
+            System.Diagnostics.Trace.WriteLine((accepted ? "Signed in " : "Refused ") + userName + " to " + repository.Name, "Obnevio.RepositoryAccess");
             if (!accepted)
             {
                 throw new AccessDeniedException("The repository refuses the account " + userName + ".");

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using Obnevio.Forms.CommonUtils;
+using Obnevio.RepositoryAccess;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// Saving to the document repository through LFHelper, the way the save-to-repository strategies call it, over the
+    /// repository stand-in (stubs/RepositoryAccess) whose store lies under the tests' folder (App.config).
+    /// </summary>
+    public class RepositoryAccessTests : IDisposable
+    {
+        private readonly RepositoryRegistration _Repository = new RepositoryRegistration("localhost", "Forms" + Guid.NewGuid().ToString("N"));
+        private readonly string _StorePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RepositoryStandIn");
+
+        public RepositoryAccessTests()
+        {
+            Directory.CreateDirectory(_StorePath);
+            new XElement("repositories", new XElement("server", new XAttribute("name", "localhost"),
+                new XElement("repository", new XAttribute("name", _Repository.Name),
+                    new XElement("account", new XAttribute("name", "formsagent"), new XAttribute("password", "s3cret")),
+                    new XElement("volume", new XAttribute("id", 1), new XAttribute("name", "DEFAULT")),
+                    new XElement("field", new XAttribute("id", 1), new XAttribute("name", "Amount"), new XAttribute("type", "String")),
+                    new XElement("field", new XAttribute("id", 2), new XAttribute("name", "Due"), new XAttribute("type", "Date"), new XAttribute("multiValue", true)),
+                    new XElement("template", new XAttribute("id", 1), new XAttribute("name", "Invoice"),
+                        new XElement("field", new XAttribute("name", "Amount")), new XElement("field", new XAttribute("name", "Due"))))))
+                .Save(Path.Combine(_StorePath, "repositories.xml"));
+        }
+
+        public void Dispose()
+        {
+            var repositoryFolder = Path.Combine(_StorePath, "localhost", _Repository.Name);
+            if (Directory.Exists(repositoryFolder))
+            {
+                Directory.Delete(repositoryFolder, true);
+            }
+        }
+
+        [Fact]
+        public void AReportSavedToTheRepositoryIsFoundBackWithItsTemplateFieldsAndFile()
+        {
+            string report = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(report, "Process,Total\nInvoices,12\n");
+            try
+            {
+                using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+                {
+                    FolderInfo folder = LFHelper.Current.TryGetFolderByPath(session, null, @"\Reports\2026", "DEFAULT");
+                    DocumentInfo document = LFHelper.Current.CreateNewLFDocument(session, "Snapshot", folder, false, "DEFAULT", ".csv", true, out bool checkedOut);
+                    Assert.False(checkedOut);
+                    var values = document.GetFieldValues();
+                    values["Amount"] = "12";
+                    values["Due"] = new System.Collections.Generic.List<object> { new DateTime(2026, 12, 31), new DateTime(2027, 1, 15) };
+                    LFHelper.Current.SetValueToTemplateField(document, "Invoice", values);
+                    LFHelper.Current.TryImportDocument(document, report, LFHelper.TypeImport.CSV, false);
+                }
+
+                using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+                {
+                    var found = Assert.IsType<DocumentInfo>(Entry.GetEntryInfo(@"\Reports\2026\Snapshot.csv", session));
+                    Assert.Equal(@"\Reports\2026\Snapshot.csv", found.Path);
+                    Assert.Equal("Invoice", found.TemplateName);
+                    Assert.Equal("DEFAULT", found.VolumeName);
+                    var values = found.GetFieldValues();
+                    Assert.Equal("12", values["Amount"]);
+                    Assert.Equal(new object[] { new DateTime(2026, 12, 31), new DateTime(2027, 1, 15) }, (System.Collections.IEnumerable)values["Due"]);
+                    Assert.Equal(".csv", found.ElectronicFileExtension);
+                    Assert.Equal(File.ReadAllBytes(report), found.ReadElectronicFile());
+                }
+            }
+            finally
+            {
+                File.Delete(report);
+            }
+        }
+
+        [Fact]
+        public void ASecondSaveReusesTheFoldersAndOverwritesOrNumbersTheDocument()
+        {
+            using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+            {
+                FolderInfo folder = LFHelper.Current.TryGetFolderByPath(session, null, @"\Reports", "DEFAULT");
+                DocumentInfo first = LFHelper.Current.CreateNewLFDocument(session, "Snapshot", folder, false, "DEFAULT", ".pdf", false, out _);
+                LFHelper.Current.TryImportDocument(first, null, LFHelper.TypeImport.NO_FORM, false);
+                Assert.Null(first.ReadElectronicFile());
+
+                FolderInfo again = LFHelper.Current.TryGetFolderByPath(session, null, @"/Reports/", "DEFAULT");
+                Assert.Equal(folder.Id, again.Id);
+                FolderInfo child = LFHelper.Current.TryGetFolderByPath(session, again, "Daily", null);
+                Assert.Equal(@"\Reports\Daily", child.Path);
+                Assert.Equal("DEFAULT", child.VolumeName);
+
+                DocumentInfo numbered = LFHelper.Current.CreateNewLFDocument(session, "Snapshot", folder, false, "DEFAULT", ".pdf", false, out bool numberedCheckedOut);
+                Assert.Equal("Snapshot (2)", numbered.Name);
+                Assert.False(numberedCheckedOut);
+
+                DocumentInfo overwritten = LFHelper.Current.CreateNewLFDocument(session, "Snapshot", folder, true, "DEFAULT", ".pdf", false, out bool checkedOut);
+                Assert.Equal(first.Id, overwritten.Id);
+                Assert.True(checkedOut);
+                Assert.True(overwritten.IsCheckedOut);
+                overwritten.CheckIn();
+                Assert.False(((DocumentInfo)Entry.GetEntryInfo(first.Id, session)).IsCheckedOut);
+            }
+        }
+
+        [Fact]
+        public void AnAccountTheRepositoryDoesNotAcceptCannotSave()
+        {
+            Assert.Throws<AccessDeniedException>(() => Session.LogIn(_Repository, "formsagent", "wrong"));
+            Assert.Throws<NoConnectionException>(() => Session.LogIn(new RepositoryRegistration("localhost", "Elsewhere"), "formsagent", "s3cret"));
+            Assert.False(Directory.Exists(Path.Combine(_StorePath, "localhost", _Repository.Name)));
+        }
+    }
+}
