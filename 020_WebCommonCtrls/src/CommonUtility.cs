@@ -41,5 +41,22 @@ namespace WebCommonCtrls
                 }
             }
         }
+
+        /// <summary>
+        /// Runs the function; when it fails with an AggregateException (as an awaited task does), the first inner
+        /// exception is thrown in its place.
+        /// </summary>
+        public static T UnwrapAggregateException<T>(Func<T> function)
+        {
+            try
+            {
+                return function();
+            }
+            catch (AggregateException ex)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.Flatten().InnerExceptions[0]).Throw();
+                throw;
+            }
+        }
     }
 }
