@@ -1,15 +1,20 @@
 using System;
 using System.IO;
 using System.Xml.Linq;
+using Obnevio.Forms.Api.DataContract.Repository;
 using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.CommonUtils.Exceptions;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Routing.Services;
 using Obnevio.RepositoryAccess;
 using Xunit;
 
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// Saving to the document repository through LFHelper, the way the save-to-repository strategies call it, over the
-    /// repository stand-in (stubs/RepositoryAccess) whose store lies under the tests' folder (App.config).
+    /// Saving to the document repository the way the save-to-repository job does: a session opened with a repository
+    /// profile stored in the MariaDB database (as RepositoryTests reach it), then LFHelper, over the repository
+    /// stand-in (stubs/RepositoryAccess) whose store lies under the tests' folder (App.config).
     /// </summary>
     public class RepositoryAccessTests : IDisposable
     {
@@ -30,6 +35,27 @@ namespace Obnevio.Forms.Tests
                 .Save(Path.Combine(_StorePath, "repositories.xml"));
         }
 
+        private static GeneralEntityContext NewContext()
+        {
+            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+            return new GeneralEntityContext(new FormsEntities($"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
+                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
+        }
+
+        /// <summary>A process's repository profile for the test repository, its password stored encrypted.</summary>
+        private int AddProfile(GeneralEntityContext context, string password)
+        {
+            LFEncryptionProvider.InitEncryptionKey(SymmetricEncryption.GenerateEncryptionKey());
+            var profile = new cf_bp_lfrepo_profiles
+            {
+                name = "Reports", server = "localhost", repository = _Repository.Name, username = "formsagent",
+                password = LFEncryptionProvider.Encrypt(password), ssl = false
+            };
+            profile.Add(context);
+            context.GetPersistenceContext().SaveChanges();
+            return profile.id;
+        }
+
         public void Dispose()
         {
             var repositoryFolder = Path.Combine(_StorePath, "localhost", _Repository.Name);
@@ -46,8 +72,10 @@ namespace Obnevio.Forms.Tests
             File.WriteAllText(report, "Process,Total\nInvoices,12\n");
             try
             {
-                using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+                using (var context = NewContext())
+                using (var disposableSession = new DisposableObnevioSession(AddProfile(context, "s3cret"), (int)LfProfileType.Process, context))
                 {
+                    Session session = disposableSession.CreateOrGetConnectionToProfile();
                     FolderInfo folder = LFHelper.Current.TryGetFolderByPath(session, null, @"\Reports\2026", "DEFAULT");
                     DocumentInfo document = LFHelper.Current.CreateNewLFDocument(session, "Snapshot", folder, false, "DEFAULT", ".csv", true, out bool checkedOut);
                     Assert.False(checkedOut);
@@ -107,10 +135,19 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void AnAccountTheRepositoryDoesNotAcceptCannotSave()
+        public void AProfileTheRepositoryRefusesOrThatIsMissingOpensNoSession()
         {
-            Assert.Throws<AccessDeniedException>(() => Session.LogIn(_Repository, "formsagent", "wrong"));
-            Assert.Throws<NoConnectionException>(() => Session.LogIn(new RepositoryRegistration("localhost", "Elsewhere"), "formsagent", "s3cret"));
+            using (var context = NewContext())
+            {
+                int refusedProfile = AddProfile(context, "wrong");
+                using (var disposableSession = new DisposableObnevioSession(refusedProfile, (int)LfProfileType.Process, context))
+                {
+                    Assert.Throws<AccessDeniedException>(() => disposableSession.CreateOrGetConnectionToProfile());
+                }
+
+                var missing = Assert.Throws<CymeTixException>(() => ObnevioSessionHelper.RetrieveConnectionFromProfileData(-1, (int)LfProfileType.Global, context));
+                Assert.Equal(FormsErrorCode.E_STL_OBNEVIO_INFORMATION_INCORRECT, missing.ErrorCode);
+            }
             Assert.False(Directory.Exists(Path.Combine(_StorePath, "localhost", _Repository.Name)));
         }
     }
