@@ -1,5 +1,4 @@
 using System;
-using Obnevio.Repository.ApiClient.Cloud.Filters;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {

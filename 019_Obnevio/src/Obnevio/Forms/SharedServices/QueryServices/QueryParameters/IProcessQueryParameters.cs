@@ -3,7 +3,6 @@ using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters.Impl;
 using Newtonsoft.Json;
-using Obnevio.Repository.ApiClient.Cloud.Filters;
 using Forms.Serialization.Converters;
 using Obnevio.Forms.EntityModels.DataModels;
 

@@ -1,5 +1,4 @@
 using Obnevio.Forms.EntityModels.Enums;
-using Obnevio.Repository.ApiClient.Cloud.Filters;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
