@@ -3,12 +3,13 @@
  * Its folder is the appSetting RepositoryStandInPath (relative to the program's folder;
  * default <temp>/ObnevioRepositoryStandIn). repositories.xml there
  * lists the servers, their repositories, accounts, volumes, fields, templates and link types:
- *   <repositories><server name="localhost"><repository name="Forms"><account name="u" password="p"/>
+ *   <repositories><server name="localhost"><repository name="Forms" version="1000"><account name="u" password="p"/>
  *     <volume id="1" name="DEFAULT"/><field id="1" name="Amount" type="String" multiValue="false" required="false"/>
  *     <template id="1" name="Invoice"><field name="Amount"/></template><linkType id="1" source="a" target="b"/>
  *   </repository></server></repositories>
  * Each entry (folder or document) is <server>/<repository>/entries/<id>.xml, a document's file <id>.dat beside it.
  * Sign-ins and saved entries are written to System.Diagnostics.Trace, category "Obnevio.RepositoryAccess".
+ * version is the server version a session reports (default 1000). No licence is validated here: the store holds none.
  */
 using System;
 using System.Collections.Generic;
