@@ -1,6 +1,6 @@
 /*
  * Stand-in for the repository client SDK's entries (not served): folders and documents with their template, field
- * values, links and electronic file, stored in the stand-in store on disk (see RepositoryStore).
+ * values, links, geography, version groups and electronic file, stored in the stand-in store on disk (see RepositoryStore).
  */
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,63 @@ namespace Obnevio.RepositoryAccess
         public int SourceId { get; internal set; }
         public int TargetId { get; internal set; }
         public string Comment { get; internal set; }
+    }
+
+    /// <summary>An entry's geography: a point or multi-point as EWKB.</summary>
+    public class EntryGeography
+    {
+        public byte[] GeoObject { get; set; }
+    }
+
+    /// <summary>
+    /// Documents that are versions of one another, each with its version number; a group is stored as
+    /// versiongroups/<id>.xml beside the entries.
+    /// </summary>
+    public class VersionGroup
+    {
+        private readonly Session _Session;
+        private readonly int _Id;
+        private readonly Dictionary<int, int> _Versions;
+
+        public VersionGroup(Session session) : this(session, RepositoryStore.NextId(session), new Dictionary<int, int>())
+        {
+        }
+
+        private VersionGroup(Session session, int id, Dictionary<int, int> versions)
+        {
+            _Session = session;
+            _Id = id;
+            _Versions = versions;
+        }
+
+        private static string Folder(Session session)
+        {
+            var folder = Path.Combine(RepositoryStore.EntriesFolder(session), "..", "versiongroups");
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        internal static VersionGroup Find(Session session, int documentId)
+        {
+            var group = Directory.GetFiles(Folder(session), "*.xml").Select(XElement.Load)
+                .FirstOrDefault(g => g.Elements("member").Any(m => (int)m.Attribute("document") == documentId));
+            return group == null ? null : new VersionGroup(session, (int)group.Attribute("id"),
+                group.Elements("member").ToDictionary(m => (int)m.Attribute("document"), m => (int)m.Attribute("version")));
+        }
+
+        public int MaxVersion => _Versions.Count == 0 ? 0 : _Versions.Values.Max();
+
+        public void SetDocumentVersion(int documentId, int version)
+        {
+            _Versions[documentId] = version;
+        }
+
+        public void Save()
+        {
+            _Session.EnsureOpen();
+            new XElement("group", new XAttribute("id", _Id), _Versions.Select(v => new XElement("member", new XAttribute("document", v.Key), new XAttribute("version", v.Value))))
+                .Save(Path.Combine(Folder(_Session), _Id + ".xml"));
+        }
     }
 
     public static class Entry
@@ -170,6 +227,12 @@ namespace Obnevio.RepositoryAccess
             return value is DateTime date ? date.ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
+        public void SetGeographyData(EntryGeography geography)
+        {
+            Data.SetAttributeValue("geography", geography?.GeoObject == null ? null : Convert.ToBase64String(geography.GeoObject));
+            Save();
+        }
+
         public IEnumerable<EntryLinkInfo> GetEntryLinks()
         {
             return Data.Elements("link").Select(l => new EntryLinkInfo
@@ -303,6 +366,12 @@ namespace Obnevio.RepositoryAccess
         {
             var file = RepositoryStore.ContentFile(Session, Id);
             return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
+        /// <summary>The version group the document belongs to; null when it belongs to none.</summary>
+        public VersionGroup TryGetVersionGroup()
+        {
+            return VersionGroup.Find(Session, Id);
         }
 
         public void CheckOut()
