@@ -60,7 +60,7 @@ namespace Limilabs.Client.IMAP
 
         public void Connect(string host, int port, bool useSsl)
         {
-            Run(() => _Client.Connect(host, port, useSsl ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.StartTlsWhenAvailable));
+            Run(() => _Client.Connect(host, port, useSsl ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.None));
         }
 
         public void ConnectSSL(string host)

@@ -170,11 +170,18 @@ namespace Obnevio.RepositoryAccess
             get { return (string)Data.Attribute("volume"); }
         }
 
-        /// <summary>The template of the entry; null when it has none.</summary>
+        /// <summary>The template of the entry; null when it has none. A template the repository doesn't define is refused.</summary>
         public string TemplateName
         {
             get { return (string)Data.Attribute("template"); }
-            set { Data.SetAttributeValue("template", value); }
+            set
+            {
+                if (value != null && !Template.EnumAll(Session).Any(t => string.Equals(t.Name, value, StringComparison.OrdinalIgnoreCase)))
+                {
+                    throw new ObnevioRepositoryException(9025, "No template " + value + " in the repository.");
+                }
+                Data.SetAttributeValue("template", value);
+            }
         }
 
         public string Path
