@@ -28,10 +28,7 @@ namespace Obnevio.RepositoryAccess
 
     public class EntryLinkInfo
     {
-        public int LinkTypeId { get; internal set; }
-        public int SourceId { get; internal set; }
         public int TargetId { get; internal set; }
-        public string Comment { get; internal set; }
     }
 
     /// <summary>An entry's geography: a point or multi-point as EWKB.</summary>
@@ -163,7 +160,8 @@ namespace Obnevio.RepositoryAccess
         public int ParentId => (int)Data.Attribute("parent");
         public string Name => (string)Data.Attribute("name");
         public EntryType EntryType => (EntryType)(int)Data.Attribute("type");
-        public bool IsLocked => (bool?)Data.Attribute("locked") ?? false;
+        /// <summary>The store keeps no locks: an entry is never locked, and Unlock has nothing to release.</summary>
+        public bool IsLocked => false;
 
         public string VolumeName
         {
@@ -242,13 +240,7 @@ namespace Obnevio.RepositoryAccess
 
         public IEnumerable<EntryLinkInfo> GetEntryLinks()
         {
-            return Data.Elements("link").Select(l => new EntryLinkInfo
-            {
-                LinkTypeId = (int)l.Attribute("type"),
-                SourceId = Id,
-                TargetId = (int)l.Attribute("target"),
-                Comment = (string)l.Attribute("comment")
-            }).ToList();
+            return Data.Elements("link").Select(l => new EntryLinkInfo { TargetId = (int)l.Attribute("target") }).ToList();
         }
 
         public void CreateLinkTo(EntryInfo target, int linkTypeId, string comment)
@@ -261,16 +253,9 @@ namespace Obnevio.RepositoryAccess
             Save();
         }
 
-        public void Lock()
-        {
-            Data.SetAttributeValue("locked", true);
-            Save();
-        }
-
         public void Unlock()
         {
-            Data.SetAttributeValue("locked", null);
-            Save();
+            Session.EnsureOpen();
         }
 
         /// <summary>Marks the entry to be deleted by the next Save.</summary>

@@ -11,16 +11,14 @@ namespace Obnevio.RepositoryAccess
     public class Session : IDisposable
     {
         public RepositoryRegistration Repository { get; private set; }
-        public string UserName { get; private set; }
         public int ServerVersionNumber { get; private set; }
-        public bool IsClosed { get; private set; }
+        private bool _Closed;
 
         internal XElement Definition => RepositoryStore.FindRepository(Repository.ServerName, Repository.Name);
 
-        private Session(RepositoryRegistration repository, string userName, int serverVersion)
+        private Session(RepositoryRegistration repository, int serverVersion)
         {
             Repository = repository;
-            UserName = userName;
             ServerVersionNumber = serverVersion;
         }
 
@@ -42,12 +40,12 @@ namespace Obnevio.RepositoryAccess
             {
                 throw new AccessDeniedException("The repository refuses the account " + userName + ".");
             }
-            return new Session(repository, userName, (int?)definition.Attribute("version") ?? 1000);
+            return new Session(repository, (int?)definition.Attribute("version") ?? 1000);
         }
 
         internal void EnsureOpen()
         {
-            if (IsClosed)
+            if (_Closed)
             {
                 throw new NoConnectionException("The session is closed.");
             }
@@ -55,7 +53,7 @@ namespace Obnevio.RepositoryAccess
 
         public void Close()
         {
-            IsClosed = true;
+            _Closed = true;
         }
 
         public void Dispose()

@@ -24,6 +24,7 @@ namespace Obnevio.Forms.CommonUtils.GoogleOAuth2
         private readonly string _ClientId;
         private readonly string _ClientSecret;
         private readonly string[] _Scopes;
+        private readonly string _UserName;
         private readonly string _TokenCache;
         private string _AccessToken;
 
@@ -32,11 +33,9 @@ namespace Obnevio.Forms.CommonUtils.GoogleOAuth2
             _ClientId = clientId;
             _ClientSecret = clientSecret;
             _Scopes = scopes;
-            UserName = userName;
+            _UserName = userName;
             _TokenCache = tokenCache;
         }
-
-        public string UserName { get; private set; }
 
         private static string Host => (ConfigurationManager.AppSettings["GoogleApiHost"] ?? "http://127.0.0.1").TrimEnd('/');
 
@@ -54,7 +53,7 @@ namespace Obnevio.Forms.CommonUtils.GoogleOAuth2
             {
                 if (GetLabelId(label) == null)
                 {
-                    throw CymeTixExceptionFactory.Current.UnexpectedError("The mailbox " + UserName + " has no label " + label + ".");
+                    throw CymeTixExceptionFactory.Current.UnexpectedError("The mailbox " + _UserName + " has no label " + label + ".");
                 }
             });
         }
@@ -77,7 +76,7 @@ namespace Obnevio.Forms.CommonUtils.GoogleOAuth2
             return Send(new HttpRequestMessage(HttpMethod.Post, MailboxUrl(path)) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") });
         }
 
-        private string MailboxUrl(string path) => Host + "/gmail/v1/users/" + Uri.EscapeDataString(UserName) + "/" + path;
+        private string MailboxUrl(string path) => Host + "/gmail/v1/users/" + Uri.EscapeDataString(_UserName) + "/" + path;
 
         private JObject Send(HttpRequestMessage request)
         {

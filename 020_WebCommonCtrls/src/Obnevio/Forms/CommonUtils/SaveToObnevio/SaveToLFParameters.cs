@@ -9,25 +9,19 @@ namespace Obnevio.Forms.CommonUtils.SaveToObnevio
     /// </summary>
     public static class SaveToLFParameters
     {
-        /// <summary>The loaded configuration; null until a configuration file was read.</summary>
-        public static XmlDocument Configuration { get; private set; }
-
         /// <summary>
         /// Reads the function's configuration file. False, and the function stays off, when the file is missing or
         /// is no XML.
         /// </summary>
         public static bool STLFunctionInitialization(string configurationFile)
         {
-            Configuration = null;
             if (!File.Exists(configurationFile))
             {
                 return false;
             }
             try
             {
-                var configuration = new XmlDocument();
-                configuration.Load(configurationFile);
-                Configuration = configuration;
+                new XmlDocument().Load(configurationFile);
                 return true;
             }
             catch (XmlException ex)
