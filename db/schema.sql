@@ -44,7 +44,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`step_id` int NOT NULL, 
 	`style_json` longtext, 
 	`submission_id` int NOT NULL, 
-	`type` int NOT NULL, 
+	`type` longtext, 
 	`tz_setting` longtext, 
 	`unique_id` int NOT NULL, 
 	`starting_entity_id` int, 
@@ -300,7 +300,7 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`created_by` longtext, 
 	`date_created` datetime, 
-	`external_datasource_id` int NOT NULL, 
+	`external_datasource_id` int, 
 	`is_disabled` smallint NOT NULL, 
 	`position` int NOT NULL, 
 	`sort_by` longtext, 
@@ -578,7 +578,6 @@ CREATE TABLE IF NOT EXISTS `dashboard_security`(
 	`dash_id` int NOT NULL, 
 	`type` int NOT NULL, 
 	`user_group_id` int NOT NULL, 
-	`dashboard_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `prediction_options`(
 	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -705,7 +704,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`date_created` datetime NOT NULL, 
 	`ip_address` longtext, 
 	`ip_address_internal` longtext, 
-	`prev_submission_id` int NOT NULL, 
+	`prev_submission_id` int, 
 	`process_id` int, 
 	`sid` longtext, 
 	`unique_id` int NOT NULL, 
@@ -1493,8 +1492,9 @@ BEGIN
 END //
 DELIMITER ;
 
--- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, DiffSeconds).
+-- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, AddMinutes, DiffSeconds).
 CREATE OR REPLACE FUNCTION AddHours(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n HOUR;
+CREATE OR REPLACE FUNCTION AddMinutes(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n MINUTE;
 CREATE OR REPLACE FUNCTION DiffSeconds(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC RETURN TIMESTAMPDIFF(SECOND, s, e);
 
 -- The store functions of CustomDbFunctions (008).
