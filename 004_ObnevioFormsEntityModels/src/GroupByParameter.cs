@@ -1,4 +1,3 @@
-using Obnevio.Forms.EntityModels.QueryParser;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Web;

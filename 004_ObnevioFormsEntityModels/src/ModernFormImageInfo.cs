@@ -1,6 +1,6 @@
 /*
- * An image a modern form or theme refers to, as its JSON holds it: "logoId" (the file's guid) and "logo"
- * (the image path).
+ * An image a modern form or theme refers to, as its JSON holds it: "id" (the logo row), "logoId" (the
+ * file's guid), "logoName", "logo" (the image path) and "isInternal".
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -8,6 +8,15 @@ namespace Obnevio.Forms.EntityModels
 
     public class ModernFormImageInfo
     {
+        [JsonProperty("id")]
+        public int? Id { get; set; }
+
+        [JsonProperty("logoName")]
+        public string LogoName { get; set; }
+
+        [JsonProperty("isInternal")]
+        public bool IsInternal { get; set; }
+
         [JsonProperty("logoId")]
         public string LogoId { get; set; }
 

@@ -8,8 +8,7 @@
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.DataObjects.PageInfoObjects;
-using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
+using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 
 namespace Obnevio.Forms.EntityModels
 {

@@ -17,7 +17,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime date_created { get; set; }
         public string ip_address { get; set; }
         public string ip_address_internal { get; set; }
-        public int prev_submission_id { get; set; }
+        public int? prev_submission_id { get; set; }
         public int? process_id { get; set; }
         public string sid { get; set; }
         public virtual submission_extended_data submission_extended_data { get; set; }

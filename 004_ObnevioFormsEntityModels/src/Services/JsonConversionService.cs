@@ -4,7 +4,6 @@
  * instance. The routing XML is converted with Json.NET after list nodes are marked as arrays, then
  * reshaped into a script assignment.
  */
-using Obnevio.Forms.EntityModels.DBEntities;
 using Obnevio.Forms.EntityModels.EntityViewModel;
 using Obnevio.Forms.EntityModels.Interfaces;
 using Newtonsoft.Json;

@@ -9,7 +9,6 @@
  */
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels.EntityViewModel;
-using Obnevio.Forms.EntityModels.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
