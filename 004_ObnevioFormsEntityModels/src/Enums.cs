@@ -39,7 +39,9 @@ namespace Obnevio.Forms.EntityModels
     public enum InstanceToResumePreLoading
     {
         None,
-        WorkerInstance
+        WorkerInstance,
+        WithInstanceAndWorkerInstance,
+        BPLevelDetail
     }
 
     /// <summary>

@@ -53,6 +53,28 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
       return SortTotals(resumes.GroupBy(wr => wr.team.id).Select(g => CountByDueDate(g.Key, g.First().team.name, null, g.First().team.is_deleted, g.Select(wr => wr.due_date))), sortBy);
     }
 
+    /// <summary>
+    /// the open tasks that match the filter and have an overdue chance cached for the latest history record of their
+    /// worker instance (with the given weekend setting), one row a task with that chance
+    /// </summary>
+    public virtual IQueryable<TaskOverdueStatus> DoQueryForTaskLikelyOverdueTotals(System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume, bool>> where, bool excludeWeekends, IEntityContext entityContext = null)
+    {
+      var predictions = EntityModelHelper.GetEntityContext(entityContext).cached_overdue_predictions.Where(p => p.exclude_weekends == excludeWeekends);
+      return from wr in GetQuery(@where, entityContext)
+             let lastHistoryId = wr.cf_bp_worker_instances.cf_bp_worker_instance_history.Max(h => (int?)h.history_id)
+             join p in predictions on lastHistoryId equals p.history_id
+             select new TaskOverdueStatus
+             {
+               stepId = wr.step_id,
+               taskName = wr.cf_bp_worker_instances.cf_bp_steps.name,
+               instanceName = wr.cf_bp_worker_instances.cf_bp_main_instances.title,
+               instanceId = wr.cf_bp_worker_instances.bp_instance_id,
+               resume = wr,
+               total = 1,
+               likelyOverdue = p.overdue_chance
+             };
+    }
+
     private static cf_v_operational_approver_totals CountByDueDate(int id, string name, cf_user_snapshot userSnapshot, bool isDeleted, IEnumerable<DateTime?> dueDates)
     {
       DateTime now = DateTime.UtcNow;
