@@ -163,9 +163,10 @@ namespace FormsMigration.Forms_911_92
                     rootProcess.starting_entity.top_level_process = rootProcess;
 
                     // Create members for attributes.
-                    foreach (var dataset in p.cf_bp_dataset.OrderByDescending(f => f is cf_bp_dataset_collections).ThenBy(d => d.attribute_id).ToList())
+                    foreach (var dataset in p.cf_bp_dataset.OrderByDescending(f => f.attribute_type == "collection" || f.attribute_type == "table").ThenBy(d => d.attribute_id).ToList())
                     {
-                        cf_bp_collection_attributes collectionAttr = dataset as cf_bp_collection_attributes;
+                        // Today's model holds no link from an attribute to its collection (the former cf_bp_collection_attributes.collection_id).
+                        dynamic collectionAttr = null;
                         entity parentEntity = (collectionAttr == null ? rootProcess.starting_entity : attributeToMember[collectionAttr.collection_id].entity_associated);
                         try
                         {
@@ -325,9 +326,9 @@ namespace FormsMigration.Forms_911_92
                 try
                 {
                     // Set member_path for datasets.
-                    if (dataset is cf_bp_collection_attributes)
+                    dynamic collectionAttr = null;
+                    if (collectionAttr != null)
                     {
-                        var collectionAttr = (cf_bp_collection_attributes)dataset;
                         if (dataset.attribute_type != "address")
                         {
                             attributeToMemberPath[dataset.attribute_id] = string.Format("{0}_.{1}",
@@ -377,7 +378,7 @@ namespace FormsMigration.Forms_911_92
                     }
                     dataset.member_path = attributeToMemberPath[dataset.attribute_id];
                     // Set paths for cf_bp_data.
-                    foreach (var cfBpData in dataset.cf_bp_data.ToList())
+                    foreach (var cfBpData in _dbContext.cf_bp_data.Where(d => d.attribute_id == dataset.attribute_id).ToList())
                     {
                         _rowCount++;
                         if (cfBpData.repeat_id > 0)
@@ -394,7 +395,7 @@ namespace FormsMigration.Forms_911_92
                     }
 
                     // Migrate old tables.
-                    foreach (var cfFields in dataset.DEPRICATED_cf_fields.ToList())
+                    foreach (var cfFields in dataset.cf_fields.ToList())
                     {
                         _rowCount++;
                         cfFields.cf_bp_dataset = dataset;

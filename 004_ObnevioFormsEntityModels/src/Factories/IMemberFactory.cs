@@ -1,0 +1,9 @@
+namespace Obnevio.Forms.EntityModels.Factories
+{
+    public interface IMemberFactory
+    {
+        member CreatePrimitiveMember(string name, string displayName, primitive_type type, entity parentEntity, int? multiplicity = 1);
+
+        member CreateComplexMember(string name, string displayName, entity parentEntity, int? multiplicity = 1);
+    }
+}

@@ -1,0 +1,42 @@
+/*
+ * Builds the members (variables) of an entity. A complex member (collection, table, address,
+ * geolocation) has the Custom type and points at an entity of its own; a multiplicity of 0 stands
+ * for many rows. The new member is linked to its parent entity only; it is saved with it.
+ */
+using System;
+
+namespace Obnevio.Forms.EntityModels.Factories
+{
+    public class MemberFactory : IMemberFactory, IDisposable
+    {
+        private static MemberFactory _current;
+
+        public static MemberFactory Current
+        {
+            get { return _current ?? (_current = new MemberFactory()); }
+        }
+
+        public member CreatePrimitiveMember(string name, string displayName, primitive_type type, entity parentEntity, int? multiplicity = 1)
+        {
+            return new member
+            {
+                name = name,
+                display_name = displayName,
+                member_type_id = (int)type,
+                parent_entity = parentEntity,
+                multiplicity = multiplicity,
+                unique_id = Guid.NewGuid()
+            };
+        }
+
+        public member CreateComplexMember(string name, string displayName, entity parentEntity, int? multiplicity = 1)
+        {
+            return CreatePrimitiveMember(name, displayName, primitive_type.Custom, parentEntity, multiplicity);
+        }
+
+        public void Dispose()
+        {
+            _current = null;
+        }
+    }
+}
