@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Forms.Persistence.EntityFramework.Repositories;
+using Obnevio.Forms.CommonUtils.Exceptions;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.EntityModels.Services;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// The task services of 004 (team membership, visibility, round robin, the task lock) on the MariaDB database that
+    /// scripts/db-start.sh starts (settings FORMS_DB_* as there), through the program's own context.
+    /// </summary>
+    public class EntityServiceTests
+    {
+        private static GeneralEntityContext NewContext()
+        {
+            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+            return new GeneralEntityContext(new FormsEntities($"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
+                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
+        }
+
+        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        private static cf_users[] AddUsers(GeneralEntityContext context, int count)
+        {
+            var users = Enumerable.Range(0, count).Select(i => Unique("S-1-5-")).Select(sid =>
+                new cf_users { username = sid, displayname = sid, sid = sid, is_activated = 1, user_type = UserType.LocalUser }).ToArray();
+            context.GetPersistenceContext().cf_users.AddRange(users);
+            context.Commit();
+            return users;
+        }
+
+        private static team AddTeam(GeneralEntityContext context, params (cf_users user, TeamMemberRights rights, bool left)[] members)
+        {
+            var team = new team { name = Unique("team"), team_member = new List<team_member>() };
+            foreach (var (user, rights, left) in members)
+            {
+                team.team_member.Add(new team_member { user_group_id = user.user_id, member_rights = rights, leave_date = left ? DateTime.UtcNow : (DateTime?)null });
+            }
+            context.GetPersistenceContext().team.Add(team);
+            context.Commit();
+            return team;
+        }
+
+        /// <summary>
+        /// An unclaimed task of a running instance, offered to the team as a whole.
+        /// </summary>
+        private static cf_bp_worker_instnc_to_resume AddTeamTask(GeneralEntityContext context, team team)
+        {
+            var instance = new cf_bp_main_instances { title = "request", user_snapshot_id = -5, cf_bp_processes = new cf_bp_processes { process_name = Unique("p") } };
+            var resume = new cf_bp_worker_instnc_to_resume
+            {
+                resume_id = Unique("r"), step_name = "approve", status = WorkerInstanceToResumeStatus.New, team = team,
+                cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance },
+                cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { team = team } }
+            };
+            context.GetPersistenceContext().cf_bp_worker_instnc_to_resume.Add(resume);
+            context.Commit();
+            return resume;
+        }
+
+        [Fact]
+        public void ATeamTaskIsSeenByItsMembersAndDoneOnlyByThoseWhoMayPerformIt()
+        {
+            using (var context = NewContext())
+            {
+                var u = AddUsers(context, 4);
+                var team = AddTeam(context, (u[0], TeamMemberRights.VIEW_TASKS | TeamMemberRights.PerformTask, false),
+                    (u[1], TeamMemberRights.MEMBER, false), (u[2], TeamMemberRights.PerformTask, true));
+                var task = AddTeamTask(context, team);
+                var service = new TaskAssignmentService(context);
+
+                Assert.True(service.IsTaskVisibleToUser(task, u[0].user_id));
+                Assert.True(service.IsTaskVisibleToUser(task, u[1].user_id));
+                Assert.False(service.IsTaskVisibleToUser(task, u[2].user_id));
+                Assert.False(service.IsTaskVisibleToUser(task, u[3].user_id));
+                Assert.True(service.IsTaskAvailableAndUserCanPerformTask(task, u[0].user_id));
+                Assert.False(service.IsTaskAvailableAndUserCanPerformTask(task, u[1].user_id));
+                Assert.Equal(team.name, service.GetUserTaskAssignedTo(task));
+
+                task.task_owner_snapshot = u[3].GetLatestSnapshot();
+                Assert.True(service.IsTaskVisibleToUser(task, u[3].user_id));
+                Assert.False(service.IsTaskVisibleToUser(task, u[1].user_id));
+
+                team.is_deleted = true;
+                Assert.False(service.IsTaskVisibleToUser(task, u[0].user_id));
+            }
+        }
+
+        [Fact]
+        public void TeamsAreListedForAMemberAndManagersByTheirAdminRights()
+        {
+            using (var context = NewContext())
+            {
+                var u = AddUsers(context, 2);
+                var managed = AddTeam(context, (u[0], TeamMemberRights.MEMBER, false), (u[1], TeamMemberRights.MEMBER, false));
+                managed.team_member.First(m => m.user_group_id == u[0].user_id).admin_rights = TeamAdminRights.MANAGE_MEMBERS;
+                var other = AddTeam(context, (u[0], TeamMemberRights.MEMBER, false));
+                var deleted = AddTeam(context, (u[0], TeamMemberRights.MEMBER, false));
+                deleted.is_deleted = true;
+                context.Commit();
+                var service = new TeamUserService(context);
+
+                Assert.Equal(new[] { managed.id, other.id }.OrderBy(i => i), service.GetAllActiveTeamsForUser(u[0]).Select(t => t.id).OrderBy(i => i));
+                Assert.Equal(new[] { managed.id }, service.GetAllTeamIdsWhereUserIsManagerOrAbove(u[0]));
+                Assert.Empty(service.GetAllTeamIdsWhereUserIsManagerOrAbove(u[1]));
+                Assert.Equal(new[] { u[0].user_id }, service.GetCommonTeamUsers(new List<int> { managed.id, other.id }).Select(c => c.user_id));
+            }
+        }
+
+        [Fact]
+        public void RoundRobinGivesTasksToNewcomersFirstThenToWhoWaitedLongest()
+        {
+            using (var context = NewContext())
+            {
+                var u = AddUsers(context, 4);
+                var team = AddTeam(context, (u[0], TeamMemberRights.PerformTask, false), (u[1], TeamMemberRights.PerformTask, false),
+                    (u[2], TeamMemberRights.PerformTask, false), (u[3], TeamMemberRights.MEMBER, false));
+                var roundRobin = new round_robin_distribution { team = team, prev_order = 5 };
+                roundRobin.distribution_order.Add(new distribution_order { user_id = u[0].user_id, cf_users = u[0], order = 3 });
+                roundRobin.distribution_order.Add(new distribution_order { user_id = u[1].user_id, cf_users = u[1], order = 5 });
+                context.GetPersistenceContext().round_robin_distribution.Add(roundRobin);
+                var service = new TaskAssignmentService(context);
+
+                var first = AddTeamTask(context, team);
+                Assert.Equal(u[2].user_id, service.TryAutoAssignTask(first, roundRobin).user_id);
+                Assert.Equal(WorkerInstanceToResumeStatus.Ready, first.status);
+                var second = AddTeamTask(context, team);
+                Assert.Equal(u[0].user_id, service.TryAutoAssignTask(second, roundRobin).user_id);
+                Assert.Equal(7, roundRobin.prev_order);
+                context.Commit();
+
+                Assert.Null(service.TryAutoAssignTask(second, roundRobin));
+                var empty = AddTeamTask(context, AddTeam(context, (u[3], TeamMemberRights.MEMBER, false)));
+                Assert.Equal(FormsErrorCode.FilterTeamHasNoMembers, Assert.ThrowsAny<Exception>(() => service.TryAutoAssignTask(empty, roundRobin)).GetErrorCode());
+            }
+        }
+
+        [Fact]
+        public void ATaskIsLockedForOneCallerAtATimeAndReleased()
+        {
+            string resumeId;
+            int member;
+            using (var context = NewContext())
+            {
+                var u = AddUsers(context, 1);
+                member = u[0].user_id;
+                resumeId = AddTeamTask(context, AddTeam(context, (u[0], TeamMemberRights.VIEW_TASKS, false))).resume_id;
+            }
+
+            using (var first = NewContext())
+            using (var second = NewContext())
+            {
+                Assert.True(cf_bp_worker_instnc_to_resume.TryClaimWorkerInstanceToResume(first, resumeId, null, out var claimed, InstanceToResumePreLoading.BPLevelDetail));
+                Assert.Equal(WorkerInstanceToResumeStatus.In_Progress, claimed.status);
+                Assert.Equal("request", claimed.cf_bp_worker_instances.cf_bp_main_instances.title);
+                var exception = Assert.ThrowsAny<Exception>(() => cf_bp_worker_instnc_to_resume.TryClaimWorkerInstanceToResume(second, resumeId, null, out _));
+                Assert.Equal(FormsErrorCode.AlreadyClaimed, exception.GetErrorCode());
+                Assert.False(cf_bp_worker_instnc_to_resume.TryClaimWorkerInstanceToResume(second, Unique("r"), null, out var missing));
+                Assert.Null(missing);
+
+                Assert.True(cf_bp_worker_instnc_to_resume.TryUnlockWorkerInstanceToResume(first, resumeId));
+                Assert.False(cf_bp_worker_instnc_to_resume.TryUnlockWorkerInstanceToResume(first, resumeId));
+                var repository = new WorkerInstanceToResumeRepository(second);
+                var task = repository.Find(resumeId);
+                second.GetPersistenceContext().Entry(task).Reload();
+                Assert.Equal(WorkerInstanceToResumeStatus.New, task.status);
+                Assert.True(repository.CheckAuthority(task, member));
+                Assert.False(repository.CheckAuthority(task, -5));
+            }
+        }
+    }
+}
