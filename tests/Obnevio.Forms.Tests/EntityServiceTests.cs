@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using Forms.Persistence.EntityFramework.Repositories;
+using FormsMigration.Forms_911_92;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Services;
@@ -170,6 +172,45 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(WorkerInstanceToResumeStatus.New, task.status);
                 Assert.True(repository.CheckAuthority(task, member));
                 Assert.False(repository.CheckAuthority(task, -5));
+            }
+        }
+        [Fact]
+        public void TheVariableMigrationGivesTheAttributesOfARootProcessMembersAndMemberPaths()
+        {
+            using (var context = NewContext())
+            using (context.GetPersistenceContext().BeginTransaction())
+            {
+                // The step walks every business process; inside this transaction, which is never committed, only this one is left.
+                var db = context.GetPersistenceContext();
+                // Proxies, as the step finds them when it loads the rows.
+                var root = db.cf_bp_processes.Create();
+                root.process_name = Unique("p");
+                root.is_global = 1;
+                root.cf_business_processes = new cf_business_processes { name = Unique("bp") };
+                foreach (var (attribute, type) in new[] { ("name", "text"), ("items", "collection") })
+                {
+                    var dataset = db.cf_bp_dataset.Create();
+                    dataset.attribute_name = attribute;
+                    dataset.attribute_type = type;
+                    dataset.cf_bp_processes = root;
+                    db.cf_bp_dataset.Add(dataset);
+                }
+                db.cf_bp_processes.Add(root);
+                context.Commit();
+                db.Database.ExecuteSqlCommand("DELETE FROM cf_business_processes WHERE bp_id <> @p0", root.bp_id);
+
+                using (var log = new StreamWriter(new MemoryStream()))
+                {
+                    new VariableManagementMigrator(context, log).MigrateDatabase();
+                }
+
+                var datasets = db.cf_bp_dataset.Include("member.entity_associated").Where(d => d.cf_bp_processes.process_id == root.process_id).ToList();
+                var name = datasets.Single(d => d.attribute_name == "name");
+                var items = datasets.Single(d => d.attribute_name == "items");
+                Assert.Equal(name.member.id.ToString(), name.member_path);
+                Assert.Equal(items.member.id + "_", items.member_path);
+                Assert.Equal(entity_type.Custom, items.member.entity_associated.type);
+                Assert.Equal(1, db.relationship.Count(r => r.member_to_id == items.member.id));
             }
         }
     }
