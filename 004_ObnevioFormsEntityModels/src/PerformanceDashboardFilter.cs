@@ -46,7 +46,7 @@ namespace Obnevio.Forms.EntityModels
       DateRangeStr = dateRangeStr;
 
       // If there is predefined date data, set the date range.
-      var dates = DateFilter.GetDateRange(dateRangeStr);
+      var dates = GetDateRange(dateRangeStr);
       // Only one pair of bounds gets the range; for example, passing false leaves StartDateFrom
       // and StartDateTo untouched and fills EndDateFrom and EndDateTo.
       if (startDateFilter)
