@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using Obnevio.Forms.CommonUtils.Exceptions;
+    using System.Collections.Generic;
     using System.Data.Entity;
     using System.Linq;
 
@@ -55,7 +56,7 @@ namespace Obnevio.Forms.EntityModels
         public static bool TryUnlockWorkerInstanceToResume(IEntityContext appContext, string resumeId)
         {
             var db = EntityModelHelper.GetEntityContext(appContext);
-            int unlocked = db.Database.ExecuteSqlCommand("UPDATE cf_bp_worker_instnc_to_resume SET status = CASE WHEN task_owner_snapshot_id IS NULL THEN @p0 ELSE @p1 END WHERE resume_id = @p2 AND status = @p3",
+            int unlocked = db.Database.ExecuteSqlCommand("UPDATE cf_bp_worker_instnc_to_resume SET status = CASE WHEN owner_snapshot_id IS NULL THEN @p0 ELSE @p1 END WHERE resume_id = @p2 AND status = @p3",
                 (int)WorkerInstanceToResumeStatus.New, (int)WorkerInstanceToResumeStatus.Claimed, resumeId, (int)WorkerInstanceToResumeStatus.In_Progress);
             var tracked = db.cf_bp_worker_instnc_to_resume.Local.FirstOrDefault(r => r.resume_id == resumeId);
             if (tracked != null)
@@ -84,6 +85,40 @@ namespace Obnevio.Forms.EntityModels
         public void UpdateForm(int formId, int formUniqueId, string formName)
         {
             this.form_id = formId;
+        }
+        /// <summary>
+        /// Gives the task its approvers and records, for each, a closed history entry of the given status aimed at the
+        /// approver (its user, or its team alone), numbered on from the entry just completed. Returns those entries.
+        /// </summary>
+        public List<cf_bp_worker_instance_history> AddApproversAndHistory(cf_bp_worker_instance_history completedHistory, List<cf_bp_instance_approvers> approvers,
+            RoutingHistoryStatus status = RoutingHistoryStatus.Assigned)
+        {
+            var histories = new List<cf_bp_worker_instance_history>();
+            int historyId = completedHistory?.history_id ?? 0;
+            foreach (var approver in approvers)
+            {
+                this.cf_bp_instance_approvers.Add(approver);
+                var history = this.cf_bp_worker_instances.AddNewHistory(status, approver.team, completedHistory?.actor_snapshot, "", this, ++historyId);
+                history.task_target_snapshot = approver.cf_user_snapshot;
+                history.finish_date = history.start_date;
+                histories.Add(history);
+            }
+            return histories;
+        }
+
+        /// <summary>
+        /// A task that nobody owns and that has one approver, a user, goes to that user (status Claimed, as an owned
+        /// task). Returns whether it was assigned.
+        /// </summary>
+        public bool TryAutoAssignTask()
+        {
+            if (this.task_owner_snapshot != null || this.cf_bp_instance_approvers.Count != 1 || this.cf_bp_instance_approvers.First().cf_user_snapshot == null)
+            {
+                return false;
+            }
+            this.task_owner_snapshot = this.cf_bp_instance_approvers.First().cf_user_snapshot;
+            this.status = WorkerInstanceToResumeStatus.Claimed;
+            return true;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? due_date { get; set; }
         public int? form_id { get; set; }
         public int? last_submission_id { get; set; }
-        public int owner_snapshot_id { get; set; }
+        public int? owner_snapshot_id { get; set; }
         public int resume_count { get; set; }
         public string resume_id { get; set; }
         public WorkerInstanceToResumeStatus status { get; set; }
@@ -26,7 +26,7 @@ namespace Obnevio.Forms.EntityModels
         public string step_name { get; set; }
         public virtual cf_user_snapshot task_owner_snapshot { get; set; }
         public virtual team team { get; set; }
-        public int team_id { get; set; }
+        public int? team_id { get; set; }
         public int worker_instance_id { get; set; }
     
         private static readonly WorkerInstanceToResumeStatus[] ClosedStatuses =

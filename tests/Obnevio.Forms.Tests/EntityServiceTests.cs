@@ -84,6 +84,8 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(team.name, service.GetUserTaskAssignedTo(task));
 
                 task.task_owner_snapshot = u[3].GetLatestSnapshot();
+                context.Commit();
+                Assert.Equal(task.task_owner_snapshot.id, task.owner_snapshot_id);
                 Assert.True(service.IsTaskVisibleToUser(task, u[3].user_id));
                 Assert.False(service.IsTaskVisibleToUser(task, u[1].user_id));
 

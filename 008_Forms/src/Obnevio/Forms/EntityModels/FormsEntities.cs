@@ -542,6 +542,7 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_swimming_lanes).WithMany(l => l.cf_bp_steps).HasForeignKey(s => s.swimming_lane);
             modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasRequired(r => r.cf_bp_worker_instances)
                 .WithMany(w => w.cf_bp_worker_instnc_to_resume).HasForeignKey(r => r.worker_instance_id);
+            modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasOptional(r => r.task_owner_snapshot).WithMany().HasForeignKey(r => r.owner_snapshot_id);
             modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
                 .WithMany().HasForeignKey(p => p.parent_process_id);
             modelBuilder.Entity<field_typed_operand>().HasRequired(o => o.trigger_field).WithMany()
