@@ -1202,12 +1202,11 @@ CREATE TABLE IF NOT EXISTS `business_rule`(
 	`team_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cached_overdue_predictions`(
-	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`history_id` int NOT NULL, 
 	`overdue_chance` decimal( 18, 2 )  NOT NULL, 
 	`update_date` datetime NOT NULL, 
 	`exclude_weekends` bool NOT NULL, 
-	`cf_bp_worker_instance_history_history_id` int, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`history_id`, `exclude_weekends`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_authorization_objects`(
 	`authorization_object_id` varchar(128) NOT NULL, 
 	`object_description` longtext, 

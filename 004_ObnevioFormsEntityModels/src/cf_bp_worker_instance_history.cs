@@ -33,6 +33,7 @@ namespace Obnevio.Forms.EntityModels
         public int? target_snapshot_id { get; set; }
         public DateTime? task_first_assigned_date { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
+        public virtual ICollection<cached_overdue_predictions> cached_overdue_predictions { get; set; }
         public virtual cf_user_snapshot task_target_snapshot { get; set; }
         public virtual team team { get; set; }
         public int? team_id { get; set; }

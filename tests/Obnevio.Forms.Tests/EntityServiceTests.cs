@@ -6,6 +6,7 @@ using Forms.Persistence.EntityFramework.Repositories;
 using FormsMigration.Forms_911_92;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.EntityModels.Services;
 using Xunit;
 
@@ -56,7 +57,7 @@ namespace Obnevio.Forms.Tests
             var resume = new cf_bp_worker_instnc_to_resume
             {
                 resume_id = Unique("r"), step_name = "approve", status = WorkerInstanceToResumeStatus.New, team = team,
-                cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance },
+                cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = new cf_bp_steps { name = "approve", step_type = "userTask" } },
                 cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { team = team } }
             };
             context.GetPersistenceContext().cf_bp_worker_instnc_to_resume.Add(resume);
@@ -213,6 +214,32 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(items.member.id + "_", items.member_path);
                 Assert.Equal(entity_type.Custom, items.member.entity_associated.type);
                 Assert.Equal(1, db.relationship.Count(r => r.member_to_id == items.member.id));
+            }
+        }
+        [Fact]
+        public void ATaskLikelyOverdueCarriesTheChanceCachedForTheLastStepOfItsBranch()
+        {
+            using (var context = NewContext())
+            {
+                var task = AddTeamTask(context, null);
+                var older = new cf_bp_worker_instance_history { status = "Completed" };
+                var last = new cf_bp_worker_instance_history { status = "Waiting" };
+                task.cf_bp_worker_instances.cf_bp_worker_instance_history = new List<cf_bp_worker_instance_history> { older, last };
+                context.Commit();
+                foreach (var (history, chance) in new[] { (older, 0.1m), (last, 0.8m) })
+                {
+                    context.GetPersistenceContext().cached_overdue_predictions.Add(new cached_overdue_predictions
+                    {
+                        history_id = history.history_id, overdue_chance = chance, exclude_weekends = true, update_date = DateTime.UtcNow
+                    });
+                }
+                context.Commit();
+
+                var totals = new WorkerResumeQueryObject().DoQueryForTaskLikelyOverdueTotals(wr => wr.resume_id == task.resume_id, true, context);
+                var total = Assert.Single(totals.OrderByDescending(t => t.likelyOverdue).Take(5).ToList());
+                Assert.Equal(0.8m, total.likelyOverdue);
+                Assert.Equal("approve", total.taskName);
+                Assert.Empty(new WorkerResumeQueryObject().DoQueryForTaskLikelyOverdueTotals(wr => wr.resume_id == task.resume_id, false, context).ToList());
             }
         }
     }

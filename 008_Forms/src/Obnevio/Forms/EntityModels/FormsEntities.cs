@@ -543,6 +543,7 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasRequired(r => r.cf_bp_worker_instances)
                 .WithMany(w => w.cf_bp_worker_instnc_to_resume).HasForeignKey(r => r.worker_instance_id);
             modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasOptional(r => r.task_owner_snapshot).WithMany().HasForeignKey(r => r.owner_snapshot_id);
+            modelBuilder.Entity<cached_overdue_predictions>().HasRequired(p => p.cf_bp_worker_instance_history).WithMany(h => h.cached_overdue_predictions).HasForeignKey(p => p.history_id);
             modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
                 .WithMany().HasForeignKey(p => p.parent_process_id);
             modelBuilder.Entity<field_typed_operand>().HasRequired(o => o.trigger_field).WithMany()
@@ -558,6 +559,7 @@ namespace Obnevio.Forms.EntityModels
         {
             { "attributes_grouping_key", new[] { "attributes_grouping_key_guid" } },
             { "attributes_grouping_map", new[] { "attribute_id", "attributes_grouping_key_guid" } },
+            { "cached_overdue_predictions", new[] { "history_id", "exclude_weekends" } },
             { "cf_blobcache", new[] { "key" } },
             { "cf_bp_chart_config", new[] { "chart_id" } },
             { "cf_bp_convergence", new[] { "bp_instance_id", "process_id", "step_id", "previous_step_id" } },
