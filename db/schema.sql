@@ -705,7 +705,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`date_created` datetime NOT NULL, 
 	`ip_address` longtext, 
 	`ip_address_internal` longtext, 
-	`prev_submission_id` int NOT NULL, 
+	`prev_submission_id` int, 
 	`process_id` int, 
 	`sid` longtext, 
 	`unique_id` int NOT NULL, 
