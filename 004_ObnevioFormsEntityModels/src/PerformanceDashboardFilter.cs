@@ -8,7 +8,6 @@
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 
 namespace Obnevio.Forms.EntityModels
 {
