@@ -5,5 +5,7 @@ namespace Obnevio.Forms.EntityModels.Factories
         member CreatePrimitiveMember(string name, string displayName, primitive_type type, entity parentEntity, int? multiplicity = 1);
 
         member CreateComplexMember(string name, string displayName, entity parentEntity, int? multiplicity = 1);
+
+        attributes_grouping_map CreateAttributesGroupingMap();
     }
 }

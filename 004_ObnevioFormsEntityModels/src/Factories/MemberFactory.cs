@@ -1,7 +1,8 @@
 /*
  * Builds the members (variables) of an entity. A complex member (collection, table, address,
  * geolocation) has the Custom type and points at an entity of its own; a multiplicity of 0 stands
- * for many rows. The new member is linked to its parent entity only; it is saved with it.
+ * for many rows. The new member is linked to its parent entity only; it is saved with it. A new
+ * attribute is mapped to a grouping key of its own, under which reports group it.
  */
 using System;
 
@@ -32,6 +33,11 @@ namespace Obnevio.Forms.EntityModels.Factories
         public member CreateComplexMember(string name, string displayName, entity parentEntity, int? multiplicity = 1)
         {
             return CreatePrimitiveMember(name, displayName, primitive_type.Custom, parentEntity, multiplicity);
+        }
+
+        public attributes_grouping_map CreateAttributesGroupingMap()
+        {
+            return new attributes_grouping_map { attributes_grouping_key = new attributes_grouping_key { attributes_grouping_key_guid = Guid.NewGuid() } };
         }
 
         public void Dispose()
