@@ -882,14 +882,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`due_date` datetime, 
 	`form_id` int, 
 	`last_submission_id` int, 
-	`owner_snapshot_id` int NOT NULL, 
+	`owner_snapshot_id` int, 
 	`resume_count` int NOT NULL, 
 	`status` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`step_name` longtext, 
-	`team_id` int NOT NULL, 
+	`team_id` int, 
 	`worker_instance_id` int NOT NULL, 
-	`task_owner_snapshot_id` int, 
 	`cf_form_submissions_submission_id` int, 
 	`worker_instance_data_resume_id` varchar(128), 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -1222,12 +1221,11 @@ CREATE TABLE IF NOT EXISTS `business_rule`(
 	`team_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cached_overdue_predictions`(
-	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`history_id` int NOT NULL, 
 	`overdue_chance` decimal( 18, 2 )  NOT NULL, 
 	`update_date` datetime NOT NULL, 
 	`exclude_weekends` bool NOT NULL, 
-	`cf_bp_worker_instance_history_history_id` int, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`history_id`, `exclude_weekends`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_authorization_objects`(
 	`authorization_object_id` varchar(128) NOT NULL, 
 	`object_description` longtext, 

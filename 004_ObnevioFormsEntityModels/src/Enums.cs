@@ -42,7 +42,9 @@ namespace Obnevio.Forms.EntityModels
     public enum InstanceToResumePreLoading
     {
         None,
-        WorkerInstance
+        WorkerInstance,
+        WithInstanceAndWorkerInstance,
+        BPLevelDetail
     }
 
     /// <summary>
