@@ -8,7 +8,7 @@ SET SESSION sql_mode = CONCAT(@@sql_mode, ',NO_AUTO_VALUE_ON_ZERO');
 CREATE TABLE IF NOT EXISTS `attributes_grouping_key`(
 	`attributes_grouping_key_guid` CHAR(36) BINARY NOT NULL, 
 	`attributes_grouping_name` longtext, 
-	`subview_id` int NOT NULL, 
+	`subview_id` int, 
 	PRIMARY KEY (`attributes_grouping_key_guid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `attributes_grouping_map`(
 	`attribute_id` int NOT NULL, 
@@ -100,6 +100,7 @@ CREATE TABLE IF NOT EXISTS `cf_users`(
 	`username` longtext, 
 	`avatar_id` int, 
 	`dashboard_id` int, 
+	`distinguished_name` longtext, 
 	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `avatar`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -715,7 +716,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
 CREATE TABLE IF NOT EXISTS `bp_instance_error`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_instance_id` int NOT NULL, 
-	`date` datetime, 
+	`date` datetime NOT NULL, 
+	`message` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -742,6 +744,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
 	`submission_worker_instance_history_history_id` int, 
+	`step_start_date` datetime, 
 	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_data`(
 	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 

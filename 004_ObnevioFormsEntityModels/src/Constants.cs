@@ -18,5 +18,15 @@ namespace Obnevio.Forms.EntityModels
             public const RoutingInstanceStatus FormProcessing = RoutingInstanceStatus.FormProcessing;
             public const RoutingInstanceStatus InprogressOrAssigned = RoutingInstanceStatus.InprogressOrAssigned;
         }
+
+        /// <summary>
+        /// The built-in monitor views, which no view profile row holds: their ids are below 0, the ids of stored views
+        /// above it, and 0 is the user's default view.
+        /// </summary>
+        public enum SystemViews
+        {
+            ALL_PROCESSES = -1,
+            ALL_PROCESS_INSTANCES = -2
+        }
     }
 }

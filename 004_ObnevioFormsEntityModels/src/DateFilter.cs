@@ -2,7 +2,7 @@
  * The date bounds of a dashboard or instance query: start and end dates, each with a from and a to
  * bound, and whether weekends count in cycle times. A null value means the bound was not given.
  * A range code (the Description of a DateRangeType, such as "last7d") is read in the source time
- * zone (the user's) and gives UTC bounds.
+ * zone (the user's) and gives bounds in the destination time zone (UTC unless set).
  */
 using Obnevio.Forms.CommonUtils;
 using System;
@@ -34,30 +34,96 @@ namespace Obnevio.Forms.EntityModels
 
         private TimeZoneInfo _sourceTimeZone = TimeZoneInfo.Utc;
 
+        private TimeZoneInfo _destinationTimeZone = TimeZoneInfo.Utc;
+
         public void SetSourceTimeZone(string timeZoneId)
         {
-            _sourceTimeZone = string.IsNullOrEmpty(timeZoneId) ? TimeZoneInfo.Utc : TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
+            _sourceTimeZone = FindTimeZone(timeZoneId);
+        }
+
+        public void SetDestinationTimeZone(string timeZoneId)
+        {
+            _destinationTimeZone = FindTimeZone(timeZoneId);
+        }
+
+        private static TimeZoneInfo FindTimeZone(string timeZoneId)
+        {
+            return string.IsNullOrEmpty(timeZoneId) ? TimeZoneInfo.Utc : TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
         }
 
         /// <summary>
-        /// The range a code names, reckoned from today in the source time zone, from its first to its last moment, in
-        /// UTC. The weeks start on the current culture's first day; "custom" and no code give no bounds.
+        /// The range type a code names; Unknown for no code or one that names none.
         /// </summary>
+        public DateRangeType ParseDateProperty(string dateRangeStr)
+        {
+            try
+            {
+                return string.IsNullOrEmpty(dateRangeStr) ? DateRangeType.Unknown : EnumUtility.GetValueFromDescription<DateRangeType>(dateRangeStr);
+            }
+            catch (ArgumentException)
+            {
+                return DateRangeType.Unknown;
+            }
+        }
+
+        /// <summary>
+        /// Puts the bounds the filter was given (as times of the source time zone) in the destination time zone: each pair
+        /// that holds a bound becomes the range DateRangeStr names, or, for a custom range, the days its bounds give.
+        /// </summary>
+        public void SetupDateFilter()
+        {
+            if (StartDateFrom.HasValue || StartDateTo.HasValue)
+            {
+                DateRange range = GetDateRange(DateRangeStr, StartDateFrom, StartDateTo);
+                StartDateFrom = range.Start;
+                StartDateTo = range.End;
+            }
+            if (EndDateFrom.HasValue || EndDateTo.HasValue)
+            {
+                DateRange range = GetDateRange(DateRangeStr, EndDateFrom, EndDateTo);
+                EndDateFrom = range.Start;
+                EndDateTo = range.End;
+            }
+        }
+
+        /// <summary>
+        /// The end of a range that has none (a custom range without its last day): the last moment of the range the type
+        /// names, or of today, reckoned in the source time zone and given in the destination time zone.
+        /// </summary>
+        public DateTime GetRangeEndForNull(DateRangeType dateRangeType, string sourceTimeZoneId, string destinationTimeZoneId)
+        {
+            var filter = new DateFilter();
+            filter.SetSourceTimeZone(sourceTimeZoneId);
+            filter.SetDestinationTimeZone(destinationTimeZoneId);
+            return filter.GetDateRange(EnumUtility.GetDescriptionFromEnumValue(dateRangeType)).End
+                ?? filter.GetDateRange(EnumUtility.GetDescriptionFromEnumValue(DateRangeType.Today)).End.Value;
+        }
+
         public DateRange GetDateRange(string dateRangeStr)
         {
+            return GetDateRange(dateRangeStr, null, null);
+        }
+
+        /// <summary>
+        /// The range a code names, reckoned from today in the source time zone, from its first to its last moment, in the
+        /// destination time zone. The weeks start on the current culture's first day; "custom" runs from the first moment
+        /// of the day customFrom to the last of the day customTo (a bound not given stays open), and so does no code.
+        /// </summary>
+        public DateRange GetDateRange(string dateRangeStr, DateTime? customFrom, DateTime? customTo)
+        {
             var result = new DateRange();
-            if (string.IsNullOrEmpty(dateRangeStr))
-            {
-                return result;
-            }
             DateTime today = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, _sourceTimeZone).Date;
             DateTime week = today.AddDays(-((7 + today.DayOfWeek - CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek) % 7));
             DateTime month = new DateTime(today.Year, today.Month, 1);
             DateTime quarter = month.AddMonths(-((today.Month - 1) % 3));
             DateTime year = new DateTime(today.Year, 1, 1);
             Tuple<DateTime, DateTime> range;
-            switch (EnumUtility.GetValueFromDescription<DateRangeType>(dateRangeStr))
+            switch (string.IsNullOrEmpty(dateRangeStr) ? DateRangeType.Custom : EnumUtility.GetValueFromDescription<DateRangeType>(dateRangeStr))
             {
+                case DateRangeType.Custom:
+                    result.Start = customFrom.HasValue ? ToDestination(customFrom.Value.Date) : (DateTime?)null;
+                    result.End = customTo.HasValue ? ToDestination(customTo.Value.Date.AddDays(1)).AddTicks(-1) : (DateTime?)null;
+                    return result;
                 case DateRangeType.Today: range = Tuple.Create(today, today.AddDays(1)); break;
                 case DateRangeType.ThisWeek: range = Tuple.Create(week, week.AddDays(7)); break;
                 case DateRangeType.LastWeek: range = Tuple.Create(week.AddDays(-7), week); break;
@@ -73,9 +139,14 @@ namespace Obnevio.Forms.EntityModels
                 case DateRangeType.Last30Days: range = Tuple.Create(today.AddDays(-29), today.AddDays(1)); break;
                 default: return result;
             }
-            result.Start = TimeZoneInfo.ConvertTimeToUtc(range.Item1, _sourceTimeZone);
-            result.End = TimeZoneInfo.ConvertTimeToUtc(range.Item2, _sourceTimeZone).AddTicks(-1);
+            result.Start = ToDestination(range.Item1);
+            result.End = ToDestination(range.Item2).AddTicks(-1);
             return result;
+        }
+
+        private DateTime ToDestination(DateTime sourceTime)
+        {
+            return TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(sourceTime, DateTimeKind.Unspecified), _sourceTimeZone, _destinationTimeZone);
         }
     }
 }

@@ -45,6 +45,21 @@ namespace Obnevio.Forms.EntityModels
         }
 
         /// <summary>
+        /// The group's variables, each with the business process it belongs to.
+        /// </summary>
+        public List<v_attributes_bp> GetAttributeBPDCList()
+        {
+            return (this.attributes_grouping_map ?? new List<attributes_grouping_map>()).Where(m => m.cf_bp_dataset != null).Select(m => new v_attributes_bp
+            {
+                BpId = m.cf_bp_dataset.cf_bp_processes?.bp_id ?? 0,
+                BpName = m.cf_bp_dataset.cf_bp_processes?.cf_business_processes?.name,
+                AttributeId = m.attribute_id,
+                AttributeName = m.cf_bp_dataset.attribute_name,
+                AttributeType = m.cf_bp_dataset.attribute_type
+            }).ToList();
+        }
+
+        /// <summary>
         /// The type of the group's variables (they share one), or null when the group holds none.
         /// </summary>
         public AttributeType? GetAttributeType()

@@ -12,6 +12,6 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<report_columns> report_columns { get; set; }
         public virtual ICollection<report_grouping_keys> report_grouping_keys { get; set; }
         public virtual ICollection<report_sorting> report_sorting { get; set; }
-        public int subview_id { get; set; }
+        public int? subview_id { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace Obnevio.Forms.EntityModels
     {
         public int bp_instance_id { get; set; }
         public int id { get; set; }
-        public DateTime? date { get; set; }
+        public DateTime date { get; set; }
+        public string message { get; set; }
     }
 }

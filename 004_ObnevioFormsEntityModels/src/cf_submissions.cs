@@ -23,6 +23,7 @@ namespace Obnevio.Forms.EntityModels
         public int? process_id { get; set; }
         public string sid { get; set; }
         public virtual submission_extended_data submission_extended_data { get; set; }
+        public DateTime? step_start_date { get; set; }
         public int submission_id { get; set; }
         public virtual cf_bp_worker_instance_history submission_worker_instance_history { get; set; }
         public int unique_id { get; set; }

@@ -16,6 +16,7 @@ namespace Obnevio.Forms.EntityModels
         public string email { get; set; }
         public short is_activated { get; set; }
         public short is_lfadmin { get; set; }
+        public string distinguished_name { get; set; }
         public string lfds_sid { get; set; }
         public string password { get; set; }
         public virtual ICollection<prediction_engine_security> prediction_engine_security { get; set; }

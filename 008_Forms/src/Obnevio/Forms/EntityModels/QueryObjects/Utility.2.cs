@@ -6,7 +6,8 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 	{
 		Processes,
 		Creator,
-		Cache
+		Cache,
+		PROCESS = Processes
 	}
 
 	public enum FormComponents
@@ -16,7 +17,11 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 		LookupRules,
 		Theme,
 		Thumbnail,
-		Attributes
+		Attributes,
+		FIELD = Fields,
+		FIELD_RULE = FieldRules,
+		LOOKUP_RULE = LookupRules,
+		ATTRIBUTE = Attributes
 	}
 
 	public enum InstanceComponents
@@ -24,6 +29,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 		Steps,
 		WorkerInstances,
 		WorkerInstancesHistory,
+		WORKER = WorkerInstances
 	}
 
 	public enum ProcessComponents
@@ -37,7 +43,10 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 		Variables,
 		MileStones,
 		SwimmingLanes,
-		NonExecutables
+		NonExecutables,
+		RelatedFormId,
+		Stages = MileStones,
+		Lanes = SwimmingLanes
 	}
 
 	public enum TeamComponents
@@ -46,6 +55,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 		Members,
 		Admins,
 		Users,
+		MEMBERS = Members
 	}
 
 	public enum UserComponents
