@@ -8,6 +8,12 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_business_processes
     {
         /// <summary>
+        /// A business process is published while it is activated.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsPublished => this.is_activated == 1;
+
+        /// <summary>
         /// What an update of the business process's metadata changed besides its date and updater.
         /// </summary>
         public enum UpdateOption

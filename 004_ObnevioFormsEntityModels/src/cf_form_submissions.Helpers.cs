@@ -10,5 +10,8 @@ namespace Obnevio.Forms.EntityModels
 
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsDraftByStatus => this.status == SubmissionStatus.Draft;
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDraft => IsDraftByStatus;
     }
 }

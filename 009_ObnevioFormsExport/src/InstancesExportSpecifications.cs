@@ -384,7 +384,7 @@ namespace Obnevio.Forms.Export
                 return;
             }
 
-            var cholices = agk.GetAndProcessFieldChoices();
+            var cholices = Field.GetAndProcessFieldChoices(agk);
 
             exportColumn.PossibleValues = cholices.Select(c => string.IsNullOrWhiteSpace(c.Value) ? c.Key : c.Value).ToList();
 
