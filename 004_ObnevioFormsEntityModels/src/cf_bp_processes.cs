@@ -41,7 +41,7 @@ namespace Obnevio.Forms.EntityModels
         public int submission_id { get; set; }
         public string type { get; set; }
         public string tz_setting { get; set; }
-        public int unique_id { get; set; }
+        public Guid? unique_id { get; set; }
         public string @namespace { get; set; }
         public bool is_autoTriggered { get; set; }
         public virtual ICollection<cf_bp_signals> cf_bp_signals { get; set; }

@@ -714,7 +714,7 @@ namespace Obnevio.Forms.EntityModels
             return history;
         }
 
-        public cf_bp_worker_instance_history AddNewHistory(RoutingHistoryStatus status, team team, cf_user_snapshot owner, string comment = "", cf_bp_worker_instnc_to_resume witr = null, int tempHisId = 0)
+        public cf_bp_worker_instance_history AddNewHistory(RoutingHistoryStatus status, team team = null, cf_user_snapshot owner = null, string comment = "", cf_bp_worker_instnc_to_resume witr = null, int tempHisId = 0)
         {
             var history = new cf_bp_worker_instance_history
             {

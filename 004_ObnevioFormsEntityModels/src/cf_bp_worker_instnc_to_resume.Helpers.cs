@@ -69,7 +69,7 @@ namespace Obnevio.Forms.EntityModels
         /// <summary>
         /// The open tasks of a process step take the step's new form.
         /// </summary>
-        public static void UpdateForm(IEntityContext appContext, int processId, int stepId, int formId, int formUniqueId, string formName)
+        public static void UpdateForm(IEntityContext appContext, int processId, int stepId, int formId, System.Guid formUniqueId, string formName)
         {
             var tasks = EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instnc_to_resume
                 .Where(r => r.step_id == stepId && r.cf_bp_worker_instances.current_process_id == processId).ToList();
@@ -82,7 +82,7 @@ namespace Obnevio.Forms.EntityModels
         /// <summary>
         /// The task keeps only the form id; the form's unique id and name are not stored on it.
         /// </summary>
-        public void UpdateForm(int formId, int formUniqueId, string formName)
+        public void UpdateForm(int formId, System.Guid formUniqueId, string formName)
         {
             this.form_id = formId;
         }

@@ -53,7 +53,7 @@ namespace Obnevio.Forms.EntityModels
         public string suspend_email_template { get; set; }
         public int tenant_id { get; set; }
         public string terminal_email_template { get; set; }
-        public int unique_id { get; set; }
+        public Guid? unique_id { get; set; }
         public DateTime? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int? volume_id { get; set; }

@@ -34,7 +34,7 @@ namespace Obnevio.Forms.EntityModels
         public string tags { get; set; }
         public int theme_id { get; set; }
         public string title { get; set; }
-        public int unique_id { get; set; }
+        public Guid unique_id { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int validation_level { get; set; }
         public short is_public { get; set; }

@@ -26,7 +26,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? step_start_date { get; set; }
         public int submission_id { get; set; }
         public virtual cf_bp_worker_instance_history submission_worker_instance_history { get; set; }
-        public int unique_id { get; set; }
+        public Guid unique_id { get; set; }
         public int user_snapshot_id { get; set; }
         public virtual ICollection<cf_bp_worker_instance_history> worker_instance_history { get; set; }
     
@@ -40,7 +40,7 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_submissions.OfType<cf_form_submissions>().FirstOrDefault(s => s.submission_id == submissionId);
         }
 
-        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, int uniqueId)
+        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, Guid uniqueId)
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.unique_id == uniqueId);
         }

@@ -11,7 +11,7 @@ namespace Obnevio.Forms.EntityModels
         public bool include_archived_instance { get; set; }
         public bool is_deleted { get; set; }
         public virtual ICollection<report_subview> report_subview { get; set; }
-        public int unique_id { get; set; }
+        public Guid unique_id { get; set; }
         public int view_id { get; set; }
         public int? created_by { get; set; }
         public string view_name { get; set; }
