@@ -24,7 +24,7 @@ namespace Obnevio.Forms.EntityModels
         public string member_path { get; set; }
     
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public bool IsUserInSummary => (this.is_user_in_summary ?? 0) != 0;
+        public short? IsUserInSummary => this.is_user_in_summary;
     
         /// <summary>
         /// Removes the dataset's grouping-key mappings, and the grouping keys that no other dataset maps.

@@ -8,7 +8,7 @@ namespace Obnevio.Forms.EntityModels
         public string chart_config { get; set; }
         public byte? chart_type { get; set; }
         public string cols { get; set; }
-        public DateTime? created_at { get; set; }
+        public DateTime created_at { get; set; }
         public string created_by { get; set; }
         public string created_by_sid { get; set; }
         public string name { get; set; }

@@ -21,7 +21,7 @@ namespace Obnevio.Forms.EntityModels
         public int form_id { get; set; }
         public string form_js { get; set; }
         public FormType form_type { get; set; }
-        public string form_width { get; set; }
+        public int? form_width { get; set; }
         public short is_triggerform { get; set; }
         public byte[] json_data { get; set; }
         public string label_pos { get; set; }

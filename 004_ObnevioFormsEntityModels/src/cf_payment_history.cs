@@ -5,14 +5,14 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_payment_history
     {
-        public double amount { get; set; }
+        public decimal amount { get; set; }
         public virtual cf_submissions cf_submissions { get; set; }
-        public string currency { get; set; }
-        public int merchant_id { get; set; }
+        public PaymentCurrency currency { get; set; }
+        public string merchant_id { get; set; }
         public virtual ICollection<payment_gateway> payment_gateway { get; set; }
         public int payment_gateway_id { get; set; }
         public int submission_id { get; set; }
-        public int transaction_id { get; set; }
+        public string transaction_id { get; set; }
         public short transaction_status { get; set; }
             public PaymentGateway Payment_gateway_type { get; set; }
     }

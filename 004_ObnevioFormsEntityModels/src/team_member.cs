@@ -10,7 +10,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? date_updated { get; set; }
         public int id { get; set; }
         public bool is_deleted { get; set; }
-        public DateTime? join_date { get; set; }
+        public DateTime join_date { get; set; }
         public DateTime? leave_date { get; set; }
         public TeamMemberRights member_rights { get; set; }
         public int team_id { get; set; }
