@@ -84,7 +84,7 @@ namespace Obnevio.Forms.EntityModels
             }
             if (opt == UpdateOption.BpMetaDataModelChange)
             {
-                this.update_option = this.date_updated;
+                this.update_option = (short)opt;
             }
         }
 

@@ -22,7 +22,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? date_created { get; set; }
         public DateTime? date_updated { get; set; }
         public string description { get; set; }
-        public int faq_group_id { get; set; }
+        public int? faq_group_id { get; set; }
         public string faq_group_name { get; set; }
         public string faq_options { get; set; }
         public string friendly_name { get; set; }
@@ -45,7 +45,7 @@ namespace Obnevio.Forms.EntityModels
         public short is_triggerpublic { get; set; }
         public string name { get; set; }
         public virtual ICollection<prediction_options> prediction_options { get; set; }
-        public string savetolf_format { get; set; }
+        public short savetolf_format { get; set; }
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public DateTime? status_date_updated { get; set; }
         public virtual cf_user_snapshot status_updater_snapshot { get; set; }
@@ -54,7 +54,7 @@ namespace Obnevio.Forms.EntityModels
         public int tenant_id { get; set; }
         public string terminal_email_template { get; set; }
         public Guid? unique_id { get; set; }
-        public DateTime? update_option { get; set; }
+        public short? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int? volume_id { get; set; }
         public virtual cf_volumes cf_volumes { get; set; }

@@ -10,7 +10,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_field_column_mapping> cf_field_column_mapping { get; set; }
         public string class_names { get; set; }
         public string col { get; set; }
-        public string cols { get; set; }
+        public int? cols { get; set; }
         public string component { get; set; }
         public string currency_format { get; set; }
         public string custom_field_name { get; set; }
@@ -18,25 +18,25 @@ namespace Obnevio.Forms.EntityModels
         public int field_id { get; set; }
         public virtual field_typed_formula field_typed_formula { get; set; }
         public string file_extensions { get; set; }
-        public int file_max_size { get; set; }
+        public int? file_max_size { get; set; }
         public int form_id { get; set; }
         public string format { get; set; }
         public string helptext { get; set; }
         public string label { get; set; }
         public string layout { get; set; }
-        public string length { get; set; }
-        public string max_decimal_digits { get; set; }
+        public int? length { get; set; }
+        public int? max_decimal_digits { get; set; }
         public string other_choice { get; set; }
         public int position { get; set; }
         public DateTime? range_datetime_max { get; set; }
         public DateTime? range_datetime_min { get; set; }
-        public string range_decimal_max { get; set; }
-        public string range_decimal_min { get; set; }
-        public string range_max { get; set; }
-        public string range_min { get; set; }
-        public int range_type { get; set; }
-        public string rows { get; set; }
-        public int size { get; set; }
+        public decimal? range_decimal_max { get; set; }
+        public decimal? range_decimal_min { get; set; }
+        public int? range_max { get; set; }
+        public int? range_min { get; set; }
+        public string range_type { get; set; }
+        public int? rows { get; set; }
+        public int? size { get; set; }
         public string subfields { get; set; }
         public string sublabel { get; set; }
         public string tooltip { get; set; }

@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_forms : IAggregateRoot
     {
-        public int auto_index { get; set; }
+        public int? auto_index { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
@@ -23,14 +23,14 @@ namespace Obnevio.Forms.EntityModels
         public FormType form_type { get; set; }
         public int? form_width { get; set; }
         public short is_triggerform { get; set; }
-        public byte[] json_data { get; set; }
+        public string json_data { get; set; }
         public string label_pos { get; set; }
-        public string label_width { get; set; }
+        public int? label_width { get; set; }
         public virtual ICollection<modern_form_image_mapping> modern_form_image_mapping { get; set; }
         public string name { get; set; }
         public string preview_css { get; set; }
-        public byte[] preview_logo { get; set; }
-        public int preview_theme_id { get; set; }
+        public string preview_logo { get; set; }
+        public int? preview_theme_id { get; set; }
         public string tags { get; set; }
         public int theme_id { get; set; }
         public string title { get; set; }

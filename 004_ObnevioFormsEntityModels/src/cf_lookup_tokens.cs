@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_lookup_rules cf_lookup_rules { get; set; }
         public string external_datasource_column { get; set; }
         public int form_id { get; set; }
-        public bool is_trigger { get; set; }
+        public short is_trigger { get; set; }
         public int position { get; set; }
         public string token_type { get; set; }
     }

@@ -85,7 +85,7 @@ namespace Obnevio.Forms.Tests
                 var bp = repo.GetBusinessProcessByProcessId(processId);
                 Assert.Equal(name, bp.name);
                 Assert.True(bp.IsTriggerPublic);
-                Assert.Equal(bp.date_updated, bp.update_option);
+                Assert.Equal((short)cf_business_processes.UpdateOption.BpMetaDataModelChange, bp.update_option);
                 Assert.Equal(userId, bp.updater_snapshot.user_id);
                 Assert.Equal(bpId, repo.GetBusinessProcessIdByFormId(formId));
                 var process = repo.GetProcessByFormId(formId, ProcessPreLoading.Steps);
