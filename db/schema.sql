@@ -20,7 +20,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
 	`attachment_retention_enabled` bool NOT NULL, 
 	`attribute_name` longtext, 
 	`attribute_type` longtext, 
-	`is_deleted` smallint NOT NULL, 
+	`is_deleted` smallint, 
 	`is_user_in_summary` smallint, 
 	`member_id` int, 
 	`member_path` longtext, 
@@ -424,7 +424,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
 	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
 	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int NOT NULL, 
+	`bp_id` int, 
 	`process_id` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`custom_error_id` int, 
@@ -596,7 +596,7 @@ CREATE TABLE IF NOT EXISTS `dashboard`(
 CREATE TABLE IF NOT EXISTS `dashboard_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`dash_id` int NOT NULL, 
-	`type` int NOT NULL, 
+	`type` tinyint unsigned NOT NULL, 
 	`user_group_id` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `prediction_options`(
@@ -722,7 +722,7 @@ CREATE TABLE IF NOT EXISTS `bp_instance_error`(
 CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`action` longtext, 
-	`bp_instance_id` int NOT NULL, 
+	`bp_instance_id` int, 
 	`comment` longtext, 
 	`date_created` datetime NOT NULL, 
 	`ip_address` longtext, 
@@ -738,7 +738,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`draft_name` longtext, 
 	`draft_pwd` longtext, 
 	`form_id` int, 
-	`priority` int NOT NULL DEFAULT 0, 
+	`priority` tinyint unsigned NOT NULL DEFAULT 0, 
 	`status` int NOT NULL DEFAULT 0, 
 	`step_id1` int, 
 	`Discriminator` varchar(128) NOT NULL, 
@@ -864,7 +864,7 @@ CREATE TABLE IF NOT EXISTS `team`(
 	`description` longtext, 
 	`is_deleted` bool NOT NULL, 
 	`name` longtext, 
-	`settings` bigint, 
+	`settings` bigint NOT NULL DEFAULT 0, 
 	`tenant_id` int NOT NULL, 
 	`updated_by_snapshotid` int, 
 	`creator_snapshot_id` int, 

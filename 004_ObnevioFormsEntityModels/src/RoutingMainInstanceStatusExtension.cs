@@ -10,6 +10,14 @@ namespace Obnevio.Forms.EntityModels
 {
     public static class RoutingMainInstanceStatusExtension
     {
+        /// <summary>
+        /// The status a stored integer stands for.
+        /// </summary>
+        public static RoutingMainInstanceStatus AsRoutingMainInstanceStatus(this int status)
+        {
+            return (RoutingMainInstanceStatus)status;
+        }
+
         public static string AsDisplayString(this RoutingMainInstanceStatus rmis)
         {
             switch (rmis)

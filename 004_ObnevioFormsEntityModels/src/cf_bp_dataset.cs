@@ -16,7 +16,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_bp_processes cf_bp_processes { get; set; }
         public virtual ICollection<cf_fields> cf_fields { get; set; }
         public virtual ICollection<formatted_variables> formatted_variables { get; set; }
-        public short is_deleted { get; set; }
+        public short? is_deleted { get; set; }
         public short? is_user_in_summary { get; set; }
         public virtual ICollection<list_variable_entries> list_variable_entries { get; set; }
         public virtual member member { get; set; }

@@ -10,7 +10,7 @@ namespace Obnevio.Forms.EntityModels
     public class cf_bp_step_error_mapping
     {
         public int mapping_id { get; set; }
-        public int bp_id { get; set; }
+        public int? bp_id { get; set; }
         public int process_id { get; set; }
         public int step_id { get; set; }
         public Nullable<int> custom_error_id { get; set; }

@@ -7,7 +7,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_submissions : IAggregateRoot
     {
         public string action { get; set; }
-        public int bp_instance_id { get; set; }
+        public int? bp_instance_id { get; set; }
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
         public virtual cf_bp_main_instances cf_bp_main_instances { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
@@ -17,7 +17,7 @@ namespace Obnevio.Forms.EntityModels
         public DateTime date_created { get; set; }
         public string ip_address { get; set; }
         public string ip_address_internal { get; set; }
-        public int priority { get; set; }
+        public byte priority { get; set; }
         public SubmissionStatus status { get; set; }
         public int? prev_submission_id { get; set; }
         public int? process_id { get; set; }

@@ -7,7 +7,7 @@ namespace Obnevio.Forms.EntityModels
     {
         public int dash_id { get; set; }
         public int id { get; set; }
-        public int type { get; set; }
+        public byte type { get; set; }
         public int user_group_id { get; set; }
     }
 }

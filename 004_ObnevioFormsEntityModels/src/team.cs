@@ -21,7 +21,7 @@ namespace Obnevio.Forms.EntityModels
         public bool is_deleted { get; set; }
         public string name { get; set; }
         public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
-        public long? settings { get; set; }
+        public TeamSettings settings { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public virtual ICollection<team_member> team_member { get; set; }
         public virtual ICollection<team_role> team_role { get; set; }
