@@ -90,7 +90,7 @@ namespace Obnevio.Forms.EntityModels
         /// Gives the task its approvers and records, for each, a closed history entry of the given status aimed at the
         /// approver (its user, or its team alone), numbered on from the entry just completed. Returns those entries.
         /// </summary>
-        public List<cf_bp_worker_instance_history> AddApproversAndHistory(cf_bp_worker_instance_history completedHistory, List<cf_bp_instance_approvers> approvers,
+        public List<cf_bp_worker_instance_history> AddApproversAndHistory(cf_bp_worker_instance_history completedHistory, IEnumerable<cf_bp_instance_approvers> approvers,
             RoutingHistoryStatus status = RoutingHistoryStatus.Assigned)
         {
             var histories = new List<cf_bp_worker_instance_history>();

@@ -13,6 +13,24 @@ namespace Obnevio.Forms.EntityModels
         }
 
         /// <summary>
+        /// Puts a new field on the form; it is saved with the form.
+        /// </summary>
+        public void AddField(cf_fields field)
+        {
+            field.cf_forms = this;
+            this.cf_fields.Add(field);
+        }
+
+        /// <summary>
+        /// Takes the field off the form and deletes it; the caller commits.
+        /// </summary>
+        public void RemoveField(IEntityContext appContext, cf_fields field)
+        {
+            this.cf_fields.Remove(field);
+            EntityModelHelper.GetEntityContext(appContext).cf_fields.Remove(field);
+        }
+
+        /// <summary>
         /// Marks the form as a trigger form (a start event's form); the caller commits.
         /// </summary>
         public static void SetOneFormAsTriggerForm(IEntityContext appContext, int formId)
