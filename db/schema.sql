@@ -40,14 +40,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`parent_process_id` int, 
 	`process_name` longtext, 
 	`root_process_id` int, 
-	`start_entity_id` int NOT NULL, 
+	`start_entity_id` int, 
 	`step_id` int NOT NULL, 
 	`style_json` longtext, 
 	`submission_id` int NOT NULL, 
 	`type` longtext, 
 	`tz_setting` longtext, 
 	`unique_id` int NOT NULL, 
-	`starting_entity_id` int, 
 	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -74,7 +73,6 @@ CREATE TABLE IF NOT EXISTS `report_email_scheduling`(
 	`last_trigger_time` datetime, 
 	`next_trigger_time` datetime, 
 	`repository_configuration_json` longtext, 
-	`cf_user_snapshot_id` int, 
 	PRIMARY KEY (`scheduling_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_user_snapshot`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -98,7 +96,6 @@ CREATE TABLE IF NOT EXISTS `cf_users`(
 	`user_type` int NOT NULL, 
 	`username` longtext, 
 	`avatar_id` int, 
-	`dashboard_id` int, 
 	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `avatar`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -122,9 +119,6 @@ CREATE TABLE IF NOT EXISTS `cf_api_session`(
 	`basic_id` int, 
 	`oauth_token` longtext, 
 	`api_type` int NOT NULL, 
-	`cf_api_basic_auth_basic_auth_id` int, 
-	`cf_api_query_string_auth_query_string_auth_id` int, 
-	`cf_sessions_sess_id` int, 
 	PRIMARY KEY (`sess_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_api_oauth`(
 	`oauth_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -171,7 +165,6 @@ CREATE TABLE IF NOT EXISTS `cf_users_in_role`(
 	`role_id` int NOT NULL, 
 	`date_updated` datetime, 
 	`updated_by_snapshotid` int, 
-	`cf_user_snapshot_id` int, 
 	PRIMARY KEY (`user_role_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_users_sign_up`(
 	`signup_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -201,8 +194,6 @@ CREATE TABLE IF NOT EXISTS `entity`(
 	`is_deleted` bool NOT NULL, 
 	`top_level_process_id` int, 
 	`tenant_tenant_id` int, 
-	`top_level_process_process_id` int, 
-	`cf_bp_processes_process_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `member`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -215,8 +206,6 @@ CREATE TABLE IF NOT EXISTS `member`(
 	`display_name` longtext, 
 	`parent_entity_id` int NOT NULL, 
 	`unique_id` CHAR(36) BINARY, 
-	`entity_id` int, 
-	`entity_id1` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formula_operand`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -414,7 +403,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
 	`step_id` int NOT NULL, 
 	`custom_error_id` int, 
 	`is_catch_all_errors` bool, 
-	`cf_bp_custom_errors_error_id` int, 
 	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_custom_errors`(
 	`error_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -551,7 +539,6 @@ CREATE TABLE IF NOT EXISTS `report_grouping_modifiers`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`group_id` int NOT NULL, 
 	`modifier` int NOT NULL, 
-	`report_grouping_keys_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `report_sorting`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -566,8 +553,7 @@ CREATE TABLE IF NOT EXISTS `task_shown_columns`(
 	`column_name` varchar(128) NOT NULL, 
 	`rank` int NOT NULL, 
 	`user_profile_id` int NOT NULL, 
-	`cf_user_profile_by_bp_id` int, 
-	PRIMARY KEY (`user_id`, `column_name`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`user_id`, `user_profile_id`, `column_name`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int NOT NULL, 
@@ -583,7 +569,6 @@ CREATE TABLE IF NOT EXISTS `prediction_options`(
 	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`enable_predictions` bool NOT NULL, 
 	`exclude_weekends` bool NOT NULL, 
-	`cf_business_processes_bp_id` int, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `static_report_process_mapping`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -717,7 +702,6 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`form_id` int, 
 	`priority` int, 
 	`status` int, 
-	`step_id1` int, 
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
 	`submission_worker_instance_history_history_id` int, 
@@ -749,7 +733,6 @@ CREATE TABLE IF NOT EXISTS `formatted_variables`(
 	`value_time` time, 
 	`value_datetime` datetime, 
 	`value_repeat` int, 
-	`cf_bp_data_bp_data_id` int, 
 	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `list_variable_entries`(
 	`entry_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -776,9 +759,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume_archive`(
 	`current_priority` TINYINT UNSIGNED NOT NULL, 
 	`archive_reason` int NOT NULL, 
 	`submission_id` int, 
-	`cf_bp_worker_instances_instance_id` int, 
 	`cf_user_snapshot_id` int, 
-	`task_owner_snapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
 	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -804,9 +785,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instance_history`(
 	`task_first_assigned_date` datetime, 
 	`team_id` int, 
 	`cf_bp_worker_instnc_to_resume_archive_id` int, 
-	`submission_submission_id` int, 
-	`task_target_snapshot_id` int, 
-	`cf_submissions_submission_id` int, 
 	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -827,9 +805,6 @@ CREATE TABLE IF NOT EXISTS `task_metrics_mapping`(
 	`status` longtext, 
 	`due_date` datetime, 
 	`finish_date` datetime, 
-	`cf_user_snapshot_id` int, 
-	`cf_user_snapshot1_id` int, 
-	`team_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -843,7 +818,6 @@ CREATE TABLE IF NOT EXISTS `team`(
 	`settings` bigint, 
 	`tenant_id` int NOT NULL, 
 	`cf_updated_by_usersnapshot_id` int, 
-	`creator_snapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
 	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -869,7 +843,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`team_id` int NOT NULL, 
 	`worker_instance_id` int NOT NULL, 
 	`task_owner_snapshot_id` int, 
-	`cf_form_submissions_submission_id` int, 
 	`worker_instance_data_resume_id` varchar(128), 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
@@ -905,7 +878,6 @@ CREATE TABLE IF NOT EXISTS `round_robin_distribution`(
 	`process_id` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`prev_user_id` int, 
-	`prev_user_user_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `distribution_order`(
 	`round_robin_distribution_id` int NOT NULL, 
@@ -933,7 +905,7 @@ CREATE TABLE IF NOT EXISTS `team_role`(
 	`is_deleted` bool NOT NULL, 
 	`name` longtext, 
 	`team_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
+	`updated_by_snapshotid` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
 	`history_id` int NOT NULL, 
@@ -975,7 +947,6 @@ CREATE TABLE IF NOT EXISTS `payment_gateway`(
 	`opt_b_fax` smallint, 
 	`opt_b_email` smallint, 
 	`opt_b_customer_id` smallint, 
-	`cf_payment_history_transaction_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `submission_extended_data`(
 	`submission_id` int NOT NULL, 
@@ -1070,19 +1041,16 @@ CREATE TABLE IF NOT EXISTS `file_table`(
 	`created_by_snapshot_id` int NOT NULL, 
 	`date_created` datetime NOT NULL, 
 	`data` longblob, 
-	`cf_user_snapshot_id` int, 
 	PRIMARY KEY (`unique_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `modern_form_image_mapping`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`modern_form_id` int NOT NULL, 
 	`logo_id` int NOT NULL, 
-	`cf_forms_form_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `modern_theme_image_mapping`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`modern_theme_id` int NOT NULL, 
 	`logo_id` int NOT NULL, 
-	`cf_theme_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_transitions`(
 	`process_id` int NOT NULL, 
@@ -1118,11 +1086,11 @@ CREATE TABLE IF NOT EXISTS `relationship`(
 	`relationship_type` int NOT NULL, 
 	`bidirection` bool NOT NULL, 
 	`name` longtext, 
-	`member_id` int, 
-	`member_id1` int, 
-	`entity_id` int, 
-	`entity_id1` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `dashboardcf_users`(
+	`dashboard_id` int NOT NULL, 
+	`user_id` int NOT NULL, 
+	PRIMARY KEY (`dashboard_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
@@ -1133,7 +1101,6 @@ CREATE TABLE IF NOT EXISTS `prediction_engine_security`(
 	`engine_id` CHAR(36) BINARY NOT NULL, 
 	`group_id` int, 
 	`user_id` int, 
-	`prediction_engines_id` CHAR(36) BINARY, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_usergroups`(
 	`group_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1152,7 +1119,6 @@ CREATE TABLE IF NOT EXISTS `prediction_engines`(
 	`update_date` datetime NOT NULL, 
 	`creator` int NOT NULL, 
 	`access_key` longtext, 
-	`cf_user_snapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_user_profile`(
 	`sid` varchar(128) NOT NULL, 
@@ -1417,10 +1383,10 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bpcf_business_processes`(
 	`cf_view_profile_by_bp_view_id` int NOT NULL, 
 	`cf_business_processes_bp_id` int NOT NULL, 
 	PRIMARY KEY (`cf_view_profile_by_bp_view_id`, `cf_business_processes_bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_attachment_datacf_bp_data`(
-	`cf_bp_attachment_data_attachment_id` int NOT NULL, 
-	`cf_bp_data_bp_data_id` int NOT NULL, 
-	PRIMARY KEY (`cf_bp_attachment_data_attachment_id`, `cf_bp_data_bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_data_attachment_mapping`(
+	`bp_data_id` int NOT NULL, 
+	`attachment_id` int NOT NULL, 
+	PRIMARY KEY (`bp_data_id`, `attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_roleteam_member`(
 	`team_role_id` int NOT NULL, 
 	`team_member_id` int NOT NULL, 

@@ -19,7 +19,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_attachment_data> cf_bp_attachment_data { get; set; }
         public virtual cf_bp_dataset cf_bp_dataset { get; set; }
         public virtual cf_submissions cf_submissions { get; set; }
-        public virtual ICollection<formatted_variables> formatted_variables { get; set; }
+        public virtual formatted_variables formatted_variables { get; set; }
         public virtual ICollection<list_variable_entries> list_variable_entries { get; set; }
         public string member_path { get; set; }
         public int repeat_id { get; set; }

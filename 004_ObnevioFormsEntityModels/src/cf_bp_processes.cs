@@ -33,7 +33,7 @@ namespace Obnevio.Forms.EntityModels
         public int process_id { get; set; }
         public string process_name { get; set; }
         public int? root_process_id { get; set; }
-        public int start_entity_id { get; set; }
+        public int? start_entity_id { get; set; }
         public virtual entity starting_entity { get; set; }
         public int step_id { get; set; }
         public string style_json { get; set; }

@@ -41,7 +41,7 @@ namespace Obnevio.Forms.EntityModels
         public short is_terminal_notification_enabled { get; set; }
         public short is_triggerpublic { get; set; }
         public string name { get; set; }
-        public virtual ICollection<prediction_options> prediction_options { get; set; }
+        public virtual prediction_options prediction_options { get; set; }
         public string savetolf_format { get; set; }
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public DateTime? status_date_updated { get; set; }

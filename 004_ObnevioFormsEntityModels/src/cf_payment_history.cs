@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_submissions cf_submissions { get; set; }
         public string currency { get; set; }
         public int merchant_id { get; set; }
-        public virtual ICollection<payment_gateway> payment_gateway { get; set; }
+        public virtual payment_gateway payment_gateway { get; set; }
         public int payment_gateway_id { get; set; }
         public int submission_id { get; set; }
         public int transaction_id { get; set; }

@@ -250,7 +250,7 @@ namespace Obnevio.Forms.Tests
                 var db = context.GetPersistenceContext();
                 var owner = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
                 var approver = AddUser(db, Unique("S-1-5-"), UserType.LocalUser).GetLatestSnapshot();
-                var team = new team { name = Unique("team") };
+                var team = new team { name = Unique("team"), creator_snapshot = owner };
                 db.team.Add(team);
                 context.Commit(); // a task of no team keeps team_id 0, which a team not yet saved would also have
                 void Task(DateTime? due, cf_user_snapshot taskOwner, team holder, params cf_user_snapshot[] approvers)

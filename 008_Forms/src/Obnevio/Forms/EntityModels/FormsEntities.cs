@@ -519,6 +519,47 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Conventions.Add(new QueryObjects.CustomDbFunctionsConvention());
             modelBuilder.Types().Where(t => t.BaseType == typeof(object) && KeyOf(t) != null)
                 .Configure(c => c.ToTable(c.ClrType.Name).HasKey(KeyOf(c.ClrType)));
+            // Each navigation reads the key column its entity's scalar property writes.
+            modelBuilder.Entity<cf_api_session>().HasOptional(s => s.cf_api_basic_auth).WithMany(b => b.cf_api_session).HasForeignKey(s => s.basic_id);
+            modelBuilder.Entity<cf_api_session>().HasOptional(s => s.cf_api_query_string_auth).WithMany(q => q.cf_api_session).HasForeignKey(s => s.qsa_id);
+            modelBuilder.Entity<cf_api_session>().HasRequired(s => s.cf_sessions).WithOptional(s => s.cf_api_session);
+            modelBuilder.Entity<cf_users_in_role>().HasOptional(r => r.cf_user_snapshot).WithMany().HasForeignKey(r => r.updated_by_snapshotid);
+            modelBuilder.Entity<cf_bp_step_error_mapping>().HasOptional(m => m.cf_bp_custom_errors).WithMany(e => e.cf_bp_step_error_mapping).HasForeignKey(m => m.custom_error_id);
+            modelBuilder.Entity<prediction_options>().HasRequired(o => o.cf_business_processes).WithOptional(b => b.prediction_options);
+            modelBuilder.Entity<report_grouping_modifiers>().HasRequired(m => m.report_grouping_keys).WithMany(k => k.report_grouping_modifiers).HasForeignKey(m => m.group_id);
+            modelBuilder.Entity<cf_user_profile_by_bp>().HasMany(p => p.task_shown_columns).WithRequired().HasForeignKey(c => c.user_profile_id);
+            modelBuilder.Entity<formatted_variables>().HasRequired(v => v.cf_bp_data).WithOptional(d => d.formatted_variables);
+            modelBuilder.Entity<cf_bp_worker_instnc_to_resume_archive>().HasRequired(a => a.cf_bp_worker_instances).WithMany(w => w.cf_bp_worker_instnc_to_resume_archive).HasForeignKey(a => a.worker_instance_id);
+            modelBuilder.Entity<cf_bp_worker_instnc_to_resume_archive>().HasOptional(a => a.task_owner_snapshot).WithMany().HasForeignKey(a => a.owner_snapshot_id);
+            modelBuilder.Entity<round_robin_distribution>().HasOptional(r => r.prev_user).WithMany(u => u.round_robin_distribution).HasForeignKey(r => r.prev_user_id);
+            modelBuilder.Entity<task_metrics_mapping>().HasOptional(m => m.cf_user_snapshot).WithMany().HasForeignKey(m => m.last_assigned_owner_snapshot_id);
+            modelBuilder.Entity<task_metrics_mapping>().HasOptional(m => m.cf_user_snapshot1).WithMany().HasForeignKey(m => m.last_assigned_target_snapshot);
+            modelBuilder.Entity<task_metrics_mapping>().HasOptional(m => m.team).WithMany(t => t.task_metrics_mapping).HasForeignKey(m => m.last_assigned_team_id);
+            modelBuilder.Entity<team>().HasRequired(t => t.creator_snapshot).WithMany().HasForeignKey(t => t.created_by_snapshot_id);
+            modelBuilder.Entity<team_role>().HasOptional(r => r.cf_updated_by_usersnapshot).WithMany().Map(m => m.MapKey("updated_by_snapshotid"));
+            modelBuilder.Entity<cf_payment_history>().HasRequired(h => h.payment_gateway).WithMany().HasForeignKey(h => h.payment_gateway_id);
+            modelBuilder.Entity<cf_bp_worker_instance_history>().HasOptional(h => h.submission).WithMany(s => s.worker_instance_history).HasForeignKey(h => h.submission_id);
+            modelBuilder.Entity<cf_bp_worker_instance_history>().HasOptional(h => h.task_target_snapshot).WithMany().HasForeignKey(h => h.target_snapshot_id);
+            modelBuilder.Entity<cf_form_submissions>().HasMany(s => s.cf_bp_worker_instnc_to_resume).WithOptional().HasForeignKey(r => r.draft_id);
+            modelBuilder.Entity<cf_form_submissions>().Property(s => s.step_id).HasColumnName("step_id");
+            modelBuilder.Entity<cf_data_submissions>().Property(s => s.step_id).HasColumnName("step_id");
+            modelBuilder.Entity<file_table>().HasRequired(f => f.cf_user_snapshot).WithMany().HasForeignKey(f => f.created_by_snapshot_id);
+            modelBuilder.Entity<modern_form_image_mapping>().HasRequired(m => m.cf_forms).WithMany(f => f.modern_form_image_mapping).HasForeignKey(m => m.modern_form_id);
+            modelBuilder.Entity<modern_theme_image_mapping>().HasRequired(m => m.cf_theme).WithMany(t => t.modern_theme_image_mapping).HasForeignKey(m => m.modern_theme_id);
+            modelBuilder.Entity<member>().HasRequired(m => m.parent_entity).WithMany(e => e.members).HasForeignKey(m => m.parent_entity_id);
+            modelBuilder.Entity<member>().HasOptional(m => m.entity_associated).WithMany(e => e.references).HasForeignKey(m => m.entity_associated_id);
+            modelBuilder.Entity<relationship>().HasRequired(r => r.entity_from).WithMany(e => e.relationships_on_entity_from).HasForeignKey(r => r.entity_from_id);
+            modelBuilder.Entity<relationship>().HasRequired(r => r.entity_to).WithMany(e => e.relationships_on_entity_to).HasForeignKey(r => r.entity_to_id);
+            modelBuilder.Entity<relationship>().HasOptional(r => r.member_from).WithMany(m => m.relationships_on_member_from).HasForeignKey(r => r.member_from_id);
+            modelBuilder.Entity<relationship>().HasOptional(r => r.member_to).WithMany(m => m.relationships_on_member_to).HasForeignKey(r => r.member_to_id);
+            modelBuilder.Entity<entity>().HasOptional(e => e.top_level_process).WithMany(p => p.entity).HasForeignKey(e => e.top_level_process_id);
+            modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.starting_entity).WithMany().HasForeignKey(p => p.start_entity_id);
+            modelBuilder.Entity<prediction_engines>().HasRequired(e => e.cf_user_snapshot).WithMany().HasForeignKey(e => e.creator);
+            modelBuilder.Entity<prediction_engine_security>().HasRequired(s => s.prediction_engines).WithMany(e => e.prediction_engine_security).HasForeignKey(s => s.engine_id);
+            modelBuilder.Entity<report_email_scheduling>().HasRequired(s => s.cf_user_snapshot).WithMany().HasForeignKey(s => s.created_by);
+            modelBuilder.Entity<cf_bp_data>().HasMany(d => d.cf_bp_attachment_data).WithMany(a => a.cf_bp_data)
+                .Map(m => m.ToTable("cf_bp_data_attachment_mapping").MapLeftKey("bp_data_id").MapRightKey("attachment_id"));
+            modelBuilder.Entity<dashboard>().HasMany(d => d.cf_users).WithMany().Map(m => m.MapLeftKey("dashboard_id").MapRightKey("user_id"));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
                 .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_prev)
@@ -600,7 +641,7 @@ namespace Obnevio.Forms.EntityModels
             { "list_option", new[] { "option_id" } },
             { "prediction_engine_security", new[] { "id" } },
             { "prediction_engines", new[] { "id" } },
-            { "task_shown_columns", new[] { "user_id", "column_name" } },
+            { "task_shown_columns", new[] { "user_id", "user_profile_id", "column_name" } },
         };
 
         private static string[] KeyOf(Type type)
