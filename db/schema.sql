@@ -113,7 +113,7 @@ CREATE TABLE IF NOT EXISTS `cf_api_basic_auth`(
 	`date_created` datetime NOT NULL, 
 	PRIMARY KEY (`basic_auth_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_api_session`(
-	`sess_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`sess_id` int NOT NULL, 
 	`oauth_id` int, 
 	`qsa_id` int, 
 	`basic_id` int, 
@@ -566,7 +566,7 @@ CREATE TABLE IF NOT EXISTS `dashboard_security`(
 	`user_group_id` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `prediction_options`(
-	`bp_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_id` int NOT NULL, 
 	`enable_predictions` bool NOT NULL, 
 	`exclude_weekends` bool NOT NULL, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -725,7 +725,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
 	`length` bigint, 
 	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formatted_variables`(
-	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`bp_data_id` int NOT NULL, 
 	`attribute_id` int NOT NULL, 
 	`bp_instance_id` int NOT NULL, 
 	`value_string` longtext, 

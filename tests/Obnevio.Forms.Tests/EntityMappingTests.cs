@@ -149,6 +149,24 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void PredictionOptionsSavedForAProcessAreReadFromIt()
+        {
+            var bp = new cf_business_processes { name = Unique("bp") };
+            using (var context = NewContext())
+            {
+                context.GetPersistenceContext().cf_business_processes.Add(bp);
+                context.Commit();
+                context.GetPersistenceContext().prediction_options.Add(new prediction_options { bp_id = bp.bp_id, enable_predictions = true });
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                Assert.True(context.GetPersistenceContext().cf_business_processes.Find(bp.bp_id).prediction_options.enable_predictions);
+            }
+        }
+
+        [Fact]
         public void EachUserKeepsTheTaskColumnsShownForAProcess()
         {
             string first = Unique("S-1-5-"), second = Unique("S-1-5-");
