@@ -78,9 +78,10 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ACompletedTaskLeadsToItsSubmissionArchiveAndAssignees()
+        public void ATaskLeadsToItsSubmissionsArchiveAndAssignees()
         {
             cf_submissions submission;
+            cf_form_submissions draft;
             cf_bp_worker_instances worker;
             cf_bp_worker_instance_history history;
             cf_user_snapshot owner, target;
@@ -96,8 +97,10 @@ namespace Obnevio.Forms.Tests
                 var instance = new cf_bp_main_instances { cf_bp_processes = process, cf_user_snapshot = owner, title = "t" };
                 worker = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = step };
                 submission = new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = owner, ip_address = "127.0.0.1", date_created = DateTime.UtcNow };
+                draft = new cf_form_submissions { cf_bp_main_instances = instance, cf_user_snapshot = owner, date_created = DateTime.UtcNow, status = SubmissionStatus.Draft };
                 db.cf_bp_worker_instances.Add(worker);
                 db.cf_submissions.Add(submission);
+                db.cf_submissions.Add(draft);
                 context.Commit();
                 history = new cf_bp_worker_instance_history
                 {
@@ -106,6 +109,7 @@ namespace Obnevio.Forms.Tests
                 };
                 db.cf_bp_worker_instance_history.Add(history);
                 db.cf_bp_worker_instnc_to_resume_archive.Add(new cf_bp_worker_instnc_to_resume_archive { resume_id = resumeId, worker_instance_id = worker.instance_id, step_id = step.step_id });
+                db.cf_bp_worker_instnc_to_resume.Add(new cf_bp_worker_instnc_to_resume { resume_id = resumeId, worker_instance_id = worker.instance_id, step_id = step.step_id, draft_id = draft.submission_id });
                 context.Commit();
                 metric = new task_metrics_mapping { instance_id = worker.instance_id, step_id = step.step_id, process_id = process.process_id, creation_date = DateTime.UtcNow };
                 metric.UpdateTaskMetricByWorkerInstanceHistoryLastAssigned(history);
@@ -121,6 +125,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(submission.submission_id, read.submission.submission_id);
                 Assert.Equal(target.id, read.task_target_snapshot.id);
                 Assert.Equal(resumeId, db.cf_bp_worker_instances.Find(worker.instance_id).cf_bp_worker_instnc_to_resume_archive.Single().resume_id);
+                Assert.Equal(resumeId, db.cf_submissions.OfType<cf_form_submissions>().Single(s => s.submission_id == draft.submission_id).cf_bp_worker_instnc_to_resume.Single().resume_id);
                 var readMetric = db.task_metrics_mapping.Find(metric.id);
                 Assert.Equal(owner.id, readMetric.cf_user_snapshot.id);
                 Assert.Equal(target.id, readMetric.cf_user_snapshot1.id);
