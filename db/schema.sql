@@ -30,7 +30,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
 CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int, 
-	`cf_bp_processes_root` longtext, 
 	`customized_title` longtext, 
 	`description` longtext, 
 	`full_name` longtext, 
@@ -47,6 +46,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`type` longtext, 
 	`tz_setting` longtext, 
 	`unique_id` int NOT NULL, 
+	`namespace` longtext, 
+	`is_autoTriggered` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -284,6 +285,7 @@ CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`form_id` int NOT NULL, 
 	`lookup_rule_id` int NOT NULL, 
 	`position` int NOT NULL, 
+	`is_column_table_expanded` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -293,7 +295,8 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`is_disabled` smallint NOT NULL, 
 	`position` int NOT NULL, 
 	`sort_by` longtext, 
-	`cf_external_datasources_datasource_id` int, 
+	`is_sort_ascending` smallint NOT NULL DEFAULT 1, 
+	`is_autofill_hidden` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`lookup_rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`datasource_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -356,6 +359,17 @@ CREATE TABLE IF NOT EXISTS `cf_forms`(
 	`validation_level` int NOT NULL, 
 	`creator_snapshot_id` int, 
 	`updater_snapshot_id` int, 
+	`is_public` smallint NOT NULL DEFAULT 0, 
+	`is_responsive` smallint NOT NULL DEFAULT 0, 
+	`is_email_notify_set` smallint NOT NULL DEFAULT 0, 
+	`is_header_shown` smallint NOT NULL DEFAULT 0, 
+	`email_add` longtext, 
+	`email_txt` longtext, 
+	`friendly_name` longtext, 
+	`custom_error_msg` longtext, 
+	`pagination_options` longtext, 
+	`component` longtext, 
+	`wrapper` longtext, 
 	PRIMARY KEY (`form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
@@ -423,7 +437,9 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`global_lfrepo_profiles` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
-	`instance_data_retention_days` int NOT NULL, 
+	`instance_data_retention_days` int, 
+	`instance_stats_retention_days` int, 
+	`storage_type` tinyint unsigned, 
 	`instance_data_retention_enabled` bool NOT NULL, 
 	`instance_stats_retention_enabled` bool NOT NULL, 
 	`is_activated` smallint NOT NULL, 
@@ -448,6 +464,8 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
 	`global_lfrepo_profiles_profile_id` int, 
+	`volume_id` int, 
+	`attachment_migration_status` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_blobcache`(
 	`key` varchar(128) NOT NULL, 
@@ -514,6 +532,7 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bp`(
 	`unique_id` int NOT NULL, 
 	`view_name` longtext, 
 	`last_updated` datetime, 
+	`created_by` int, 
 	PRIMARY KEY (`view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_view_security`(
 	`view_id` int NOT NULL, 
@@ -609,6 +628,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
 CREATE TABLE IF NOT EXISTS `workflow_server`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`workflow_host` longtext, 
+	`useSSL` bool NOT NULL DEFAULT 0, 
+	`is_deleted` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
 	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -700,8 +721,8 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`draft_name` longtext, 
 	`draft_pwd` longtext, 
 	`form_id` int, 
-	`priority` int, 
-	`status` int, 
+	`priority` int NOT NULL DEFAULT 0, 
+	`status` int NOT NULL DEFAULT 0, 
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
 	`submission_worker_instance_history_history_id` int, 
@@ -817,7 +838,7 @@ CREATE TABLE IF NOT EXISTS `team`(
 	`name` longtext, 
 	`settings` bigint, 
 	`tenant_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
+	`updated_by_snapshotid` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
 	`approver_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -835,14 +856,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`due_date` datetime, 
 	`form_id` int, 
 	`last_submission_id` int, 
-	`owner_snapshot_id` int NOT NULL, 
+	`owner_snapshot_id` int, 
 	`resume_count` int NOT NULL, 
 	`status` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`step_name` longtext, 
-	`team_id` int NOT NULL, 
+	`team_id` int, 
 	`worker_instance_id` int NOT NULL, 
-	`task_owner_snapshot_id` int, 
 	`worker_instance_data_resume_id` varchar(128), 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
@@ -896,7 +916,6 @@ CREATE TABLE IF NOT EXISTS `team_member`(
 	`type` TINYINT UNSIGNED NOT NULL, 
 	`updated_by_snapshotid` int NOT NULL, 
 	`user_group_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_role`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1168,12 +1187,11 @@ CREATE TABLE IF NOT EXISTS `business_rule`(
 	`team_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cached_overdue_predictions`(
-	`history_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`history_id` int NOT NULL, 
 	`overdue_chance` decimal( 18, 2 )  NOT NULL, 
 	`update_date` datetime NOT NULL, 
 	`exclude_weekends` bool NOT NULL, 
-	`cf_bp_worker_instance_history_history_id` int, 
-	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`history_id`, `exclude_weekends`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_authorization_objects`(
 	`authorization_object_id` varchar(128) NOT NULL, 
 	`object_description` longtext, 
@@ -1245,7 +1263,7 @@ CREATE TABLE IF NOT EXISTS `cf_session_variables`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_settings`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`id` int NOT NULL, 
 	`setting` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_static_report_data`(
@@ -1293,12 +1311,18 @@ CREATE TABLE IF NOT EXISTS `cf_volume_migration`(
 	`migration_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`error_message` longtext, 
 	`status` int NOT NULL, 
+	`bp_id` int NOT NULL, 
+	`dest_volume_id` int, 
+	`start_time` datetime, 
+	`finish_time` datetime, 
 	PRIMARY KEY (`migration_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volume_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volumes`(
 	`volume_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`volume_name` longtext, 
+	`volume_path` longtext, 
 	PRIMARY KEY (`volume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard_favs`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1458,8 +1482,9 @@ BEGIN
 END //
 DELIMITER ;
 
--- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, DiffSeconds).
+-- EF canonical date functions, which MySql.Data.Entity 6.9.5 sends as plain calls (DbFunctions.AddHours, AddMinutes, DiffSeconds).
 CREATE OR REPLACE FUNCTION AddHours(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n HOUR;
+CREATE OR REPLACE FUNCTION AddMinutes(d DATETIME, n INT) RETURNS DATETIME DETERMINISTIC RETURN d + INTERVAL n MINUTE;
 CREATE OR REPLACE FUNCTION DiffSeconds(s DATETIME, e DATETIME) RETURNS INT DETERMINISTIC RETURN TIMESTAMPDIFF(SECOND, s, e);
 
 -- The store functions of CustomDbFunctions (008).
@@ -1584,12 +1609,16 @@ DELIMITER ;
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)
     VALUES (0, 'Default', 'Default tenant', '_system', UTC_TIMESTAMP());
 INSERT IGNORE INTO cf_users (user_id, username, displayname, email, sid, user_type, is_activated, is_lfadmin)
-    VALUES (-2, '_anonymous', 'Anonymous', NULL, '_anonymous', 14, 1, 0),
-           (-3, '_everyone', 'Everyone', NULL, '_everyone', 14, 1, 0),
-           (-4, '_scheduled', 'Scheduled', NULL, '_scheduled', 14, 1, 0),
-           (-5, '_system', 'System', NULL, '_system', 14, 1, 0),
-           (-6, '_workflow', 'Workflow', NULL, '_workflow', 14, 1, 0);
+    VALUES (-1, '_dummyAngent$', NULL, NULL, 'NO_SID_001', 0, 0, 0),
+           (-2, '_anonymous', 'STR_ANONYMOUS', NULL, 'NO_SID_002', 0, 1, 0),
+           (-3, '_scheduled', 'STR_SCHEDULED', NULL, 'NO_SID_003', 0, 1, 0),
+           (-4, '_everyone', 'STR_EVERYONE', NULL, 'NO_SID_004', 0, 1, 0),
+           (-5, '_system', 'STR_SYSTEM', NULL, 'NO_SID_005', 0, 1, 0),
+           (-6, '_dummyFirst$', NULL, NULL, 'NO_SID_006', 0, 0, 0),
+           (-7, '_workflow', 'STR_LF_WORKFLOW_DISPLAY_NAME', NULL, 'NO_SID_007', 0, 0, 0);
 INSERT IGNORE INTO cf_user_snapshot (id, user_id, username, displayname, email, sid, user_type)
-    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -6 AND -2;
+    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -7 AND -2;
+INSERT IGNORE INTO cf_roles (role_id, role_name)
+    VALUES (0, 'Inherit'), (1, 'Admin'), (2, 'Creator'), (3, 'Submitter'), (4, 'System Administrator'), (5, 'Participant'), (6, 'Basic User'), (7, 'Data Admin');
 INSERT IGNORE INTO cf_options (optionname, optionvalue)
     VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21');

@@ -8,8 +8,6 @@
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.DataObjects.PageInfoObjects;
-using Obnevio.Forms.DataObjects.PageInfoObjects.SelectionObjects;
 
 namespace Obnevio.Forms.EntityModels
 {
@@ -47,7 +45,7 @@ namespace Obnevio.Forms.EntityModels
       DateRangeStr = dateRangeStr;
 
       // If there is predefined date data, set the date range.
-      var dates = DateFilter.GetDateRange(dateRangeStr);
+      var dates = GetDateRange(dateRangeStr);
       // Only one pair of bounds gets the range; for example, passing false leaves StartDateFrom
       // and StartDateTo untouched and fills EndDateFrom and EndDateTo.
       if (startDateFilter)

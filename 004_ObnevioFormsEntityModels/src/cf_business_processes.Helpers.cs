@@ -149,5 +149,17 @@ namespace Obnevio.Forms.EntityModels
             var page = accounts.Skip(Math.Max(offset, 0));
             return (limit > 0 ? page.Take(limit) : page).ToList();
         }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
+
+        public static IQueryable<cf_business_processes> _GetBusinessProcessByBpIds(IFormsEntities dbContext, List<int> bpIds)
+        {
+            return dbContext.cf_business_processes.Where(b => bpIds.Contains(b.bp_id));
+        }
     }
 }

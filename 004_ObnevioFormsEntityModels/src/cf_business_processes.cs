@@ -29,7 +29,10 @@ namespace Obnevio.Forms.EntityModels
         public string global_lfrepo_profiles { get; set; }
         public bool hide_history_from_initiator { get; set; }
         public bool hide_history_from_participant { get; set; }
-        public int instance_data_retention_days { get; set; }
+        public int? instance_data_retention_days { get; set; }
+        public int? instance_stats_retention_days { get; set; }
+        public byte? storage_type { get; set; }
+        public virtual ICollection<cf_bp_custom_errors> cf_bp_custom_errors { get; set; }
         public bool instance_data_retention_enabled { get; set; }
         public bool instance_stats_retention_enabled { get; set; }
         public short is_activated { get; set; }
@@ -53,6 +56,9 @@ namespace Obnevio.Forms.EntityModels
         public int unique_id { get; set; }
         public DateTime? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
+        public int? volume_id { get; set; }
+        public virtual cf_volumes cf_volumes { get; set; }
+        public short attachment_migration_status { get; set; }
     
         public static cf_business_processes GetBusinessProcessByFormId(IEntityContext appContext, int formId)
         {

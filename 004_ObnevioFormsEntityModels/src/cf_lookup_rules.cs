@@ -15,5 +15,28 @@ namespace Obnevio.Forms.EntityModels
         public int lookup_rule_id { get; set; }
         public int position { get; set; }
         public string sort_by { get; set; }
+        public short is_sort_ascending { get; set; }
+        public short is_autofill_hidden { get; set; }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDisabled
+        {
+            get => this.is_disabled != 0;
+            set => this.is_disabled = (short)(value ? 1 : 0);
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsSortAscending
+        {
+            get => this.is_sort_ascending != 0;
+            set => this.is_sort_ascending = (short)(value ? 1 : 0);
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsAutoFillHidden
+        {
+            get => this.is_autofill_hidden != 0;
+            set => this.is_autofill_hidden = (short)(value ? 1 : 0);
+        }
     }
 }

@@ -583,12 +583,20 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_swimming_lanes).WithMany(l => l.cf_bp_steps).HasForeignKey(s => s.swimming_lane);
             modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasRequired(r => r.cf_bp_worker_instances)
                 .WithMany(w => w.cf_bp_worker_instnc_to_resume).HasForeignKey(r => r.worker_instance_id);
+            modelBuilder.Entity<cf_bp_worker_instnc_to_resume>().HasOptional(r => r.task_owner_snapshot).WithMany().HasForeignKey(r => r.owner_snapshot_id);
+            modelBuilder.Entity<cached_overdue_predictions>().HasRequired(p => p.cf_bp_worker_instance_history).WithMany(h => h.cached_overdue_predictions).HasForeignKey(p => p.history_id);
             modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_parent)
                 .WithMany().HasForeignKey(p => p.parent_process_id);
             modelBuilder.Entity<field_typed_operand>().HasRequired(o => o.trigger_field).WithMany()
                 .HasForeignKey(o => new { o.trigger_form_id, o.trigger_field_id });
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.lastacted_snapshot).WithMany().HasForeignKey(m => m.lastacted_snapshot_id);
             modelBuilder.Entity<cf_tenant_user_mapping>().HasRequired(m => m.cf_roles).WithMany(r => r.cf_tenant_user_mapping).HasForeignKey(m => m.role_id);
+            modelBuilder.Entity<cf_lookup_rules>().HasOptional(r => r.cf_external_datasources).WithMany().HasForeignKey(r => r.external_datasource_id);
+            modelBuilder.Entity<team>().HasOptional(t => t.cf_updated_by_usersnapshot).WithMany().HasForeignKey(t => t.updated_by_snapshotid);
+            modelBuilder.Entity<team_member>().HasRequired(m => m.cf_updated_by_usersnapshot).WithMany().HasForeignKey(m => m.updated_by_snapshotid);
+            modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_root).WithMany(p => p.cf_bp_processes_all_children).HasForeignKey(p => p.root_process_id);
+            modelBuilder.Entity<cf_bp_steps>().HasOptional(s => s.cf_bp_subprocesses_called).WithMany().HasForeignKey(s => s.subprocess_id);
+            modelBuilder.Entity<cf_settings>().Property(s => s.id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             modelBuilder.Entity<dashboard>().HasMany(d => d.dashboard_security).WithRequired().HasForeignKey(s => s.dash_id);
         }
 
@@ -599,6 +607,7 @@ namespace Obnevio.Forms.EntityModels
         {
             { "attributes_grouping_key", new[] { "attributes_grouping_key_guid" } },
             { "attributes_grouping_map", new[] { "attribute_id", "attributes_grouping_key_guid" } },
+            { "cached_overdue_predictions", new[] { "history_id", "exclude_weekends" } },
             { "cf_blobcache", new[] { "key" } },
             { "cf_bp_chart_config", new[] { "chart_id" } },
             { "cf_bp_convergence", new[] { "bp_instance_id", "process_id", "step_id", "previous_step_id" } },
