@@ -28,17 +28,19 @@ namespace Obnevio.Forms.Tests
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
 
         [Fact]
-        public void TheSchemaHoldsEveryTableTheModelMaps()
+        public void TheSchemaHoldsEveryColumnTheModelMaps()
         {
             using (var context = NewContext())
             {
                 var db = context.GetPersistenceContext();
                 var script = ((IObjectContextAdapter)db).ObjectContext.CreateDatabaseScript();
-                var mapped = System.Text.RegularExpressions.Regex.Matches(script, "CREATE TABLE `(\\w+)`")
-                    .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                var mapped = System.Text.RegularExpressions.Regex.Matches(script, "CREATE TABLE `(\\w+)`\\((.*?)\\);", System.Text.RegularExpressions.RegexOptions.Singleline)
+                    .Cast<System.Text.RegularExpressions.Match>()
+                    .SelectMany(m => System.Text.RegularExpressions.Regex.Matches(m.Groups[2].Value, "^\\s*`(\\w+)`", System.Text.RegularExpressions.RegexOptions.Multiline)
+                        .Cast<System.Text.RegularExpressions.Match>().Select(c => (m.Groups[1].Value + "." + c.Groups[1].Value).ToLowerInvariant())).ToList();
                 var present = db.Database.SqlQuery<string>(
-                    "SELECT CAST(table_name AS CHAR CHARACTER SET utf8mb4) FROM information_schema.tables WHERE table_schema = DATABASE()").ToList();
-                Assert.Empty(mapped.Where(t => !present.Contains(t, StringComparer.OrdinalIgnoreCase)));
+                    "SELECT CAST(LOWER(CONCAT(table_name, '.', column_name)) AS CHAR CHARACTER SET utf8mb4) FROM information_schema.columns WHERE table_schema = DATABASE()").ToList();
+                Assert.Empty(mapped.Except(present));
             }
         }
 

@@ -94,7 +94,7 @@ namespace Obnevio.Forms.Tests
                     var instance = new cf_bp_main_instances { title = title };
                     foreach (var v in variables)
                     {
-                        instance.formatted_variables.Add(new formatted_variables { attribute_id = v.id, value_string = v.value });
+                        instance.formatted_variables.Add(new formatted_variables { attribute_id = v.id, value_string = v.value, cf_bp_data = new cf_bp_data { attribute_id = v.id, value = v.value } });
                     }
                     return instance;
                 }
@@ -160,9 +160,9 @@ namespace Obnevio.Forms.Tests
                 // 2024-03-08 is a Friday
                 int processId = Seed(context,
                     new cf_bp_main_instances { title = "b over weekend", start_date = Utc("2024-03-08 12:00"), end_date = Utc("2024-03-11 12:00"),
-                        formatted_variables = { new formatted_variables { attribute_id = 911, value_decimal = 20 } } },
+                        formatted_variables = { new formatted_variables { attribute_id = 911, value_decimal = 20, cf_bp_data = new cf_bp_data { attribute_id = 911 } } } },
                     new cf_bp_main_instances { title = "a midweek", start_date = Utc("2024-03-12 00:00"), end_date = Utc("2024-03-13 12:00"),
-                        formatted_variables = { new formatted_variables { attribute_id = 911, value_decimal = 3 } } });
+                        formatted_variables = { new formatted_variables { attribute_id = 911, value_decimal = 3, cf_bp_data = new cf_bp_data { attribute_id = 911 } } } });
                 List<string> Sorted<TKey>(SortParameter sort, bool includeWeekends)
                 {
                     Assert.Equal(typeof(TKey), SortingParser.GetSortType(sort, includeWeekends));
