@@ -734,11 +734,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
 	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`deleted_on` int, 
 	`file_name` longtext, 
-	`file_unique_id` int NOT NULL, 
+	`file_unique_id` CHAR(36) BINARY, 
 	`is_deleted` bool NOT NULL, 
 	`storage_type` int NOT NULL, 
 	`volume_id` int NOT NULL, 
 	`length` bigint, 
+	`attachment` longblob, 
+	`uploaded_time` datetime, 
 	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formatted_variables`(
 	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1331,6 +1333,7 @@ CREATE TABLE IF NOT EXISTS `cf_volume_security`(
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volumes`(
 	`volume_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`volume_path` longtext, 
 	PRIMARY KEY (`volume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard_favs`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1415,10 +1418,12 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bpcf_business_processes`(
 	`cf_view_profile_by_bp_view_id` int NOT NULL, 
 	`cf_business_processes_bp_id` int NOT NULL, 
 	PRIMARY KEY (`cf_view_profile_by_bp_view_id`, `cf_business_processes_bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `cf_bp_attachment_datacf_bp_data`(
-	`cf_bp_attachment_data_attachment_id` int NOT NULL, 
-	`cf_bp_data_bp_data_id` int NOT NULL, 
-	PRIMARY KEY (`cf_bp_attachment_data_attachment_id`, `cf_bp_data_bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_bp_data_attachment_mapping`(
+	`bp_data_id` int NOT NULL, 
+	`attachment_id` int NOT NULL, 
+	PRIMARY KEY (`bp_data_id`, `attachment_id`), 
+	FOREIGN KEY (`bp_data_id`) REFERENCES `cf_bp_data` (`bp_data_id`) ON DELETE CASCADE, 
+	FOREIGN KEY (`attachment_id`) REFERENCES `cf_bp_attachment_data` (`attachment_id`) ON DELETE CASCADE) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_roleteam_member`(
 	`team_role_id` int NOT NULL, 
 	`team_member_id` int NOT NULL, 

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
         public int? deleted_on { get; set; }
         public string file_name { get; set; }
-        public int file_unique_id { get; set; }
+        public Guid? file_unique_id { get; set; }
         public bool is_deleted { get; set; }
         public int storage_type { get; set; }
         public int volume_id { get; set; }

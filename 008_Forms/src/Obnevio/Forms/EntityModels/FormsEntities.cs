@@ -551,6 +551,8 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.lastacted_snapshot).WithMany().HasForeignKey(m => m.lastacted_snapshot_id);
             modelBuilder.Entity<cf_tenant_user_mapping>().HasRequired(m => m.cf_roles).WithMany(r => r.cf_tenant_user_mapping).HasForeignKey(m => m.role_id);
             modelBuilder.Entity<dashboard>().HasMany(d => d.dashboard_security).WithRequired().HasForeignKey(s => s.dash_id);
+            modelBuilder.Entity<cf_bp_data>().HasMany(d => d.cf_bp_attachment_data).WithMany(a => a.cf_bp_data)
+                .Map(m => m.ToTable("cf_bp_data_attachment_mapping").MapLeftKey("bp_data_id").MapRightKey("attachment_id"));
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Obnevio.Forms.EntityModels;
+using System;
 using System.Runtime.Serialization;
 
 namespace Obnevio.Forms.CommonUtils.SharedDataContract
@@ -14,7 +15,7 @@ namespace Obnevio.Forms.CommonUtils.SharedDataContract
         [DataMember]
         public string FileName { get; set; }
         [DataMember]
-        public int FileUniqueId { get; set; }
+        public Guid? FileUniqueId { get; set; }
         [DataMember]
         public bool IsDeleted { get; set; }
         [DataMember]
