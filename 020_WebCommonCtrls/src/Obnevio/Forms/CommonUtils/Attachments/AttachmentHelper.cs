@@ -106,11 +106,14 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         /// </summary>
         public void ProcessAttachmentToBeRemovedBySubmission(IEntityContext appContext, int[] attachmentIds, cf_submissions submission)
         {
+            int submissionId = submission?.submission_id ?? 0;
+            var heldElsewhere = EntityModelHelper.GetEntityContext(appContext).cf_bp_data.Where(d => d.submission_id != submissionId)
+                .SelectMany(d => d.cf_bp_attachment_data).Select(a => a.attachment_id).Where(id => attachmentIds.Contains(id)).ToList();
             foreach (var attachment in cf_bp_attachment_data.GetAttachmentsByIdList(appContext, attachmentIds))
             {
-                if (submission != null && attachment.cf_bp_data.Any(d => d.submission_id != submission.submission_id))
+                if (submission != null && heldElsewhere.Contains(attachment.attachment_id))
                 {
-                    attachment.deleted_on = submission.submission_id;
+                    attachment.deleted_on = submissionId;
                 }
                 else
                 {
@@ -125,9 +128,11 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         public bool DeleteAttachmentForInstances(IEntityContext appContext, IEnumerable<int> instanceIds)
         {
             var ids = instanceIds.ToList();
-            EntityModelHelper.GetEntityContext(appContext).cf_bp_attachment_data
-                .Where(a => a.cf_bp_data.Any() && a.cf_bp_data.All(d => ids.Contains(d.cf_submissions.bp_instance_id)))
-                .ToList().ForEach(a => Remove(appContext, a));
+            var links = EntityModelHelper.GetEntityContext(appContext).cf_bp_data
+                .SelectMany(d => d.cf_bp_attachment_data, (d, a) => new { a.attachment_id, d.cf_submissions.bp_instance_id });
+            var held = links.Where(l => ids.Contains(l.bp_instance_id)).Select(l => l.attachment_id).ToList();
+            var heldElsewhere = links.Where(l => held.Contains(l.attachment_id) && !ids.Contains(l.bp_instance_id)).Select(l => l.attachment_id).ToList();
+            cf_bp_attachment_data.GetAttachmentsByIdList(appContext, held.Except(heldElsewhere).ToArray()).ForEach(a => Remove(appContext, a));
             appContext.Commit();
             return true;
         }
@@ -138,9 +143,10 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         public void CleanUpAttachmentForProcess(IEntityContext appContext, int bpId)
         {
             var db = EntityModelHelper.GetEntityContext(appContext);
-            var processIds = db.cf_bp_processes.Where(p => p.bp_id == bpId).Select(p => (int?)p.process_id);
-            db.cf_bp_attachment_data.Where(a => a.cf_bp_data.Any(d => processIds.Contains(d.cf_submissions.process_id)))
-                .ToList().ForEach(a => Remove(appContext, a));
+            var processIds = db.cf_bp_processes.Where(p => p.bp_id == bpId).Select(p => (int?)p.process_id).ToList();
+            var ids = db.cf_bp_data.Where(d => processIds.Contains(d.cf_submissions.process_id))
+                .SelectMany(d => d.cf_bp_attachment_data).Select(a => a.attachment_id).Distinct().ToArray();
+            cf_bp_attachment_data.GetAttachmentsByIdList(appContext, ids).ForEach(a => Remove(appContext, a));
         }
 
         private void Remove(IEntityContext appContext, cf_bp_attachment_data attachment)
