@@ -8,7 +8,7 @@ SET SESSION sql_mode = CONCAT(@@sql_mode, ',NO_AUTO_VALUE_ON_ZERO');
 CREATE TABLE IF NOT EXISTS `attributes_grouping_key`(
 	`attributes_grouping_key_guid` CHAR(36) BINARY NOT NULL, 
 	`attributes_grouping_name` longtext, 
-	`subview_id` int NOT NULL, 
+	`subview_id` int, 
 	PRIMARY KEY (`attributes_grouping_key_guid`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `attributes_grouping_map`(
 	`attribute_id` int NOT NULL, 
@@ -20,7 +20,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
 	`attachment_retention_enabled` bool NOT NULL, 
 	`attribute_name` longtext, 
 	`attribute_type` longtext, 
-	`is_deleted` smallint NOT NULL, 
+	`is_deleted` smallint, 
 	`is_user_in_summary` smallint, 
 	`member_id` int, 
 	`member_path` longtext, 
@@ -30,7 +30,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_dataset`(
 CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`process_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_id` int, 
-	`cf_bp_processes_root` longtext, 
 	`customized_title` longtext, 
 	`description` longtext, 
 	`full_name` longtext, 
@@ -46,8 +45,10 @@ CREATE TABLE IF NOT EXISTS `cf_bp_processes`(
 	`submission_id` int NOT NULL, 
 	`type` longtext, 
 	`tz_setting` longtext, 
-	`unique_id` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY, 
 	`starting_entity_id` int, 
+	`namespace` longtext, 
+	`is_autoTriggered` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`process_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_lfrepo_profiles`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -99,6 +100,7 @@ CREATE TABLE IF NOT EXISTS `cf_users`(
 	`username` longtext, 
 	`avatar_id` int, 
 	`dashboard_id` int, 
+	`distinguished_name` longtext, 
 	PRIMARY KEY (`user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `avatar`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -240,30 +242,30 @@ CREATE TABLE IF NOT EXISTS `cf_fields`(
 	`attribute_id` int NOT NULL, 
 	`class_names` longtext, 
 	`col` longtext, 
-	`cols` longtext, 
+	`cols` int, 
 	`component` longtext, 
 	`currency_format` longtext, 
 	`custom_field_name` longtext, 
 	`default_value` longtext, 
 	`file_extensions` longtext, 
-	`file_max_size` int NOT NULL, 
+	`file_max_size` int, 
 	`format` longtext, 
 	`helptext` longtext, 
 	`label` longtext, 
 	`layout` longtext, 
-	`length` longtext, 
-	`max_decimal_digits` longtext, 
+	`length` int, 
+	`max_decimal_digits` int, 
 	`other_choice` longtext, 
 	`position` int NOT NULL, 
 	`range_datetime_max` datetime, 
 	`range_datetime_min` datetime, 
-	`range_decimal_max` longtext, 
-	`range_decimal_min` longtext, 
-	`range_max` longtext, 
-	`range_min` longtext, 
-	`range_type` int NOT NULL, 
-	`rows` longtext, 
-	`size` int NOT NULL, 
+	`range_decimal_max` decimal(18,6), 
+	`range_decimal_min` decimal(18,6), 
+	`range_max` int, 
+	`range_min` int, 
+	`range_type` longtext, 
+	`rows` int, 
+	`size` int, 
 	`subfields` longtext, 
 	`sublabel` longtext, 
 	`tooltip` longtext, 
@@ -295,6 +297,7 @@ CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`form_id` int NOT NULL, 
 	`lookup_rule_id` int NOT NULL, 
 	`position` int NOT NULL, 
+	`is_column_table_expanded` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -304,7 +307,8 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`is_disabled` smallint NOT NULL, 
 	`position` int NOT NULL, 
 	`sort_by` longtext, 
-	`cf_external_datasources_datasource_id` int, 
+	`is_sort_ascending` smallint NOT NULL DEFAULT 1, 
+	`is_autofill_hidden` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`lookup_rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`datasource_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -338,35 +342,46 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_tokens`(
 	`form_id` int NOT NULL, 
 	`position` int NOT NULL, 
 	`external_datasource_column` longtext, 
-	`is_trigger` bool NOT NULL, 
+	`is_trigger` smallint NOT NULL DEFAULT 0, 
 	`token_type` longtext, 
 	`cf_lookup_rules_lookup_rule_id` int, 
 	PRIMARY KEY (`form_id`, `position`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_forms`(
 	`form_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`auto_index` int NOT NULL, 
+	`auto_index` int, 
 	`custom_css` longtext, 
 	`date_created` datetime, 
 	`date_updated` datetime, 
 	`description` longtext, 
 	`form_js` longtext, 
 	`form_type` int NOT NULL, 
-	`form_width` longtext, 
+	`form_width` int, 
 	`is_triggerform` smallint NOT NULL, 
-	`json_data` longblob, 
+	`json_data` longtext, 
 	`label_pos` longtext, 
-	`label_width` longtext, 
+	`label_width` int, 
 	`name` longtext, 
 	`preview_css` longtext, 
-	`preview_logo` longblob, 
-	`preview_theme_id` int NOT NULL, 
+	`preview_logo` longtext, 
+	`preview_theme_id` int, 
 	`tags` longtext, 
 	`theme_id` int NOT NULL, 
 	`title` longtext, 
-	`unique_id` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY NOT NULL, 
 	`validation_level` int NOT NULL, 
 	`creator_snapshot_id` int, 
 	`updater_snapshot_id` int, 
+	`is_public` smallint NOT NULL DEFAULT 0, 
+	`is_responsive` smallint NOT NULL DEFAULT 0, 
+	`is_email_notify_set` smallint NOT NULL DEFAULT 0, 
+	`is_header_shown` smallint NOT NULL DEFAULT 0, 
+	`email_add` longtext, 
+	`email_txt` longtext, 
+	`friendly_name` longtext, 
+	`custom_error_msg` longtext, 
+	`pagination_options` longtext, 
+	`component` longtext, 
+	`wrapper` longtext, 
 	PRIMARY KEY (`form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
@@ -409,7 +424,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
 	PRIMARY KEY (`milestone_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_error_mapping`(
 	`mapping_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bp_id` int NOT NULL, 
+	`bp_id` int, 
 	`process_id` int NOT NULL, 
 	`step_id` int NOT NULL, 
 	`custom_error_id` int, 
@@ -428,14 +443,16 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`date_created` datetime, 
 	`date_updated` datetime, 
 	`description` longtext, 
-	`faq_group_id` int NOT NULL, 
+	`faq_group_id` int, 
 	`faq_group_name` longtext, 
 	`faq_options` longtext, 
 	`friendly_name` longtext, 
 	`global_lfrepo_profiles` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
-	`instance_data_retention_days` int NOT NULL, 
+	`instance_data_retention_days` int, 
+	`instance_stats_retention_days` int, 
+	`storage_type` tinyint unsigned, 
 	`instance_data_retention_enabled` bool NOT NULL, 
 	`instance_stats_retention_enabled` bool NOT NULL, 
 	`is_activated` smallint NOT NULL, 
@@ -447,19 +464,21 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`is_terminal_notification_enabled` smallint NOT NULL, 
 	`is_triggerpublic` smallint NOT NULL, 
 	`name` longtext, 
-	`savetolf_format` longtext, 
+	`savetolf_format` smallint NOT NULL DEFAULT 0, 
 	`status_date_updated` datetime, 
 	`style_json` longtext, 
 	`suspend_email_template` longtext, 
 	`tenant_id` int NOT NULL, 
 	`terminal_email_template` longtext, 
-	`unique_id` int NOT NULL, 
-	`update_option` datetime, 
+	`unique_id` CHAR(36) BINARY, 
+	`update_option` smallint, 
 	`cf_user_snapshot_id` int, 
 	`creator_snapshot_id` int, 
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
 	`global_lfrepo_profiles_profile_id` int, 
+	`volume_id` int, 
+	`attachment_migration_status` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_blobcache`(
 	`key` varchar(128) NOT NULL, 
@@ -523,9 +542,10 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bp`(
 	`external` longtext, 
 	`include_archived_instance` bool NOT NULL, 
 	`is_deleted` bool NOT NULL, 
-	`unique_id` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY NOT NULL, 
 	`view_name` longtext, 
 	`last_updated` datetime, 
+	`created_by` int, 
 	PRIMARY KEY (`view_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_view_security`(
 	`view_id` int NOT NULL, 
@@ -576,7 +596,7 @@ CREATE TABLE IF NOT EXISTS `dashboard`(
 CREATE TABLE IF NOT EXISTS `dashboard_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`dash_id` int NOT NULL, 
-	`type` int NOT NULL, 
+	`type` tinyint unsigned NOT NULL, 
 	`user_group_id` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `prediction_options`(
@@ -596,7 +616,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_static_reports`(
 	`chart_config` longtext, 
 	`chart_type` TINYINT UNSIGNED, 
 	`cols` longtext, 
-	`created_at` datetime, 
+	`created_at` datetime NOT NULL, 
 	`created_by` longtext, 
 	`created_by_sid` longtext, 
 	`name` longtext, 
@@ -624,6 +644,8 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
 CREATE TABLE IF NOT EXISTS `workflow_server`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`workflow_host` longtext, 
+	`useSSL` bool NOT NULL DEFAULT 0, 
+	`is_deleted` bool NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_swimming_lanes`(
 	`swimming_lane_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -694,12 +716,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_main_instances`(
 CREATE TABLE IF NOT EXISTS `bp_instance_error`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`bp_instance_id` int NOT NULL, 
-	`date` datetime, 
+	`date` datetime NOT NULL, 
+	`message` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`submission_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`action` longtext, 
-	`bp_instance_id` int NOT NULL, 
+	`bp_instance_id` int, 
 	`comment` longtext, 
 	`date_created` datetime NOT NULL, 
 	`ip_address` longtext, 
@@ -707,7 +730,7 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`prev_submission_id` int, 
 	`process_id` int, 
 	`sid` longtext, 
-	`unique_id` int NOT NULL, 
+	`unique_id` CHAR(36) BINARY NOT NULL, 
 	`user_snapshot_id` int NOT NULL, 
 	`step_id` int, 
 	`draft_contains` longtext, 
@@ -715,12 +738,13 @@ CREATE TABLE IF NOT EXISTS `cf_submissions`(
 	`draft_name` longtext, 
 	`draft_pwd` longtext, 
 	`form_id` int, 
-	`priority` int, 
-	`status` int, 
+	`priority` tinyint unsigned NOT NULL DEFAULT 0, 
+	`status` int NOT NULL DEFAULT 0, 
 	`step_id1` int, 
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_bp_worker_instnc_to_resume_resume_id` varchar(128), 
 	`submission_worker_instance_history_history_id` int, 
+	`step_start_date` datetime, 
 	PRIMARY KEY (`submission_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_data`(
 	`bp_data_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -842,9 +866,9 @@ CREATE TABLE IF NOT EXISTS `team`(
 	`description` longtext, 
 	`is_deleted` bool NOT NULL, 
 	`name` longtext, 
-	`settings` bigint, 
+	`settings` bigint NOT NULL DEFAULT 0, 
 	`tenant_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
+	`updated_by_snapshotid` int, 
 	`creator_snapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_instance_approvers`(
@@ -918,14 +942,13 @@ CREATE TABLE IF NOT EXISTS `team_member`(
 	`admin_rights` bigint NOT NULL, 
 	`date_updated` datetime, 
 	`is_deleted` bool NOT NULL, 
-	`join_date` datetime, 
+	`join_date` datetime NOT NULL, 
 	`leave_date` datetime, 
 	`member_rights` bigint NOT NULL, 
 	`team_id` int NOT NULL, 
 	`type` TINYINT UNSIGNED NOT NULL, 
 	`updated_by_snapshotid` int NOT NULL, 
 	`user_group_id` int NOT NULL, 
-	`cf_updated_by_usersnapshot_id` int, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_role`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -942,10 +965,10 @@ CREATE TABLE IF NOT EXISTS `worker_instance_history_extended_data`(
 	`history_context` longtext, 
 	PRIMARY KEY (`history_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_payment_history`(
-	`transaction_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`amount` double NOT NULL, 
-	`currency` longtext, 
-	`merchant_id` int NOT NULL, 
+	`transaction_id` varchar(255) NOT NULL, 
+	`amount` decimal(18,2) NOT NULL, 
+	`currency` int NOT NULL, 
+	`merchant_id` longtext, 
 	`payment_gateway_id` int NOT NULL, 
 	`submission_id` int NOT NULL, 
 	`transaction_status` smallint NOT NULL, 
@@ -1279,7 +1302,7 @@ CREATE TABLE IF NOT EXISTS `cf_session_variables`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_settings`(
-	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`id` int NOT NULL, 
 	`setting` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_static_report_data`(
@@ -1327,12 +1350,17 @@ CREATE TABLE IF NOT EXISTS `cf_volume_migration`(
 	`migration_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`error_message` longtext, 
 	`status` int NOT NULL, 
+	`bp_id` int NOT NULL, 
+	`dest_volume_id` int, 
+	`start_time` datetime, 
+	`finish_time` datetime, 
 	PRIMARY KEY (`migration_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volume_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volumes`(
 	`volume_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`volume_name` longtext, 
 	`volume_path` longtext, 
 	PRIMARY KEY (`volume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboard_favs`(
@@ -1622,12 +1650,16 @@ DELIMITER ;
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)
     VALUES (0, 'Default', 'Default tenant', '_system', UTC_TIMESTAMP());
 INSERT IGNORE INTO cf_users (user_id, username, displayname, email, sid, user_type, is_activated, is_lfadmin)
-    VALUES (-2, '_anonymous', 'Anonymous', NULL, '_anonymous', 14, 1, 0),
-           (-3, '_everyone', 'Everyone', NULL, '_everyone', 14, 1, 0),
-           (-4, '_scheduled', 'Scheduled', NULL, '_scheduled', 14, 1, 0),
-           (-5, '_system', 'System', NULL, '_system', 14, 1, 0),
-           (-6, '_workflow', 'Workflow', NULL, '_workflow', 14, 1, 0);
+    VALUES (-1, '_dummyAngent$', NULL, NULL, 'NO_SID_001', 0, 0, 0),
+           (-2, '_anonymous', 'STR_ANONYMOUS', NULL, 'NO_SID_002', 0, 1, 0),
+           (-3, '_scheduled', 'STR_SCHEDULED', NULL, 'NO_SID_003', 0, 1, 0),
+           (-4, '_everyone', 'STR_EVERYONE', NULL, 'NO_SID_004', 0, 1, 0),
+           (-5, '_system', 'STR_SYSTEM', NULL, 'NO_SID_005', 0, 1, 0),
+           (-6, '_dummyFirst$', NULL, NULL, 'NO_SID_006', 0, 0, 0),
+           (-7, '_workflow', 'STR_LF_WORKFLOW_DISPLAY_NAME', NULL, 'NO_SID_007', 0, 0, 0);
 INSERT IGNORE INTO cf_user_snapshot (id, user_id, username, displayname, email, sid, user_type)
-    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -6 AND -2;
+    SELECT user_id, user_id, username, displayname, email, sid, user_type FROM cf_users WHERE user_id BETWEEN -7 AND -2;
+INSERT IGNORE INTO cf_roles (role_id, role_name)
+    VALUES (0, 'Inherit'), (1, 'Admin'), (2, 'Creator'), (3, 'Submitter'), (4, 'System Administrator'), (5, 'Participant'), (6, 'Basic User'), (7, 'Data Admin');
 INSERT IGNORE INTO cf_options (optionname, optionvalue)
     VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21');

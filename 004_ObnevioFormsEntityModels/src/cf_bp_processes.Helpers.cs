@@ -127,6 +127,55 @@ namespace Obnevio.Forms.EntityModels
             }
         }
 
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The inline sub-processes below a process, as the business process repository lists them.
+        /// </summary>
+        public static IEnumerable<cf_bp_processes> GetInlineSubProcessListOfProcess(IEntityContext appContext, int processId)
+        {
+            return new global::Forms.Persistence.EntityFramework.Repositories.BusinessProcessRepository(appContext).GetInlineSubProcessListOfProcess(processId);
+        }
+
+        /// <summary>
+        /// The sub-processes of a process that gain no step in the pending save, as the business process repository
+        /// finds them; the routing process clears them.
+        /// </summary>
+        public static IEnumerable<cf_bp_processes> GetUsefulEventSubProcess(IEntityContext appContext, int processId)
+        {
+            return new global::Forms.Persistence.EntityFramework.Repositories.BusinessProcessRepository(appContext).GetUsefulEventSubProcess(processId);
+        }
+
+        public void Attach(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Attach(this);
+        }
+
+        public void Remove(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Remove(this);
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsActivated
+        {
+            get => this.is_activated != 0;
+            set => this.is_activated = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The process's variable of the attribute id, or null.
+        /// </summary>
+        public cf_bp_dataset GetDatasetById(int attributeId)
+        {
+            return this.cf_bp_dataset.FirstOrDefault(d => d.attribute_id == attributeId);
+        }
+
         /// <summary>
         /// The forms of the process by name.
         /// </summary>

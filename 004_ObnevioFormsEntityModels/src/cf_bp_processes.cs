@@ -15,7 +15,8 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_bp_milestones> cf_bp_milestones { get; set; }
         public virtual ICollection<cf_bp_non_executables> cf_bp_non_executables { get; set; }
         public virtual cf_bp_processes cf_bp_processes_parent { get; set; }
-        public string cf_bp_processes_root { get; set; }
+        public virtual cf_bp_processes cf_bp_processes_root { get; set; }
+        public virtual ICollection<cf_bp_processes> cf_bp_processes_all_children { get; set; }
         public virtual ICollection<cf_bp_steps> cf_bp_steps { get; set; }
         public virtual ICollection<cf_bp_swimming_lanes> cf_bp_swimming_lanes { get; set; }
         public virtual ICollection<cf_bp_task_reminders> cf_bp_task_reminders { get; set; }
@@ -40,7 +41,10 @@ namespace Obnevio.Forms.EntityModels
         public int submission_id { get; set; }
         public string type { get; set; }
         public string tz_setting { get; set; }
-        public int unique_id { get; set; }
+        public Guid? unique_id { get; set; }
+        public string @namespace { get; set; }
+        public bool is_autoTriggered { get; set; }
+        public virtual ICollection<cf_bp_signals> cf_bp_signals { get; set; }
     
         /// <summary>
         /// The ids of a process and of every process whose root it is.

@@ -53,5 +53,83 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Local.FirstOrDefault(s => s.process_id == processId && s.step_id == stepId)
                 ?? GetStepById(appContext, processId, stepId);
         }
+
+        /// <summary>
+        /// The boundary events attached to a step of a process that are not deleted: all of them, or those of one kind.
+        /// </summary>
+        public static List<cf_bp_steps> GetBoundaryEventsByParentId(IEntityContext appContext, int processId, int parentStepId, BoundaryEvtType type)
+        {
+            var query = EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Where(s => s.process_id == processId
+                && s.attachedToRef == parentStepId && s.step_type == "boundaryEvent" && s.is_deleted == 0);
+            if (type != BoundaryEvtType.All)
+            {
+                string subType = type == BoundaryEvtType.Timer ? "timer" : "signal";
+                query = query.Where(s => s.step_sub_type == subType);
+            }
+            return query.ToList();
+        }
+
+        /// <summary>
+        /// The steps of a process of one type.
+        /// </summary>
+        public static List<cf_bp_steps> GetTaskList(cf_bp_processes process, string stepType)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == stepType).ToList();
+        }
+
+        /// <summary>
+        /// The steps of a process of one type that are not deleted.
+        /// </summary>
+        public static List<cf_bp_steps> GetTaskListNotDeleted(cf_bp_processes process, string stepType)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == stepType && s.is_deleted == 0).ToList();
+        }
+
+        /// <summary>
+        /// The message start events of a process.
+        /// </summary>
+        public static List<cf_bp_steps> GetMessageStartEventList(cf_bp_processes process)
+        {
+            return process.cf_bp_steps.Where(s => s.step_type == "startEvent" && s.step_sub_type == "message").ToList();
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The worker instances whose boundary timer on this step is registered.
+        /// </summary>
+        public List<cf_bp_worker_instances> GetWorkerInsPendingOnBoundaryTimer(IEntityContext appContext)
+        {
+            var context = EntityModelHelper.GetEntityContext(appContext);
+            var workerIds = context.cf_timers.Where(t => t.trigger_type == "BoundaryTimer" && t.process_id == this.process_id && t.step_id == this.step_id)
+                .Select(t => t.worker_instance_id);
+            return context.cf_bp_worker_instances.Where(w => workerIds.Contains(w.instance_id)).ToList();
+        }
+
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Add(this);
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsInactive
+        {
+            get => this.is_inactive != 0;
+            set => this.is_inactive = (short)(value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The first step of the process of the id (see GetFirstStep(process)), its steps loaded as asked.
+        /// </summary>
+        public static cf_bp_steps GetFirstStep(IEntityContext appContext, int processId, BpStepPreLoading preLoading)
+        {
+            var steps = GetStepListOfProcess(appContext, processId, preLoading, false).Where(s => s.is_deleted == 0).OrderBy(s => s.step_id).ToList();
+            return steps.FirstOrDefault(s => s.step_type == "startEvent") ?? steps.FirstOrDefault();
+        }
     }
 }

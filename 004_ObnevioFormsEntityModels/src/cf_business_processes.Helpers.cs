@@ -8,6 +8,12 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_business_processes
     {
         /// <summary>
+        /// A business process is published while it is activated.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsPublished => this.is_activated == 1;
+
+        /// <summary>
         /// What an update of the business process's metadata changed besides its date and updater.
         /// </summary>
         public enum UpdateOption
@@ -78,7 +84,7 @@ namespace Obnevio.Forms.EntityModels
             }
             if (opt == UpdateOption.BpMetaDataModelChange)
             {
-                this.update_option = this.date_updated;
+                this.update_option = (short)opt;
             }
         }
 
@@ -148,6 +154,18 @@ namespace Obnevio.Forms.EntityModels
         {
             var page = accounts.Skip(Math.Max(offset, 0));
             return (limit > 0 ? page.Take(limit) : page).ToList();
+        }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsDeleted
+        {
+            get => this.is_deleted != 0;
+            set => this.is_deleted = (short)(value ? 1 : 0);
+        }
+
+        public static IQueryable<cf_business_processes> _GetBusinessProcessByBpIds(IFormsEntities dbContext, List<int> bpIds)
+        {
+            return dbContext.cf_business_processes.Where(b => bpIds.Contains(b.bp_id));
         }
     }
 }

@@ -22,14 +22,17 @@ namespace Obnevio.Forms.EntityModels
         public DateTime? date_created { get; set; }
         public DateTime? date_updated { get; set; }
         public string description { get; set; }
-        public int faq_group_id { get; set; }
+        public int? faq_group_id { get; set; }
         public string faq_group_name { get; set; }
         public string faq_options { get; set; }
         public string friendly_name { get; set; }
         public string global_lfrepo_profiles { get; set; }
         public bool hide_history_from_initiator { get; set; }
         public bool hide_history_from_participant { get; set; }
-        public int instance_data_retention_days { get; set; }
+        public int? instance_data_retention_days { get; set; }
+        public int? instance_stats_retention_days { get; set; }
+        public byte? storage_type { get; set; }
+        public virtual ICollection<cf_bp_custom_errors> cf_bp_custom_errors { get; set; }
         public bool instance_data_retention_enabled { get; set; }
         public bool instance_stats_retention_enabled { get; set; }
         public short is_activated { get; set; }
@@ -42,7 +45,7 @@ namespace Obnevio.Forms.EntityModels
         public short is_triggerpublic { get; set; }
         public string name { get; set; }
         public virtual ICollection<prediction_options> prediction_options { get; set; }
-        public string savetolf_format { get; set; }
+        public short savetolf_format { get; set; }
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public DateTime? status_date_updated { get; set; }
         public virtual cf_user_snapshot status_updater_snapshot { get; set; }
@@ -50,9 +53,12 @@ namespace Obnevio.Forms.EntityModels
         public string suspend_email_template { get; set; }
         public int tenant_id { get; set; }
         public string terminal_email_template { get; set; }
-        public int unique_id { get; set; }
-        public DateTime? update_option { get; set; }
+        public Guid? unique_id { get; set; }
+        public short? update_option { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
+        public int? volume_id { get; set; }
+        public virtual cf_volumes cf_volumes { get; set; }
+        public short attachment_migration_status { get; set; }
     
         public static cf_business_processes GetBusinessProcessByFormId(IEntityContext appContext, int formId)
         {

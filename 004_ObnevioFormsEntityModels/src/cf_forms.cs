@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_forms : IAggregateRoot
     {
-        public int auto_index { get; set; }
+        public int? auto_index { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }
         public virtual ICollection<cf_bp_step_form_mapping> cf_bp_step_form_mapping { get; set; }
@@ -21,22 +21,51 @@ namespace Obnevio.Forms.EntityModels
         public int form_id { get; set; }
         public string form_js { get; set; }
         public FormType form_type { get; set; }
-        public string form_width { get; set; }
+        public int? form_width { get; set; }
         public short is_triggerform { get; set; }
-        public byte[] json_data { get; set; }
+        public string json_data { get; set; }
         public string label_pos { get; set; }
-        public string label_width { get; set; }
+        public int? label_width { get; set; }
         public virtual ICollection<modern_form_image_mapping> modern_form_image_mapping { get; set; }
         public string name { get; set; }
         public string preview_css { get; set; }
-        public byte[] preview_logo { get; set; }
-        public int preview_theme_id { get; set; }
+        public string preview_logo { get; set; }
+        public int? preview_theme_id { get; set; }
         public string tags { get; set; }
         public int theme_id { get; set; }
         public string title { get; set; }
-        public int unique_id { get; set; }
+        public Guid unique_id { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
         public int validation_level { get; set; }
+        public short is_public { get; set; }
+        public short is_responsive { get; set; }
+        public short is_email_notify_set { get; set; }
+        public short is_header_shown { get; set; }
+        public string email_add { get; set; }
+        public string email_txt { get; set; }
+        public string friendly_name { get; set; }
+        public string custom_error_msg { get; set; }
+        public string pagination_options { get; set; }
+        public string component { get; set; }
+        public string wrapper { get; set; }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsPublic { get => this.is_public != 0; set => this.is_public = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsResponsive { get => this.is_responsive != 0; set => this.is_responsive = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsEmailNotifySet { get => this.is_email_notify_set != 0; set => this.is_email_notify_set = (short)(value ? 1 : 0); }
+
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsHeaderShown { get => this.is_header_shown != 0; set => this.is_header_shown = (short)(value ? 1 : 0); }
+
+        /// <summary>
+        /// The form's theme, the navigation cf_thmem under the name 013's form contract uses.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public cf_theme cf_theme { get => this.cf_thmem; set => this.cf_thmem = value; }
             public virtual cf_theme cf_thmem { get; set; }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_submissions : IAggregateRoot
     {
         public string action { get; set; }
-        public int bp_instance_id { get; set; }
+        public int? bp_instance_id { get; set; }
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
         public virtual cf_bp_main_instances cf_bp_main_instances { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
@@ -17,13 +17,16 @@ namespace Obnevio.Forms.EntityModels
         public DateTime date_created { get; set; }
         public string ip_address { get; set; }
         public string ip_address_internal { get; set; }
+        public byte priority { get; set; }
+        public SubmissionStatus status { get; set; }
         public int? prev_submission_id { get; set; }
         public int? process_id { get; set; }
         public string sid { get; set; }
         public virtual submission_extended_data submission_extended_data { get; set; }
+        public DateTime? step_start_date { get; set; }
         public int submission_id { get; set; }
         public virtual cf_bp_worker_instance_history submission_worker_instance_history { get; set; }
-        public int unique_id { get; set; }
+        public Guid unique_id { get; set; }
         public int user_snapshot_id { get; set; }
         public virtual ICollection<cf_bp_worker_instance_history> worker_instance_history { get; set; }
     
@@ -37,7 +40,7 @@ namespace Obnevio.Forms.EntityModels
             return EntityModelHelper.GetEntityContext(appContext).cf_submissions.OfType<cf_form_submissions>().FirstOrDefault(s => s.submission_id == submissionId);
         }
 
-        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, int uniqueId)
+        public static cf_submissions GetSubmissionByUniqueId(IEntityContext appContext, Guid uniqueId)
         {
             return EntityModelHelper.GetEntityContext(appContext).cf_submissions.FirstOrDefault(s => s.unique_id == uniqueId);
         }

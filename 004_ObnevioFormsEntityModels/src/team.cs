@@ -12,6 +12,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual cf_tenants cf_tenants { get; set; }
         public virtual cf_user_snapshot cf_updated_by_usersnapshot { get; set; }
         public int created_by_snapshot_id { get; set; }
+        public int? updated_by_snapshotid { get; set; }
         public virtual cf_user_snapshot creator_snapshot { get; set; }
         public DateTime? date_created { get; set; }
         public DateTime? date_updated { get; set; }
@@ -20,7 +21,7 @@ namespace Obnevio.Forms.EntityModels
         public bool is_deleted { get; set; }
         public string name { get; set; }
         public virtual ICollection<round_robin_distribution> round_robin_distribution { get; set; }
-        public long? settings { get; set; }
+        public TeamSettings settings { get; set; }
         public virtual ICollection<task_metrics_mapping> task_metrics_mapping { get; set; }
         public virtual ICollection<team_member> team_member { get; set; }
         public virtual ICollection<team_role> team_role { get; set; }

@@ -550,6 +550,12 @@ namespace Obnevio.Forms.EntityModels
                 .HasForeignKey(o => new { o.trigger_form_id, o.trigger_field_id });
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.lastacted_snapshot).WithMany().HasForeignKey(m => m.lastacted_snapshot_id);
             modelBuilder.Entity<cf_tenant_user_mapping>().HasRequired(m => m.cf_roles).WithMany(r => r.cf_tenant_user_mapping).HasForeignKey(m => m.role_id);
+            modelBuilder.Entity<cf_lookup_rules>().HasOptional(r => r.cf_external_datasources).WithMany().HasForeignKey(r => r.external_datasource_id);
+            modelBuilder.Entity<team>().HasOptional(t => t.cf_updated_by_usersnapshot).WithMany().HasForeignKey(t => t.updated_by_snapshotid);
+            modelBuilder.Entity<team_member>().HasRequired(m => m.cf_updated_by_usersnapshot).WithMany().HasForeignKey(m => m.updated_by_snapshotid);
+            modelBuilder.Entity<cf_bp_processes>().HasOptional(p => p.cf_bp_processes_root).WithMany(p => p.cf_bp_processes_all_children).HasForeignKey(p => p.root_process_id);
+            modelBuilder.Entity<cf_bp_steps>().HasOptional(s => s.cf_bp_subprocesses_called).WithMany().HasForeignKey(s => s.subprocess_id);
+            modelBuilder.Entity<cf_settings>().Property(s => s.id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             modelBuilder.Entity<dashboard>().HasMany(d => d.dashboard_security).WithRequired().HasForeignKey(s => s.dash_id);
             modelBuilder.Entity<cf_bp_data>().HasMany(d => d.cf_bp_attachment_data).WithMany(a => a.cf_bp_data)
                 .Map(m => m.ToTable("cf_bp_data_attachment_mapping").MapLeftKey("bp_data_id").MapRightKey("attachment_id"));
