@@ -127,7 +127,7 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         /// </summary>
         public bool DeleteAttachmentForInstances(IEntityContext appContext, IEnumerable<int> instanceIds)
         {
-            var ids = instanceIds.ToList();
+            var ids = instanceIds.Select(id => (int?)id).ToList();
             var links = EntityModelHelper.GetEntityContext(appContext).cf_bp_data
                 .SelectMany(d => d.cf_bp_attachment_data, (d, a) => new { a.attachment_id, d.cf_submissions.bp_instance_id });
             var held = links.Where(l => ids.Contains(l.bp_instance_id)).Select(l => l.attachment_id).ToList();
