@@ -1,7 +1,7 @@
 -- Obnevio Forms schema for MariaDB (10.11). Loaded by scripts/db-start.sh; safe to load again (tables are
 -- created when missing, functions and views replaced, seed rows inserted when missing).
 -- Tables: one per entity set of FormsEntities, as its code-first mapping (008 FormsEntities.OnModelCreating)
--- gives them; no foreign-key constraints are declared.
+-- gives them; no foreign-key constraints are declared but the two of cf_bp_data_attachment_mapping.
 SET NAMES utf8mb4;
 SET SESSION sql_mode = CONCAT(@@sql_mode, ',NO_AUTO_VALUE_ON_ZERO');
 
@@ -742,11 +742,13 @@ CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
 	`attachment_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`deleted_on` int, 
 	`file_name` longtext, 
-	`file_unique_id` int NOT NULL, 
+	`file_unique_id` CHAR(36) BINARY, 
 	`is_deleted` bool NOT NULL, 
 	`storage_type` int NOT NULL, 
 	`volume_id` int NOT NULL, 
 	`length` bigint, 
+	`attachment` longblob, 
+	`uploaded_time` datetime, 
 	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formatted_variables`(
 	`bp_data_id` int NOT NULL, 
@@ -1413,7 +1415,9 @@ CREATE TABLE IF NOT EXISTS `cf_view_profile_by_bpcf_business_processes`(
 CREATE TABLE IF NOT EXISTS `cf_bp_data_attachment_mapping`(
 	`bp_data_id` int NOT NULL, 
 	`attachment_id` int NOT NULL, 
-	PRIMARY KEY (`bp_data_id`, `attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`bp_data_id`, `attachment_id`), 
+	FOREIGN KEY (`bp_data_id`) REFERENCES `cf_bp_data` (`bp_data_id`) ON DELETE CASCADE, 
+	FOREIGN KEY (`attachment_id`) REFERENCES `cf_bp_attachment_data` (`attachment_id`) ON DELETE CASCADE) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `team_roleteam_member`(
 	`team_role_id` int NOT NULL, 
 	`team_member_id` int NOT NULL, 
