@@ -307,7 +307,6 @@ CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`Discriminator` varchar(128) NOT NULL, 
 	`cf_external_databases_database_id` int, 
 	`cf_external_databases_database_id1` int, 
-	`cf_business_processes_bp_id` int, 
 	PRIMARY KEY (`datasource_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_databases`(
 	`database_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -384,7 +383,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
 	`definition_json` longtext, 
 	`doc` longtext, 
 	`form_id` int NOT NULL, 
-	`global_lfrepo_profiles` longtext, 
 	`is_deleted` smallint NOT NULL, 
 	`is_inactive` smallint NOT NULL, 
 	`milestone` int NOT NULL, 
@@ -435,7 +433,6 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`faq_group_name` longtext, 
 	`faq_options` longtext, 
 	`friendly_name` longtext, 
-	`global_lfrepo_profiles` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
 	`instance_data_retention_days` int, 
@@ -464,7 +461,6 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`creator_snapshot_id` int, 
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
-	`global_lfrepo_profiles_profile_id` int, 
 	`volume_id` int, 
 	`attachment_migration_status` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -1115,6 +1111,14 @@ CREATE TABLE IF NOT EXISTS `dashboardcf_users`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
 	PRIMARY KEY (`dashboard_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_business_processescf_external_datasources`(
+	`bp_id` int NOT NULL, 
+	`datasource_id` int NOT NULL, 
+	PRIMARY KEY (`bp_id`, `datasource_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_business_processesglobal_lfrepo_profiles`(
+	`bp_id` int NOT NULL, 
+	`profile_id` int NOT NULL, 
+	PRIMARY KEY (`bp_id`, `profile_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
@@ -1272,9 +1276,10 @@ CREATE TABLE IF NOT EXISTS `cf_settings`(
 	`setting` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_static_report_data`(
-	`sr_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`sr_id` int NOT NULL, 
 	`data` longtext, 
-	PRIMARY KEY (`sr_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_stl_access_tokens`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`token` CHAR(36) BINARY NOT NULL, 

@@ -5,6 +5,14 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_static_reports : IAggregateRoot
     {
+        public cf_bp_static_reports()
+        {
+            this.cf_static_report_data = new HashSet<cf_static_report_data>();
+            this.static_report_favs = new HashSet<static_report_favs>();
+            this.static_report_process_mapping = new HashSet<static_report_process_mapping>();
+            this.static_report_security = new HashSet<static_report_security>();
+        }
+
         public string chart_config { get; set; }
         public byte? chart_type { get; set; }
         public string cols { get; set; }
@@ -14,6 +22,7 @@ namespace Obnevio.Forms.EntityModels
         public string name { get; set; }
         public string sr_def_name { get; set; }
         public int sr_id { get; set; }
+        public virtual ICollection<cf_static_report_data> cf_static_report_data { get; set; }
         public virtual ICollection<static_report_favs> static_report_favs { get; set; }
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public virtual ICollection<static_report_security> static_report_security { get; set; }

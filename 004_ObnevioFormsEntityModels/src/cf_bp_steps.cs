@@ -19,7 +19,7 @@ namespace Obnevio.Forms.EntityModels
         public string definition_json { get; set; }
         public string doc { get; set; }
         public int form_id { get; set; }
-        public string global_lfrepo_profiles { get; set; }
+        public virtual global_lfrepo_profiles global_lfrepo_profiles { get; set; }
         public short is_deleted { get; set; }
         public short is_inactive { get; set; }
         public int milestone { get; set; }

@@ -26,7 +26,7 @@ namespace Obnevio.Forms.EntityModels
         public string faq_group_name { get; set; }
         public string faq_options { get; set; }
         public string friendly_name { get; set; }
-        public string global_lfrepo_profiles { get; set; }
+        public virtual ICollection<global_lfrepo_profiles> global_lfrepo_profiles { get; set; }
         public bool hide_history_from_initiator { get; set; }
         public bool hide_history_from_participant { get; set; }
         public int? instance_data_retention_days { get; set; }

@@ -5,6 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_static_report_data
     {
+        public int id { get; set; }
         public string data { get; set; }
         public int sr_id { get; set; }
     }

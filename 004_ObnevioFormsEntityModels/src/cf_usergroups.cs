@@ -13,6 +13,7 @@ namespace Obnevio.Forms.EntityModels
         public short is_activated { get; set; }
         public DateTime? member_sync_date { get; set; }
         public virtual ICollection<prediction_engine_security> prediction_engine_security { get; set; }
+        public virtual ICollection<cf_tenant_group_mapping> cf_tenant_group_mapping { get; set; }
         public string sid { get; set; }
     
         public static cf_usergroups GetGroupById(IEntityContext appContext, int groupId)

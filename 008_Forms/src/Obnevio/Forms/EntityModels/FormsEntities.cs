@@ -560,6 +560,10 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_data>().HasMany(d => d.cf_bp_attachment_data).WithMany(a => a.cf_bp_data)
                 .Map(m => m.ToTable("cf_bp_data_attachment_mapping").MapLeftKey("bp_data_id").MapRightKey("attachment_id"));
             modelBuilder.Entity<dashboard>().HasMany(d => d.cf_users).WithMany().Map(m => m.MapLeftKey("dashboard_id").MapRightKey("user_id"));
+            modelBuilder.Entity<cf_bp_static_reports>().HasMany(r => r.cf_static_report_data).WithRequired().HasForeignKey(d => d.sr_id);
+            modelBuilder.Entity<cf_usergroups>().HasMany(g => g.cf_tenant_group_mapping).WithRequired().HasForeignKey(m => m.group_id);
+            modelBuilder.Entity<cf_business_processes>().HasMany(b => b.global_lfrepo_profiles).WithMany(p => p.cf_business_processes).Map(m => m.MapLeftKey("bp_id").MapRightKey("profile_id"));
+            modelBuilder.Entity<cf_business_processes>().HasMany(b => b.cf_external_datasources).WithMany().Map(m => m.MapLeftKey("bp_id").MapRightKey("datasource_id"));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
                 .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_prev)
@@ -635,7 +639,6 @@ namespace Obnevio.Forms.EntityModels
             { "cf_rule_target", new[] { "rule_id", "position" } },
             { "cf_rules", new[] { "rule_id" } },
             { "cf_sessions", new[] { "sess_id" } },
-            { "cf_static_report_data", new[] { "sr_id" } },
             { "cf_submissions", new[] { "submission_id" } },
             { "cf_tenant_group_mapping", new[] { "tenant_group_id" } },
             { "cf_tenant_user_mapping", new[] { "cf_tenant_user_id" } },
