@@ -864,7 +864,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`step_name` longtext, 
 	`team_id` int, 
 	`worker_instance_id` int NOT NULL, 
-	`worker_instance_data_resume_id` varchar(128), 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
 	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -980,23 +979,6 @@ CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
 	`member_path` longtext, 
 	`member_type` int NOT NULL, 
 	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_data`(
-	`resume_id` varchar(128) NOT NULL, 
-	`form_name` longtext, 
-	`get_approvers` longtext, 
-	`milestone_name` longtext, 
-	`start_date` datetime, 
-	`status` int NOT NULL, 
-	`step_deleted` longtext, 
-	`step_name` longtext, 
-	`step_sub_type` int NOT NULL, 
-	`step_type` int NOT NULL, 
-	`task_owner_displayname` longtext, 
-	`task_owner_user_id` int NOT NULL, 
-	`task_owner_username` longtext, 
-	`worker_id` int NOT NULL, 
-	`main_instance_data_bp_instance_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
 	`bp_instance_id` int NOT NULL, 
 	`routing_xml` longtext, 
@@ -1457,6 +1439,36 @@ LEFT JOIN cf_business_processes bp ON bp.bp_id = p.bp_id
 LEFT JOIN cf_user_snapshot u ON u.id = mi.user_snapshot_id
 JOIN cf_boolean he ON he.value = EXISTS (SELECT 1 FROM bp_instance_error e WHERE e.bp_instance_id = mi.bp_instance_id)
 JOIN cf_boolean ar ON ar.value = (COALESCE(bp.is_archived, 0) <> 0);
+
+-- worker_instance_data: a read-only view of a task of a main instance with its worker instance, step, form and
+-- owner; get_approvers: the task has an owner or approvers to list.
+CREATE OR REPLACE VIEW `worker_instance_data` AS
+SELECT r.resume_id,
+       w.bp_instance_id,
+       f.name AS form_name,
+       ga.value AS get_approvers,
+       ms.name AS milestone_name,
+       r.date_created AS start_date,
+       w.status,
+       sd.value AS step_deleted,
+       s.name AS step_name,
+       s.step_sub_type,
+       s.step_type,
+       u.displayname AS task_owner_displayname,
+       u.user_id AS task_owner_user_id,
+       u.username AS task_owner_username,
+       w.instance_id AS worker_id,
+       w.parent_instance_id,
+       pw.status AS parent_status
+FROM cf_bp_worker_instnc_to_resume r
+JOIN cf_bp_worker_instances w ON w.instance_id = r.worker_instance_id
+JOIN cf_bp_steps s ON s.step_id = r.step_id
+LEFT JOIN cf_bp_milestones ms ON ms.milestone_id = s.milestone
+LEFT JOIN cf_forms f ON f.form_id = r.form_id
+LEFT JOIN cf_user_snapshot u ON u.id = r.owner_snapshot_id
+LEFT JOIN cf_bp_worker_instances pw ON pw.instance_id = w.parent_instance_id
+JOIN cf_boolean sd ON sd.value = (s.is_deleted <> 0)
+JOIN cf_boolean ga ON ga.value = (r.owner_snapshot_id IS NOT NULL OR EXISTS (SELECT 1 FROM cf_bp_instance_approvers a WHERE a.resume_id = r.resume_id));
 
 -- T-SQL built-in that given SQL calls.
 CREATE OR REPLACE FUNCTION GETUTCDATE() RETURNS DATETIME NOT DETERMINISTIC RETURN UTC_TIMESTAMP();

@@ -72,6 +72,37 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AnInstancesViewListsItsTasksWithStepFormOwnerAndParentTask()
+        {
+            cf_bp_worker_instances parent, worker;
+            string resumeId = Unique("r");
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var user = new cf_users { username = Unique("u"), displayname = "Ann", sid = Unique("S-1-5-"), is_activated = 1, user_type = UserType.LocalUser };
+                db.cf_users.Add(user);
+                var owner = user.GetLatestSnapshot();
+                var form = new cf_forms { name = Unique("form") };
+                var process = new cf_bp_processes { process_name = Unique("p"), cf_forms = new List<cf_forms> { form } };
+                var step = new cf_bp_steps { name = "approve", step_type = "userTask", cf_bp_processes = process, is_deleted = 1 };
+                var instance = new cf_bp_main_instances { cf_bp_processes = process, cf_user_snapshot = owner, title = "t" };
+                parent = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = step, status = RoutingInstanceStatus.InProgress };
+                worker = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = step, status = RoutingInstanceStatus.Suspended, cf_bp_worker_instances_parent = parent };
+                db.cf_bp_worker_instances.Add(worker);
+                context.Commit();
+                db.cf_bp_worker_instnc_to_resume.Add(new cf_bp_worker_instnc_to_resume { resume_id = resumeId, worker_instance_id = worker.instance_id, step_id = step.step_id, form_id = form.form_id, owner_snapshot_id = owner.id });
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                var task = context.GetPersistenceContext().main_instance_data.Find(worker.bp_instance_id).worker_instance_data.Single();
+                Assert.Equal((resumeId, worker.instance_id, RoutingInstanceStatus.Suspended, "approve", true, true), (task.cf_bp_worker_instnc_to_resume.resume_id, task.worker_id, task.status, task.step_name, task.step_deleted, task.get_approvers));
+                Assert.Equal(("Ann", parent.instance_id, (RoutingInstanceStatus?)RoutingInstanceStatus.InProgress), (task.task_owner_displayname, task.parent_instance_id, task.parent_status));
+            }
+        }
+
+        [Fact]
         public void AStaticReportHoldsItsRowsAndGroupsProfilesAndStepsReachTheirRelatedRows()
         {
             cf_bp_static_reports report;

@@ -579,6 +579,8 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<worker_instance_history_extended_data>().HasRequired(e => e.cf_bp_worker_instance_history).WithOptional(h => h.worker_instance_history_extended_data);
             modelBuilder.Entity<submission_extended_data>().HasRequired(e => e.cf_submissions).WithOptional(s => s.submission_extended_data);
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.main_instance_data).WithRequired();
+            modelBuilder.Entity<main_instance_data>().HasMany(m => m.worker_instance_data).WithRequired().HasForeignKey(w => w.bp_instance_id);
+            modelBuilder.Entity<worker_instance_data>().HasRequired(w => w.cf_bp_worker_instnc_to_resume).WithOptional();
             modelBuilder.Entity<cf_bp_step_form_mapping>().HasRequired(m => m.cf_bp_steps).WithOptional(s => s.cf_bp_step_form_mapping);
             modelBuilder.Entity<cf_user_profile>().HasRequired(p => p.user).WithMany(u => u.user_profile).HasForeignKey(p => p.user_id);
             modelBuilder.Entity<cf_forms>().HasRequired(f => f.cf_thmem).WithMany().HasForeignKey(f => f.theme_id);
@@ -654,6 +656,7 @@ namespace Obnevio.Forms.EntityModels
             { "prediction_engine_security", new[] { "id" } },
             { "prediction_engines", new[] { "id" } },
             { "task_shown_columns", new[] { "user_id", "user_profile_id", "column_name" } },
+            { "worker_instance_data", new[] { "resume_id" } },
         };
 
         private static string[] KeyOf(Type type)

@@ -220,7 +220,7 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                     return Elements("main_instance_data.worker_instance_data", "form_name");
                 case ReportRegularColumnName.APPROVER:
                 case ReportRegularColumnName.APPROVER_LIST:
-                    return Elements("main_instance_data.worker_instance_data", "get_approvers");
+                    return Elements("main_instance_data.worker_instance_data", "task_owner_displayname");
                 default:
                     throw CymeTixExceptionFactory.Current.BadArgument("No condition can be set on the column " + name + ".");
             }

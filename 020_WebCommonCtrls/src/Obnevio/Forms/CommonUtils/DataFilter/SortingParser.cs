@@ -106,7 +106,7 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                     return Lowest(tasks, taskData, Expression.Property(taskData, "form_name"));
                 case ReportRegularColumnName.APPROVER:
                 case ReportRegularColumnName.APPROVER_LIST:
-                    return Lowest(tasks, taskData, Expression.Property(taskData, "get_approvers"));
+                    return Lowest(tasks, taskData, Expression.Property(taskData, "task_owner_displayname"));
                 default:
                     throw CymeTixExceptionFactory.Current.BadArgument("No sorting by the column " + column + ".");
             }
