@@ -301,12 +301,10 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	PRIMARY KEY (`lookup_rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`datasource_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`database_id` int NOT NULL, 
+	`database_id` int, 
 	`table_name` longtext, 
 	`stored_procedure_name` longtext, 
 	`Discriminator` varchar(128) NOT NULL, 
-	`cf_external_databases_database_id` int, 
-	`cf_external_databases_database_id1` int, 
 	PRIMARY KEY (`datasource_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_databases`(
 	`database_id` int NOT NULL AUTO_INCREMENT UNIQUE, 

@@ -6,7 +6,5 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_external_datasources : IAggregateRoot
     {
         public int datasource_id { get; set; }
-        public int database_id { get; set; }
-        public virtual cf_external_databases cf_external_databases { get; set; }
     }
 }

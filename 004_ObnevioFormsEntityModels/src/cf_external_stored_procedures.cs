@@ -6,5 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_external_stored_procedures : cf_external_datasources
     {
             public string stored_procedure_name { get; set; }
+            public int database_id { get; set; }
+            public virtual cf_external_databases cf_external_databases { get; set; }
     }
 }

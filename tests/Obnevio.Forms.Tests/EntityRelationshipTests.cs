@@ -37,15 +37,17 @@ namespace Obnevio.Forms.Tests
         {
             cf_business_processes first, second;
             cf_external_datasources shared, byField, unused;
+            cf_external_databases database;
+            cf_forms firstForm;
             using (var context = NewContext())
             {
                 var db = context.GetPersistenceContext();
-                var database = cf_external_databases.CreateExternalDatabase(context, 0, "ext", "127.0.0.1", Unique("db"), "u", "p");
+                database = cf_external_databases.CreateExternalDatabase(context, 0, "ext", "127.0.0.1", Unique("db"), "u", "p");
                 shared = new cf_external_dbtables { database_id = database.database_id, table_name = "orders" };
                 byField = new cf_external_stored_procedures { database_id = database.database_id, stored_procedure_name = "lookup" };
                 unused = new cf_external_dbtables { database_id = database.database_id, table_name = "unused" };
                 db.cf_external_datasources.AddRange(new[] { shared, byField, unused });
-                var firstForm = new cf_forms { name = Unique("f"), cf_fields = new List<cf_fields> { new cf_fields { field_id = 1, label = "q1" } } };
+                firstForm = new cf_forms { name = Unique("f"), cf_fields = new List<cf_fields> { new cf_fields { field_id = 1, label = "q1" } } };
                 var secondForm = new cf_forms { name = Unique("f") };
                 first = AddProcessWithForm(db, firstForm);
                 second = AddProcessWithForm(db, secondForm);
@@ -68,6 +70,8 @@ namespace Obnevio.Forms.Tests
                 var db = context.GetPersistenceContext();
                 Assert.Equal(new[] { shared.datasource_id, byField.datasource_id }.OrderBy(id => id), SourceIds(db, first.bp_id));
                 Assert.Equal(new[] { shared.datasource_id }, SourceIds(db, second.bp_id));
+                Assert.Equal(3, cf_external_databases.GetDataSourcesOfDb(context, database.database_id).Count);
+                Assert.Equal(new[] { database.database_id }, cf_external_databases.GetExternalDbListOfForm(context, firstForm.form_id).Select(d => d.database_id));
             }
         }
 

@@ -563,6 +563,10 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_static_reports>().HasMany(r => r.cf_static_report_data).WithRequired().HasForeignKey(d => d.sr_id);
             modelBuilder.Entity<cf_usergroups>().HasMany(g => g.cf_tenant_group_mapping).WithRequired().HasForeignKey(m => m.group_id);
             modelBuilder.Entity<cf_business_processes>().HasMany(b => b.global_lfrepo_profiles).WithMany(p => p.cf_business_processes).Map(m => m.MapLeftKey("bp_id").MapRightKey("profile_id"));
+            modelBuilder.Entity<cf_external_dbtables>().HasRequired(t => t.cf_external_databases).WithMany(d => d.cf_external_dbtables).HasForeignKey(t => t.database_id);
+            modelBuilder.Entity<cf_external_dbtables>().Property(t => t.database_id).HasColumnName("database_id");
+            modelBuilder.Entity<cf_external_stored_procedures>().HasRequired(p => p.cf_external_databases).WithMany(d => d.cf_external_stored_procedures).HasForeignKey(p => p.database_id);
+            modelBuilder.Entity<cf_external_stored_procedures>().Property(p => p.database_id).HasColumnName("database_id");
             modelBuilder.Entity<cf_business_processes>().HasMany(b => b.cf_external_datasources).WithMany().Map(m => m.MapLeftKey("bp_id").MapRightKey("datasource_id"));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
                 .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
