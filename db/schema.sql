@@ -1099,6 +1099,10 @@ CREATE TABLE IF NOT EXISTS `cf_business_processesglobal_lfrepo_profiles`(
 	`bp_id` int NOT NULL, 
 	`profile_id` int NOT NULL, 
 	PRIMARY KEY (`bp_id`, `profile_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_userscf_usergroups`(
+	`user_id` int NOT NULL, 
+	`group_id` int NOT NULL, 
+	PRIMARY KEY (`user_id`, `group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 

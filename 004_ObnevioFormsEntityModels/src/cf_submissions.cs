@@ -9,6 +9,9 @@ namespace Obnevio.Forms.EntityModels
         public string action { get; set; }
         public int? bp_instance_id { get; set; }
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }
+        /// <summary>The attachments of the submission's values.</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public IEnumerable<cf_bp_attachment_data> cf_bp_attachment_data => this.cf_bp_data.SelectMany(d => d.cf_bp_attachment_data);
         public virtual cf_bp_main_instances cf_bp_main_instances { get; set; }
         public virtual ICollection<cf_bp_worker_instnc_to_resume_archive> cf_bp_worker_instnc_to_resume_archive { get; set; }
         public virtual ICollection<cf_payment_history> cf_payment_history { get; set; }

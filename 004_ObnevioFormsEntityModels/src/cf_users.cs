@@ -12,6 +12,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<cf_tenant_user_mapping> cf_tenant_user_mapping { get; set; }
         public virtual ICollection<cf_user_profile> user_profile { get; set; }
         public virtual ICollection<cf_users_in_role> cf_users_in_role { get; set; }
+        public virtual ICollection<cf_usergroups> cf_usergroups { get; set; }
         public string displayname { get; set; }
         public string email { get; set; }
         public short is_activated { get; set; }

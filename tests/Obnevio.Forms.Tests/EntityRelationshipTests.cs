@@ -123,7 +123,7 @@ namespace Obnevio.Forms.Tests
                 reports.InsertRows(report.sr_id, new List<string> { null, null }, new List<List<object>> { new List<object> { 1 }, new List<object> { 2 } });
                 group = new cf_usergroups { sid = Unique("S-1-5-"), friendly_name = "g", is_activated = 1 };
                 group.cf_tenant_group_mapping = new List<cf_tenant_group_mapping> { new cf_tenant_group_mapping { tenant_id = 0, role_id = 1 } };
-                db.cf_usergroups.Add(group);
+                db.cf_users.Add(new cf_users { username = group.sid, sid = group.sid, is_activated = 1, user_type = UserType.LocalUser, cf_usergroups = new List<cf_usergroups> { group } });
                 profile = new global_lfrepo_profiles { name = Unique("repo") };
                 first = new cf_business_processes { name = Unique("bp"), global_lfrepo_profiles = new List<global_lfrepo_profiles> { profile } };
                 second = new cf_business_processes { name = Unique("bp"), global_lfrepo_profiles = new List<global_lfrepo_profiles> { profile } };
@@ -139,6 +139,7 @@ namespace Obnevio.Forms.Tests
                 var db = context.GetPersistenceContext();
                 Assert.Equal(2, db.cf_bp_static_reports.Find(report.sr_id).cf_static_report_data.Count);
                 Assert.Equal(1, db.cf_usergroups.Find(group.group_id).cf_tenant_group_mapping.Single().role_id);
+                Assert.Equal(group.sid, db.cf_users.Single(u => u.cf_usergroups.Any(g => g.group_id == group.group_id)).sid);
                 Assert.Equal(profile.profile_id, db.cf_bp_steps.Find(step.step_id).global_lfrepo_profiles.profile_id);
                 Assert.Equal(new[] { first.bp_id, second.bp_id }, db.global_lfrepo_profiles.Find(profile.profile_id).cf_business_processes.Select(b => b.bp_id).OrderBy(id => id));
                 new StaticReportRepository(context).DeleteStaticReports(new[] { report.sr_id });

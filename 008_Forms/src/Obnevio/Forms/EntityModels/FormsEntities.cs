@@ -567,6 +567,7 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_external_dbtables>().Property(t => t.database_id).HasColumnName("database_id");
             modelBuilder.Entity<cf_external_stored_procedures>().HasRequired(p => p.cf_external_databases).WithMany(d => d.cf_external_stored_procedures).HasForeignKey(p => p.database_id);
             modelBuilder.Entity<cf_external_stored_procedures>().Property(p => p.database_id).HasColumnName("database_id");
+            modelBuilder.Entity<cf_users>().HasMany(u => u.cf_usergroups).WithMany().Map(m => m.MapLeftKey("user_id").MapRightKey("group_id"));
             modelBuilder.Entity<cf_business_processes>().HasMany(b => b.cf_external_datasources).WithMany().Map(m => m.MapLeftKey("bp_id").MapRightKey("datasource_id"));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
                 .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
