@@ -301,13 +301,10 @@ CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	PRIMARY KEY (`lookup_rule_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_datasources`(
 	`datasource_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`database_id` int NOT NULL, 
+	`database_id` int, 
 	`table_name` longtext, 
 	`stored_procedure_name` longtext, 
 	`Discriminator` varchar(128) NOT NULL, 
-	`cf_external_databases_database_id` int, 
-	`cf_external_databases_database_id1` int, 
-	`cf_business_processes_bp_id` int, 
 	PRIMARY KEY (`datasource_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_external_databases`(
 	`database_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -384,7 +381,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
 	`definition_json` longtext, 
 	`doc` longtext, 
 	`form_id` int NOT NULL, 
-	`global_lfrepo_profiles` longtext, 
 	`is_deleted` smallint NOT NULL, 
 	`is_inactive` smallint NOT NULL, 
 	`milestone` int NOT NULL, 
@@ -435,7 +431,6 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`faq_group_name` longtext, 
 	`faq_options` longtext, 
 	`friendly_name` longtext, 
-	`global_lfrepo_profiles` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 
 	`instance_data_retention_days` int, 
@@ -464,7 +459,6 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`creator_snapshot_id` int, 
 	`status_updater_snapshot_id` int, 
 	`updater_snapshot_id` int, 
-	`global_lfrepo_profiles_profile_id` int, 
 	`volume_id` int, 
 	`attachment_migration_status` smallint NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`bp_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -868,7 +862,6 @@ CREATE TABLE IF NOT EXISTS `cf_bp_worker_instnc_to_resume`(
 	`step_name` longtext, 
 	`team_id` int, 
 	`worker_instance_id` int NOT NULL, 
-	`worker_instance_data_resume_id` varchar(128), 
 	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_triggers`(
 	`trigger_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -984,23 +977,6 @@ CREATE TABLE IF NOT EXISTS `main_instance_variable_data`(
 	`member_path` longtext, 
 	`member_type` int NOT NULL, 
 	PRIMARY KEY (`bp_data_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
-CREATE TABLE IF NOT EXISTS `worker_instance_data`(
-	`resume_id` varchar(128) NOT NULL, 
-	`form_name` longtext, 
-	`get_approvers` longtext, 
-	`milestone_name` longtext, 
-	`start_date` datetime, 
-	`status` int NOT NULL, 
-	`step_deleted` longtext, 
-	`step_name` longtext, 
-	`step_sub_type` int NOT NULL, 
-	`step_type` int NOT NULL, 
-	`task_owner_displayname` longtext, 
-	`task_owner_user_id` int NOT NULL, 
-	`task_owner_username` longtext, 
-	`worker_id` int NOT NULL, 
-	`main_instance_data_bp_instance_id` int, 
-	PRIMARY KEY (`resume_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `main_instance_extended_data`(
 	`bp_instance_id` int NOT NULL, 
 	`routing_xml` longtext, 
@@ -1115,6 +1091,18 @@ CREATE TABLE IF NOT EXISTS `dashboardcf_users`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
 	PRIMARY KEY (`dashboard_id`, `user_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_business_processescf_external_datasources`(
+	`bp_id` int NOT NULL, 
+	`datasource_id` int NOT NULL, 
+	PRIMARY KEY (`bp_id`, `datasource_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_business_processesglobal_lfrepo_profiles`(
+	`bp_id` int NOT NULL, 
+	`profile_id` int NOT NULL, 
+	PRIMARY KEY (`bp_id`, `profile_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+CREATE TABLE IF NOT EXISTS `cf_userscf_usergroups`(
+	`user_id` int NOT NULL, 
+	`group_id` int NOT NULL, 
+	PRIMARY KEY (`user_id`, `group_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `dashboards_by_user`(
 	`dashboard_id` int NOT NULL, 
 	`user_id` int NOT NULL, 
@@ -1272,9 +1260,10 @@ CREATE TABLE IF NOT EXISTS `cf_settings`(
 	`setting` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_static_report_data`(
-	`sr_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`sr_id` int NOT NULL, 
 	`data` longtext, 
-	PRIMARY KEY (`sr_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_stl_access_tokens`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`token` CHAR(36) BINARY NOT NULL, 
@@ -1452,6 +1441,36 @@ LEFT JOIN cf_business_processes bp ON bp.bp_id = p.bp_id
 LEFT JOIN cf_user_snapshot u ON u.id = mi.user_snapshot_id
 JOIN cf_boolean he ON he.value = EXISTS (SELECT 1 FROM bp_instance_error e WHERE e.bp_instance_id = mi.bp_instance_id)
 JOIN cf_boolean ar ON ar.value = (COALESCE(bp.is_archived, 0) <> 0);
+
+-- worker_instance_data: a read-only view of a task of a main instance with its worker instance, step, form and
+-- owner; get_approvers: the task has an owner or approvers to list.
+CREATE OR REPLACE VIEW `worker_instance_data` AS
+SELECT r.resume_id,
+       w.bp_instance_id,
+       f.name AS form_name,
+       ga.value AS get_approvers,
+       ms.name AS milestone_name,
+       r.date_created AS start_date,
+       w.status,
+       sd.value AS step_deleted,
+       s.name AS step_name,
+       s.step_sub_type,
+       s.step_type,
+       u.displayname AS task_owner_displayname,
+       u.user_id AS task_owner_user_id,
+       u.username AS task_owner_username,
+       w.instance_id AS worker_id,
+       w.parent_instance_id,
+       pw.status AS parent_status
+FROM cf_bp_worker_instnc_to_resume r
+JOIN cf_bp_worker_instances w ON w.instance_id = r.worker_instance_id
+JOIN cf_bp_steps s ON s.step_id = r.step_id
+LEFT JOIN cf_bp_milestones ms ON ms.milestone_id = s.milestone
+LEFT JOIN cf_forms f ON f.form_id = r.form_id
+LEFT JOIN cf_user_snapshot u ON u.id = r.owner_snapshot_id
+LEFT JOIN cf_bp_worker_instances pw ON pw.instance_id = w.parent_instance_id
+JOIN cf_boolean sd ON sd.value = (s.is_deleted <> 0)
+JOIN cf_boolean ga ON ga.value = (r.owner_snapshot_id IS NOT NULL OR EXISTS (SELECT 1 FROM cf_bp_instance_approvers a WHERE a.resume_id = r.resume_id));
 
 -- T-SQL built-in that given SQL calls.
 CREATE OR REPLACE FUNCTION GETUTCDATE() RETURNS DATETIME NOT DETERMINISTIC RETURN UTC_TIMESTAMP();

@@ -560,6 +560,15 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_data>().HasMany(d => d.cf_bp_attachment_data).WithMany(a => a.cf_bp_data)
                 .Map(m => m.ToTable("cf_bp_data_attachment_mapping").MapLeftKey("bp_data_id").MapRightKey("attachment_id"));
             modelBuilder.Entity<dashboard>().HasMany(d => d.cf_users).WithMany().Map(m => m.MapLeftKey("dashboard_id").MapRightKey("user_id"));
+            modelBuilder.Entity<cf_bp_static_reports>().HasMany(r => r.cf_static_report_data).WithRequired().HasForeignKey(d => d.sr_id);
+            modelBuilder.Entity<cf_usergroups>().HasMany(g => g.cf_tenant_group_mapping).WithRequired().HasForeignKey(m => m.group_id);
+            modelBuilder.Entity<cf_business_processes>().HasMany(b => b.global_lfrepo_profiles).WithMany(p => p.cf_business_processes).Map(m => m.MapLeftKey("bp_id").MapRightKey("profile_id"));
+            modelBuilder.Entity<cf_external_dbtables>().HasRequired(t => t.cf_external_databases).WithMany(d => d.cf_external_dbtables).HasForeignKey(t => t.database_id);
+            modelBuilder.Entity<cf_external_dbtables>().Property(t => t.database_id).HasColumnName("database_id");
+            modelBuilder.Entity<cf_external_stored_procedures>().HasRequired(p => p.cf_external_databases).WithMany(d => d.cf_external_stored_procedures).HasForeignKey(p => p.database_id);
+            modelBuilder.Entity<cf_external_stored_procedures>().Property(p => p.database_id).HasColumnName("database_id");
+            modelBuilder.Entity<cf_users>().HasMany(u => u.cf_usergroups).WithMany().Map(m => m.MapLeftKey("user_id").MapRightKey("group_id"));
+            modelBuilder.Entity<cf_business_processes>().HasMany(b => b.cf_external_datasources).WithMany().Map(m => m.MapLeftKey("bp_id").MapRightKey("datasource_id"));
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_parent)
                 .WithMany(w => w.cf_bp_worker_instances_children).HasForeignKey(w => w.parent_instance_id);
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_prev)
@@ -575,6 +584,8 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<worker_instance_history_extended_data>().HasRequired(e => e.cf_bp_worker_instance_history).WithOptional(h => h.worker_instance_history_extended_data);
             modelBuilder.Entity<submission_extended_data>().HasRequired(e => e.cf_submissions).WithOptional(s => s.submission_extended_data);
             modelBuilder.Entity<cf_bp_main_instances>().HasOptional(m => m.main_instance_data).WithRequired();
+            modelBuilder.Entity<main_instance_data>().HasMany(m => m.worker_instance_data).WithRequired().HasForeignKey(w => w.bp_instance_id);
+            modelBuilder.Entity<worker_instance_data>().HasRequired(w => w.cf_bp_worker_instnc_to_resume).WithOptional();
             modelBuilder.Entity<cf_bp_step_form_mapping>().HasRequired(m => m.cf_bp_steps).WithOptional(s => s.cf_bp_step_form_mapping);
             modelBuilder.Entity<cf_user_profile>().HasRequired(p => p.user).WithMany(u => u.user_profile).HasForeignKey(p => p.user_id);
             modelBuilder.Entity<cf_forms>().HasRequired(f => f.cf_thmem).WithMany().HasForeignKey(f => f.theme_id);
@@ -635,7 +646,6 @@ namespace Obnevio.Forms.EntityModels
             { "cf_rule_target", new[] { "rule_id", "position" } },
             { "cf_rules", new[] { "rule_id" } },
             { "cf_sessions", new[] { "sess_id" } },
-            { "cf_static_report_data", new[] { "sr_id" } },
             { "cf_submissions", new[] { "submission_id" } },
             { "cf_tenant_group_mapping", new[] { "tenant_group_id" } },
             { "cf_tenant_user_mapping", new[] { "cf_tenant_user_id" } },
@@ -651,6 +661,7 @@ namespace Obnevio.Forms.EntityModels
             { "prediction_engine_security", new[] { "id" } },
             { "prediction_engines", new[] { "id" } },
             { "task_shown_columns", new[] { "user_id", "user_profile_id", "column_name" } },
+            { "worker_instance_data", new[] { "resume_id" } },
         };
 
         private static string[] KeyOf(Type type)
