@@ -749,6 +749,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_attachment_data`(
 	`length` bigint, 
 	`attachment` longblob, 
 	`uploaded_time` datetime, 
+	`lf_entry_id` int, 
 	PRIMARY KEY (`attachment_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `formatted_variables`(
 	`bp_data_id` int NOT NULL, 

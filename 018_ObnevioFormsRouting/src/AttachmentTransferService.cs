@@ -1,4 +1,3 @@
-using FormsModel.MDA;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;

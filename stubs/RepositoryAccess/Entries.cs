@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 
 namespace Obnevio.RepositoryAccess
@@ -272,6 +273,7 @@ namespace Obnevio.RepositoryAccess
             {
                 File.Delete(RepositoryStore.EntryFile(Session, Id));
                 File.Delete(RepositoryStore.ContentFile(Session, Id));
+                File.Delete(RepositoryStore.TextFile(Session, Id));
                 return;
             }
             Data.Save(RepositoryStore.EntryFile(Session, Id));
@@ -358,6 +360,23 @@ namespace Obnevio.RepositoryAccess
         {
             var file = RepositoryStore.ContentFile(Session, Id);
             return File.Exists(file) ? File.ReadAllBytes(file) : null;
+        }
+
+        /// <summary>Stores the stream's text (UTF-8) as the document's text pages.</summary>
+        public void WriteText(Stream content)
+        {
+            using (var reader = new StreamReader(content, Encoding.UTF8))
+            {
+                File.WriteAllText(RepositoryStore.TextFile(Session, Id), reader.ReadToEnd(), Encoding.UTF8);
+            }
+            Save();
+        }
+
+        /// <summary>The document's text pages; null when it has none.</summary>
+        public string ReadText()
+        {
+            var file = RepositoryStore.TextFile(Session, Id);
+            return File.Exists(file) ? File.ReadAllText(file, Encoding.UTF8) : null;
         }
 
         /// <summary>The version group the document belongs to; null when it belongs to none.</summary>

@@ -9,7 +9,10 @@
  *   </repository></server></repositories>
  * Each entry (folder or document) is <server>/<repository>/entries/<id>.xml, a document's file <id>.dat beside it.
  * Sign-ins and saved entries are written to System.Diagnostics.Trace, category "Obnevio.RepositoryAccess".
- * version is the server version a session reports (default 1000). No licence is validated here: the store holds none.
+ * version is the server version a session reports (default 1000). A repository's settings are its other attributes:
+ * retainFileExtension="true" keeps a saved document's file extension in its name; imageConversionExtensions="xml,txt"
+ * lists the extensions whose files the repository turns into the document's text pages.
+ * A document's text pages are <id>.txt beside its entry. No licence is validated here: the store holds none.
  */
 using System;
 using System.Collections.Generic;
@@ -61,6 +64,8 @@ namespace Obnevio.RepositoryAccess
         internal static string EntryFile(Session session, int id) => Path.Combine(EntriesFolder(session), id + ".xml");
 
         internal static string ContentFile(Session session, int id) => Path.Combine(EntriesFolder(session), id + ".dat");
+
+        internal static string TextFile(Session session, int id) => Path.Combine(EntriesFolder(session), id + ".txt");
 
         internal static XElement LoadEntry(Session session, int id)
         {

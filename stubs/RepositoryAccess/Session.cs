@@ -43,6 +43,15 @@ namespace Obnevio.RepositoryAccess
             return new Session(repository, (int?)definition.Attribute("version") ?? 1000);
         }
 
+        /// <summary>
+        /// A setting of the repository (an attribute of its element in repositories.xml); null when it has none.
+        /// </summary>
+        public string GetRepositorySetting(string name)
+        {
+            EnsureOpen();
+            return (string)Definition?.Attribute(name);
+        }
+
         internal void EnsureOpen()
         {
             if (_Closed)

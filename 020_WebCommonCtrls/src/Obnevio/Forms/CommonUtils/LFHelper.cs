@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Obnevio.Forms.CommonUtils.Attachments;
+using Obnevio.Forms.EntityModels;
 using Obnevio.RepositoryAccess;
 
 namespace Obnevio.Forms.CommonUtils
@@ -12,6 +15,77 @@ namespace Obnevio.Forms.CommonUtils
     public class LFHelper
     {
         public static LFHelper Current { get; } = new LFHelper();
+
+        private readonly IEntityContext _AppContext;
+
+        public LFHelper()
+        {
+        }
+
+        /// <summary>
+        /// A helper that logs on behalf of the context of the job it saves for.
+        /// </summary>
+        public LFHelper(IEntityContext appContext)
+        {
+            _AppContext = appContext;
+        }
+
+        /// <summary>
+        /// Whether the repository keeps a saved document's file extension in its name.
+        /// </summary>
+        public bool GetRetainFileExt(Session session)
+        {
+            return bool.TryParse(session.GetRepositorySetting("retainFileExtension"), out bool retain) && retain;
+        }
+
+        /// <summary>
+        /// The extensions (without the dot) of the files that the repository turns into a document's pages.
+        /// </summary>
+        public List<string> GetImgConvertionExtensions(Session session)
+        {
+            return (session.GetRepositorySetting("imageConversionExtensions") ?? string.Empty)
+                .Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Trim().TrimStart('.')).Where(e => e.Length > 0).ToList();
+        }
+
+        /// <summary>
+        /// Stores the stream's text as the document's text pages.
+        /// </summary>
+        public void ImportTxt(DocumentInfo document, Stream stream)
+        {
+            document.WriteText(stream);
+        }
+
+        /// <summary>
+        /// Saves the attachment as a new document of the name in the folder, with the attachment's file as its
+        /// electronic file, and keeps the document's entry id on the attachment. An attachment whose file can't be
+        /// read is logged and not saved: null.
+        /// </summary>
+        public DocumentInfo TryImportAttachment(Session session, cf_bp_attachment_data attachment, FolderInfo folder, string volume, string documentName, string ext, bool ignorePageError, out bool documentCheckedOut)
+        {
+            documentCheckedOut = false;
+            Stream content;
+            try
+            {
+                content = attachment.is_deleted ? null : AttachmentHelper.Instance.GetAttachment(attachment);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException)
+            {
+                FormsLoggingService.Current.HandleWarning(_AppContext, ex);
+                content = null;
+            }
+            if (content == null)
+            {
+                FormsLoggingService.Current.LogWarning(_AppContext, "The attachment " + attachment.attachment_id + " (" + attachment.file_name + ") has no file to save to the repository.");
+                return null;
+            }
+            using (content)
+            {
+                DocumentInfo document = CreateNewLFDocument(session, documentName, folder, false, volume, ext, GetRetainFileExt(session), out documentCheckedOut);
+                ImportEFile(document, content, ext);
+                attachment.lf_entry_id = document.Id;
+                return document;
+            }
+        }
 
         /// <summary>
         /// Whom the valid licence is issued to; throws the licence errors when there is none.

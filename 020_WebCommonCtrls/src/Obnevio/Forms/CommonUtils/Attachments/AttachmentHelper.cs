@@ -61,6 +61,19 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         }
 
         /// <summary>
+        /// Stores the repository entry id that the save to the repository gave the attachment in its record.
+        /// </summary>
+        public void UpdateAttachmentLfEntryId(IEntityContext appContext, cf_bp_attachment_data attachment)
+        {
+            cf_bp_attachment_data stored = cf_bp_attachment_data.GetAttachmentById(appContext, attachment.attachment_id);
+            if (stored != null)
+            {
+                stored.lf_entry_id = attachment.lf_entry_id;
+                appContext.Commit();
+            }
+        }
+
+        /// <summary>
         /// Deletes the attachment's file, if it has one; false when the file can't be deleted.
         /// </summary>
         public bool DeleteAttachment(cf_bp_attachment_data attachment)
