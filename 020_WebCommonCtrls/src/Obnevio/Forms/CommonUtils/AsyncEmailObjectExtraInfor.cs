@@ -8,5 +8,8 @@ namespace Obnevio.Forms.CommonUtils
         public int BpId { get; set; }
 
         public int InstanceId { get; set; }
+
+        /// <summary>The task reminder's history record, when the e-mail is a reminder.</summary>
+        public int? ReminderWorkerHistoryId { get; set; }
     }
 }

@@ -115,7 +115,22 @@ namespace Obnevio.Forms.CommonUtils
                 return new FormsRoles(Enumerable.Empty<FormsSystemRole>());
             }
             return _RolesByUser.GetOrAdd(user.SID + Convert.ToString(user.TenantId), key => new FormsRoles(
-                Enum.GetValues(typeof(FormsSystemRole)).Cast<FormsSystemRole>().Where(r => IsUserInRole(context, r, TenantScope.Current)).ToList()));
+                Enum.GetValues(typeof(FormsSystemRole)).Cast<FormsSystemRole>().Where(r => IsUserInRole(context, r, TenantScope.Current)).ToList(),
+                BusinessProcessRoles(context)));
+        }
+
+        private Dictionary<int, FormsBusinessProcessRole> BusinessProcessRoles(IEntityContext context)
+        {
+            var held = new Dictionary<int, FormsBusinessProcessRole>();
+            foreach (FormsBusinessProcessRole role in Enum.GetValues(typeof(FormsBusinessProcessRole)).Cast<FormsBusinessProcessRole>().Where(r => r != FormsBusinessProcessRole.None))
+            {
+                foreach (int bpId in BusinessProcessesThatHasRole(context, role) ?? EntityModelHelper.GetEntityContext(context).cf_business_processes.Select(bp => bp.bp_id).ToList())
+                {
+                    held.TryGetValue(bpId, out FormsBusinessProcessRole roles);
+                    held[bpId] = roles | role;
+                }
+            }
+            return held;
         }
 
         public void SetDirty(string key)

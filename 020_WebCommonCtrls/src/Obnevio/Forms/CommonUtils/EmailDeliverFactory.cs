@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
 using System.Net.Mail;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
@@ -22,7 +23,7 @@ namespace Obnevio.Forms.CommonUtils
         private static BlockingCollection<Tuple<EmailMessage, AsyncEmailObjectExtraInfor>> _Queue;
         private static Thread _DeliveryThread;
 
-        public void DeliverEmailAsync(EmailMessage message, AsyncEmailObjectExtraInfor extraInfo, bool isNotification)
+        public void DeliverEmailAsync(EmailMessage message, AsyncEmailObjectExtraInfor extraInfo = null, bool isNotification = false)
         {
             lock (_QueueLock)
             {
@@ -72,6 +73,10 @@ namespace Obnevio.Forms.CommonUtils
                     if (item.Item2 != null)
                     {
                         error.SetBpId(item.Item2.BpId).SetInstanceId(item.Item2.InstanceId);
+                        if (item.Item2.ReminderWorkerHistoryId.HasValue)
+                        {
+                            error.Data["Reminder history"] = item.Item2.ReminderWorkerHistoryId.Value;
+                        }
                     }
                     if (!string.IsNullOrEmpty(item.Item1.TrackingInfo))
                     {
@@ -114,6 +119,12 @@ namespace Obnevio.Forms.CommonUtils
                 mail.Subject = message.EmailTitle ?? "";
                 mail.Body = message.EmailContent ?? "";
                 mail.IsBodyHtml = true;
+                if (message.ConstructAlternateViews)
+                {
+                    string text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(mail.Body, @"<(br|/p|/tr|/div)[^>]*>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", ""));
+                    mail.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(text, null, "text/plain"));
+                    mail.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(mail.Body, null, "text/html"));
+                }
                 mail.Priority = Enum.IsDefined(typeof(MailPriority), message.Priority) ? (MailPriority)message.Priority : MailPriority.Normal;
                 foreach (var header in message.CustomHeaders ?? Enumerable.Empty<System.Collections.Generic.KeyValuePair<string, string>>())
                 {
@@ -125,6 +136,10 @@ namespace Obnevio.Forms.CommonUtils
                 }
 
                 client.EnableSsl = message.EmailUseSSL;
+                if (message.SMTPClientTimeout > 0)
+                {
+                    client.Timeout = message.SMTPClientTimeout;
+                }
                 if (!string.IsNullOrEmpty(message.EmailUserName))
                 {
                     client.Credentials = new NetworkCredential(message.EmailUserName, LFEncryptionProvider.Decrypt(message.EmailPassword));

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Runtime.CompilerServices;
 using Obnevio.Forms.EntityModels;
 using WebCommonCtrls;
@@ -17,6 +18,19 @@ namespace Obnevio.Forms.CommonUtils
         public static void TraceMethodExit<T>(this IEntityContext appContext, [CallerMemberName] string callingMethod = null)
         {
             _Trace(new TraceEvent(FormsTraceEventCode.MethodExit, callingMethod, typeof(T).Name));
+        }
+
+        /// <summary>
+        /// The trace of a caller that names no class: the class is the caller's file name.
+        /// </summary>
+        public static void TraceMethodEnter(this IEntityContext appContext, string message = null, [CallerMemberName] string callingMethod = null, [CallerFilePath] string callerFile = null)
+        {
+            _Trace(new TraceEvent(FormsTraceEventCode.MethodEnter, callingMethod, Path.GetFileNameWithoutExtension(callerFile), message));
+        }
+
+        public static void TraceMethodExit(this IEntityContext appContext, [CallerMemberName] string callingMethod = null, [CallerFilePath] string callerFile = null)
+        {
+            _Trace(new TraceEvent(FormsTraceEventCode.MethodExit, callingMethod, Path.GetFileNameWithoutExtension(callerFile)));
         }
 
         public static void TraceInfo(this IEntityContext appContext, string message, string source = null)

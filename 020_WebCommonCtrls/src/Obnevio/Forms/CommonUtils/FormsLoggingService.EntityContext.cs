@@ -1,4 +1,5 @@
 using System;
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using WebCommonCtrls;
 
@@ -58,6 +59,14 @@ namespace Obnevio.Forms.CommonUtils
         public void LogWarning(IEntityContext appContext, string message, string source = null)
         {
             this._Log(LogPolicy.Warning, message, source);
+        }
+
+        /// <summary>
+        /// Logs the error code's message as a warning.
+        /// </summary>
+        public void LogWarning(IEntityContext appContext, FormsErrorCode errorCode, string source = null)
+        {
+            this._Log(LogPolicy.Warning, CymeTixExceptionFactory.Current.NewException(errorCode).Message, source);
         }
 
         public void LogDebugInfo(IEntityContext appContext, string message, string source = null)

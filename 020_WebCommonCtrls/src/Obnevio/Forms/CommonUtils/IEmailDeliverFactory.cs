@@ -7,7 +7,7 @@ namespace Obnevio.Forms.CommonUtils
         /// <summary>
         /// Queues the message; a failed delivery is logged with the extra information.
         /// </summary>
-        void DeliverEmailAsync(EmailMessage message, AsyncEmailObjectExtraInfor extraInfo, bool isNotification);
+        void DeliverEmailAsync(EmailMessage message, AsyncEmailObjectExtraInfor extraInfo = null, bool isNotification = false);
 
         /// <summary>
         /// Sends the message now; throws when it can't be sent.
