@@ -1,6 +1,7 @@
 using Obnevio.Forms;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
+using WebCommonCtrls;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Extensions;
 using Obnevio.PushNotificationService.SharedContracts;
