@@ -368,7 +368,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     DateTime localAssign = ((DateTime)wr.assign_date).AddHours(timezoneOffset);
                     DateTime localCurrent = currentUtcTime.AddHours(timezoneOffset);
-                    durationMinutes = DateTimeUtil.DiffMinutesExcludingWeekend(localAssign, localCurrent);
+                    durationMinutes = DateTimeHelper.DateDiffExcludingWeekends(localAssign, localCurrent);
                 }
                 else
                 {
@@ -409,7 +409,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     DateTime localStart = ((DateTime)startDate).AddHours(timezoneOffset);
                     DateTime localCurrent = currentUtcTime.AddHours(timezoneOffset);
-                    durationMinutes = DateTimeUtil.DiffMinutesExcludingWeekend(localStart, localCurrent);
+                    durationMinutes = DateTimeHelper.DateDiffExcludingWeekends(localStart, localCurrent);
                 }
                 else
                 {
@@ -793,7 +793,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     DateTime localStart = ((DateTime)startDate).AddHours(timezoneOffset);
                     DateTime localCurrent = currentUtcTime.AddHours(timezoneOffset);
-                    durationDays = DateTimeUtil.DiffMinutesExcludingWeekend(localStart, localCurrent) / 1440;
+                    durationDays = DateTimeHelper.DateDiffExcludingWeekends(localStart, localCurrent) / 1440;
                 }
                 else
                 {
