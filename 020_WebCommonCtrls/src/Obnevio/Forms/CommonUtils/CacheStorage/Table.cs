@@ -1,39 +1,30 @@
-using System.Collections.Concurrent;
+using System;
 using System.Collections.Generic;
+using System.Runtime.Caching;
 
 namespace Obnevio.Forms.CommonUtils.CacheStorage
 {
     /// <summary>
-    /// The application's cache of computed results: under each key, a dictionary of named results and the
-    /// serialized entries that go with it. It lives as long as the process.
+    /// The results of dashboard queries kept in the application's memory, by cache key, with the byte ids of the
+    /// entries they were built from. Each reader gets its own copy.
     /// </summary>
     public static class Table
     {
-        private static readonly ConcurrentDictionary<string, KeyValuePair<Dictionary<string, object>, List<byte[]>>> _Entries
-            = new ConcurrentDictionary<string, KeyValuePair<Dictionary<string, object>, List<byte[]>>>();
+        private static readonly MemoryCache _Cache = new MemoryCache("Obnevio.Forms.CacheStorage");
 
-        /// <summary>
-        /// Stores (or replaces) what the key holds.
-        /// </summary>
         public static void Add(string key, Dictionary<string, object> data, List<byte[]> dataBytes)
         {
-            _Entries[key] = new KeyValuePair<Dictionary<string, object>, List<byte[]>>(data, dataBytes);
+            _Cache.Set(key, Tuple.Create(new Dictionary<string, object>(data), new List<byte[]>(dataBytes ?? new List<byte[]>())), ObjectCache.InfiniteAbsoluteExpiration);
         }
 
         /// <summary>
-        /// What the key holds; an empty dictionary and list where it holds nothing.
+        /// The results kept under the key; empty when there are none.
         /// </summary>
-        public static bool Get(string key, out Dictionary<string, object> data, out List<byte[]> dataBytes)
+        public static void Get(string key, out Dictionary<string, object> data, out List<byte[]> dataBytes)
         {
-            if (_Entries.TryGetValue(key, out var entry))
-            {
-                data = entry.Key;
-                dataBytes = entry.Value;
-                return true;
-            }
-            data = new Dictionary<string, object>();
-            dataBytes = new List<byte[]>();
-            return false;
+            var entry = _Cache.Get(key) as Tuple<Dictionary<string, object>, List<byte[]>>;
+            data = entry == null ? new Dictionary<string, object>() : new Dictionary<string, object>(entry.Item1);
+            dataBytes = entry == null ? new List<byte[]>() : new List<byte[]>(entry.Item2);
         }
     }
 }
