@@ -64,7 +64,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
             return Expression.Lambda<Func<T, bool>>(body, p);
         }
 
-        public static Expression<Func<TIn, bool>> FastContains<TIn, TOut>(IEnumerable<TOut> list, string propertyPath)
+        public static Expression<Func<TIn, bool>> FastContains<TIn, TOut>(this IEnumerable<TOut> list, string propertyPath)
         {
             Expression<Func<TIn, bool>> wher = x => false;
 
