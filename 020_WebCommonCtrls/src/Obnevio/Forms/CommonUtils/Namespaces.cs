@@ -7,5 +7,4 @@ namespace Obnevio.Forms.CommonUtils.Logging { }
 namespace Obnevio.Forms.CommonUtils.Logs { }
 namespace Obnevio.Forms.CommonUtils.Redaction { }
 namespace Obnevio.Forms.CommonUtils.Resources { }
-namespace Obnevio.Forms.CommonUtils.Util { }
 namespace Obnevio.Forms.CommonUtils.Contracts { }
