@@ -1246,7 +1246,7 @@ CREATE TABLE IF NOT EXISTS `cf_lfdb`(
 	`lf_server` longtext, 
 	`lf_ssl` longtext, 
 	`root_folder` longtext, 
-	`savetolf_account` int NOT NULL, 
+	`savetolf_account` longtext, 
 	`savetolf_password` longtext, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_options`(

@@ -11,7 +11,7 @@ namespace Obnevio.Forms.EntityModels
         public string lf_server { get; set; }
         public string lf_ssl { get; set; }
         public string root_folder { get; set; }
-        public int savetolf_account { get; set; }
+        public string savetolf_account { get; set; }
         public string savetolf_password { get; set; }
     }
 }
