@@ -20,7 +20,7 @@ namespace Obnevio.Forms.Tests
         public AttachmentStorageTests()
         {
             // The file storage finds a volume's folder through the program's own context: it goes to the test database.
-            typeof(CymeTixEntities).GetField("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, ConnectionString());
+            typeof(CymeTixEntities).GetField("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, TestDatabase.ConnectionString);
         }
 
         public void Dispose()
@@ -31,17 +31,7 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        private static string ConnectionString()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                   $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none";
-        }
-
-        private static GeneralEntityContext NewContext()
-        {
-            return new GeneralEntityContext(new FormsEntities(ConnectionString()));
-        }
+        private static GeneralEntityContext NewContext() => TestDatabase.NewContext();
 
         private int NewVolume(IEntityContext context)
         {

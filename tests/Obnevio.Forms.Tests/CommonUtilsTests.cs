@@ -225,12 +225,7 @@ namespace Obnevio.Forms.Tests
             Assert.Equal(AgoType.Older, calculator.CalculateAgoTypeOfUTCTime(new DateTime(2026, 2, 1)).AgoType);
         }
 
-        private static GeneralEntityContext NewDbContext()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return new GeneralEntityContext(new FormsEntities($"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
-        }
+        private static GeneralEntityContext NewDbContext() => TestDatabase.NewContext();
 
         private static cf_users AddUser(IFormsEntities db)
         {

@@ -11,13 +11,7 @@ namespace Obnevio.Forms.Tests
     /// </summary>
     public class EntityHelperTests
     {
-        private static GeneralEntityContext NewContext()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return new GeneralEntityContext(new FormsEntities(
-                $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
-        }
+        private static GeneralEntityContext NewContext() => TestDatabase.NewContext();
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
 

@@ -17,17 +17,7 @@ namespace Obnevio.Forms.Tests
     /// </summary>
     public class ProcessDesignRepositoryTests
     {
-        private static string ConnectionString()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                   $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none";
-        }
-
-        private static GeneralEntityContext NewContext()
-        {
-            return new GeneralEntityContext(new FormsEntities(ConnectionString()));
-        }
+        private static GeneralEntityContext NewContext() => TestDatabase.NewContext();
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
 

@@ -19,13 +19,7 @@ namespace Obnevio.Forms.Tests
     {
         private const string NewYork = "America/New_York";
 
-        private static GeneralEntityContext NewContext()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return new GeneralEntityContext(new FormsEntities(
-                $"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
-        }
+        private static GeneralEntityContext NewContext() => TestDatabase.NewContext();
 
         private static DateTime Utc(string date) => DateTime.Parse(date, System.Globalization.CultureInfo.InvariantCulture);
 

@@ -35,12 +35,7 @@ namespace Obnevio.Forms.Tests
                 .Save(Path.Combine(_StorePath, "repositories.xml"));
         }
 
-        private static GeneralEntityContext NewContext()
-        {
-            string Get(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
-            return new GeneralEntityContext(new FormsEntities($"server=127.0.0.1;port={Get("FORMS_DB_PORT", "3306")};database={Get("FORMS_DB_NAME", "forms")};" +
-                $"uid={Get("FORMS_DB_USER", "forms")};pwd={Get("FORMS_DB_PASSWORD", "forms")};SslMode=none"));
-        }
+        private static GeneralEntityContext NewContext() => TestDatabase.NewContext();
 
         /// <summary>A process's repository profile for the test repository, its password stored encrypted.</summary>
         private int AddProfile(GeneralEntityContext context, string password)
