@@ -184,7 +184,7 @@ namespace FormsConfig.Util
                             }
                             // also write the initial data
                             cmd.CommandText = Infrastructure.DBRawData.RawData;
-                            String hostForceHttps = Util.GetHostForceHttps(HttpContext.Current.Request) + "/Forms";
+                            String hostForceHttps = Obnevio.Forms.CommonUtils.DnsUtil.GetHostForceHttps(HttpContext.Current.Request) + "/Forms";
                             cmd.Parameters.AddWithValue("@hostname", hostForceHttps);
                             cmd.ExecuteNonQuery();
 
