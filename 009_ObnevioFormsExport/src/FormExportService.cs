@@ -10,7 +10,7 @@ using Obnevio.Forms.CommonUtils.SharedDataContract;
 namespace Obnevio.Forms.Export
 {
     [ServiceBehavior(IncludeExceptionDetailInFaults = true, InstanceContextMode = InstanceContextMode.PerCall, ConcurrencyMode = ConcurrencyMode.Multiple)]
-    public class FormExportService : FormsModel.SharedContracts.IFormExportService, FormsModel.SharedContracts.IServiceContract
+    public class FormExportService : global::FormsModel.SharedContracts.IFormExportService, global::FormsModel.SharedContracts.IServiceContract
     {
         string ExportFolder = InstallProperty.TempFileFolderPath;
 

@@ -45,7 +45,7 @@ namespace Obnevio.Forms.Service
         {
             try
             {
-                FormsModel.SharedContracts.AutoTriggerServiceProxy autoTriggerServiceProxy = new FormsModel.SharedContracts.AutoTriggerServiceProxy();
+                global::FormsModel.SharedContracts.AutoTriggerServiceProxy autoTriggerServiceProxy = new global::FormsModel.SharedContracts.AutoTriggerServiceProxy();
                 autoTriggerServiceProxy.ReleaseResource();
             }
             catch (Exception exp)

@@ -95,7 +95,7 @@ namespace Obnevio.Forms.Routing
 			_timer = new Timer(SignalProducer, autoProducerEvent, GetInitialTimeElapsed(), -1);
 
 			// Set the service registry
-			FormsModel.SharedContracts.WCFServiceRegistry.AggregatedEmailNotification = FormsModel.SharedContracts.WCFServiceStatus.SettingsChanged;
+			global::FormsModel.SharedContracts.WCFServiceRegistry.AggregatedEmailNotification = global::FormsModel.SharedContracts.WCFServiceStatus.SettingsChanged;
 
 			while (true)
 			{

@@ -213,7 +213,7 @@ namespace Obnevio.Forms.Routing
            using (var entities = new CymeTixEntities())
             using (RoutingEngineAppContext appContext = new RoutingEngineAppContext(entities))
             {
-                FormsModel.SharedContracts.WCFServiceRegistry.AttachmentMigration = FormsModel.SharedContracts.WCFServiceStatus.InService;
+                global::FormsModel.SharedContracts.WCFServiceRegistry.AttachmentMigration = global::FormsModel.SharedContracts.WCFServiceStatus.InService;
                 FormsLoggingService.Current.LogInfo("AttachmentMigration service thread started successfully.", "Routing engine onStart evt");
                 appContext.GetPersistenceContext().cf_volume_migration.Where(m => m.status == (short)AttachmentMigrationStatus.InProgress || m.status == (short)AttachmentMigrationStatus.Waiting).OrderByDescending(m => m.status).Select(m=>m.migration_id).ToList().ForEach(id=> {
                     migrationQueue.Enqueue(id);

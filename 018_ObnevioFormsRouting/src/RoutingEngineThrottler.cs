@@ -1,6 +1,6 @@
 namespace Obnevio.Forms.Routing
 {
-    using FormsModel.SharedContracts;
+    using global::FormsModel.SharedContracts;
     using Obnevio.Forms.CommonUtils;
     using Obnevio.Forms.EntityModels;
     using System;

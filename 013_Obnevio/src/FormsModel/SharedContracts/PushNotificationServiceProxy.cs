@@ -3,7 +3,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using WebCommonCtrls;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Extensions;
 using Obnevio.PushNotificationService.SharedContracts;
 using System;
 using System.Collections.Generic;

@@ -116,5 +116,15 @@ namespace FormsModel.SharedContracts
         /// LookupStatus
         /// </summary>
         public static WCFServiceStatus Lookup { get; set; }
+
+        /// <summary>
+        /// Licensing status
+        /// </summary>
+        public static WCFServiceStatus LicensingWCF { get; set; }
+
+        /// <summary>
+        /// Routing engine throttler status
+        /// </summary>
+        public static WCFServiceStatus RoutingEngineThrottler { get; set; }
     }
 }

@@ -3,6 +3,10 @@ namespace FormsModel.SharedContracts
     public enum WCFServiceStatus
     {
         Stopped,
-        Running
+        Running,
+        Available,
+        InService,
+        Success,
+        SettingsChanged
     }
 }

@@ -1,4 +1,4 @@
-namespace FormsModel.SharedContracts.Base
+namespace Obnevio.Forms.Routing
 {
     public interface ISelfManagedService
     {

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.Routing
     {
         public string ConditionExpression { get; set; }
 
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             return null;
         }

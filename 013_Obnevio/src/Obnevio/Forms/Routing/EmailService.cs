@@ -143,12 +143,12 @@ namespace Obnevio.Forms.Routing
         /// business process id looked up from the current routing step's ProcessId, then rethrown
         /// with throw; so its original stack trace is kept.
         /// </summary>
-        protected internal override bool Execute(int instanceId, IRoutingContext routingContext, RoutingInstanceStatus OriginalStatus, out FormsModel.RoutingModels.FormsHistoryContext historyContext)
+        protected internal override bool Execute(int instanceId, IRoutingContext routingContext, RoutingInstanceStatus OriginalStatus, out global::FormsModel.RoutingModels.FormsHistoryContext historyContext)
         {
             try
             {
                 historyContext = null;
-                FormsModel.DomainServices.EmailSendService emailSendService = new FormsModel.DomainServices.EmailSendService(_AppContext);
+                global::FormsModel.DomainServices.EmailSendService emailSendService = new global::FormsModel.DomainServices.EmailSendService(_AppContext);
                 emailSendService.SendEmailForEmailServiceRuntime(this, routingContext.RoutingProcessInstanceList[instanceId], routingContext, OriginalStatus);
                 return false;
             }

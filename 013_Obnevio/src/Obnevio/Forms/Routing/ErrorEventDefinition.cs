@@ -10,7 +10,7 @@ namespace Obnevio.Forms.Routing
     [DataContract(Name = "errorEventDefinition", Namespace = "")]
     public class ErrorEventDefinition : EventDefinition
     {
-        public override FormsModel.AutoTriggerModels.TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, Obnevio.Forms.EntityModels.IEntityContext appContext)
+        public override global::FormsModel.AutoTriggerModels.TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, Obnevio.Forms.EntityModels.IEntityContext appContext)
         {
             return null;
         }

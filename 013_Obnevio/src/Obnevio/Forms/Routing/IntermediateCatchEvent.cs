@@ -169,7 +169,7 @@ namespace Obnevio.Forms.Routing
 
                     bool result = _AppContext.TryCommit(newTimer);
 
-                    var proxy = FormsModel.SharedContracts.ServiceProxyExtension.GetIAutoTriggerServiceProxy();
+                    var proxy = global::FormsModel.SharedContracts.ServiceProxyExtension.GetIAutoTriggerServiceProxy();
 
                     try
                     {

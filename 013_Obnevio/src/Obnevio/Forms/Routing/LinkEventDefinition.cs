@@ -21,7 +21,7 @@ namespace Obnevio.Forms.Routing
         /// </summary>
         public int TargetStepId { get; set; }
 
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             return null;
         }

@@ -10,7 +10,7 @@ namespace Obnevio.Forms.Routing
     {
         public MessageItem MessageRef { get; set; }
 
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             List<int> processIds = new List<int>();
             processIds.Add(triggerPara.ProcessId);

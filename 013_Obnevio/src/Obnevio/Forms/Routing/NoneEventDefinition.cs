@@ -9,7 +9,7 @@ namespace Obnevio.Forms.Routing
     [DataContract(Name = "noneEventDefinition", Namespace = "")]
     public class NoneEventDefinition : EventDefinition
     {
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             List<int> processIds = new List<int>();
             processIds.Add(triggerPara.ProcessId);

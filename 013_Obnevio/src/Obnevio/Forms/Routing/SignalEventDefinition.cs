@@ -8,7 +8,7 @@ namespace Obnevio.Forms.Routing
     [DataContract(Name = "signalEventDefinition", Namespace = "")]
     public class SignalEventDefinition : EventDefinition
     {
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             return null;
         }

@@ -625,12 +625,12 @@ namespace Obnevio.Forms.Routing
         /// Validates this instance.
         /// </summary>
         /// <param name="routingErrors">The routing errors.</param>
-        public override void Validate(List<FormsModel.RoutingModels.RoutingValidationError> routingErrors, RoutingProcess process, ref List<SequenceFlow> seqFlowList, List<RoutingProcess> allProcesses)
+        public override void Validate(List<global::FormsModel.RoutingModels.RoutingValidationError> routingErrors, RoutingProcess process, ref List<SequenceFlow> seqFlowList, List<RoutingProcess> allProcesses)
         {
             base.Validate(routingErrors, process, ref seqFlowList, allProcesses);
 
             var msg = (string)null;
-            FormsModel.RoutingModels.RoutingValidationError newRoutingErr = null;
+            global::FormsModel.RoutingModels.RoutingValidationError newRoutingErr = null;
 
             if (IsPaymentCollected)
             {

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.Routing
     [DataContract(Name = "terminateEventDefinition", Namespace = "")]
     public class TerminateEventDefinition : EventDefinition
     {
-        public override TriggerContextBase RegisterEventTrigger(FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
+        public override TriggerContextBase RegisterEventTrigger(global::FormsModel.SharedContracts.AutoTriggerParameter triggerPara, IEntityContext appContext)
         {
             return null;
         }

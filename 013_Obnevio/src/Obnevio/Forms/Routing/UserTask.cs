@@ -1251,7 +1251,7 @@ namespace Obnevio.Forms.Routing
                         cf_user_snapshot = wr.task_owner_snapshot
                     });
                 }
-                new global::FormsModel.DomainServices.NotificationService().QueueSendTaskNotifications(notification, FormsModel.Factories.NotificationFactory.Instance.GenerateSidsFromWorkerResume(_AppContext, wr));
+                new global::FormsModel.DomainServices.NotificationService().QueueSendTaskNotifications(notification, global::FormsModel.Factories.NotificationFactory.Instance.GenerateSidsFromWorkerResume(_AppContext, wr));
             } catch(Exception ex)
             {
                 FormsLoggingService.Current.HandleError(_AppContext, ex);

@@ -18,7 +18,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
     using System.Linq;
     using System.Linq.Expressions;
     using Obnevio.Forms.SharedServices.QueryServices;
-    using FormsModel.SharedContracts;
+    using global::FormsModel.SharedContracts;
     using FormsResource.Properties;
     using W3C.Forms.Contracts.ObjectModels;
 
@@ -1065,7 +1065,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             {
                 if (groupSidList.Count() > 0)
                 {
-                    IRoutingEngineServiceProxy routingEngineServiceProxy = new FormsModel.SharedContracts.RoutingEngineServiceProxy();
+                    IRoutingEngineServiceProxy routingEngineServiceProxy = new global::FormsModel.SharedContracts.RoutingEngineServiceProxy();
                     routingEngineServiceProxy.SyncGroupMembers(groupSidList.Distinct().ToArray());
                 }
             }

@@ -1,0 +1,7 @@
+namespace FormsModel.SharedContracts.Base
+{
+    public interface IFormGenerationServiceProxy
+    {
+        string PopulateForm(FormSetting formSetting);
+    }
+}

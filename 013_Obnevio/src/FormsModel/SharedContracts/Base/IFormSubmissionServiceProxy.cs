@@ -1,0 +1,7 @@
+namespace FormsModel.SharedContracts.Base
+{
+    public interface IFormSubmissionServiceProxy
+    {
+        string SubmitForm(int value);
+    }
+}
