@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using System.Transactions;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
@@ -16,30 +15,21 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void TheProxyReachesTheLicensingServiceWhichFindsNoLicenceAndReportsTheServiceStatus()
         {
-            try
+            using (var host = new ServiceHost(typeof(LicensingServiceLib.LicensingService)))
             {
-                using (var host = new ServiceHost(typeof(LicensingServiceLib.LicensingService)))
-                {
-                    host.Open();
-                    // As 017's LicensingServiceHost marks its host once it is open.
-                    WCFServiceRegistry.LicensingWCF = WCFServiceStatus.Available;
+                host.Open();
+                // As 017's LicensingServiceHost marks its host once it is open.
+                WCFServiceRegistry.LicensingWCF = WCFServiceStatus.Available;
 
-                    var proxy = new LicensingServiceProxy();
-                    var status = proxy.GetWCFServiceStatus();
-                    Assert.Equal(WCFServiceStatus.Available, status["LicensingWCF"]);
-                    Assert.Equal(WCFServiceStatus.Stopped, status["RoutingEngineThrottler"]);
+                var proxy = new LicensingServiceProxy();
+                var status = proxy.GetWCFServiceStatus();
+                Assert.Equal(WCFServiceStatus.Available, status["LicensingWCF"]);
+                Assert.Equal(WCFServiceStatus.Stopped, status["RoutingEngineThrottler"]);
 
-                    var refused = Assert.Throws<FaultException<ExceptionDetail>>(() => proxy.CheckLicense());
-                    Assert.Equal(typeof(CymeTixException).FullName, refused.Detail.Type);
-                    Assert.StartsWith(nameof(FormsErrorCode.LicenseFileNotFound), refused.Detail.Message);
-                    Assert.ThrowsAny<FaultException>(() => proxy.HasLicenseFeature(LicenseFeatures.FeatureList.OnlinePayment));
-                }
-            }
-            finally
-            {
-                // Mono's net.tcp host and channel leave an ambient transaction on the calling thread, which would
-                // make EF refuse to save in the database tests that run after this one on the same thread.
-                Transaction.Current = null;
+                var refused = Assert.Throws<FaultException<ExceptionDetail>>(() => proxy.CheckLicense());
+                Assert.Equal(typeof(CymeTixException).FullName, refused.Detail.Type);
+                Assert.StartsWith(nameof(FormsErrorCode.LicenseFileNotFound), refused.Detail.Message);
+                Assert.ThrowsAny<FaultException>(() => proxy.HasLicenseFeature(LicenseFeatures.FeatureList.OnlinePayment));
             }
         }
     }
