@@ -11,11 +11,8 @@ using System.Web;
 
 using Obnevio.Forms;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.DataObject;
 using Obnevio.Forms.CommonUtils.Redaction;
-using Obnevio.Forms.DataObject.ConditionCriteria;
 using Obnevio.Forms.Routing;
-using Obnevio.Forms.Diagnostics;
 using WebCommonCtrls.XML_Extensions;
 using WebCommonCtrls;
 

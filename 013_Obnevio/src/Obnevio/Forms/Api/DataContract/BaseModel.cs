@@ -1,6 +1,4 @@
 using Newtonsoft.Json;
-using Obnevio.Forms.DataObject;
-using Obnevio.Forms.DataObject.ConditionCriteria;
 using Obnevio.Forms.EntityModels;
 using System.Runtime.Serialization;
 using System.Collections.Specialized;
@@ -13,6 +11,15 @@ namespace Obnevio.Forms.Api.DataContract
     [DataContract(Namespace = "")]
     public class BaseModel
     {
+        public BaseModel()
+        {
+        }
+
+        public BaseModel(IEntityContext appContext)
+        {
+            _AppContext = appContext;
+        }
+
         public IFormsEntities _DB { get; set; }
 
         public IEntityContext _AppContext { get; set; }

@@ -1,7 +1,6 @@
-using Obnevio.Forms.Api.DataObjects.Util;
-using Obnevio.Forms.Api.HelperUtil;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.EntityModels.Factories;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;
 

@@ -11,6 +11,7 @@ using System.Data.Common;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.Api.Models.ParameterOptions;
+using FormGeneratorCtrl;
 
 namespace Obnevio.Forms.Api.DataContract
 {

@@ -1,7 +1,6 @@
 using Obnevio.Forms.Api.Models;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Infrastructure;

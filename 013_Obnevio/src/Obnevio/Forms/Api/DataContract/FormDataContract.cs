@@ -12,9 +12,6 @@ namespace Obnevio.Forms.Api.DataContract
     using Obnevio.Forms.Api.Models;
     using Obnevio.Forms.Api.Models.ParameterOptions;
 
-    using static Obnevio.Forms.Utilities.DebugClass;
-    using static Obnevio.Forms.Utilities.Utility;
-    using Obnevio.Forms.Api.Models.Enums;
 
     #region DB Data Object Code
 

@@ -10,7 +10,6 @@ namespace Obnevio.Forms.Api.DataContract
     using System.Runtime.Serialization;
     using Obnevio.Forms.EntityModels;
     using Obnevio.Forms.Api.Models;
-    using static Obnevio.Forms.Utilities.Utility;
 
     public class LdapSettings : BaseModel
     {

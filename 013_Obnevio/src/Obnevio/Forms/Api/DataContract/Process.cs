@@ -12,7 +12,6 @@ using Obnevio.Forms.CommonUtils.Exceptions;
 using SaveToObnevio = Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.Api.DataContract.Repository;
-using Obnevio.Forms.Api.DataContract.RepositoryAPI;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 using Obnevio.Forms.Api.Models;
 using Obnevio.Forms.EntityModels.Factories;

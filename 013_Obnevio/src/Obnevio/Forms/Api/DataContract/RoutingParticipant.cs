@@ -1,5 +1,4 @@
 using System;
-using Obnevio.Forms.Utilities;
 using Obnevio.Forms.EntityModels;
 using System.Linq;
 using System.Runtime.Serialization;

@@ -1,7 +1,5 @@
-using Obnevio.Forms.Utils;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Obnevio.Forms.Utils.ConstantsUtils;
 using System.Data.Entity;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,8 +1,6 @@
 using Obnevio.Forms.Api.InternalObject;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;
-using Obnevio.Forms.Api.DataObjects.Util;
-using Obnevio.Forms.Api.HelperUtil;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 using Obnevio.Forms.EntityModels;
 

@@ -2,8 +2,6 @@ using Obnevio.Forms.EntityModels;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;
-using Obnevio.Forms.Api.DataObjects.Util;
-using Obnevio.Forms.Api.HelperUtil;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 

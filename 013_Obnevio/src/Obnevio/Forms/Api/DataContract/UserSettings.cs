@@ -1,5 +1,3 @@
-using Obnevio.Forms.Api.DataObjects.Util;
-using Obnevio.Forms.Api.HelperUtil;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.EntityModels;
 using System.Linq.Expressions;
