@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Utilities;
 using Obnevio.Forms.Api.DataContract.Repository;
 using Newtonsoft.Json;
 
