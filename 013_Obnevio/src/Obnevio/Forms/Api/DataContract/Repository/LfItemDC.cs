@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Runtime.Serialization;
-using Obnevio.Forms.Api.DataContract.Process;
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.RepositoryAccess;
 

@@ -2,16 +2,8 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Data.Common;
 using System.Runtime.Serialization;
-using Obnevio.Forms.Api.DataContract.LicenseManagement;
-using Obnevio.Forms.Api.DataContract.Process;
-using Obnevio.Forms.Api.DataContract.Security;
-using Obnevio.Forms.Api.DataContract.Server;
-using Obnevio.Forms.Api.DataContract.Tool;
-using Obnevio.Forms.Api.DataContract.User;
 using Obnevio.Forms.Api.InternalObject;
-using Obnevio.Forms.Api.Logging;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.EntityModels.Models;
 using Obnevio.RepositoryAccess;
 namespace Obnevio.Forms.Api.DataContract.Repository
 {
