@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Installs what the builds and runs need from Debian's packages. Idempotent; quiet when all is there.
 set -euo pipefail
-PKGS=(openjdk-17-jre-headless mono-complete mono-xsp4 libmono-system-web-mvc3.0-cil mono-fastcgi-server4 nginx-light xvfb xauth mariadb-server)
+PKGS=(openjdk-17-jre-headless mono-complete mono-xsp4 libmono-system-web-mvc3.0-cil mono-fastcgi-server4 nginx-light xvfb xauth mariadb-server chromium)
 missing=()
 for p in "${PKGS[@]}"; do
   dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "install ok installed" || missing+=("$p")
