@@ -1,6 +1,5 @@
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.EntityViewModel;
-using Obnevio.Forms.EntityModels.Interaction;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

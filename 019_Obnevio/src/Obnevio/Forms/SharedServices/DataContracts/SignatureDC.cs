@@ -1,5 +1,6 @@
 using Obnevio.Forms.EntityModels;
 using System.Runtime.Serialization;
+using FormGeneratorCtrl;
 
 namespace Obnevio.Forms.SharedServices.DataContracts
 {

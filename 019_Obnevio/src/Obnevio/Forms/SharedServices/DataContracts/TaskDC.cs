@@ -11,7 +11,7 @@ using System.Runtime.Serialization;
 namespace Obnevio.Forms.SharedServices.DataContracts
 {
     [DataContract(Name = "task", Namespace = "")]
-    public class TaskDC:BaseModel
+    public class TaskDC : Api.DataContract.BaseModel
     {
         [DataMember(Name = "stepName")]
         public string StepName { get; set; }

@@ -9,7 +9,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
     /// User Data container.
     /// </summary>
     [DataContract(Name = "user", Namespace = "")]
-    public class UserDC : BaseModel
+    public class UserDC : Api.DataContract.BaseModel
     {
         /// <summary>
         /// Gets or sets the ID of the user.

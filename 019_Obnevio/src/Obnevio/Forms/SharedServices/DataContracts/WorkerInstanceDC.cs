@@ -28,7 +28,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
 
   #region Worker Instance Data Contract
   [DataContract(Name = "workerinstance", Namespace = "")]
-  public class WorkerInstanceDC : BaseModel
+  public class WorkerInstanceDC : Api.DataContract.BaseModel
   {
     [DataMember(Name = "instanceId")]
     public int InstanceId { get; set; }

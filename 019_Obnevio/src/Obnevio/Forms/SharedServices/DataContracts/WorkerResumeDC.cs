@@ -29,7 +29,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
 
   #region Worker Resume Data Contract
   [DataContract(Name = "workerresume", Namespace = "")]
-  public class WorkerResumeDC : BaseModel
+  public class WorkerResumeDC : Api.DataContract.BaseModel
   {
     [DataMember(Name = "resumeId")]
     [DefaultValue("__NA")]
