@@ -29,7 +29,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
 
         /// <summary> The formula data that directly associates with the target field  </summary>
         [DataMember(Name = "formulaData")]
-        public FormulaList FormulaData { get; set; }
+        public FormGeneratorCtrl.FormulaList FormulaData { get; set; }
 
         /// <summary> The draft info  </summary>
         [DataMember(Name = "draftInfo")]

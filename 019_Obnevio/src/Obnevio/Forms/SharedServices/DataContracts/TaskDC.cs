@@ -1,7 +1,6 @@
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.SharedServices.DataContracts.Mappers;
 using Obnevio.Forms.SharedServices.QueryServices;
 using System;
 using System.Collections.Generic;

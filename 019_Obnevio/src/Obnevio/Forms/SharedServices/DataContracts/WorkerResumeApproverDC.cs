@@ -3,7 +3,6 @@ namespace Obnevio.Forms.SharedServices.DataContracts
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    using Obnevio.Forms.Persistence.Repository;
     
     /// <summary>
     /// The DataContract used for WorkerResume.
