@@ -1,7 +1,7 @@
 /*
  * Which teams a team listing shows to the asking user.
  */
-namespace Obnevio.Forms.EntityModels
+namespace Obnevio.Forms.EntityModels.Repositories
 {
     using System;
 

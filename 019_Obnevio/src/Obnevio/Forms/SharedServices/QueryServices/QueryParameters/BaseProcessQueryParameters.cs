@@ -1,5 +1,3 @@
-using Obnevio.Forms.Common;
-using Obnevio.Forms.Common.Enums;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {

@@ -1,9 +1,6 @@
-using Obnevio.Forms.Common.Enums;
-using Obnevio.Forms.Common;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using System;
 using System.Collections.Generic;
-using Obnevio.Forms.BDN.DCFields;
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
     /// <summary>

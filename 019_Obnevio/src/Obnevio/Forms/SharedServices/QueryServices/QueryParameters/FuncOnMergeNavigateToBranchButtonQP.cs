@@ -1,4 +1,3 @@
-using Forms.Serialization.Converters;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Newtonsoft.Json;
 using System;

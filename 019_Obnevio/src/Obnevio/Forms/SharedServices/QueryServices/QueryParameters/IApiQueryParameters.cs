@@ -1,8 +1,13 @@
-using Obnevio.Forms.EntityModels.Enums;
-using TaskMod = Obnevio.Forms.EntityModels.EntityLists.TaskMod;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
+    /// <summary>
+    /// The parameters of a query: the listing modes ("mode") the caller asked for; field selection comes with IFieldsSelector.
+    /// </summary>
+    public interface IApiQueryParameters
+    {
+    }
+
     public interface IDraftQueryParameters : IApiQueryParameters
     {
         IWorkerResumeQueryParameters WorkerResumeQueryParameters { get; }
@@ -34,5 +39,37 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     public interface IVariableQueryParameters : IApiQueryParameters
     {
         VariableListingMode VariablePopulationMode { get; }
+    }
+
+    public interface IBaseProcessQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface IDataQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface IDraftMetricQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface IExternalDatabaseQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface ILookupPopulatedParentFieldQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface ILookupTokenMatchQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface ITeamMemberQueryParameters : IApiQueryParameters
+    {
+    }
+
+    public interface ITeamRoleQueryParameters : IApiQueryParameters
+    {
     }
 }

@@ -1,4 +1,3 @@
-using Obnevio.Forms.EntityModels.Enums;
 using Obnevio.Forms.EntityModels.QueryObjects;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters

@@ -1,9 +1,6 @@
-using Obnevio.Forms.EntityModels.Enums;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
-using Obnevio.Forms.SharedServices.QueryServices.QueryParameters.Impl;
 using Newtonsoft.Json;
-using Forms.Serialization.Converters;
 using Obnevio.Forms.EntityModels.DataModels;
 
 

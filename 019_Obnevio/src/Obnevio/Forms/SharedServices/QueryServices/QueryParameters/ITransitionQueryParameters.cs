@@ -1,4 +1,3 @@
-using Obnevio.Forms.EntityModels.Enums;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {

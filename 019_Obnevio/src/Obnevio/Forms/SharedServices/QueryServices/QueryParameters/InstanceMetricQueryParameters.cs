@@ -1,5 +1,3 @@
-using Obnevio.Forms.Common.Enums;
-using Obnevio.Forms.Common;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {

@@ -1,6 +1,3 @@
-using Obnevio.Forms.BDN.DCFields;
-using Obnevio.Forms.Common;
-using Obnevio.Forms.Common.Enums;
 using System;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters

@@ -1,4 +1,3 @@
-using Obnevio.Forms.Common.Enums;
 using System;
 using System.Web;
 
