@@ -1,5 +1,4 @@
 using Forms.Persistence.EntityFramework.Repositories;
-using Forms.Persistence.EntityFramework.Repositories.BusinessProcesses;
 using Forms.Persistence.EntityFramework.Repositories.Variables;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
@@ -7,11 +6,8 @@ using Obnevio.Forms.CommonUtils.DataFilter;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.EntityViewModel;
 using Obnevio.Forms.EntityModels.QueryObjects;
-using Obnevio.Forms.EntityModels.Validation;
-using Obnevio.Forms.Persistence.EntityFramework.QueryObjects;
 using Obnevio.Forms.SharedServices.DataContracts;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
-using Obnevio.Forms.SharedServices.Tasks;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System;
@@ -20,7 +16,6 @@ using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using Obnevio.Forms.EntityModels.QueryObjects.Internal;
 using WebCommonCtrls;
 
 

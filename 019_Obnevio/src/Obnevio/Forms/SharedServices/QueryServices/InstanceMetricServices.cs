@@ -10,7 +10,6 @@ using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Newtonsoft.Json;
-using Obnevio.Forms.SharedServices.Interfaces;
 using Obnevio.Forms.SharedServices.DataContracts;
 using System.Data.SqlClient;
 using System.Web.Http;

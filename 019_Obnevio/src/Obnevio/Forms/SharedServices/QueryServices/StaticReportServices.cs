@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
-using FormsDataObjects.DataObjects;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using System.Web;
 using System.Threading;

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Obnevio.Forms.EntityModels.DataModels;
 using Obnevio.Forms.CommonUtils.Logging;
-using Obnevio.Forms.EntityModels.Entity;
 
 namespace Obnevio.Forms.SharedServices.QueryServices
 {

@@ -9,8 +9,6 @@ namespace Obnevio.Forms.SharedServices.QueryServices
     using Obnevio.Forms.EntityModels.Services;
     using Obnevio.Forms.SharedServices.DataContracts;
     using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
-    using Obnevio.Forms.SharedServices.SharedContracts;
-    using Obnevio.Forms.SharedServices.SharedContracts.ApiModels;
     using SimpleInjector.Lifestyles;
     using System;
     using System.Collections.Generic;
@@ -20,7 +18,6 @@ namespace Obnevio.Forms.SharedServices.QueryServices
     using Obnevio.Forms.SharedServices.QueryServices;
     using global::FormsModel.SharedContracts;
     using FormsResource.Properties;
-    using W3C.Forms.Contracts.ObjectModels;
 
     /// <summary>
     /// This class implements all the REST endpoints to team.
