@@ -1,0 +1,9 @@
+namespace Forms.Auditing.Model
+{
+    public enum AuditDraftType
+    {
+        UserDraft,
+        AnonymousDraft,
+        UserTaskDraft
+    }
+}
