@@ -32,7 +32,7 @@ namespace Obnevio.Forms.Routing
     /// </summary>
     [DataContract(Name = "emailService", Namespace = "")]
     [KnownType(typeof(Obnevio.Forms.Api.DataContract.RoutingParticipant))]
-    public class EmailService : FormsModel.RoutingModels.ServiceOperation
+    public class EmailService : ServiceOperation
     {
         private static Regex emailRegex = new Regex("^[-a-z0-9~!$%^&*_=+}{\\'?]+(\\.[-a-z0-9~!$%^&*_=+}{\\'?]+)*@([a-z0-9_][-a-z0-9_]*(\\.[-a-z0-9_]+)*\\.(aero|arpa|biz|com|coop|edu|gov|info|int|mil|museum|name|net|org|pro|travel|mobi|[a-z][a-z])|([0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}))(:[0-9]{1,5})?$", RegexOptions.Compiled);
 

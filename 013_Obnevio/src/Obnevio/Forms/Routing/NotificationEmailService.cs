@@ -12,7 +12,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.FormsModel.AttributeTokens;
 using Forms.Persistence.EntityFramework.Repositories;
-using FormsModel.Forms.Verification;
 using FormsModel.DomainServices;
 using System;
 using System.Collections.Generic;
