@@ -31,7 +31,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
         public IEnumerable<int> suspended_gateways { get; set; }
         public IEnumerable<int> suspended_sub_processes { get; set; }
         public int suspended_tasks_count { get; set; }
-        public List<main_instance_variable_data> variable_data { get; set; }
+        public IEnumerable<main_instance_variable_data> variable_data { get; set; }
         public List<VariableData> variable_list { get; set; }
         public HashSet<AttachmentVariables> attachments { get; set; }
     }
