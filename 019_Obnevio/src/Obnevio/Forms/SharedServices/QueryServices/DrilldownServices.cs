@@ -44,7 +44,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         private void SetSQLCommandTImeout()
         {
             IFormsEntities db = _WebApiContext.AppContext.GetPersistenceContext();
-            db.Database.CommandTimeout = Math.Max(db.Database.CommandTimeout.Value, 120);
+            db.Database.CommandTimeout = Math.Max(db.Database.CommandTimeout ?? 0, 120);
         }
 
         public InstanceMetricDCListResponse Get(
