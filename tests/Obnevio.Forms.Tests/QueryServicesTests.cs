@@ -61,7 +61,7 @@ namespace Obnevio.Forms.Tests
                     new SortParameter { RegularColumnId = ReportRegularColumnName.StartDate, Direction = SortDirection.Descending }
                 };
                 var result = new DrilldownServices(context, identity, "all")
-                    .Get(bpId, "{\"InstanceName\":\"order\"}", (int)Constants.SystemViews.ALL_PROCESS_INSTANCES, sorts: sorts,
+                    .Get(bpId, "{\"InstanceName\":\"order\"}", 0, sorts: sorts,
                         tz: "UTC", isDownload: true, noAuthCheck: true);
 
                 Assert.Equal(2, result.TotalCount);
