@@ -601,7 +601,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_static_reports`(
 	`name` longtext, 
 	`sr_def_name` longtext, 
 	`status` int NOT NULL, 
-	`total` double NOT NULL, 
+	`total` longtext, 
 	`type` int NOT NULL, 
 	PRIMARY KEY (`sr_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `static_report_favs`(

@@ -27,7 +27,7 @@ namespace Obnevio.Forms.EntityModels
         public virtual ICollection<static_report_process_mapping> static_report_process_mapping { get; set; }
         public virtual ICollection<static_report_security> static_report_security { get; set; }
         public StaticReportStatus status { get; set; }
-        public double total { get; set; }
+        public string total { get; set; }
         public ReportType type { get; set; }
     }
 }

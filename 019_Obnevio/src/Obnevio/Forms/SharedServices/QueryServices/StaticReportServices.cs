@@ -86,8 +86,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 var userSid = ((ObnevioIdentity)HttpContext.Current.User.Identity).SID;
                 var isParticipant = CymeTixRoles.Current.IsParticipant(_WebApiContext.AppContext);
 
-                whereExpression = whereExpression.And(sr => sr.created_by_sid == userSid || sr.static_report_security.Any(srs => srs.type == (short?)FormsAssignmentType.User && srs.user_group_sid == userSid)
-                || !isParticipant && sr.static_report_security.Any(srs => srs.type == (short?)FormsAssignmentType.Group && groupSids.Contains(srs.user_group_sid))
+                whereExpression = whereExpression.And(sr => sr.created_by_sid == userSid || sr.static_report_security.Any(srs => srs.type == (short?)AssigneeType.User && srs.user_group_sid == userSid)
+                || !isParticipant && sr.static_report_security.Any(srs => srs.type == (short?)AssigneeType.Group && groupSids.Contains(srs.user_group_sid))
                 );
             }
             return whereExpression;
@@ -361,12 +361,12 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             var staticReportInstance = _WebApiContext.StaticReportRepository.CreateNewStaticReportInstance(
                 name,
-                createdBy: createdBy,
-                createdBySid: createdBySid,
-                blueprintViewName: currentView.view_name,
-                businessProcesses: currentView.cf_business_processes,
-                srType: srDefinition.type,
-                chartType: savedChartConfig == null ? default : (fecc?.ChartType ?? savedChartConfig.chart_type)
+                created_by: createdBy,
+                created_by_sid: createdBySid,
+                sr_def_name: currentView.view_name,
+                processes: currentView.cf_business_processes,
+                type: srDefinition.type,
+                chart_type: savedChartConfig == null ? default : (fecc?.ChartType ?? savedChartConfig.chart_type)
                 );
 
             _WebApiContext.AppContext.Commit();
