@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 using System.IO;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Model.BusinessClass;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.SharedDataContract;

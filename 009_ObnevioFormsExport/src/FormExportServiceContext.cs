@@ -1,4 +1,3 @@
-using Obnevio.Forms.Persistence;
 using Obnevio.Forms.Service;
 
 namespace Obnevio.Forms.Export

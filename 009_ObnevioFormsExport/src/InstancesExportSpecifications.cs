@@ -1,3 +1,4 @@
+using Forms.Persistence.EntityFramework;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.DataFilter;

@@ -3,7 +3,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Service;
-using Obnevio.Forms.SharedServices.DataContractHelper;
 using Obnevio.Forms.SharedServices.QueryServices;
 using Newtonsoft.Json;
 using OpenQA.Selenium;
@@ -161,7 +160,7 @@ namespace Obnevio.Forms.Export
                         using (var phantom = new PhantomJSDriver(driverService, options))
                         {
                             phantom.Manage().Window.Size = new Size(1280, 768);
-                            phantom.Navigate().GoToUrl(string.Format("{0}/Download/Chart/StR/{1}?authkey={2}&sdm={3}", oR.GetFormsOptions(OptionKeys.FormsServerURL).TrimEnd('/'), _Parameter.SrId, downloadKey, _Parameter.ShowDataMarker));
+                            phantom.Navigate().GoToUrl(string.Format("{0}/Download/Chart/StR/{1}?authkey={2}&sdm={3}", oR.GetFormsOptions(OptionKeys.FormsHost).TrimEnd('/'), _Parameter.SrId, downloadKey, _Parameter.ShowDataMarker));
 
                             // wait until chart try to get generated
                             new WebDriverWait(phantom, TimeSpan.FromSeconds(10.00)).Until(ExpectedConditions.ElementExists(By.ClassName("report-chart-svg")));

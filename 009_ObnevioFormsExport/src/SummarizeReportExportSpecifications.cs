@@ -16,7 +16,7 @@ namespace Obnevio.Forms.Export
     using Obnevio.Forms.Service;
     using Obnevio.Forms.SharedServices.DataContracts;
     using Obnevio.Forms.SharedServices.QueryServices;
-    using Forms.Persistence.EntityFramework.Repositories;
+    using global::Forms.Persistence.EntityFramework.Repositories;
 
     using OpenQA.Selenium;
     using OpenQA.Selenium.Support.UI;
@@ -131,7 +131,7 @@ namespace Obnevio.Forms.Export
                     using (var driver = new PhantomJSDriver(service, options))
                     {
                         driver.Manage().Window.Size = new System.Drawing.Size(1280, 768);
-                        driver.Navigate().GoToUrl($"{optionRepo.GetFormsOptions(OptionKeys.FormsApplicationUrl).TrimEnd('/')}/Download/Chart/SuR/{_Parameter.ViewId}/{_Parameter.SubViewId}?authkey={authKey}&tz={_Parameter.TimeZone}&sdm={_Parameter.ShowDataMarker}");
+                        driver.Navigate().GoToUrl($"{optionRepo.GetFormsOptions(OptionKeys.FormsHost).TrimEnd('/')}/Download/Chart/SuR/{_Parameter.ViewId}/{_Parameter.SubViewId}?authkey={authKey}&tz={_Parameter.TimeZone}&sdm={_Parameter.ShowDataMarker}");
                         new WebDriverWait(driver, TimeSpan.FromSeconds(10)).Until(ExpectedConditions.ElementExists(By.ClassName("report-chart-svg")));
                         Thread.Sleep(1000);
                         var ss = driver.GetScreenshot();

@@ -17,15 +17,15 @@ namespace Obnevio.Forms.Export
 {
     public sealed class XlsxExporter<T> : Exporter<T>
     {
-        private const string TempFile = @"..\Template\Template.xlsx";
+        private static readonly string TempFile = Path.Combine("..", "Template", "Template.xlsx");
         private readonly string FolderPath;
-        private const string SharedStringsXml = @"xl\sharedStrings.xml";
-        private const string Sheet1Xml = @"xl\worksheets\sheet1.xml";
-        private const string CalcChainXml = @"xl\calcChain.xml";
-        private const string Drawing1Xml = @"xl\drawings\drawing1.xml";
-        private const string MediaFolder = @"xl\media\";
+        private static readonly string SharedStringsXml = Path.Combine("xl", "sharedStrings.xml");
+        private static readonly string Sheet1Xml = Path.Combine("xl", "worksheets", "sheet1.xml");
+        private static readonly string CalcChainXml = Path.Combine("xl", "calcChain.xml");
+        private static readonly string Drawing1Xml = Path.Combine("xl", "drawings", "drawing1.xml");
+        private static readonly string MediaFolder = Path.Combine("xl", "media");
         protected override string FileExtension => ".xlsx";
-        private string TempFolder = InstallProperty.TempFileFolderPath + @"xlsx\";
+        private string TempFolder = Path.Combine(InstallProperty.TempFileFolderPath, "xlsx");
         public XlsxExporter(
             IEntityContext appContext,
             ReportingExportParameters para,
@@ -36,8 +36,8 @@ namespace Obnevio.Forms.Export
             Func<T, DataFormat, ReadOnlyDictionary<string, string[]>> getColumnValues)
             : base(appContext, para, exportColumns, getChartSs, getRowData, getFooterRow, getColumnValues)
         {
-            var uniqFolder = new RandomStringGenerator().Generate(10) + @"\";
-            FolderPath = TempFolder + uniqFolder;
+            var uniqFolder = new RandomStringGenerator().Generate(10);
+            FolderPath = Path.Combine(TempFolder, uniqFolder);
         }
         protected override void DoExportCore()
         {
@@ -94,7 +94,7 @@ namespace Obnevio.Forms.Export
             }
             else
             {
-                PerformTransaction(IsolationLevel.Snapshot, () =>
+                PerformTransaction(IsolationLevel.RepeatableRead, () =>
                 {
                     var pageCount = (int)Math.Ceiling(GetRowList(1, 100).TotalCount / 100d);
                     int rowCount = 0, strCount = 0;
