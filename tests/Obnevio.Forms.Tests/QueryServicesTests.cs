@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.DataFilter;
@@ -83,6 +84,37 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(AccessType.None, access.AccessType);
                 var error = Assert.Throws<CymeTixException>(() => authorization.CheckAuthorization(access));
                 Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void AStaticReportCreatedWithoutTheRoutingEngineIsQueuedForIt()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "reporter");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "row", status = 1 });
+                var bp = context.GetPersistenceContext().cf_business_processes.Single(b => b.bp_id == bpId);
+                var subview = new report_subview { type = ReportType.Dynamic, style_json = "{}" };
+                var view = new cf_view_profile_by_bp { view_name = "snapshot view", unique_id = Guid.NewGuid(),
+                    report_subview = new List<report_subview> { subview }, cf_business_processes = new List<cf_business_processes> { bp } };
+                context.GetPersistenceContext().cf_view_profile_by_bp.Add(view);
+                context.Commit();
+                string taskFolder = Path.Combine(InstallProperty.ProgramDataRootPath, "SrGenerationTask");
+                Directory.CreateDirectory(taskFolder);
+                string name = "snapshot " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+                int srId = new StaticReportServices(context, identity).CreateStaticReport(name, "reporter", identity.SID, view.view_id, subview.subview_id, null, "en-US");
+
+                // no routing engine answers: the generation task waits in the task folder for it
+                Assert.Contains(Directory.GetFiles(taskFolder).Select(File.ReadAllText), task => task.Contains("\"srId\":" + srId + ","));
+                // its listing (GetByBpId) reads the request's user, and its rows the T-SQL of StaticReportDbHelper: the report is read
+                // back through the repository the services use
+                var stored = new WebApiContext(context).StaticReportRepository.GetStaticReportInstance(srId);
+                Assert.Equal(name, stored.name);
+                Assert.Equal("snapshot view", stored.sr_def_name);
+                Assert.Equal(StaticReportStatus.UpdatingData, stored.status);
+                Assert.Equal(bpId, Assert.Single(stored.static_report_process_mapping).bp_id);
             }
         }
     }

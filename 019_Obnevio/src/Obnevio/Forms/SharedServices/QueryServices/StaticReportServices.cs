@@ -392,7 +392,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             else
             {
                 // otherwise, write a task to the task folder for routing engine
-                var serviceRoot = InstallProperty.ProgramDataRootPath + @"\SrGenerationTask";
+                var serviceRoot = Path.Combine(InstallProperty.ProgramDataRootPath, "SrGenerationTask");
                 var taskFilePath = Path.Combine(serviceRoot, Guid.NewGuid().ToString());
                 var srGenerationTask = new SrGenerationTask()
                 {
