@@ -1,3 +1,4 @@
+using Forms.Persistence.EntityFramework;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
@@ -254,14 +255,14 @@ namespace SharedServices.QueryServices
                             var scheduleCreatorSnapshot = reportSchedulingRepository.GetScheduleCreatorSnapshot(_SchedulingId);
                             var viewId = report_subview.GetReportSubView(context, _SubViewId).view_id;
                             int newReportId = staticReportQueryService.CreateStaticReport(
-                                reportName: reportName,
-                                ownerDisplayName: scheduleCreatorSnapshot?.GetDisplayName(),
-                                ownerSid: scheduleCreatorSnapshot?.sid,
-                                viewIdToExecuteRuntimeQuery: viewId,
-                                subviewIdToExecuteRuntimeQuery: _SubViewId,
-                                chartConfig: null,
-                                defaultLanguage: ConfigurationManager.AppSettings["DefaultLanguage"],
-                                scheduledEmailTaskParameters: scheduledEmailTaskParameters);
+                                name: reportName,
+                                createdBy: scheduleCreatorSnapshot?.GetDisplayName(),
+                                createdBySid: scheduleCreatorSnapshot?.sid,
+                                viewId: viewId,
+                                subViewId: _SubViewId,
+                                fecc: null,
+                                language: ConfigurationManager.AppSettings["DefaultLanguage"],
+                                emailParams: scheduledEmailTaskParameters);
                             staticReportQueryService.SetAccessRights(new int[] { newReportId }, _EmailSchedulingItem.Viewers.Select(t => t.SID));
                             context.InfoLog($"Finished queueing scheduled report generation for static report {newReportId}, schedule {_SchedulingId}.", $"{nameof(CreateScheduledStaticReport)}");
                             ((EntityContext)context).Commit();
