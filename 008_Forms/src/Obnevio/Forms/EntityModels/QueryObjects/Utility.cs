@@ -47,9 +47,9 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
             return Expression.Lambda<T>(merge(first.Body, secondBody), first.Parameters);
         }
 
-        public static Expression<Func<T, bool>> And<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)
+        public static Expression<Func<T, bool>> And<T>(this Expression<Func<T, bool>> where, Expression<Func<T, bool>> expr)
         {
-            return first.Compose(second, Expression.And);
+            return where.Compose(expr, Expression.And);
         }
 
         public static Expression<Func<T, bool>> Or<T>(this Expression<Func<T, bool>> first, Expression<Func<T, bool>> second)

@@ -9,7 +9,6 @@ using FormsEntityModels = Obnevio.Forms.EntityModels;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Obnevio.Forms.SharedServices.DataContracts;
 using Obnevio.Forms.CommonUtils;
-using Obnevio.Forms.SharedServices.DataContracts.Engines;
 using FormsResource.Properties;
 
 namespace Obnevio.Forms.SharedServices.QueryServices

@@ -2,8 +2,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.SharedServices.DataContracts;
-using Obnevio.Forms.SharedServices.QueryServices.Expressions;
-using Obnevio.Forms.SharedServices.QueryServices.PropertySelector;
 using SimpleInjector;
 using System;
 using System.Collections.Generic;

@@ -49,7 +49,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     {
     }
 
-    public interface IDraftMetricQueryParameters : IApiQueryParameters
+    public interface IDraftMetricQueryParameters : IApiQueryParameters, IFieldsSelector
     {
     }
 
@@ -65,11 +65,11 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     {
     }
 
-    public interface ITeamMemberQueryParameters : IApiQueryParameters
+    public interface ITeamMemberQueryParameters : IApiQueryParameters, IFieldsSelector
     {
     }
 
-    public interface ITeamRoleQueryParameters : IApiQueryParameters
+    public interface ITeamRoleQueryParameters : IApiQueryParameters, IFieldsSelector
     {
     }
 }
