@@ -45,7 +45,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts.Reporting
             if (response.HeatMapStepData.Any())
             {
                 var stepValuesList = response.HeatMapStepData.Select(h => h.Value);
-                response.LegendUnit = this.heatmapMode == HeatMapMode.BacklogMap ? FormsResource.Properties.Resources.STR_PENDING_TASKS : FormsResource.Properties.Resources.STR_TASKS_PER_DAY;
+                response.LegendUnit = this.heatmapMode == HeatMapMode.PendingTaskMap ? FormsResource.Properties.Resources.STR_PENDING_TASKS : FormsResource.Properties.Resources.STR_TASKS_PER_DAY;
                 response.LegendMax = upperThreshold.HasValue ? upperThreshold.Value < DEFAULT_NEGATIVE_THRESHOLD_LEGEND_MIN_MAX ? DEFAULT_NEGATIVE_THRESHOLD_LEGEND_MIN_MAX : upperThreshold.Value : stepValuesList.Max();
                 response.LegendMin = lowerThreshold.HasValue ? lowerThreshold.Value < DEFAULT_NEGATIVE_THRESHOLD_LEGEND_MIN_MAX ? DEFAULT_NEGATIVE_THRESHOLD_LEGEND_MIN_MAX : lowerThreshold.Value : stepValuesList.Min();
                 response.LegendMax = (!upperThreshold.HasValue && (response.LegendMax <= response.LegendMin)) ? response.LegendMin * ONE_HUNDRED_TWENTY_PERCENT : response.LegendMax;
