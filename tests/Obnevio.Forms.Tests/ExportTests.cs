@@ -19,7 +19,7 @@ namespace Obnevio.Forms.Tests
     /// 009's exports through ExportSpecifications.DoExport, as FormExportService calls it: the file type picks the
     /// exporter, which writes the specification's pages of rows (or its chart) to a file in the temp folder.
     /// The specification here hands over rows the test made (the query services' own specifications read them from
-    /// the database).
+    /// the database; a page here is read inside the same transaction too).
     /// </summary>
     public class ExportTests
     {
@@ -38,8 +38,15 @@ namespace Obnevio.Forms.Tests
             protected override ReadOnlyDictionary<string, string[]> GetColumnValues(string[] item, DataFormat format) =>
                 new ReadOnlyDictionary<string, string[]>(new Dictionary<string, string[]> { { "name", new[] { item[0] } }, { "approvers", item.Skip(1).ToArray() } });
             protected override byte[] GetChartSsByteArray() => _Chart;
-            protected override DataWithCount<string[]> GetRowData(int pageIndex, int pageSize) =>
-                new DataWithCount<string[]>(_Rows.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList(), _Rows.Count);
+            protected override DataWithCount<string[]> GetRowData(int pageIndex, int pageSize)
+            {
+                // A page read from the database, as the query services read theirs (XLSX: inside the export's transaction).
+                using (var context = TestDatabase.NewContext())
+                {
+                    context.GetPersistenceContext().cf_options.Count();
+                }
+                return new DataWithCount<string[]>(_Rows.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList(), _Rows.Count);
+            }
             protected override string[] GetFooterRow() => null;
             protected override ReadOnlyCollection<ExportColumn> GetExportColumnList() => new ReadOnlyCollection<ExportColumn>(new List<ExportColumn>
             {
