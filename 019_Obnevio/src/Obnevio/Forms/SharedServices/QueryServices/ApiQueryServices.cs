@@ -1,3 +1,6 @@
+using System.Security.Principal;
+using System.Threading;
+using System.Web;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
@@ -38,6 +41,12 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 FullUserName = currentIdentity.Name,
                 DisplayName = currentIdentity.Name
             };
+            // Role checks (CymeTixRoles) ask the request's user, else the thread's principal: outside a request the service
+            // acts for the identity handed in, as ApiSecurityService's callers do (its fake HttpContext breaks Mono's config).
+            if (HttpContext.Current == null)
+            {
+                Thread.CurrentPrincipal = new GenericPrincipal(currentIdentity, null);
+            }
         }
 
         /// <summary>True where the query lists nothing (every listing mode NONE).</summary>
