@@ -4,6 +4,7 @@ using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.SharedServices.DataContracts;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
+using SharedServices.InternalObjects;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.SqlServer;
