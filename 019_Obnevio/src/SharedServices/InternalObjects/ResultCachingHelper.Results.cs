@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace SharedServices.InternalObjects
@@ -18,10 +19,10 @@ namespace SharedServices.InternalObjects
             return UpdateCache<TResult>(cachedData, keyName, function, args, instance);
         }
 
-        public static IEnumerable<T> GetCachedListResult<T, TInstance>(Dictionary<string, object> cachedData, string keyName, string methodName, object[] args, TInstance instance)
+        public static List<T> GetCachedListResult<T, TInstance>(Dictionary<string, object> cachedData, string keyName, string methodName, object[] args, TInstance instance)
         {
             MethodInfo function = typeof(TInstance).GetMethod(methodName, BindingFlags.NonPublic | BindingFlags.Instance);
-            return GetCachedResult<IEnumerable<T>>(cachedData, keyName, function, args, instance);
+            return GetCachedResult<IEnumerable<T>>(cachedData, keyName, function, args, instance)?.ToList();
         }
     }
 }

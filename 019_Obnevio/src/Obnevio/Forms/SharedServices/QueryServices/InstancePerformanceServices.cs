@@ -269,7 +269,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (updateCache && useCache)
             {
-                CacheStorage.Table.Add(cacheKey, performanceDashboardData, cachedDataBytes);
+                Obnevio.Forms.CommonUtils.CacheStorage.Table.Add(cacheKey, performanceDashboardData, cachedDataBytes);
             }
             
             return _PerformanceDashboardDC;

@@ -5,13 +5,10 @@ using System.Reflection;
 using System.Text;
 using System.Linq.Expressions;
 using Obnevio.Forms.CommonUtils;
-using Obnevio.Forms.CommonUtils.InternalObjects;
 using Obnevio.Forms.DataObjects;
-using Obnevio.Forms.DataObjects.ResultSetModel;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.EntityModels.QueryObjects;
-using Obnevio.Forms.SharedServices.Json;
 using Obnevio.Forms.SharedServices.DataContracts;
 using System.Text.RegularExpressions;
 using System.Globalization;
@@ -19,7 +16,6 @@ using Newtonsoft.Json;
 using System.Data.Entity;
 using System.Data.Entity.SqlServer;
 using System.Runtime.Caching;
-using FormsUtils = Obnevio.Forms.CommonUtils.Utils;
 
 
 using SharedServices.InternalObjects;
@@ -256,14 +252,14 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             if (updateCache && this.useCache)
             {
                 // Save to cache.
-                CacheStorage.Table.Add(cachename, performanceDashboardData, cachedDataBytes); ;
+                Obnevio.Forms.CommonUtils.CacheStorage.Table.Add(cachename, performanceDashboardData, cachedDataBytes); ;
             }
             return performanceDashboardResponse;
         }
 
         private Expression<Func<cf_bp_worker_instance_history, bool>> GetFilterCriteria(int bpid, List<string> stepTypes = null)
         {
-            ObnevioIdentity logonUser = _WebApiContext.CurrentLogonUserStub;
+            CymeTixUser logonUser = _WebApiContext.CurrentLogonUserStub;
             Expression<Func<cf_bp_worker_instance_history, bool>> allWhere = task => task.cf_bp_steps.cf_bp_processes.bp_id == bpid && task.status == COMPLETE;
             if (stepTypes != null)
             {
@@ -304,7 +300,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_worker_instance_history, bool>> GetSummaryFilterCriteria(int bpid)
         {
-            ObnevioIdentity logonUser = _WebApiContext.CurrentLogonUserStub;
+            CymeTixUser logonUser = _WebApiContext.CurrentLogonUserStub;
             Expression<Func<cf_bp_worker_instance_history, bool>> allWhere = task => task.cf_bp_steps.cf_bp_processes.bp_id == bpid && task.cf_bp_steps.step_type == "userTask" && (
                 task.status == RUNNING ||
                 task.status == COMPLETE ||
