@@ -9,6 +9,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     {
         ALL = -1,
         NONE = 0,
+        None = NONE,
         QUICK = 1
 
     }
@@ -54,13 +55,15 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     public enum WorkerInstanceHistoryResumeListingMode
     {
         ALL = -1,
-        NONE = 0
+        NONE = 0,
+        None = NONE
     }
 
     public enum WorkerInstanceListingMode
     {
         ALL = -1,
         NONE = 0,
+        None = NONE,
         PARTIAL_LISTING_ONLY_ACTIVE = 1,
 
         UNASSIGNED = 2,
@@ -85,7 +88,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
     public enum WorkerResumeListingMode
     {
         ALL = -1,
-        NONE = 0
+        NONE = 0,
+        None = NONE
     }
 
     public enum InstanceSummaryListingMode
