@@ -103,31 +103,31 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 
                 foreach (string categoryAsStr in _Categories)
                 {
-                    Obnevio.Forms.Common.Enums.InstanceCategory category;
+                    InstanceCategory category;
                     if (Enum.TryParse(categoryAsStr, true, out category))
                     {
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.ARCHIVED))
+                        if (category.HasFlag(InstanceCategory.ARCHIVED))
                         {
                             lstCategories.Add(99);
                         }
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.CANCELLED))
+                        if (category.HasFlag(InstanceCategory.CANCELLED))
                         {
                             lstCategories.Add(3);
                         }
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.COMPLETED))
+                        if (category.HasFlag(InstanceCategory.COMPLETED))
                         {
                             lstCategories.Add(2);
                             lstCategories.Add(5);
                         }
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.RUNNING))
+                        if (category.HasFlag(InstanceCategory.RUNNING))
                         {
                             lstCategories.Add(1);
                         }
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.TERMINATED))
+                        if (category.HasFlag(InstanceCategory.TERMINATED))
                         {
                             lstCategories.Add(4);
                         }
-                        if (category.HasFlag(Obnevio.Forms.Common.Enums.InstanceCategory.TERMINATEENDEVENT))
+                        if (category.HasFlag(InstanceCategory.TERMINATEENDEVENT))
                         {
                             lstCategories.Add(5);
                         }
