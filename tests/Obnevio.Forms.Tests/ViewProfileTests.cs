@@ -16,20 +16,6 @@ namespace Obnevio.Forms.Tests
     /// </summary>
     public class ViewProfileTests
     {
-        /// <summary>
-        /// ChartConfig opens its own CymeTixEntities on the "FormsEntities" connection string of the config file:
-        /// the test's config takes the test database's string.
-        /// </summary>
-        static ViewProfileTests()
-        {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            config.ConnectionStrings.ConnectionStrings.Remove("FormsEntities");
-            config.ConnectionStrings.ConnectionStrings.Add(new ConnectionStringSettings("FormsEntities", TestDatabase.ConnectionString, "MySql.Data.MySqlClient"));
-            config.Save();
-            ConfigurationManager.RefreshSection("connectionStrings");
-        }
-
         private static (int viewId, int subViewId) DesignView(string name)
         {
             using (var context = TestDatabase.NewContext())
