@@ -14,3 +14,5 @@ if [ ${#missing[@]} -gt 0 ]; then
   # The package may start the system's own MariaDB on port 3306; scripts/db-start.sh runs the project's own.
   if [[ " ${missing[*]} " == *" mariadb-server "* ]]; then service mariadb stop >/dev/null 2>&1 || true; fi
 fi
+# The code converts times with Windows time-zone ids; Mono finds a zone by its file name under /usr/share/zoneinfo.
+[ -e "/usr/share/zoneinfo/Pacific Standard Time" ] || ln -sfn America/Los_Angeles "/usr/share/zoneinfo/Pacific Standard Time"
