@@ -9,6 +9,11 @@ using Obnevio.Forms.CommonUtils.Logs;
 
 namespace FormsModel.RoutingModels
 {
+    public interface ITeamFilterParser
+    {
+        List<team_member> ParseAndApplyTeamFilter(XmlDocument inputXml, string xpathExpression, List<team_member> teamMembers);
+    }
+
     public class TeamFilterParser : ITeamFilterParser
     {
         public List<team_member> ParseAndApplyTeamFilter(XmlDocument inputXml, string xpathExpression, List<team_member> teamMembers)
