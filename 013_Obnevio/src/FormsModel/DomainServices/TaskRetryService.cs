@@ -123,7 +123,7 @@ namespace FormsModel.DomainServices
                     CurrentStepId = this._WorkerInstanceToResume.cf_bp_worker_instances.current_step_id
                 };
 
-                IRoutingEngineServiceProxy proxy = new RoutingEngineServiceProxy();
+                IInstanceProcessingProxy proxy = new InstanceProcessingProxy();
                 proxy.TriggerRouting(parameter, true);
 
             }

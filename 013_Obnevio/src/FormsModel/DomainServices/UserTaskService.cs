@@ -76,7 +76,7 @@ namespace FormsModel.DomainServices
 
             cf_bp_worker_instance_history h = wi.CompleteLastHistory(
                 RoutingHistoryStatus.Claimed, 
-                wr: wr
+                witr: wr
                 );
 
             h.actor_snapshot = userSnapshot;
@@ -136,7 +136,7 @@ namespace FormsModel.DomainServices
             cf_bp_worker_instances wi = wr.cf_bp_worker_instances;
             NotificationFactory notFac = NotificationFactory.Instance;
 
-            cf_bp_worker_instance_history h = wi.CompleteLastHistory(RoutingHistoryStatus.Released, wr: wr);
+            cf_bp_worker_instance_history h = wi.CompleteLastHistory(RoutingHistoryStatus.Released, witr: wr);
             h.actor_snapshot = userSnapshot;
             h.assigned_comment = comment;
 
@@ -221,7 +221,7 @@ namespace FormsModel.DomainServices
             bool isAssignedToMultipleUsers = !(wr.task_owner_snapshot == null && wr.team_id != null && approverUsers.Count() == 1) || !approverUsers.Any(a => a.user_id == user.user_id);
 
             // archive resume
-            cf_bp_worker_instnc_to_resume_archive archiveResumeToAdd = _WorkerInstanceToResumeRepository.ArchiveWorkerResume(wr, WorkerResumeArchiveReason.Reassign, actor: currentUserSnapshot);
+            cf_bp_worker_instnc_to_resume_archive archiveResumeToAdd = _WorkerInstanceToResumeRepository.ArchiveWorkerResume(wr, WorkerResumeArchiveReason.Reassign, user: currentUserSnapshot);
 
             // release task
             cf_bp_worker_instance_history h = wi.CompleteLastHistory(RoutingHistoryStatus.Reassigned, archiveResumeToAdd, wr);
@@ -385,7 +385,7 @@ namespace FormsModel.DomainServices
 
             // archive resume
             archiveResrumeAdded = _WorkerInstanceToResumeRepository.ArchiveAndDeleteWorkerResume(wr, WorkerResumeArchiveReason.InstanceCompleted,
-                    actor: submission == null ? null : submission.cf_user_snapshot,
+                    user: submission == null ? null : submission.cf_user_snapshot,
                     submission: submission);
 
             // assign archive to history which will be saved when ArchiveAndDeleteWorkerResume commits
@@ -498,7 +498,7 @@ namespace FormsModel.DomainServices
                 _DraftNotificationService.SendTaskDraftNotification(wr.draft_id!.Value, wr.resume_id, wr.form_id ?? 0, FormsTopic.Task.CancelDraft, wr.task_owner_snapshot);
             }
 
-            archiveResrumeAdded = _WorkerInstanceToResumeRepository.ArchiveAndDeleteWorkerResume(wr, workerResumeArchiveReason, commitOnChanges: !bulkUpdate);
+            archiveResrumeAdded = _WorkerInstanceToResumeRepository.ArchiveAndDeleteWorkerResume(wr, workerResumeArchiveReason, commitChanges: !bulkUpdate);
 
             if (h != null)
             {
@@ -777,7 +777,7 @@ namespace FormsModel.DomainServices
                 }
                 if (actionType == TaskActionType.EditDueDate)
                 {
-                    var entityContext = this._AppContext.GetEntityContext();
+                    var entityContext = this._AppContext.GetPersistenceContext();
                     entityContext.DisableAutoChangeTrack();
                     try
                     {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Data;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.EntityModels.UnitOfWork;
 using System.Collections.Generic;
 using System.Threading;
 using System.Net;
@@ -14,7 +13,6 @@ using FormsDataObjects;
 using WebCommonCtrls;
 using FormsModel.RoutingModels;
 using Forms.Persistence.EntityFramework.Repositories;
-using Obnevio.Forms.EntityModels.LFIntegration;
 using Obnevio.Forms.CommonUtils.Exceptions;
 
 namespace Obnevio.Forms.Routing
