@@ -3,7 +3,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.EntityViewModel;
-using Obnevio.Forms.EntityModels.Parameters;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.EntityModels.Services;
 using Obnevio.Forms.FormsModel.AttributeTokens;
