@@ -484,7 +484,7 @@ namespace FormsModel.DomainServices
             VariableXMLGenerator variableXMLGenerator = new VariableXMLGenerator(_AppContext);
             var datasetXML = variableXMLGenerator.GetLatestDataBySubmission(-1, formId, submissionId, userSnapshot).ToXmlDocument();
             email.EmailRecipients = emailAddress.Split(',');
-            var tokenCtx = new AttributeTokenParsingInfo(AttributeTokenParsingMode.UserTask, stepId: startEvent.StepId, bpId: bpId, bpName: bpName);
+            var tokenCtx = new AttributeTokenParsingInfo(AttributeTokenParsingMode.UserTask, stepId: startEvent.StepId, instanceId: null, bpId: bpId, bpName: bpName);
             email.EmailContent = AttributeToken.Current.ParseTokensEncoded(datasetXML, emailBody, null, false, timeZone, -1, ConvertToLocalDateFormat.ToUTC, true, false, fields, true, null, false, false, 0, false, true, tokenCtx);
             email.EmailTitle = AttributeToken.Current.ParseTokensDecoded(datasetXML, emailSubject, null, false, timeZone, -1, ConvertToLocalDateFormat.ToUTC, true, false, fields, true, new ParseTokenOptions() { RemoveNewlines = true }, false, false, 0, false, false);
             email.TrackingInfo = String.Format(FormsResource.Properties.Resources.STR_EMAIL_TRACKING_INFO_OF_FORM, submissionId, formId);

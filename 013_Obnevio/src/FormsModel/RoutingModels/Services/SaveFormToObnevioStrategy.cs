@@ -114,7 +114,7 @@ namespace FormsModel.RoutingModels.Services
                 try
                 {
                     // Generate tokens for resource access with current instanceId.
-                    tokenRepository.GeneratePdfTokens(_RoutingContext.MainProcessInstanceId.ToString(), ref tokenGuid, ref historyTokenGuid);
+                    tokenRepository.GeneratePdfTokens(_RoutingContext.MainProcessInstanceId.ToString(), out tokenGuid, out historyTokenGuid);
                     _AppContext.Commit(FORM_CONFIGURATION_ID);
 
                     // Build options for puppeteer
@@ -294,7 +294,7 @@ namespace FormsModel.RoutingModels.Services
                                 var config = conf.STLConf.UseFormFieldSettings ? formConf.STLConf : conf.STLConf;
                                 SaveToObnevioMetadataHelper.AssignTemplateAndFields(newDoc, config.MapToTemplate, config.MTTlist, datasetXml, timeZone, config.SaveRTFAsPlainText, rootddoc, ins);
                                 // Assign the Author/Assigned for each child document
-                                SaveToObnevioMetadataHelper.AssignGeography(session, newDoc, datasetXml, conf.STLConf, timeZone, ind: ins);
+                                SaveToObnevioMetadataHelper.AssignGeography(session, newDoc, datasetXml, conf.STLConf, timeZone, repeatNum: ins);
 
                                 // Assign the relationship between this child and the root
                                 if (rootddoc != null)

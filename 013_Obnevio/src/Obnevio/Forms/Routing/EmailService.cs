@@ -23,6 +23,7 @@ using Obnevio.Forms.EntityModels;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.EntityModels.Repositories;
 using FormsResource.Properties;
+using Obnevio.Forms.CommonUtils.Exceptions;
 
 namespace Obnevio.Forms.Routing
 {

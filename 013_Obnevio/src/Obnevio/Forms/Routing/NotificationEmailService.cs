@@ -9,6 +9,7 @@
  */
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.FormsModel.AttributeTokens;
 using Forms.Persistence.EntityFramework.Repositories;
@@ -129,9 +130,9 @@ namespace Obnevio.Forms.Routing
                 emailParam.EmailSender = emailSend.GetEmailOfSender(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.From, null, emailParam.EmailSender, retrying);
                 // Distinct removes duplicates only within the To list. The same address can still
                 // appear in To, CC and BCC.
-                emailParam.EmailRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.Recipients, retrying, throwExceptionOnError: false, toValidate: true).Distinct().ToArray();
-                emailParam.CCRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.CC, retrying, throwExceptionOnError: false, toValidate: true).Distinct().ToArray();
-                emailParam.BCCRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.BCC, retrying, throwExceptionOnError: false, toValidate: true).Distinct().ToArray();
+                emailParam.EmailRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.Recipients, logRecipientParseErrorAsInfo: retrying).Distinct().ToArray();
+                emailParam.CCRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.CC, logRecipientParseErrorAsInfo: retrying).Distinct().ToArray();
+                emailParam.BCCRecipients = emailSend.GetEmailOfRecipientList(mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id.Value, notification.BCC, logRecipientParseErrorAsInfo: retrying).Distinct().ToArray();
 
 
                 // initialize the errors text file stream

@@ -8,6 +8,7 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
+using Obnevio.Forms.Routing.Services;
 using Obnevio.RepositoryAccess;
 using System;
 using System.Collections.Generic;

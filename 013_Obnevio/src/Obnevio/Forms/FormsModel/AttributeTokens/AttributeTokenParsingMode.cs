@@ -6,6 +6,7 @@ namespace Obnevio.Forms.FormsModel.AttributeTokens
         ProcessNotification,
         EmailTask,
         UserTask,
-        ThankYouPage
+        ThankYouPage,
+        Email
     }
 }
