@@ -142,7 +142,7 @@ namespace FormsModel.DomainServices
             if (!string.IsNullOrEmpty(e.Attachment))
             {
                 IConditionParser conditionParser = new ConditionParser();
-                List<string> attachmentIdsToSend = conditionParser.GetListAttachments(emailItem.DatasetXml, e.Attachment);
+                List<int> attachmentIdsToSend = conditionParser.GetListAttachments(emailItem.DatasetXml, e.Attachment);
                 IEnumerable<cf_bp_attachment_data> attachmentsToAttach = cf_bp_attachment_data.GetAttachmentsByIdList(_AppContext, attachmentIdsToSend.ToArray());
                 foreach (cf_bp_attachment_data attachmentToAttach in attachmentsToAttach)
                 {
