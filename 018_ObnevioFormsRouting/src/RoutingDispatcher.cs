@@ -1,4 +1,3 @@
-using Forms.Application.Internal;
 using Forms.Auditing.Event;
 using Forms.Auditing.Model;
 using Forms.Auditing.Service;
@@ -10,8 +9,6 @@ using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.Routing.Distributed;
-using Obnevio.Forms.Routing.InstanceLock;
-using Obnevio.Forms.Routing.Persistence;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -4,10 +4,7 @@ using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Persistence;
-using Obnevio.Forms.Persistence.Implementation;
 using FormsModel.DomainServices;
-using FormsModel.ServiceOrchestration.RoutingContextComponent;
 using FormsModel.SharedContracts;
 using FormsModel.SharedContracts.Base;
 using FormsResource.Properties;
@@ -385,7 +382,7 @@ namespace Obnevio.Forms.Routing
         /// <param name="routingContext">The routing context.</param>
         protected virtual void UpdateDynamicIntanceTitle(cf_bp_worker_instances processInstance, IRoutingContext routingContext)
         {
-            routingContext.UpdateInstanceTitle(isForceUpdateTitle: true);
+            routingContext.UpdateInstanceTitle(keepIfNoMatch: true);
             if (processInstance.current_step_id < 0)
             {
                 UpdateActiveStepName(processInstance, routingContext.GetDataSetInXml());

@@ -4,7 +4,6 @@ using FormsModel.DomainServices;
 using FormsModel.RoutingModels;
 using FormsModel.SharedContracts;
 using FormsModel.SharedContracts.Base;
-using FormsModel.Workers;
 using FormsResource.Properties;
 using System;
 using System.Collections.Generic;

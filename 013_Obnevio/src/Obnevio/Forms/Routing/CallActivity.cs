@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Persistence.EntityFramework;
+using Forms.Persistence.EntityFramework;
 using System.Runtime.Serialization;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using System.Data.Entity.Core;
@@ -39,6 +39,35 @@ namespace Obnevio.Forms.Routing
             : this()
         {
             this._AppContext = appContext;
+        }
+
+        public override string ObjectName => FormsResource.Properties.Resources.STR_SUBPROCESS;
+
+        public override void Skip(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
+            workerInstance.MarkAsToGetSubsequentStep();
+            workerInstance.status = RoutingInstanceStatus.Completed;
+            this.HistoryOfStep = workerInstance.CompleteHistoryForSkip(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
+            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "skipped", routingContext.CurrentLogonFormUser);
+        }
+
+        public override void Interrupt(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
+            workerInstance.AllowedToGetSubsequentStep = false;
+            workerInstance.status = RoutingInstanceStatus.Interrupted;
+            this.HistoryOfStep = workerInstance.CompleteHistoryForInterrupt(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
+            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
+            this.TryCompleteInstance(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
+        }
+
+        /// <summary>
+        /// The called process makes its own submissions: the call itself makes none.
+        /// </summary>
+        protected override cf_submissions CreateNewSubmission(SubmissionHeaderData submissionHeaderData, int mainInstanceId, byte priority)
+        {
+            return null;
         }
 
         /// <summary>

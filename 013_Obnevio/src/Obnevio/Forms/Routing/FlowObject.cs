@@ -2,7 +2,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.DataObjects;
-using Obnevio.Forms.DataObjects.Auditing.EventProperty;
 using Obnevio.Forms.EntityModels;
 using System;
 using System.Collections.Generic;
@@ -13,15 +12,12 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using HtmlAgilityPack;
-using AuditTrail;
 using System.Data.SqlTypes;
 using Newtonsoft.Json;
 using WebCommonCtrls.XML_Extensions;
 using Obnevio.PushNotificationService.SharedContracts.Forms;
 using FormsModel.DomainServices;
 using FormsModel.RoutingModels;
-using FormsModel.Models;
-using FormsModel.RoutingModels.ScriptTaskModels;
 using Microsoft.IO;
 
 namespace Obnevio.Forms.Routing

@@ -1,6 +1,6 @@
 using Obnevio.Forms.CommonUtils.DataTypeConverter;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Persistence.EntityFramework;
+using Forms.Persistence.EntityFramework;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Core.Objects;

@@ -93,7 +93,7 @@ namespace Obnevio.Forms.Routing
         {
           GetSignalReceivers(routingProcessInstance.cf_bp_main_instances.bp_instance_id, routingContext);
           routingProcessInstance.MarkAsToGetSubsequentStep();
-          MarkWorkerInstanceToResumeAsCompleted(routingProcessInstance, (int[]) null);
+          MarkWorkerInstanceToResumeAsCompleted(routingProcessInstance, (cf_submissions) null);
           SetEndStatusForActivity(routingProcessInstance, routingContext);
           routingContext.IsTerminated = !UpdateEndStatus(routingProcessInstance, routingContext, "complete");
         }

@@ -7,12 +7,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.AuditTrail.Models;
-using FormsDataObjects.DataObjects.Customization;
-using FormsDataObjects.DataObjects.JsonDataObject;
-using FormsDataObjects.DataObjects.Registration;
-using FormsDataObjects.Enums;
 using FormsModel;
-using FormsModel.Audit;
 using FormsModel.DomainServices;
 using FormsModel.SharedContracts;
 using FormsModel.SharedContracts.Base;
@@ -20,10 +15,7 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
-using Obnevio.Forms.Routing.DomainServices;
-using Obnevio.Forms.Routing.Federals;
 using WebCommonCtrls;
-using FormatAPIInterface = FormsModel.FormatAPIInterface;
 
 namespace Obnevio.Forms.Routing
 {

@@ -9,7 +9,6 @@ using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using System.IO;
 using FormsModel.RoutingModels;
-using FormsDataObjects.Enums;
 using System.Runtime.Serialization.Json;
 
 namespace Obnevio.Forms.Routing

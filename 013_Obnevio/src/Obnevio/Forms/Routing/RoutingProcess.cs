@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using Obnevio.DocumentServices;
-using Obnevio.Forms.ApplicationContext;
 
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.RoutingModels;
@@ -14,8 +12,6 @@ using FormsModel.SharedContracts;
 using WebCommonCtrls;
 using FormsResource.Properties;
 
-using Obnevio.Repository.Api.Engine;
-using Obnevio.Repository.Api.Client;
 using Obnevio.Forms.Api.DataContract;
 
 using Task = System.Threading.Tasks.Task;
@@ -415,7 +411,7 @@ namespace Obnevio.Forms.Routing
         {
             //mark first step
             if (RoutingElements != null && RoutingElements.Count == 1 && RoutingElements[0] as FlowObject != null)
-                ((RoutingElements[0] as FlowObject).SetAsFirstStep()); // In case that the UI doesn't know which one is first.
+                (RoutingElements[0] as FlowObject).SetAsFirstStep(); // In case that the UI doesn't know which one is first.
 
             var preLoading = BpStepPreLoading.NONE;
 

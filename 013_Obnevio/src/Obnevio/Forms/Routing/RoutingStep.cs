@@ -141,7 +141,7 @@ namespace Obnevio.Forms.Routing
             // Join worker instances with steps that meet their condition
             return processInstance
                 // Select ( BP_ID, STEP_ID ) from worker instance
-                .Select(bpi => new { bp_id = bpi.current_process_id, step_id = bpi.current_step_id })
+                .Select(bpi => new { bp_id = bpi.current_process_id, step_id = bpi.current_step_id, instance_id = bpi.instance_id })
                 // Join all steps on step (ProcessId, StepId) with (bp_id, step_id)
                 .Join(_db.cf_bp_steps, bpi => new { bp_id = bpi.bp_id, step_id = bpi.step_id }, bps => new { bp_id = bps.process_id, step_id = bps.step_id },
                     // Map query results to anonymous type { instance_id, cf_bp_steps(all) }

@@ -1,9 +1,7 @@
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
-using Obnevio.RepositoryAccess.DataContracts.v2;
 using Forms.Persistence.EntityFramework.Repositories;
-using FormsModel.ActivityFormModels;
 using FormsModel.RoutingModels;
 using FormsModel.SharedContracts.Base;
 using Obnevio.Forms.DataObjects;

@@ -4,7 +4,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.CommonUtils.Exceptions;
-using Obnevio.Forms.Routing.RepositoryServiceProxy;
 using Forms.Persistence.EntityFramework.Repositories;
 
 namespace Obnevio.Forms.Routing {

@@ -10,7 +10,6 @@ using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
-using Obnevio.Forms.Routing.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;

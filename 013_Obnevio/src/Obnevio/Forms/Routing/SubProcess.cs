@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.Persistence.EntityFramework;
+using Forms.Persistence.EntityFramework;
 using System.Runtime.Serialization;
 
 namespace Obnevio.Forms.Routing
@@ -64,6 +64,21 @@ namespace Obnevio.Forms.Routing
         public override void Execute(int instanceId, IRoutingContext routingContext)
         {
             new CallActivity(this._AppContext) { SubProcessId = this.SubProcessId, StepId = this.StepId }.Execute(instanceId, routingContext);
+        }
+
+        public override void Skip(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            new CallActivity(this._AppContext) { SubProcessId = this.SubProcessId, StepId = this.StepId }.Skip(instanceId, routingContext, comment);
+        }
+
+        public override void Interrupt(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            new CallActivity(this._AppContext) { SubProcessId = this.SubProcessId, StepId = this.StepId }.Interrupt(instanceId, routingContext, comment);
+        }
+
+        protected override cf_submissions CreateNewSubmission(SubmissionHeaderData submissionHeaderData, int mainInstanceId, byte priority)
+        {
+            return null;
         }
 
         protected override string GetDetailedRoutingObjectType()

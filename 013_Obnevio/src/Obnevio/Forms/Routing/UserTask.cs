@@ -12,7 +12,6 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.EntityModels.Badges;
 using Obnevio.Forms.EntityModels.EntityViewModel;
 using Obnevio.Forms.EntityModels.Factories;
 using Obnevio.Forms.EntityModels.Repositories;

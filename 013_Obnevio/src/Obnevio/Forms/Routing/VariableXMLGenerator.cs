@@ -1,4 +1,3 @@
-using FormsModel.Routing;
 using FormsModel.RoutingModels;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;

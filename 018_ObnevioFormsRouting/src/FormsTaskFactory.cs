@@ -1,0 +1,41 @@
+using System;
+using System.Threading.Tasks;
+using Obnevio.Forms.EntityModels;
+
+namespace Obnevio.Forms.Routing
+{
+    /// <summary>
+    /// Starts background work on its own thread with an entity context of its own, which the work (and what it
+    /// logs) reaches as threadStaticFormsAppContext while it runs.
+    /// </summary>
+    public static class FormsTaskFactory
+    {
+        [ThreadStatic]
+        public static IEntityContext threadStaticFormsAppContext;
+
+        public static Task StartNew(Action action)
+        {
+            return StartNew<GeneralEntityContext>(action);
+        }
+
+        public static Task StartNew<TContext>(Action action) where TContext : global::Forms.Persistence.EntityFramework.EntityContext, new()
+        {
+            return Task.Factory.StartNew(() =>
+            {
+                using (TContext appContext = new TContext())
+                {
+                    appContext.InitializePersistenceContext();
+                    threadStaticFormsAppContext = appContext;
+                    try
+                    {
+                        action();
+                    }
+                    finally
+                    {
+                        threadStaticFormsAppContext = null;
+                    }
+                }
+            }, TaskCreationOptions.LongRunning);
+        }
+    }
+}
