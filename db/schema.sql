@@ -1235,7 +1235,7 @@ CREATE TABLE IF NOT EXISTS `cf_group_whitelist`(
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_ldap_server_profiles`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`auth_data` longblob, 
+	`auth_data` longtext, 
 	`password` longtext, 
 	`profile_id` int NOT NULL, 
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -1244,7 +1244,7 @@ CREATE TABLE IF NOT EXISTS `cf_lfdb`(
 	`lf_datasource` longtext, 
 	`lf_repo` longtext, 
 	`lf_server` longtext, 
-	`lf_ssl` longtext, 
+	`lf_ssl` int, 
 	`root_folder` longtext, 
 	`savetolf_account` longtext, 
 	`savetolf_password` longtext, 
@@ -1272,7 +1272,7 @@ CREATE TABLE IF NOT EXISTS `cf_stl_access_tokens`(
 	PRIMARY KEY (`id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_templates`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
-	`bizprocess_applied` longtext, 
+	`bizprocess_applied` int, 
 	`body` longtext, 
 	`subject` longtext, 
 	`templates_type` int NOT NULL, 

@@ -34,6 +34,8 @@ namespace Forms.Persistence.EntityFramework
         /// </summary>
         public abstract void InitializePersistenceContext();
 
+        public IFormsEntities GetEntityContext() => GetPersistenceContext();
+
         public IFormsEntities GetPersistenceContext()
         {
             if (this._dbContext == null)

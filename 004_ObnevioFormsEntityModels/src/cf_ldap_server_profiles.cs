@@ -5,7 +5,7 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_ldap_server_profiles
     {
-        public byte[] auth_data { get; set; }
+        public string auth_data { get; set; }
         public int id { get; set; }
         public string password { get; set; }
         public int profile_id { get; set; }

@@ -6,7 +6,7 @@ namespace Obnevio.Forms.EntityModels
     public partial class cf_templates
     {
         public int id { get; set; }
-        public string bizprocess_applied { get; set; }
+        public int? bizprocess_applied { get; set; }
         public string body { get; set; }
         public string subject { get; set; }
         public int templates_type { get; set; }

@@ -542,7 +542,18 @@ namespace Obnevio.LicenseManager.LMO
             var mexClient = new MetadataExchangeClient(new WSHttpBinding(info.UseSsl ? SecurityMode.Transport : SecurityMode.None)
             { MaxReceivedMessageSize = int.MaxValue });
 
-            var metadata = mexClient.GetMetadata(address);
+            // Mono's metadata client leaves an ambient transaction on the thread (also when the lookup fails),
+            // which would make every later database call on it fail: the caller's ambient transaction is restored.
+            var ambientTransaction = System.Transactions.Transaction.Current;
+            MetadataSet metadata;
+            try
+            {
+                metadata = mexClient.GetMetadata(address);
+            }
+            finally
+            {
+                System.Transactions.Transaction.Current = ambientTransaction;
+            }
             var wsdl = new WsdlImporter(metadata);
 
             var endpoints = wsdl.ImportAllEndpoints();

@@ -462,7 +462,7 @@ namespace FormsConfig.Controllers
             RoutingEngineServiceProxy lfdsHelper = new RoutingEngineServiceProxy();
             LicensingServiceProxy licensingServiceProxy = new LicensingServiceProxy();
 
-            if (userAuth.authType == UserAuthType.ObnevioAuth)
+            if (userAuth.authType == UserAuthType.FormsAuthentication)
             {
                 licensingServiceProxy.CheckLicenseByServerName(userAuth.LFServerName, userAuth.IsServerUseSSL);
             }
@@ -509,7 +509,7 @@ namespace FormsConfig.Controllers
 
                 warningMessageObj = new warningMessage
                 {
-                    messageType = Infrastructure.messageType.warning,
+                    messageType = Infrastructure.messageType.WHITELISTING,
                     removedGroups = removedGroups
                 };
             }
@@ -975,7 +975,7 @@ namespace FormsConfig.Controllers
             {
                 string serviceUrl = string.Format("net.tcp://{0}/lfpushnotification", notificationUrl);
                 PushNotificationServiceProxy pnsProxy = new PushNotificationServiceProxy(true);
-                pnsProxy.TestAddress(serviceUrl);
+                pnsProxy.TestAddress(serviceUrl, Path.Combine(InstallProperty.Path, "Forms", "Web.config"));
             }
             catch (Exception e)
             {

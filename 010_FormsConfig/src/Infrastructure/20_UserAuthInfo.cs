@@ -10,7 +10,6 @@ using Forms.Persistence.EntityFramework.Repositories;
 
 using WebCommonCtrls;
 using System.Data.Entity.Infrastructure;
-using Forms.Data.Migration;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using System.Configuration;
@@ -358,6 +357,23 @@ namespace FormsConfig.Infrastructure
                     IsLFDSserverValid = false;
                 }
                 Current.IsLFDSserverValid = IsLFDSserverValid;
+            }
+        }
+
+        public void ValidatingLFServer()
+        {
+            lock (Current)
+            {
+                try
+                {
+                    LFAuthService.CheckSaveToLFUser(LFServerName, LFRepos, LFReposAccount, LFReposPassword, IsServerUseSSL, true);
+                    IsFormsUserValid = true;
+                }
+                catch
+                {
+                    IsFormsUserValid = false;
+                }
+                Current.IsFormsUserValid = IsFormsUserValid;
             }
         }
     }

@@ -10,6 +10,11 @@ namespace FormsConfig.Infrastructure
         RoutingEngineNeedRestart = 1,
         DeleteWorkflowServerFailed = 2
     }
+}
+
+namespace FormsConfig.Models
+{
+    // An older copy of Infrastructure's UserAuthType and messageType, which the site uses.
     public enum UserAuthType { FormsAuth = 0, FederatedAuth, NotDecided }
     public enum messageType { warning };
 }

@@ -2,9 +2,9 @@ using Obnevio.RepositoryAccess;
 
 namespace FormsConfig.Infrastructure
 {
-    public enum DBMSType { SqlExpress, Sql, Oracle }
-    public enum DBAuthType { WindowsAccount, DBServerAccount }
-    public enum DBStatus { SameNoSave, NotExist, NoSchema, AlreadyExist }
-    public enum DBUpgradeType { Success, UpgradeStepError, UpgradePasswordError }
-    public enum DBSaveType { Created, Registered }
+    public enum DBMSType { MsSql, SQLExpress, Oracle, Unknown }
+    public enum DBAuthType { Integrated, Mixed }
+    public enum DBStatus { ExistSaved, ExistNotSaved, NonExist, SchemaNonExist }
+    public enum DBUpgradeType { Success, UpgradeFailed }
+    public enum DBSaveType { UnchangedSaved, NonExistSaved, CreateNewDB = NonExistSaved }
 }

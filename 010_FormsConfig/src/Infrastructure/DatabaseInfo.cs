@@ -9,7 +9,6 @@ using FormsResource.Properties;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
-using Obnevio.Forms.DataObjects.DataContract;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Routing;
 using Newtonsoft.Json;
@@ -27,6 +26,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using WebCommonCtrls;
+using FormsConfig.Util;
 using L4 = FormsMigration.Forms103_104;
 
 namespace FormsConfig.Infrastructure

@@ -53,7 +53,7 @@ namespace FormsConfig.Infrastructure
         {
             DbmsType = DBMSType.Unknown;
             ServerName = string.Empty;
-            AuthType = DBAuthType.Windows;
+            AuthType = DBAuthType.Integrated;
             UserName = string.Empty;
             Password = string.Empty;
             Database = string.Empty;
@@ -105,11 +105,11 @@ namespace FormsConfig.Infrastructure
 
             if (dict.ContainsKey("Integrated Security"))
             {
-                AuthType = DBAuthType.Windows;
+                AuthType = DBAuthType.Integrated;
             }
             else
             {
-                AuthType = DBAuthType.SQLServer;
+                AuthType = DBAuthType.Mixed;
                 UserName = DataProtection.Decrypt(dict["user id"]);
                 Password = DataProtection.Decrypt(dict["password"]);
             }
@@ -183,7 +183,7 @@ namespace FormsConfig.Infrastructure
                     // remove encrypted flag
                     doc.Element("configuration").Element("appSettings").Elements("add").Where(x => ((string)x.Attribute("key")) == "encrypted").Remove();
 
-                    if (AuthType == DBAuthType.SQLServer)
+                    if (AuthType == DBAuthType.Mixed)
                     {
                         var appSettingElement = doc.Element("configuration").Element("appSettings");
                         var newElement = new XElement("add");
@@ -227,7 +227,7 @@ namespace FormsConfig.Infrastructure
         {
             string connectionStringTemplate = @"Server={0};Database={1};persist security info=True;{2};multipleactiveresultsets=True;App=EntityFramework";
 
-            var userInfo = AuthType == DBAuthType.Windows ? "Integrated Security=True" : $"user id={DataProtection.Encrypt(UserName)};password={DataProtection.Encrypt(Password)}";
+            var userInfo = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"user id={DataProtection.Encrypt(UserName)};password={DataProtection.Encrypt(Password)}";
 
             return String.Format(connectionStringTemplate, ServerName, Database, userInfo);
         }

@@ -61,7 +61,7 @@ namespace FormsConfig.Infrastructure
 
         public void ReloadCache()
         {
-            string connString = Models.DatabaseInfo.Current.EntityConnectionString;
+            string connString = DatabaseInfo.Current.EntityConnectionString;
             if (!string.IsNullOrEmpty(connString))
             {
                 var _AppContext = new FormsConfigContext(connString);
@@ -82,7 +82,7 @@ namespace FormsConfig.Infrastructure
                     isDeleted = false
                 }).ToList();
 
-                LockLFServer = UserAuthInfo.Current.authType == Models.UserAuthType.FormsAuth;
+                LockLFServer = UserAuthInfo.Current.authType == UserAuthType.FormsAuthentication;
                 IsSTLConfiguredBefore = false;
                 //get savetoLF properties
                 cf_lfdb dbConfig = cf_lfdb.GetFirstLfDb(_AppContext);
@@ -350,7 +350,7 @@ namespace FormsConfig.Infrastructure
         {
             if (SaveToLFPassword == "******")
             {
-                var connString = Models.DatabaseInfo.Current.EntityConnectionString;
+                var connString = DatabaseInfo.Current.EntityConnectionString;
                 if (!string.IsNullOrEmpty(connString))
                 {
                     using (var _AppContext = new FormsConfigContext(connString))

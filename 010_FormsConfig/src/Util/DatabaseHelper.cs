@@ -20,7 +20,7 @@ namespace FormsConfig.Util
         static readonly Version MinVersion = new Version(10, 0);
 
         string dbName = string.Empty;
-        Infrastructure.DBMSType dbType = Infrastructure.DBMSType.Sql;
+        Infrastructure.DBMSType dbType = Infrastructure.DBMSType.MsSql;
 
         public DatabaseHelper(string dbName, Infrastructure.DBMSType dbType)
         {
@@ -30,7 +30,7 @@ namespace FormsConfig.Util
 
         private bool IsBatchTerminator(string line)
         {
-            if (this.dbType == Infrastructure.DBMSType.Sql)
+            if (this.dbType == Infrastructure.DBMSType.MsSql)
                 return String.Compare("GO", 0, line, 0, 2, true) == 0;
             else if (this.dbType == Infrastructure.DBMSType.Oracle)
                 return line == "/";
@@ -135,7 +135,7 @@ namespace FormsConfig.Util
 
         public void CreateDB(SqlConnection conn) 
         {
-            if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress)
+            if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress)
             { 
                 using (SqlCommand dbCmd = conn.CreateCommand())
                 {
@@ -209,7 +209,7 @@ namespace FormsConfig.Util
         public bool UpgradeDBSchema(SqlConnection conn, string schemFolder, int curStep)
         {
             // Oracle DB not a DB to upgrade for forms currently
-            if (this.dbType != Infrastructure.DBMSType.Sql && this.dbType != Infrastructure.DBMSType.SqlExpress)
+            if (this.dbType != Infrastructure.DBMSType.MsSql && this.dbType != Infrastructure.DBMSType.SQLExpress)
             {
                 return false;
             }
@@ -297,7 +297,7 @@ namespace FormsConfig.Util
             List<String> srvList = new List<String>();
 
             // WARNING: This is a very time consuming operation (might take about 10 ~ 30 secs depends on number of SQL servers in your network)
-            if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress) {
+            if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress) {
                 foreach(DataRow rw in System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources().Rows) {
                     string version = rw["Version"].ToString();
                     if (!String.IsNullOrEmpty(version) && IsNotLessThanSqlServer2008(version)) {
@@ -317,7 +317,7 @@ namespace FormsConfig.Util
             List<String> dbList = new List<string>();            
             using (SqlCommand cmd = conn.CreateCommand()) 
             { 
-                if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress)
+                if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress)
                 {
                     List<string> FilteredList = new List<string>
                     {
@@ -349,7 +349,7 @@ namespace FormsConfig.Util
             // required option: uuid in cf_options
             using (SqlCommand cmd=conn.CreateCommand())
             { 
-                if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress) {
+                if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress) {
                     cmd.CommandText = "select [optionvalue] from [dbo].[cf_options] where [optionname] = 'uuid' or [optionname] = 'UUID'";
                 }
 
@@ -374,7 +374,7 @@ namespace FormsConfig.Util
         public bool SchemaExists(SqlConnection conn, string userName) 
         {
             using (SqlCommand cmd = conn.CreateCommand()) {
-                if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress) {
+                if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress) {
                     cmd.CommandText = "SELECT COUNT(*) FROM sysobjects Where xType= 'U'";
                 } else {
                     string tempname = userName;
@@ -389,7 +389,7 @@ namespace FormsConfig.Util
 
         public void EnforceDBVersionRequirements(SqlConnection conn)
         {
-            if (this.dbType == Infrastructure.DBMSType.Sql || this.dbType == Infrastructure.DBMSType.SqlExpress)
+            if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress)
             {
                 using (SqlCommand cmd = conn.CreateCommand())
                 {
