@@ -1632,6 +1632,10 @@ BEGIN
 END //
 DELIMITER ;
 
+-- The role columns that the configuration site's install seed (010 DBRawData) writes.
+ALTER TABLE cf_roles ADD COLUMN IF NOT EXISTS `lowered_role_name` longtext, ADD COLUMN IF NOT EXISTS `role_type` longtext,
+    ADD COLUMN IF NOT EXISTS `created_by` longtext, ADD COLUMN IF NOT EXISTS `date_created` datetime;
+
 -- Seed rows: the default tenant, the built-in accounts with a snapshot each, and the schema state.
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)
     VALUES (0, 'Default', 'Default tenant', '_system', UTC_TIMESTAMP());

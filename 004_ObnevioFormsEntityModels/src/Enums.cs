@@ -246,4 +246,18 @@ namespace Obnevio.Forms.EntityModels
         /// </summary>
         Unknown,
     }
+
+    /// <summary>The version state of a process (cf_bp_processes.is_global): 1 is the active version.</summary>
+    public enum BPVersionStatus
+    {
+        Inactive = 0,
+        Active = 1
+    }
+
+    /// <summary>Whether a user step may be worked offline (cf_bp_steps.auto_offline).</summary>
+    public enum BPStepAutoOffline
+    {
+        Disabled = 0,
+        Enabled = 1
+    }
 }

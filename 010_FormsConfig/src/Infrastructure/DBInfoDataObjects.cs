@@ -2,7 +2,7 @@ using Obnevio.RepositoryAccess;
 
 namespace FormsConfig.Infrastructure
 {
-    public enum DBMSType { MsSql, SQLExpress, Oracle, Unknown }
+    public enum DBMSType { MsSql, SQLExpress, Oracle, Unknown, MariaDB }
     public enum DBAuthType { Integrated, Mixed }
     public enum DBStatus { ExistSaved, ExistNotSaved, NonExist, SchemaNonExist }
     public enum DBUpgradeType { Success, UpgradeFailed }

@@ -28,6 +28,10 @@ using System.Xml.XPath;
 using WebCommonCtrls;
 using FormsConfig.Util;
 using L4 = FormsMigration.Forms103_104;
+// The connections reach MariaDB, which stands in for SQL Server here; the SQL Server statements stay as written.
+using SqlConnection = MySql.Data.MySqlClient.MySqlConnection;
+using SqlCommand = MySql.Data.MySqlClient.MySqlCommand;
+using SqlDataReader = MySql.Data.MySqlClient.MySqlDataReader;
 
 namespace FormsConfig.Infrastructure
 {
@@ -39,11 +43,12 @@ namespace FormsConfig.Infrastructure
         private static DatabaseInfo CachedInfo = null;
 
         private static string TempFolderPath = InstallProperty.TempFileFolderPath;
-        private static string DBInfoConfigFile = Path.Combine(InstallProperty.Path, "Config\\Config.xml");
-        private static string FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms\\Web.config");
-        private static string RoutingConfigFile = Path.Combine(InstallProperty.Path, "Forms\\bin\\RoutingEngineServiceHost.exe.config");
-        private static string SchemaFolder = Path.Combine(InstallProperty.Path, "Forms\\SQL");
-        private static string MigrationLogLocation = Path.Combine(InstallProperty.Path, "Config\\Logs\\");
+        private static string DBInfoConfigFile = Path.Combine(InstallProperty.Path, "Config", "Config.xml");
+        private static string FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms", "Web.config");
+        private static string RoutingConfigFile = Path.Combine(InstallProperty.Path, "Forms", "bin", "RoutingEngineServiceHost.exe.config");
+        private static string SiteConfigFile = Path.Combine(InstallProperty.Path, "Config", "Web.config");
+        private static string SchemaFolder = Path.Combine(InstallProperty.Path, "Forms", "SQL");
+        private static string MigrationLogLocation = Path.Combine(InstallProperty.Path, "Config", "Logs") + Path.DirectorySeparatorChar;
         //Some web forms loses data and cannot set db password empty.
         private static string DummyPassword = DataProtection.Encrypt("{E59EDBD5-B871-43C1-A45C-DBC6BDF47BCF}").Substring(0, 8);
 
@@ -341,7 +346,7 @@ namespace FormsConfig.Infrastructure
         /// <returns>The value for the queried key, or null if none found</returns>
         private static string QueryOptionsTable(SqlConnection conn, OptionKeys key, string table = "cf_options", string keycol = "optionname", string valcol = "optionvalue")
         {
-            string queryRaw = @"SELECT [{0}] FROM [dbo].[{1}] WHERE [{2}] = @key";
+            string queryRaw = CachedInfo.DbmsType == DBMSType.MariaDB ? "SELECT `{0}` FROM `{1}` WHERE `{2}` = @key" : @"SELECT [{0}] FROM [dbo].[{1}] WHERE [{2}] = @key";
             queryRaw = string.Format(queryRaw, valcol, table, keycol);
             using (SqlCommand cmd = new SqlCommand(queryRaw, conn))
             {
@@ -370,6 +375,8 @@ namespace FormsConfig.Infrastructure
                     return DBMSType.SQLExpress;
                 case "2":
                     return DBMSType.Oracle;
+                case "4":
+                    return DBMSType.MariaDB;
                 default:
                     return DBMSType.SQLExpress;
             }
@@ -406,6 +413,10 @@ namespace FormsConfig.Infrastructure
         /// <returns>Entity connection string.</returns>
         private string GenerateEntityConnectionString()
         {
+            if (DbmsType == DBMSType.MariaDB)
+            {
+                return DatabaseHelper.MariaDBConnectionString(ServerName, DataBase, UserName, Password);
+            }
             string s = @"metadata=res://*/FormsEntities.csdl|res://*/FormsEntities.ssdl|res://*/FormsEntities.msl;provider=System.Data.SqlClient;provider connection string=""data source={0};initial catalog='{1}';persist security info=True;{2};multipleactiveresultsets=True;App=EntityFramework""";
             string auth = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"user id={UserName};password='{Password}'";
             string connectionString = string.Format(s, ServerName, DataBase?.Replace("'", "''"), auth);
@@ -431,7 +442,11 @@ namespace FormsConfig.Infrastructure
                 }
             }
             string connectionString = string.Empty;
-            if (DbmsType == DBMSType.Oracle)
+            if (DbmsType == DBMSType.MariaDB)
+            {
+                connectionString = DatabaseHelper.MariaDBConnectionString(ServerName, database, UserName, Password);
+            }
+            else if (DbmsType == DBMSType.Oracle)
             {
                 DbConnectionStringBuilder dBConnection = new DbConnectionStringBuilder();
                 dBConnection["Driver"] = "{{" + OracleODBCDriver + "}}";
@@ -498,9 +513,14 @@ namespace FormsConfig.Infrastructure
 
                 string authSetting = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"user id={DataProtection.Encrypt(UserName)};password={DataProtection.Encrypt("'" + Password + "'")}";
                 string connectionStringCompleted = String.Format(format, metadataSetting, ServerName, DataBase?.Replace("'", "''"), authSetting);
+                if (DbmsType == DBMSType.MariaDB)
+                {
+                    // MariaDB: a plain connection string (the model is code-first), its account encrypted as above.
+                    connectionStringCompleted = MariaDBConfigConnectionString();
+                }
 
                 newElement.WriteAttributeString("connectionString", connectionStringCompleted);
-                newElement.WriteAttributeString("providerName", "System.Data.EntityClient");
+                newElement.WriteAttributeString("providerName", DbmsType == DBMSType.MariaDB ? "MySql.Data.MySqlClient" : "System.Data.EntityClient");
                 newElement.Close();
             }
             AddEncryptedSetting(nav, DatabaseInfo.EntityConnectionName);
@@ -526,12 +546,20 @@ namespace FormsConfig.Infrastructure
 
                 string format = "Server={0};Database={1};{2};Connection Timeout=180";
                 string authSetting = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"UID={DataProtection.Encrypt(UserName)};pwd={DataProtection.Encrypt("'" + Password + "'")}";
-                string connectionStringCompleted = String.Format(format, ServerName, DataBase, authSetting);
+                string connectionStringCompleted = DbmsType == DBMSType.MariaDB ? MariaDBConfigConnectionString() : String.Format(format, ServerName, DataBase, authSetting);
 
                 newElement.WriteAttributeString("value", connectionStringCompleted);
                 newElement.Close();
             }
             AddEncryptedSetting(nav, DatabaseInfo.DBConnectionName);
+        }
+
+        private string MariaDBConfigConnectionString()
+        {
+            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(DatabaseHelper.MariaDBConnectionString(ServerName, DataBase, string.Empty, string.Empty));
+            builder.Remove("user id");
+            builder.Remove("password");
+            return builder.ConnectionString + $";user id={DataProtection.Encrypt(UserName)};password={DataProtection.Encrypt("'" + Password + "'")}";
         }
 
         private void SetAttribute(XPathNavigator dbNode, string attribute, string value)
@@ -569,6 +597,9 @@ namespace FormsConfig.Infrastructure
                 UpdateConnectionString, ref tempfiles, true);
 
             UpdateDBInfoInFile(doc, RoutingConfigFile, Path.GetFileName(RoutingConfigFile),
+               UpdateConnectionString, ref tempfiles, false);
+
+            UpdateDBInfoInFile(doc, SiteConfigFile, "Config" + Path.GetFileName(SiteConfigFile),
                UpdateConnectionString, ref tempfiles, false);
 
             tempfiles.ForEach(paths =>

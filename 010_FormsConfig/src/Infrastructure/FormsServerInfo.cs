@@ -23,8 +23,8 @@ namespace FormsConfig.Infrastructure
         #region Private Members
         private static FormsServerInfo CachedInfo = null;
 
-        private static string APIConfigFile = System.IO.Path.Combine(InstallProperty.Path, @"Forms\API\Web.config");
-        private static string FormsConfigFile = System.IO.Path.Combine(InstallProperty.Path, "Forms\\Web.config");
+        private static string APIConfigFile = System.IO.Path.Combine(InstallProperty.Path, "Forms", "API", "Web.config");
+        private static string FormsConfigFile = System.IO.Path.Combine(InstallProperty.Path, "Forms", "Web.config");
         #endregion
         
         #region Internal Properties

@@ -12,8 +12,8 @@ namespace FormsConfig.Infrastructure
 {
     public class NotificationServiceInfo
     {
-        private static string HubServiceConfigFile = Path.Combine(InstallProperty.NotificationRootPath, @"Hub\Obnevio.PushNotificationService.Hub.Host.exe.config");
-        private static string MasterServiceConfigFile = Path.Combine(InstallProperty.NotificationRootPath, @"Service\Obnevio.PushNotificationService.Master.Host.exe.config");
+        private static string HubServiceConfigFile = Path.Combine(InstallProperty.NotificationRootPath, "Hub", "Obnevio.PushNotificationService.Hub.Host.exe.config");
+        private static string MasterServiceConfigFile = Path.Combine(InstallProperty.NotificationRootPath, "Service", "Obnevio.PushNotificationService.Master.Host.exe.config");
 
         private static NotificationServiceInfo _Cache = null;
 

@@ -49,13 +49,13 @@ namespace FormsConfig.Infrastructure
 
         public bool LockLFServer { get; set; }
 
-        private static string _FormsConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, @"Forms\Web.config");
+        private static string _FormsConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, "Forms", "Web.config");
 
         /// <summary>
         /// Full path to configuration file that contains routing engine service host settings.
         /// This configuration controls the address of the master notification service.
         /// </summary>
-        private static string RoutingConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, @"Forms\bin\RoutingEngineServiceHost.exe.config");
+        private static string RoutingConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, "Forms", "bin", "RoutingEngineServiceHost.exe.config");
 
         private static ObnevioInfo _CacheInfo = null;
 

@@ -43,7 +43,7 @@ namespace FormsConfig.Infrastructure
 
         static SSOInfo()
         {
-            _FormsConfigFile = Path.Combine(InstallProperty.Path, @"Forms\Web.config");
+            _FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms", "Web.config");
             _CachedInfo = new SSOInfo();
             try
             {

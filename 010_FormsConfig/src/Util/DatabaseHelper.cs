@@ -8,6 +8,11 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+// The connections reach MariaDB, which stands in for SQL Server here; the SQL Server statements stay as written.
+using SqlConnection = MySql.Data.MySqlClient.MySqlConnection;
+using SqlCommand = MySql.Data.MySqlClient.MySqlCommand;
+using SqlDataReader = MySql.Data.MySqlClient.MySqlDataReader;
+using SqlTransaction = MySql.Data.MySqlClient.MySqlTransaction;
 namespace FormsConfig.Util
 {
     class DatabaseHelper
@@ -46,9 +51,16 @@ namespace FormsConfig.Util
         {
             if (this.dbType == Infrastructure.DBMSType.Oracle)
                 return true;
+            if (this.dbType == Infrastructure.DBMSType.MariaDB)
+            {
+                using (SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = @Name", conn))
+                {
+                    cmd.Parameters.AddWithValue("@Name", this.dbName);
+                    return Convert.ToInt64(cmd.ExecuteScalar()) != 0;
+                }
+            }
             using (SqlCommand cmd = new SqlCommand("SELECT count(*) from master..sysdatabases where name = @Name", conn)) {
-                cmd.Parameters.Add("@Name", SqlDbType.NVarChar);
-                cmd.Parameters["@Name"].Value = this.dbName;
+                cmd.Parameters.AddWithValue("@Name", this.dbName);
                 using (SqlDataReader r = cmd.ExecuteReader()) {
                     if (r.Read())
                         return (r.GetInt32(0) != 0);
@@ -151,10 +163,75 @@ namespace FormsConfig.Util
                     dbCmd.ExecuteNonQuery();
                 }
             }
+            else if (this.dbType == Infrastructure.DBMSType.MariaDB)
+            {
+                using (SqlCommand dbCmd = conn.CreateCommand())
+                {
+                    // A database name is an identifier, quoted as MariaDB quotes one.
+                    dbCmd.CommandText = "CREATE DATABASE " + QuoteIdentifier(dbName) + " CHARACTER SET utf8mb4";
+                    dbCmd.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private static string QuoteIdentifier(string name) => "`" + name.Replace("`", "``") + "`";
+
+        /// <summary>
+        /// The connection string of a MariaDB server: the server name may carry a port as "host,port" or "host:port".
+        /// </summary>
+        public static string MariaDBConnectionString(string serverName, string database, string userName, string password)
+        {
+            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder { SslMode = MySql.Data.MySqlClient.MySqlSslMode.None };
+            string[] hostAndPort = (serverName ?? string.Empty).Split(',', ':');
+            builder.Server = hostAndPort[0].Trim();
+            if (hostAndPort.Length > 1)
+            {
+                builder.Port = uint.Parse(hostAndPort[1].Trim());
+            }
+            if (!string.IsNullOrEmpty(database))
+            {
+                builder.Database = database;
+            }
+            builder.UserID = userName ?? string.Empty;
+            builder.Password = password ?? string.Empty;
+            return builder.ConnectionString;
+        }
+
+        public bool IsolationSnapshotEnabled(SqlConnection conn)
+        {
+            if (this.dbType != Infrastructure.DBMSType.MsSql && this.dbType != Infrastructure.DBMSType.SQLExpress)
+            {
+                // MariaDB's InnoDB reads a consistent snapshot without a database setting.
+                return true;
+            }
+            using (SqlCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT snapshot_isolation_state FROM sys.databases WHERE name = @dbName";
+                cmd.Parameters.AddWithValue("@dbName", dbName);
+                return Convert.ToInt32(cmd.ExecuteScalar()) == 1;
+            }
+        }
+
+        public void EnableIsolationSnapshot(SqlConnection conn)
+        {
+            using (SqlCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText =
+                    "DECLARE @DSQL nvarchar(500); " +
+                    "SET @DSQL = N'ALTER DATABASE ' + QUOTENAME(@dbName) + N' SET ALLOW_SNAPSHOT_ISOLATION ON'; " +
+                    "EXEC sp_executesql @DSQL;";
+                cmd.Parameters.AddWithValue("@dbName", dbName);
+                cmd.ExecuteNonQuery();
+            }
         }
 
         public void CreateSchema(SqlConnection conn, string schemaFolder)
         {
+            if (this.dbType == Infrastructure.DBMSType.MariaDB)
+            {
+                CreateMariaDBSchema(conn, schemaFolder);
+                return;
+            }
             // Reading the whole script into a string would consume lots of memory, so a file stream is used.
 
             using (StreamReader sr = new StreamReader(Path.Combine(schemaFolder, "sql_schema.sql"))) {
@@ -206,8 +283,56 @@ namespace FormsConfig.Util
         }
 
 
+        /// <summary>
+        /// MariaDB: runs the schema script (schema.sql: tables, views, functions, procedures), then the install seed
+        /// (DBRawData, its tables and columns quoted as MariaDB quotes them, the identity switches left out), then
+        /// the schema script's own seed rows, which add only what the install seed lacks.
+        /// </summary>
+        private void CreateMariaDBSchema(SqlConnection conn, string schemaFolder)
+        {
+            const string seedMarker = "-- Seed rows";
+            string script = File.ReadAllText(Path.Combine(schemaFolder, "schema.sql"));
+            int seedStart = script.IndexOf(seedMarker, StringComparison.Ordinal);
+            new MySql.Data.MySqlClient.MySqlScript(conn, seedStart < 0 ? script : script.Substring(0, seedStart)).Execute();
+
+            using (SqlCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = "SET SESSION sql_mode = 'NO_BACKSLASH_ESCAPES,NO_AUTO_VALUE_ON_ZERO'";
+                cmd.ExecuteNonQuery();
+                String hostForceHttps = Obnevio.Forms.CommonUtils.DnsUtil.GetHostForceHttps(HttpContext.Current.Request) + "/Forms";
+                cmd.Parameters.AddWithValue("@hostname", hostForceHttps);
+                foreach (string line in Infrastructure.DBRawData.RawData.Split('\n').Select(l => l.Trim()))
+                {
+                    if (line.Length == 0 || line.StartsWith("SET IDENTITY_INSERT", StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
+                    int values = line.IndexOf(" VALUES", StringComparison.OrdinalIgnoreCase);
+                    string head = Regex.Replace(line.Substring(0, values).Replace("[dbo].", string.Empty), @"\[(\w+)\]", "`$1`");
+                    cmd.CommandText = head + line.Substring(values);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+
+            if (seedStart >= 0)
+            {
+                new MySql.Data.MySqlClient.MySqlScript(conn, script.Substring(seedStart)).Execute();
+            }
+        }
+
         public bool UpgradeDBSchema(SqlConnection conn, string schemFolder, int curStep)
         {
+            if (this.dbType == Infrastructure.DBMSType.MariaDB)
+            {
+                // MariaDB has one schema script, which creates what is missing: it is run again, and the schema step set.
+                new MySql.Data.MySqlClient.MySqlScript(conn, File.ReadAllText(Path.Combine(schemFolder, "schema.sql"))).Execute();
+                using (SqlCommand cmd = new SqlCommand("UPDATE cf_options SET optionvalue = @step WHERE optionname = 'SchemaUpdateStep'", conn))
+                {
+                    cmd.Parameters.AddWithValue("@step", Obnevio.Forms.CommonUtils.InstallProperty.SchemaUpgradeStep.ToString());
+                    cmd.ExecuteNonQuery();
+                }
+                return true;
+            }
             // Oracle DB not a DB to upgrade for forms currently
             if (this.dbType != Infrastructure.DBMSType.MsSql && this.dbType != Infrastructure.DBMSType.SQLExpress)
             {
@@ -309,6 +434,11 @@ namespace FormsConfig.Util
                     }   
                 }               
             }
+            else if (this.dbType == Infrastructure.DBMSType.MariaDB)
+            {
+                // MariaDB servers don't announce themselves on the network: this machine's server is offered.
+                srvList.Add("127.0.0.1");
+            }
             return srvList;
         }
 
@@ -340,6 +470,17 @@ namespace FormsConfig.Util
                         reader.Close();
                     }
                 } 
+                else if (this.dbType == Infrastructure.DBMSType.MariaDB)
+                {
+                    cmd.CommandText = "SELECT CONVERT(SCHEMA_NAME USING utf8mb4) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME NOT IN ('information_schema', 'mysql', 'performance_schema', 'sys')";
+                    using (SqlDataReader reader = cmd.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            dbList.Add(reader.GetString(0));
+                        }
+                    }
+                }
             }
             return dbList;
         }
@@ -351,6 +492,10 @@ namespace FormsConfig.Util
             { 
                 if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress) {
                     cmd.CommandText = "select [optionvalue] from [dbo].[cf_options] where [optionname] = 'uuid' or [optionname] = 'UUID'";
+                }
+                else if (this.dbType == Infrastructure.DBMSType.MariaDB)
+                {
+                    cmd.CommandText = "SELECT optionvalue FROM cf_options WHERE optionname = 'UUID'";
                 }
 
                 bool uuidCorrect = false;
@@ -376,6 +521,8 @@ namespace FormsConfig.Util
             using (SqlCommand cmd = conn.CreateCommand()) {
                 if (this.dbType == Infrastructure.DBMSType.MsSql || this.dbType == Infrastructure.DBMSType.SQLExpress) {
                     cmd.CommandText = "SELECT COUNT(*) FROM sysobjects Where xType= 'U'";
+                } else if (this.dbType == Infrastructure.DBMSType.MariaDB) {
+                    cmd.CommandText = "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()";
                 } else {
                     string tempname = userName;
                     cmd.Parameters.AddWithValue("@userName", tempname.ToUpper());

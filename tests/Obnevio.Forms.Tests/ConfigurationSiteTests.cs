@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Principal;
+using System.ServiceModel;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using FormsConfig.Controllers;
+using FormsConfig.Infrastructure;
+using Obnevio.Forms.CommonUtils.Attachments;
+using Obnevio.Forms.EntityModels;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// The configuration site's install folder (under the test's base folder, the default install path) and a new
+    /// Forms database that the site's wizard creates on MariaDB (the test user may create databases named forms_*).
+    /// </summary>
+    public class ConfigurationSiteFixture : IDisposable
+    {
+        // The licensing service, which the routing service hosts beside its own services (017).
+        private readonly ServiceHost _licensing = new ServiceHost(typeof(LicensingServiceLib.LicensingService));
+        public readonly string DatabaseName = "forms_site_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        public readonly Exception SetRefusal;
+
+        public ConfigurationSiteFixture()
+        {
+            string install = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (var file in new[] { "Forms/Web.config", "Forms/API/Web.config", "Forms/bin/RoutingEngineServiceHost.exe.config", "Config/Web.config" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(install, file)));
+                File.WriteAllText(Path.Combine(install, file), "<configuration><appSettings><add key=\"PublicError\" value=\"Try later\" /></appSettings><connectionStrings /><system.web /></configuration>");
+            }
+            string repo = install;
+            while (!File.Exists(Path.Combine(repo, "db", "schema.sql"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            Directory.CreateDirectory(Path.Combine(install, "Forms", "SQL"));
+            File.Copy(Path.Combine(repo, "db", "schema.sql"), Path.Combine(install, "Forms", "SQL", "schema.sql"), true);
+            _licensing.Open();
+            // The database is created and saved; the settings reloaded after it ask the licence, which refuses (no licence).
+            SetRefusal = Record.Exception(() => ConfigurationSiteTests.NewController().SetDatabaseInfo(NewDatabaseInfo()));
+        }
+
+        public void Dispose() => _licensing.Close();
+
+        public DatabaseInfo NewDatabaseInfo() => new DatabaseInfo
+        {
+            DbmsType = DBMSType.MariaDB,
+            ServerName = "127.0.0.1," + (Environment.GetEnvironmentVariable("FORMS_DB_PORT") ?? "3306"),
+            AuthType = DBAuthType.Mixed,
+            UserName = Environment.GetEnvironmentVariable("FORMS_DB_USER") ?? "forms",
+            Password = Environment.GetEnvironmentVariable("FORMS_DB_PASSWORD") ?? "forms",
+            DataBase = DatabaseName
+        };
+    }
+
+    public class ConfigurationSiteTests : IClassFixture<ConfigurationSiteFixture>
+    {
+        private readonly ConfigurationSiteFixture _site;
+
+        public ConfigurationSiteTests(ConfigurationSiteFixture site)
+        {
+            _site = site;
+        }
+
+        /// <summary>The controller as MVC hands it a request: a signed-in administrator on the site's address.</summary>
+        internal static ConfigurationController NewController()
+        {
+            // Mono's System.Web puts its web configuration in place of the program's when a request is made; the test
+            // keeps reading its own settings (App.config), as the site reads its Web.config.
+            var configSystem = typeof(System.Configuration.ConfigurationManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
+                .First(f => f.FieldType == typeof(System.Configuration.Internal.IInternalConfigSystem));
+            object programConfig = configSystem.GetValue(null);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()))
+            {
+                User = new GenericPrincipal(new GenericIdentity("admin"), new string[0])
+            };
+            configSystem.SetValue(null, programConfig);
+            var controller = new ConfigurationController();
+            controller.ControllerContext = new ControllerContext(new HttpContextWrapper(HttpContext.Current), new RouteData(), controller);
+            return controller;
+        }
+
+        [Fact]
+        public void NewDatabaseIsCreatedSavedAndReady()
+        {
+            Assert.Contains("LicenseFileNotFound", _site.SetRefusal.Message);
+            Assert.Equal(((int)DBStatus.ExistSaved).ToString(), NewController().GetDbStatus(_site.NewDatabaseInfo()));
+            string routingConfig = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Forms", "bin", "RoutingEngineServiceHost.exe.config"));
+            Assert.Contains("database=" + _site.DatabaseName, routingConfig);
+            Assert.Contains(_site.DatabaseName, NewController().GetDataBaseList(_site.NewDatabaseInfo()));
+            var connection = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDatabase.ConnectionString) { Database = _site.DatabaseName };
+            using (var context = new GeneralEntityContext(new FormsEntities(connection.ConnectionString)))
+            {
+                Assert.Equal("BBF78DF1-79D2-4CBE-BEDF-CC36925AF1A6", context.GetEntityContext().cf_options.Single(o => o.optionname == "UUID").optionvalue);
+            }
+        }
+
+        [Fact]
+        public void EmailSettingsAreSavedAndShown()
+        {
+            NewController().GetEmailConfig();
+            var email = new EmailInfo { SMTPServer = "127.0.0.1", EmailPort = 2525, EmailSender = "forms@example.org", SMTPClientTimeout = 30 };
+            NewController().SetEmailConfig(email);
+            Assert.Contains("\"SMTPServer\":\"127.0.0.1\"", NewController().GetEmailConfig());
+        }
+
+        [Fact]
+        public void TemplateIsSaved()
+        {
+            NewController().GetTemplateConfig();
+            var template = new EmailTemplate { Type = EmailTemplateType.Draft, Subject = "Saved: your form", Body = "<p>Kept</p>" };
+            NewController().SetTemplateConfig(new[] { template });
+            Assert.Contains("Saved: your form", NewController().GetTemplateConfig());
+        }
+
+        [Fact]
+        public void VolumeIsTestedAddedAndDeleted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "forms-volume-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var missing = new VolumeInfoDC { VolumeName = "missing", VolumePath = folder + "-missing" };
+            Assert.Equal(FolderValidationStatus.FolderNotExist, NewController().TestVolume(missing));
+            Assert.Contains("FolderNotExist", NewController().Volume(missing).Content);
+            // An existing folder passes the site's checks; the routing service, which must reach it too, is not running.
+            var refusal = Assert.Throws<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>(() => NewController().TestVolume(new VolumeInfoDC { VolumeName = "v", VolumePath = folder }));
+            Assert.Contains("CommWithRoutingEngineFailed", refusal.Message);
+
+            var connection = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDatabase.ConnectionString) { Database = _site.DatabaseName };
+            int volumeId;
+            using (var context = new GeneralEntityContext(new FormsEntities(connection.ConnectionString)))
+            {
+                volumeId = cf_volumes.AddOrUpdate(context, new cf_volumes { volume_name = "v", volume_path = folder }).volume_id;
+            }
+            Assert.Contains(folder, NewController().Volumes().Content);
+            NewController().DeleteVolume(volumeId);
+            Assert.DoesNotContain(folder, NewController().Volumes().Content);
+        }
+
+        [Fact]
+        public void UpgradeFromAnOlderStepRunsItsMigration()
+        {
+            var connection = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDatabase.ConnectionString) { Database = _site.DatabaseName };
+            Func<string, string> option = name =>
+            {
+                using (var context = new GeneralEntityContext(new FormsEntities(connection.ConnectionString)))
+                {
+                    return context.GetEntityContext().cf_options.Where(o => o.optionname == name).Select(o => o.optionvalue).FirstOrDefault();
+                }
+            };
+            using (var context = new GeneralEntityContext(new FormsEntities(connection.ConnectionString)))
+            {
+                var options = context.GetEntityContext().cf_options;
+                options.Single(o => o.optionname == "MigrateStep").optionvalue = "19";
+                options.Add(new cf_options { optionname = "WatermarkJavascriptDelay", optionvalue = "--javascript-delay 2500 --page-size A4" });
+                context.Commit();
+            }
+
+            // The upgrade as the controller's background thread runs it (the settings it reloads after it ask the licence,
+            // which refuses): the 10.4.0 -> 10.4.3 step moves the PDF options into options of their own.
+            NewController();
+            Assert.Equal(DBUpgradeType.Success, new DatabaseInfo(_site.NewDatabaseInfo()).UpgradeDatabase());
+            Assert.Equal("2500", option("AdditionalWksTimeout"));
+            Assert.Equal("A4", option("PagingSize"));
+            Assert.Equal("21", option("MigrateStep"));
+        }
+
+        [Fact]
+        public void PaymentIsRefusedWithoutTheLicenceFeature()
+        {
+            var refusal = Assert.ThrowsAny<FaultException>(() => NewController().SetPaymentConfig(new PaymentInfo { Name = "gateway" }));
+            Assert.Contains("LicenseFileNotFound", refusal.Message);
+        }
+    }
+}
