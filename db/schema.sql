@@ -601,7 +601,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_static_reports`(
 	`name` longtext, 
 	`sr_def_name` longtext, 
 	`status` int NOT NULL, 
-	`total` double NOT NULL, 
+	`total` longtext, 
 	`type` int NOT NULL, 
 	PRIMARY KEY (`sr_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `static_report_favs`(
@@ -1631,6 +1631,10 @@ BEGIN
     END IF;
 END //
 DELIMITER ;
+
+-- The role columns that the configuration site's install seed (010 DBRawData) writes.
+ALTER TABLE cf_roles ADD COLUMN IF NOT EXISTS `lowered_role_name` longtext, ADD COLUMN IF NOT EXISTS `role_type` longtext,
+    ADD COLUMN IF NOT EXISTS `created_by` longtext, ADD COLUMN IF NOT EXISTS `date_created` datetime;
 
 -- Seed rows: the default tenant, the built-in accounts with a snapshot each, and the schema state.
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)

@@ -1,7 +1,6 @@
 using Obnevio.Forms.Api.InternalObject;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
-using Obnevio.Forms.SharedServices.DataContracts.Mappers;
 using Obnevio.Forms.SharedServices.QueryServices;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ using System.Runtime.Serialization;
 namespace Obnevio.Forms.SharedServices.DataContracts
 {
     [DataContract(Name = "task", Namespace = "")]
-    public class TaskDC:BaseModel
+    public class TaskDC : Api.DataContract.BaseModel
     {
         [DataMember(Name = "stepName")]
         public string StepName { get; set; }
