@@ -15,6 +15,9 @@ bash scripts/db-start.sh
 [ -f stubs/LicenseManagerServer/bin/Debug/LicenseManagerServer.exe ] || dotnet build stubs/LicenseManagerServer/LicenseManagerServer.csproj -nologo -v:q -clp:ErrorsOnly
 mkdir -p "$SITE/bin" "$SITE/Logs" "$INSTALL/Forms/bin" "$INSTALL/Forms/API" "$INSTALL/Temp" "$INSTALL/Licenses" "$RUN/nginx"
 cp 010_FormsConfig/bin/*.dll 010_FormsConfig/Global.asax "$SITE/" 2>/dev/null; mv -f "$SITE"/*.dll "$SITE/bin/"
+# Mono 6.8 aborts in Assembly.GetTypes on WebDriverBiDi.dll (PuppeteerSharp's, for the PDF export, which the site doesn't
+# run) when MVC scans bin for controllers: the site goes without it.
+rm -f "$SITE/bin/WebDriverBiDi.dll"
 rm -rf "$SITE/Views"; cp -r 010_FormsConfig/Views "$SITE/Views"
 if [ ! -f "$SITE/Web.config" ]; then
   sed -e "s|key=\"InstallPath\" value=\"[^\"]*\"|key=\"InstallPath\" value=\"$INSTALL\"|" -e "s|port=3306;|port=$DB_PORT;|" \
