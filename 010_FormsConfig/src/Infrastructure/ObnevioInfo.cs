@@ -49,19 +49,19 @@ namespace FormsConfig.Infrastructure
 
         public bool LockLFServer { get; set; }
 
-        private static string _FormsConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, @"Forms\Web.config");
+        private static string _FormsConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, "Forms", "Web.config");
 
         /// <summary>
         /// Full path to configuration file that contains routing engine service host settings.
         /// This configuration controls the address of the master notification service.
         /// </summary>
-        private static string RoutingConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, @"Forms\bin\RoutingEngineServiceHost.exe.config");
+        private static string RoutingConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, "Forms", "bin", "RoutingEngineServiceHost.exe.config");
 
         private static ObnevioInfo _CacheInfo = null;
 
         public void ReloadCache()
         {
-            string connString = Models.DatabaseInfo.Current.EntityConnectionString;
+            string connString = DatabaseInfo.Current.EntityConnectionString;
             if (!string.IsNullOrEmpty(connString))
             {
                 var _AppContext = new FormsConfigContext(connString);
@@ -82,7 +82,7 @@ namespace FormsConfig.Infrastructure
                     isDeleted = false
                 }).ToList();
 
-                LockLFServer = UserAuthInfo.Current.authType == Models.UserAuthType.FormsAuth;
+                LockLFServer = UserAuthInfo.Current.authType == UserAuthType.FormsAuthentication;
                 IsSTLConfiguredBefore = false;
                 //get savetoLF properties
                 cf_lfdb dbConfig = cf_lfdb.GetFirstLfDb(_AppContext);
@@ -350,7 +350,7 @@ namespace FormsConfig.Infrastructure
         {
             if (SaveToLFPassword == "******")
             {
-                var connString = Models.DatabaseInfo.Current.EntityConnectionString;
+                var connString = DatabaseInfo.Current.EntityConnectionString;
                 if (!string.IsNullOrEmpty(connString))
                 {
                     using (var _AppContext = new FormsConfigContext(connString))

@@ -2,8 +2,7 @@ using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.Repositories;
-using Obnevio.Forms.Persistence.EntityFramework;
-using Obnevio.Forms.Persistence.EntityFramework.Repositories;
+using Forms.Persistence.EntityFramework.Repositories;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,7 +43,7 @@ namespace FormsConfig.Infrastructure
 
         static SSOInfo()
         {
-            _FormsConfigFile = Path.Combine(InstallProperty.Path, @"Forms\Web.config");
+            _FormsConfigFile = Path.Combine(InstallProperty.Path, "Forms", "Web.config");
             _CachedInfo = new SSOInfo();
             try
             {
