@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.CommonUtils.DataFilter;
+using Obnevio.Forms.CommonUtils.Exceptions;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.EntityModels.QueryObjects;
+using Obnevio.Forms.SharedServices.DataContracts;
+using Obnevio.Forms.SharedServices.QueryServices;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// 019's query services as the background callers (009's exports, 018's scheduled reports) run them: a database context and
+    /// the identity of the user they act for.
+    /// </summary>
+    public class QueryServicesTests
+    {
+        private static DateTime Utc(string date) => DateTime.Parse(date, System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>A stored user and the identity it signs in with.</summary>
+        private static ObnevioIdentity NewUser(GeneralEntityContext context, string name)
+        {
+            var user = new cf_users { username = name, displayname = name, sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
+            context.GetPersistenceContext().cf_users.Add(user);
+            context.Commit();
+            return new ObnevioIdentity(name, Guid.Empty, user.sid, 0, user.user_id);
+        }
+
+        /// <summary>One business process with the instances; returns the business process id.</summary>
+        private static int Seed(GeneralEntityContext context, params cf_bp_main_instances[] instances)
+        {
+            var name = "query" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var process = new cf_bp_processes { process_name = name, cf_business_processes = new cf_business_processes { name = name } };
+            foreach (var instance in instances)
+            {
+                instance.cf_bp_processes = process;
+                instance.cf_user_snapshot ??= new cf_user_snapshot { username = "ann", displayname = "Ann" };
+                context.GetPersistenceContext().cf_bp_main_instances.Add(instance);
+            }
+            context.Commit();
+            return process.cf_business_processes.bp_id;
+        }
+
+        [Fact]
+        public void TheInstanceListIsFilteredAndSortedAsTheExportAsksForIt()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "viewer");
+                int bpId = Seed(context,
+                    new cf_bp_main_instances { title = "order one", status = 1, start_date = Utc("2024-03-10 03:30") },
+                    new cf_bp_main_instances { title = "order two", status = 2, start_date = Utc("2024-03-11 06:00") },
+                    new cf_bp_main_instances { title = "invoice", status = 1, start_date = Utc("2024-03-12 07:00") });
+
+                var sorts = new List<SortParameter>
+                {
+                    new SortParameter { RegularColumnId = ReportRegularColumnName.StartDate, Direction = SortDirection.Descending },
+                    new SortParameter { RegularColumnId = ReportRegularColumnName.StartDate, Direction = SortDirection.Descending }
+                };
+                var result = new DrilldownServices(context, identity, "all")
+                    .Get(bpId, "{\"InstanceName\":\"order\"}", 0, sorts: sorts,
+                        tz: "UTC", isDownload: true, noAuthCheck: true);
+
+                Assert.Equal(2, result.TotalCount);
+                Assert.Equal(new[] { "order two", "order one" }, result.InstanceMetricDCList.Select(i => i.InstanceName));
+            }
+        }
+
+        [Fact]
+        public void AReportIsRefusedToAUserWithoutTheRole()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "nobody");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "secret", status = 1 });
+                var authorization = new AuthorizationServices(context, identity);
+
+                Assert.False(authorization.IsDataAdmin(bpId));
+                var access = authorization.GetMetricsTableAuthorization(bpId);
+                Assert.Equal(AccessType.None, access.AccessType);
+                var error = Assert.Throws<CymeTixException>(() => authorization.CheckAuthorization(access));
+                Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void AStaticReportCreatedWithoutTheRoutingEngineIsQueuedForIt()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "reporter");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "row", status = 1 });
+                var bp = context.GetPersistenceContext().cf_business_processes.Single(b => b.bp_id == bpId);
+                var subview = new report_subview { type = ReportType.Dynamic, style_json = "{}" };
+                var view = new cf_view_profile_by_bp { view_name = "snapshot view", unique_id = Guid.NewGuid(),
+                    report_subview = new List<report_subview> { subview }, cf_business_processes = new List<cf_business_processes> { bp } };
+                context.GetPersistenceContext().cf_view_profile_by_bp.Add(view);
+                context.Commit();
+                string taskFolder = Path.Combine(InstallProperty.ProgramDataRootPath, "SrGenerationTask");
+                Directory.CreateDirectory(taskFolder);
+                string name = "snapshot " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+                int srId = new StaticReportServices(context, identity).CreateStaticReport(name, "reporter", identity.SID, view.view_id, subview.subview_id, null, "en-US");
+
+                // no routing engine answers: the generation task waits in the task folder for it
+                Assert.Contains(Directory.GetFiles(taskFolder).Select(File.ReadAllText), task => task.Contains("\"srId\":" + srId + ","));
+                // its listing (GetByBpId) reads the request's user, and its rows the T-SQL of StaticReportDbHelper: the report is read
+                // back through the repository the services use
+                var stored = new WebApiContext(context).StaticReportRepository.GetStaticReportInstance(srId);
+                Assert.Equal(name, stored.name);
+                Assert.Equal("snapshot view", stored.sr_def_name);
+                Assert.Equal(StaticReportStatus.UpdatingData, stored.status);
+                Assert.Equal(bpId, Assert.Single(stored.static_report_process_mapping).bp_id);
+            }
+        }
+    }
+}
