@@ -287,6 +287,8 @@ CREATE TABLE IF NOT EXISTS `cf_field_column_mapping`(
 	`lookup_rule_id` int NOT NULL, 
 	`position` int NOT NULL, 
 	`is_column_table_expanded` smallint NOT NULL DEFAULT 0, 
+	`is_trigger` smallint, 
+	`Discriminator` varchar(128) NOT NULL, 
 	PRIMARY KEY (`mapping_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_lookup_rules`(
 	`lookup_rule_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -368,6 +370,7 @@ CREATE TABLE IF NOT EXISTS `cf_forms`(
 	`pagination_options` longtext, 
 	`component` longtext, 
 	`wrapper` longtext, 
+	`saveMode` int NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`form_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
@@ -429,7 +432,7 @@ CREATE TABLE IF NOT EXISTS `cf_business_processes`(
 	`description` longtext, 
 	`faq_group_id` int, 
 	`faq_group_name` longtext, 
-	`faq_options` longtext, 
+	`faq_options` int NOT NULL DEFAULT 0, 
 	`friendly_name` longtext, 
 	`hide_history_from_initiator` bool NOT NULL, 
 	`hide_history_from_participant` bool NOT NULL, 

@@ -24,7 +24,7 @@ namespace Obnevio.Forms.EntityModels
         public string description { get; set; }
         public int? faq_group_id { get; set; }
         public string faq_group_name { get; set; }
-        public string faq_options { get; set; }
+        public faq_options faq_options { get; set; }
         public string friendly_name { get; set; }
         public virtual ICollection<global_lfrepo_profiles> global_lfrepo_profiles { get; set; }
         public bool hide_history_from_initiator { get; set; }

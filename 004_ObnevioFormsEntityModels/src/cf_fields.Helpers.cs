@@ -1,6 +1,7 @@
 namespace Obnevio.Forms.EntityModels
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
 
     public partial class cf_fields
@@ -20,5 +21,26 @@ namespace Obnevio.Forms.EntityModels
         /// </summary>
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public short is_otherallowed => (short)(this.IsOtherAllowed ? 1 : 0);
+
+        /// <summary>
+        /// Whether a read-only section of the form holds this field: a "section" field before it (by position) that no
+        /// "section-end" has closed yet.
+        /// </summary>
+        public bool IsInReadonlySection()
+        {
+            var openSections = new Stack<cf_fields>();
+            foreach (var field in this.cf_forms.cf_fields.Where(f => f.position < this.position).OrderBy(f => f.position))
+            {
+                if (field.type == "section")
+                {
+                    openSections.Push(field);
+                }
+                else if (field.type == "section-end" && openSections.Count > 0)
+                {
+                    openSections.Pop();
+                }
+            }
+            return openSections.Any(s => s.IsReadOnly);
+        }
     }
 }

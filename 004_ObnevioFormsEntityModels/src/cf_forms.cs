@@ -36,7 +36,8 @@ namespace Obnevio.Forms.EntityModels
         public string title { get; set; }
         public Guid unique_id { get; set; }
         public virtual cf_user_snapshot updater_snapshot { get; set; }
-        public int validation_level { get; set; }
+        public ValidationLevel validation_level { get; set; }
+        public SaveMode saveMode { get; set; }
         public short is_public { get; set; }
         public short is_responsive { get; set; }
         public short is_email_notify_set { get; set; }

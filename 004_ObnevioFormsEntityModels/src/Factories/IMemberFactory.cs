@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Obnevio.Forms.EntityModels.Factories
 {
     public interface IMemberFactory
@@ -7,5 +9,7 @@ namespace Obnevio.Forms.EntityModels.Factories
         member CreateComplexMember(string name, string displayName, entity parentEntity, int? multiplicity = 1);
 
         attributes_grouping_map CreateAttributesGroupingMap();
+
+        member CreateMemberFromFieldInfo(string name, string fieldType, int? rangeMin, int? rangeMax, entity parentEntity, IEnumerable<member> existingMembers);
     }
 }
