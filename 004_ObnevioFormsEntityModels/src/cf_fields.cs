@@ -5,6 +5,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_fields
     {
+        public cf_fields()
+        {
+            this.cf_field_column_mapping = new HashSet<cf_field_column_mapping>();
+        }
+
         public int attribute_id { get; set; }
         public virtual cf_bp_dataset cf_bp_dataset { get; set; }
         public virtual ICollection<cf_field_column_mapping> cf_field_column_mapping { get; set; }

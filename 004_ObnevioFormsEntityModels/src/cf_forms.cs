@@ -6,6 +6,17 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_forms : IAggregateRoot
     {
+        public cf_forms()
+        {
+            this.cf_bp_dataset = new HashSet<cf_bp_dataset>();
+            this.cf_bp_processes = new HashSet<cf_bp_processes>();
+            this.cf_bp_step_form_mapping = new HashSet<cf_bp_step_form_mapping>();
+            this.cf_fields = new HashSet<cf_fields>();
+            this.cf_lookup_tokens = new HashSet<cf_lookup_tokens>();
+            this.cf_rules = new HashSet<cf_rules>();
+            this.modern_form_image_mapping = new HashSet<modern_form_image_mapping>();
+        }
+
         public int? auto_index { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }

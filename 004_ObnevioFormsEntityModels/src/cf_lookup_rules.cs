@@ -5,6 +5,12 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_lookup_rules : IAggregateRoot
     {
+        public cf_lookup_rules()
+        {
+            this.cf_field_column_mapping = new HashSet<cf_field_column_mapping>();
+            this.cf_lookup_tokens = new HashSet<cf_lookup_tokens>();
+        }
+
         public virtual cf_external_datasources cf_external_datasources { get; set; }
         public virtual ICollection<cf_field_column_mapping> cf_field_column_mapping { get; set; }
         public virtual ICollection<cf_lookup_tokens> cf_lookup_tokens { get; set; }

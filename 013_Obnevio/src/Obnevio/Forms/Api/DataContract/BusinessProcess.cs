@@ -458,8 +458,8 @@ namespace Obnevio.Forms.Api.DataContract
                     {
                         Process onePro = new Process();
                         onePro.GetDataFromDb(p, true, hasCredential: hasCredential,
-                            setOfTeamId: setOfTeamId,
-                            setofBrIdsProcessUsed: setOfBusinessRuleId, needReportsAndFormSchema: NeedReportsAndForms);
+                            NeededTeams: setOfTeamId,
+                            NeededBusinessRules: setOfBusinessRuleId, NeedReportsAndForms: NeedReportsAndForms);
                         this.Processes.Add(onePro);
                     }
                 }
@@ -470,8 +470,8 @@ namespace Obnevio.Forms.Api.DataContract
                         Process onePro = new Process();
                         onePro._AppContext = this._AppContext;
                         onePro.GetDataFromDb(cPro.Key, true, cPro.Value, hasCredential: hasCredential,
-                            setOfTeamId: setOfTeamId,
-                            setofBrIdsProcessUsed: setOfBusinessRuleId, needReportsAndFormSchema: NeedReportsAndForms);
+                            NeededTeams: setOfTeamId,
+                            NeededBusinessRules: setOfBusinessRuleId, NeedReportsAndForms: NeedReportsAndForms);
                         this.Processes.Add(onePro);
                     }
                 }
@@ -644,8 +644,8 @@ namespace Obnevio.Forms.Api.DataContract
 
                 bpContext.ProcCollection.Add(rootProcess.ProcessId, rootProcEnt);
                 rootProcess.WriteDataToDb(overwrite, rootProcEnt, null, null, bpContext, AllforForms, AllCustomError, AllMilestone, cascade, Warnings, warningExceptions, bpContext.IsSystemAdmin,
-                    credentialOption, AllAttributesOfAllForms: Allms,
-                    TeamUsedList: this.TeamUsedList, BusinessRuleUsedList: this.BusinessRuleUsedList, AllStepsOfAllForms: AllStep);
+                    credentialOption, listMembers: Allms,
+                    PossibleTeams: this.TeamUsedList, PossibleBusinessRules: this.BusinessRuleUsedList, SubPocessSteps: AllStep);
 
                 if (overwrite)
                 {
@@ -680,8 +680,8 @@ namespace Obnevio.Forms.Api.DataContract
 
                         bpContext.ProcCollection.Add(p.ProcessId, ent);
                         p.WriteDataToDb(overwrite, ent, rootProcEnt, rootProcess, bpContext, AllforForms, AllCustomError, AllMilestone, cascade, Warnings, warningExceptions, bpContext.IsSystemAdmin,
-                            credentialOption, AllAttributesOfAllForms: Allms,
-                            TeamUsedList: this.TeamUsedList, BusinessRuleUsedList: this.BusinessRuleUsedList, AllStepsOfAllForms: AllStep);
+                            credentialOption, listMembers: Allms,
+                            PossibleTeams: this.TeamUsedList, PossibleBusinessRules: this.BusinessRuleUsedList, SubPocessSteps: AllStep);
                     }
                 }
                 foreach (Form f in rootProcess.Forms)
