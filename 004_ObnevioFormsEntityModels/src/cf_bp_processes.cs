@@ -8,6 +8,23 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_processes : IAggregateRoot
     {
+        public cf_bp_processes()
+        {
+            this.cf_bp_dataset = new HashSet<cf_bp_dataset>();
+            this.cf_bp_lfrepo_profiles = new HashSet<cf_bp_lfrepo_profiles>();
+            this.cf_bp_main_instances = new HashSet<cf_bp_main_instances>();
+            this.cf_bp_milestones = new HashSet<cf_bp_milestones>();
+            this.cf_bp_non_executables = new HashSet<cf_bp_non_executables>();
+            this.cf_bp_processes_all_children = new HashSet<cf_bp_processes>();
+            this.cf_bp_steps = new HashSet<cf_bp_steps>();
+            this.cf_bp_swimming_lanes = new HashSet<cf_bp_swimming_lanes>();
+            this.cf_bp_task_reminders = new HashSet<cf_bp_task_reminders>();
+            this.cf_bp_transitions = new HashSet<cf_bp_transitions>();
+            this.cf_forms = new HashSet<cf_forms>();
+            this.entity = new HashSet<entity>();
+            this.cf_bp_signals = new HashSet<cf_bp_signals>();
+        }
+
         public int? bp_id { get; set; }
         public virtual ICollection<cf_bp_dataset> cf_bp_dataset { get; set; }
         public virtual ICollection<cf_bp_lfrepo_profiles> cf_bp_lfrepo_profiles { get; set; }

@@ -6,6 +6,17 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_steps : IAggregateRoot
     {
+        public cf_bp_steps()
+        {
+            this.cf_bp_step_error_mapping = new HashSet<cf_bp_step_error_mapping>();
+            this.cf_bp_task_reminders = new HashSet<cf_bp_task_reminders>();
+            this.cf_bp_worker_instances = new HashSet<cf_bp_worker_instances>();
+            this.cf_bp_worker_instance_history = new HashSet<cf_bp_worker_instance_history>();
+            this.round_robin_distribution = new HashSet<round_robin_distribution>();
+            this.simulation_task = new HashSet<simulation_task>();
+            this.task_metrics_mapping = new HashSet<task_metrics_mapping>();
+        }
+
         public short auto_offline { get; set; }
         public int? attachedToRef { get; set; }
         public virtual cf_bp_milestones cf_bp_milestones { get; set; }

@@ -8,6 +8,21 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_business_processes : IAggregateRoot
     {
+        public cf_business_processes()
+        {
+            this.cf_blobcache = new HashSet<cf_blobcache>();
+            this.cf_bp_processes = new HashSet<cf_bp_processes>();
+            this.cf_bp_step_error_mapping = new HashSet<cf_bp_step_error_mapping>();
+            this.cf_canvas_thumbnail = new HashSet<cf_canvas_thumbnail>();
+            this.cf_external_datasources = new HashSet<cf_external_datasources>();
+            this.cf_user_profile_by_bp = new HashSet<cf_user_profile_by_bp>();
+            this.cf_view_profile_by_bp = new HashSet<cf_view_profile_by_bp>();
+            this.dashboard = new HashSet<dashboard>();
+            this.global_lfrepo_profiles = new HashSet<global_lfrepo_profiles>();
+            this.cf_bp_custom_errors = new HashSet<cf_bp_custom_errors>();
+            this.static_report_process_mapping = new HashSet<static_report_process_mapping>();
+        }
+
         public int bp_id { get; set; }
         public virtual ICollection<cf_blobcache> cf_blobcache { get; set; }
         public virtual ICollection<cf_bp_processes> cf_bp_processes { get; set; }

@@ -23,7 +23,7 @@ namespace Obnevio.Forms.Tests
         /// A business process with a global process holding one form: a text field that triggers a lookup in an external
         /// table and a number field the lookup fills; returns the ids of the process and the form.
         /// </summary>
-        private static (int processId, int formId) Design(string name)
+        private static (int bpId, int processId, int formId) Design(string name)
         {
             using (var context = NewContext())
             {
@@ -58,8 +58,17 @@ namespace Obnevio.Forms.Tests
                     new cf_lookup_populated_fields { cf_lookup_rules = rule, external_datasource_column = "amount" },
                 };
                 process.cf_forms = new List<cf_forms> { form };
+                var lane = new cf_bp_swimming_lanes { name = "clerks", s_order = 1 };
+                var milestone = new cf_bp_milestones { name = "intake", m_order = 1 };
+                process.cf_bp_swimming_lanes.Add(lane);
+                process.cf_bp_milestones.Add(milestone);
+                process.cf_bp_steps = new List<cf_bp_steps>
+                {
+                    new cf_bp_steps { name = "start", step_type = "startEvent", step_sub_type = "none", definition_json = "{}", cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane },
+                    new cf_bp_steps { name = "approve", step_type = "userTask", definition_json = "{}", cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane },
+                };
                 context.Commit();
-                return (process.process_id, form.form_id);
+                return (bp.bp_id, process.process_id, form.form_id);
             }
         }
 
@@ -82,7 +91,7 @@ namespace Obnevio.Forms.Tests
         public void AFormDesignedInTheDatabaseIsReadWrittenUnderANewNameAndReadBackEqual()
         {
             string name = Unique("bp");
-            var (processId, formId) = Design(name);
+            var (_, processId, formId) = Design(name);
             Form original;
             int copyId;
             using (var context = NewContext())
