@@ -5,14 +5,11 @@ using System.Runtime.Serialization;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Api.Models;
 using Obnevio.Forms.Api.InternalObject;
-using Obnevio.Forms.CoreObjects.Forms.Errors;
-using Obnevio.Forms.CoreObjects.BPI.Routing;
 using Obnevio.Forms.Routing;
 using FormsResource.Properties;
 using WebCommonCtrls;
 using Obnevio.Forms.Api.Models.ParameterOptions;
 using Newtonsoft.Json;
-using Obnevio.Diagram.Editor.Impl;
 using FormsModel.Api.DataContract;
 namespace Obnevio.Forms.Api.DataContract
 {
