@@ -1,13 +1,9 @@
-/*
- * How strictly a form's field validation is applied: hard or soft.
- */
 namespace Obnevio.Forms.EntityModels
 {
-    using System;
-
+    /// <summary>A form's validation level (cf_forms.validation_level): hard or soft.</summary>
     public enum ValidationLevel
     {
-        Hard = 0,
-        Soft = 1
+        Hard,
+        Soft
     }
 }
