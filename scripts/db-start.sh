@@ -23,6 +23,9 @@ CREATE USER IF NOT EXISTS '$USER_'@'127.0.0.1' IDENTIFIED BY '$PASS';
 CREATE USER IF NOT EXISTS '$USER_'@'localhost' IDENTIFIED BY '$PASS';
 GRANT ALL PRIVILEGES ON \`$NAME\`.* TO '$USER_'@'127.0.0.1';
 GRANT ALL PRIVILEGES ON \`$NAME\`.* TO '$USER_'@'localhost';
+-- the configuration site's database wizard creates databases named after the first one
+GRANT ALL PRIVILEGES ON \`${NAME}\\_%\`.* TO '$USER_'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON \`${NAME}\\_%\`.* TO '$USER_'@'localhost';
 SQL
 if [ -f db/schema.sql ]; then client "$NAME" < db/schema.sql; fi
 echo "MariaDB on 127.0.0.1:$PORT, database $NAME"
