@@ -342,8 +342,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             List<cf_form_submissions> draftsList = new List<cf_form_submissions>();
 
-            var sortDirection = sortDesending ? QueryExtensions.Order.Descending 
-                : QueryExtensions.Order.Ascending;
+            var sortDirection = sortDesending ? QueryExtensions.Order.Desc 
+                : QueryExtensions.Order.Asc;
 
             if(!string.IsNullOrEmpty(filterByStepName))
             {
@@ -388,8 +388,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         protected List<cf_form_submissions> GetDraftListByQuery(IQueryable<cf_form_submissions> drafts, 
             int recordQueriedCount, int recordSkippedCount, string sortColumn, bool sortDesending)
         {
-            var sortDirection = sortDesending ? QueryExtensions.Order.Descending 
-                : QueryExtensions.Order.Ascending;
+            var sortDirection = sortDesending ? QueryExtensions.Order.Desc 
+                : QueryExtensions.Order.Asc;
             drafts = drafts.OrderByDynamic(sortColumn, sortDirection);
 
             if (recordSkippedCount > 0)
