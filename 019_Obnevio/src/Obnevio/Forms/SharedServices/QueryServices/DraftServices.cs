@@ -11,6 +11,7 @@ using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.EntityModels.Repositories;
 using Obnevio.Forms.SharedServices.DataContracts;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
+using MoreLinq;
 
 namespace Obnevio.Forms.SharedServices.QueryServices
 {
