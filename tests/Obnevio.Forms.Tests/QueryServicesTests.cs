@@ -117,5 +117,46 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(bpId, Assert.Single(stored.static_report_process_mapping).bp_id);
             }
         }
+
+        [Fact]
+        public void TheInboxListsTheUsersReadyTasksOfRunningInstancesByDueDate()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var identity = NewUser(context, "inbox");
+                var me = db.cf_users.Single(u => u.user_id == identity.UserId).GetLatestSnapshot();
+                var other = new cf_users { username = "other", displayname = "other", sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
+                db.cf_users.Add(other);
+                var running = new cf_bp_main_instances { title = "running order", bp_name = "orders", status = 1 };
+                var done = new cf_bp_main_instances { title = "done order", bp_name = "orders", status = 3 };
+                Seed(context, running, done);
+                var repository = new global::Forms.Persistence.EntityFramework.Repositories.WorkerInstanceToResumeRepository(context);
+                void Task(string step, WorkerInstanceToResumeStatus status, cf_bp_main_instances instance, string due, cf_user_snapshot approver)
+                {
+                    repository.InsertGraph(new cf_bp_worker_instnc_to_resume
+                    {
+                        resume_id = Guid.NewGuid().ToString("N"), step_name = step, status = status, due_date = Utc(due),
+                        cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance },
+                        cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { cf_user_snapshot = approver } }
+                    });
+                }
+                Task("approve", WorkerInstanceToResumeStatus.Ready, running, "2024-05-02", me);
+                Task("review", WorkerInstanceToResumeStatus.Ready, running, "2024-05-01", me);
+                Task("not yet", WorkerInstanceToResumeStatus.New, running, "2024-04-01", me);
+                Task("not mine", WorkerInstanceToResumeStatus.Ready, running, "2024-04-01", other.GetLatestSnapshot());
+                Task("finished", WorkerInstanceToResumeStatus.Ready, done, "2024-04-01", me);
+                context.Commit();
+
+                // as 018's aggregated e-mail asks for the tasks assigned to the user
+                var webApiContext = new WebApiContext(context) { CurrentLogonUserStub = new CymeTixUser(context) { SID = identity.SID, UserId = identity.UserId } };
+                var inbox = new WorkerResumeServices(webApiContext, "all", "instance,stepName,dueDate", "self", "all", "status", "quick", "title,bpName", "Running", "Ready", "", "all")
+                    .Get(webApiContext, -1, 0, "duedate_asc", "priority_des", "", "", "", "", "", "", "", "", true, "", true);
+
+                Assert.Equal(2, inbox.TotalCount);
+                Assert.Equal(new[] { "review", "approve" }, inbox.WorkerResumeDCList.Select(r => r.StepName));
+                Assert.All(inbox.WorkerResumeDCList, r => Assert.Equal("running order", r.instance.Title));
+            }
+        }
     }
 }
