@@ -6,7 +6,6 @@ using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.SharedServices.DataContracts;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using Obnevio.Forms.EntityModels.QueryObjects;
-using Obnevio.Forms.SharedServices.DataContractConversion;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.SharedServices.CachedDataContractServices;
 
