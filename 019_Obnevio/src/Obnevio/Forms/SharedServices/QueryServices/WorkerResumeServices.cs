@@ -67,16 +67,12 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 query = query.Where(r => statuses.Contains(r.status));
             }
             string approver = _WorkerResumeQueryParameters.Approval;
-            if (approver == "none")
-            {
-                query = query.Where(r => !r.cf_bp_instance_approvers.Any());
-            }
-            else if (approver != string.Empty)
+            if (approver != string.Empty)
             {
                 query = query.Where(r => r.cf_bp_instance_approvers.Any(a => a.cf_user_snapshot.sid == approver));
             }
             string owner = _WorkerResumeQueryParameters.Owner;
-            if (owner == "none")
+            if (owner == "none") // 018's available tasks: no one has claimed them yet
             {
                 query = query.Where(r => r.task_owner_snapshot == null);
             }
