@@ -397,7 +397,7 @@ namespace Obnevio.Forms.Routing
             {
                 cf_bp_steps cfStep = cf_bp_steps.GetStepById(_AppContext, activetask.cf_bp_worker_instances.current_process_id, activetask.step_id);
 
-                activetask.step_name = AttributeToken.Current.ParseTokensDecoded(datasetInXml, cfStep.name, bpConfigTimeZoneSetting: bpProcess.tz_setting);
+                activetask.step_name = AttributeToken.Current.ParseTokensDecoded(datasetInXml, cfStep.name, null, TimeZone: bpProcess.tz_setting);
 
                 if (activetask.step_name.Length > 200)
                 {
