@@ -1236,7 +1236,7 @@ namespace Obnevio.Forms.Routing
                 // Save bp data if needed
                 if (service.IsBpDataSaved)
                 {
-                    service.BpDataStr = new VariableXMLGenerator(_AppContext).GetLatestDataBySubmission(routingContext.MainProcessInstanceId, mappedForm.form_id).ToXmlDocument().OuterXml;
+                    service.BpDataStr = new VariableXMLGenerator(_AppContext).GetLatestDataBySubmission(routingContext.MainProcessInstanceId, mappedForm.form_id, routingContext.LastSubmissionId).ToXmlDocument().OuterXml;
                 }
 
                 service.Execute();
