@@ -467,5 +467,26 @@ namespace Obnevio.Forms.Routing
                 routingContext.InputData.ChoiceDataSet = dataDictionary;
             }
         }
+
+        /// <summary>Skip of an activity that has no work of its own to undo: the step completes and the flow goes on.</summary>
+        protected void SkipAsCompleted(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
+            workerInstance.MarkAsToGetSubsequentStep();
+            workerInstance.status = RoutingInstanceStatus.Completed;
+            this.HistoryOfStep = workerInstance.CompleteHistoryForSkip(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
+            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "skipped", routingContext.CurrentLogonFormUser);
+        }
+
+        /// <summary>Interrupt of an activity that has no work of its own to undo: the step ends and the instance may complete.</summary>
+        protected void InterruptWithHistory(int instanceId, IRoutingContext routingContext, string comment)
+        {
+            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
+            workerInstance.AllowedToGetSubsequentStep = false;
+            workerInstance.status = RoutingInstanceStatus.Interrupted;
+            this.HistoryOfStep = workerInstance.CompleteHistoryForInterrupt(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
+            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
+            this.TryCompleteInstance(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
+        }
     }
 }

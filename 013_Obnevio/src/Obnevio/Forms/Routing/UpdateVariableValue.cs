@@ -21,21 +21,12 @@ namespace Obnevio.Forms.Routing
 
         public override void Skip(int instanceId, IRoutingContext routingContext, string comment)
         {
-            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
-            workerInstance.MarkAsToGetSubsequentStep();
-            workerInstance.status = RoutingInstanceStatus.Completed;
-            this.HistoryOfStep = workerInstance.CompleteHistoryForSkip(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
-            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "skipped", routingContext.CurrentLogonFormUser);
+            SkipAsCompleted(instanceId, routingContext, comment);
         }
 
         public override void Interrupt(int instanceId, IRoutingContext routingContext, string comment)
         {
-            cf_bp_worker_instances workerInstance = routingContext.RoutingProcessInstanceList[instanceId];
-            workerInstance.AllowedToGetSubsequentStep = false;
-            workerInstance.status = RoutingInstanceStatus.Interrupted;
-            this.HistoryOfStep = workerInstance.CompleteHistoryForInterrupt(comment, cf_users.GetSingleUserById(_AppContext, routingContext.CurrentLogonFormUser).GetLatestSnapshot(), null);
-            routingContext.IsTerminated = !this.UpdateEndStatus(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
-            this.TryCompleteInstance(workerInstance, routingContext, "interrupte", routingContext.CurrentLogonFormUser);
+            InterruptWithHistory(instanceId, routingContext, comment);
         }
 
         public override void Execute(int instanceId, IRoutingContext routingContext)
