@@ -1,6 +1,8 @@
 /*
  * Stand-in for the repository client SDK's metadata definitions (not served): the fields, templates, volumes and
- * entry link types that the stand-in store's repositories.xml defines for a repository.
+ * entry link types that the stand-in store's repositories.xml defines for a repository. A field or template may hold
+ * properties: <property name="LF:Name">{"en":"Total","de":"Summe"}</property> (LF:Name, the display name, is a
+ * language string: a JSON object of language tags and texts).
  */
 using System;
 using System.Collections;
@@ -92,6 +94,27 @@ namespace Obnevio.RepositoryAccess
             session.EnsureOpen();
             return session.Definition.Elements("field").Select(f => new FieldInfo(f)).ToList();
         }
+
+        /// <summary>
+        /// The names of the properties that the repository's fields hold.
+        /// </summary>
+        public static List<string> GetExtendedProperties(Session session)
+        {
+            session.EnsureOpen();
+            return session.Definition.Elements("field").Elements("property").Select(p => (string)p.Attribute("name")).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The value of the first of the named properties that the field holds; null when it holds none of them.
+        /// </summary>
+        public static string GetProperties(int fieldId, List<string> propertyNames, Session session)
+        {
+            session.EnsureOpen();
+            var field = session.Definition.Elements("field").FirstOrDefault(f => (int)f.Attribute("id") == fieldId)
+                ?? throw new ObnevioRepositoryException(9023, "No field " + fieldId + " in the repository.");
+            return propertyNames.Select(n => field.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == n))
+                .Where(p => p != null).Select(p => p.Value).FirstOrDefault();
+        }
     }
 
     public interface ITemplateInfo
@@ -140,6 +163,17 @@ namespace Obnevio.RepositoryAccess
         {
             session.EnsureOpen();
             return new TemplateInfoReader(session.Definition.Elements("template").Select(t => (ITemplateInfo)new TemplateInfo(t, session)));
+        }
+
+        /// <summary>
+        /// The template's property: the value of the first property it holds (its display name); null when it holds none.
+        /// </summary>
+        public static string GetProperties(int templateId, Session session)
+        {
+            session.EnsureOpen();
+            var template = session.Definition.Elements("template").FirstOrDefault(t => (int)t.Attribute("id") == templateId)
+                ?? throw new ObnevioRepositoryException(9024, "No template " + templateId + " in the repository.");
+            return template.Elements("property").Select(p => p.Value).FirstOrDefault();
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using Obnevio.Forms.Api.DataContract.Repository;
 using Obnevio.Forms.CommonUtils;
@@ -25,13 +26,17 @@ namespace Obnevio.Forms.Tests
         {
             Directory.CreateDirectory(_StorePath);
             new XElement("repositories", new XElement("server", new XAttribute("name", "localhost"),
-                new XElement("repository", new XAttribute("name", _Repository.Name),
+                new XElement("repository", new XAttribute("name", _Repository.Name), new XAttribute("version", 1030),
                     new XElement("account", new XAttribute("name", "formsagent"), new XAttribute("password", "s3cret")),
                     new XElement("volume", new XAttribute("id", 1), new XAttribute("name", "DEFAULT")),
-                    new XElement("field", new XAttribute("id", 1), new XAttribute("name", "Amount"), new XAttribute("type", "String")),
-                    new XElement("field", new XAttribute("id", 2), new XAttribute("name", "Due"), new XAttribute("type", "Date"), new XAttribute("multiValue", true)),
+                    new XElement("volume", new XAttribute("id", 2), new XAttribute("name", "ARCHIVE"), new XAttribute("readOnly", true)),
+                    new XElement("field", new XAttribute("id", 1), new XAttribute("name", "Amount"), new XAttribute("type", "String"),
+                        new XElement("property", new XAttribute("name", "LF:Name"), "{\"en\":\"Total\",\"de\":\"Betrag\"}")),
+                    new XElement("field", new XAttribute("id", 2), new XAttribute("name", "Due"), new XAttribute("type", "Date"), new XAttribute("multiValue", true), new XAttribute("readOnly", true)),
                     new XElement("template", new XAttribute("id", 1), new XAttribute("name", "Invoice"),
-                        new XElement("field", new XAttribute("name", "Amount")), new XElement("field", new XAttribute("name", "Due"))))))
+                        new XElement("field", new XAttribute("name", "Amount")), new XElement("field", new XAttribute("name", "Due"), new XAttribute("required", true)),
+                        new XElement("property", new XAttribute("name", "LF:Name"), "{\"en-US\":\"Bill\",\"fr\":\"Facture\"}")),
+                    new XElement("linkType", new XAttribute("id", 3), new XAttribute("source", "Invoice"), new XAttribute("target", "Receipt")))))
                 .Save(Path.Combine(_StorePath, "repositories.xml"));
         }
 
@@ -127,6 +132,40 @@ namespace Obnevio.Forms.Tests
                 overwritten.CheckIn();
                 Assert.False(((DocumentInfo)Entry.GetEntryInfo(first.Id, session)).IsCheckedOut);
             }
+        }
+
+        [Fact]
+        public void EverythingOfAProfilesRepositoryIsReadThroughTheConvertorsWithDisplayNamesInTheUsersLanguage()
+        {
+            var everything = new LfProfileEverythingDC();
+            var factory = new LFConvertorFactory();
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de-CH");
+            try
+            {
+                using (var context = NewContext())
+                using (var disposableSession = new DisposableObnevioSession(AddProfile(context, "s3cret"), (int)LfProfileType.Process, context))
+                {
+                    Session session = disposableSession.CreateOrGetConnectionToProfile();
+                    everything.VolumeList.GetAllDataFromDb(factory, session);
+                    everything.TemplateList.GetAllDataFromDb(factory, session, null, null, null);
+                    everything.DocRelationList.GetAllDataFromDb(factory, session);
+                    everything.AllFieldList.GetAllDataFromDb(factory, session, new[] { "name", "displayName" }, null);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+            }
+
+            Assert.Equal("DEFAULT", everything.VolumeList.Single().Name);
+            var template = everything.TemplateList.Single();
+            Assert.Equal(new object[] { 1, "Invoice", "Invoice" }, new object[] { template.ID, template.Name, template.DisplayName });
+            Assert.Equal(new[] { "1 Amount Betrag (Amount) True False", "2 Due Due False True" },
+                template.Fields.Select(f => $"{f.ID} {f.Name} {f.DisplayName} {f.HasEdit} {f.Required}"));
+            var link = everything.DocRelationList.Single();
+            Assert.Equal("3 Invoice Receipt", $"{link.ID} {link.Source} {link.Target}");
+            Assert.Equal(new[] { "0 Amount Betrag (Amount)", "0 Due Due" }, everything.AllFieldList.Select(f => $"{f.ID} {f.Name} {f.DisplayName}"));
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.EntityModels;
 using Obnevio.RepositoryAccess;
@@ -166,6 +168,31 @@ namespace Obnevio.Forms.CommonUtils
         public void ImportEFile(DocumentInfo document, Stream stream, string ext)
         {
             document.WriteElectronicFile(stream, ext);
+        }
+
+        /// <summary>
+        /// The text of a language string (a repository display name: a JSON object of language tags and texts,
+        /// {"en":"Total","de-CH":"Summe"}) in the current UI culture, else in its parent languages down to the invariant
+        /// one (tag ""); null when the string is empty or holds none of them.
+        /// </summary>
+        public string DeserializeLangFromString(string langString)
+        {
+            if (string.IsNullOrEmpty(langString))
+            {
+                return null;
+            }
+            var texts = new Dictionary<string, string>(JsonConvert.DeserializeObject<Dictionary<string, string>>(langString), StringComparer.OrdinalIgnoreCase);
+            for (var culture = CultureInfo.CurrentUICulture; ; culture = culture.Parent)
+            {
+                if (texts.TryGetValue(culture.Name, out string text))
+                {
+                    return text;
+                }
+                if (culture.Equals(CultureInfo.InvariantCulture))
+                {
+                    return null;
+                }
+            }
         }
 
         /// <summary>

@@ -48,8 +48,8 @@ namespace Obnevio.Forms.Api.DataContract.Repository
                         fDC.DisplayName = fi.Name;
                         if (conn.ServerVersionNumber >= 1030)
                         {
-                            Field.GetExtendedProperties(conn);
-                            var displayName = LFHelper.Current.DeserializeLangFromString(Field.GetProperties(fi.Id, new List<string> { "LF:Name" }, conn));
+                            Obnevio.RepositoryAccess.Field.GetExtendedProperties(conn);
+                            var displayName = LFHelper.Current.DeserializeLangFromString(Obnevio.RepositoryAccess.Field.GetProperties(fi.Id, new List<string> { "LF:Name" }, conn));
                             if (displayName != null && displayName != fi.Name)
                             {
                                 fDC.DisplayName = String.Format(NoTranslate.FORMAT_FIELDTEMPLATE_DISPLAY_NAME, displayName, fi.Name);

@@ -32,7 +32,7 @@ namespace Obnevio.Forms.Api.DataContract.Repository
     {
         public void GetAllDataFromDb(ILFConvertorFactory factory, Obnevio.RepositoryAccess.Session s, string[] elementsSelected, ConcurrentDictionary<int, string> fieldDisplayNameDic)
         {
-            ObnevioObjectReader<IFieldInfo> fieldInfoReader = Field.EnumAll(s);
+            ObnevioObjectReader<IFieldInfo> fieldInfoReader = Obnevio.RepositoryAccess.Field.EnumAll(s);
             var convertor = factory.CreateFieldConvertor(elementsSelected, s);
             convertor.SetDisplayNameDic(fieldDisplayNameDic);
             foreach (IFieldInfo field in fieldInfoReader)
