@@ -826,7 +826,7 @@ namespace Obnevio.Forms.Routing
             foreach (var routingStepInDb in routingStepListInDb)
             {
                 processStrBuilder.Append(routingStepInDb.definition_json);
-                var style_json = Validator.VisitStepStyleJson(routingStepInDb.style_json);
+                var style_json = DataValidator.Instance.VisitStepStyleJson(routingStepInDb.style_json);
                 if (!string.IsNullOrEmpty(style_json))
                     processStrBuilder.Insert(processStrBuilder.Length - 1, string.Format(",\"style\":{0}", style_json));
 

@@ -99,7 +99,7 @@ namespace Obnevio.Forms.Routing
                 ?.routing_xml;
             if (string.IsNullOrEmpty(routingXmlString))
             {
-                return new VariableXMLGenerator(_AppContext, listingMode).GetLatestDataBySubmission(bpInstanceId, process_id: -1, submission_id: submissionId);
+                return new VariableXMLGenerator(_AppContext, listingMode).GetLatestDataBySubmission(bpInstanceId, formId: null, submissionId: submissionId);
             }
             var routingXml = XDocument.Parse(routingXmlString);
             UpdateRoutingXmlWithChanges(routingXml, mainInstance, listingMode);
@@ -158,7 +158,7 @@ namespace Obnevio.Forms.Routing
             }
 
             _AppContext.TraceInfo("GetLatestData", "UpdateRoutingXml");
-            cf_bp_main_instances instance = GetLatestData(bpInstanceId);
+            cf_bp_main_instances instance = GetLatestData(bpInstanceId, updateMode);
             if (instance is null)
             {
                 return;

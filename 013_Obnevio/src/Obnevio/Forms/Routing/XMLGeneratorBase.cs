@@ -236,7 +236,7 @@ namespace Obnevio.Forms.Routing
                 {
                     Id = a.is_deleted ? -1 : a.attachment_id,
                     FileName = a.file_name,
-                    Size = a.length
+                    Size = a.length.ToString()
                 });
             }
             return res;
