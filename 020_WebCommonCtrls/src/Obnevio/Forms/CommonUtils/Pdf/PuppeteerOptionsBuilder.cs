@@ -82,10 +82,10 @@ namespace Obnevio.Forms.CommonUtils
             return this;
         }
 
-        public PuppeteerOptionsBuilder SetFormUrlWithUserSid(Guid token, int instanceId, int formId, int processId, int bpId, int submissionId, string formsHost, int routingResumeId, string userSid, int stepId)
+        public PuppeteerOptionsBuilder SetFormUrlWithUserSid(Guid token, int instanceId, int formId, int processId, int bpId, int submissionId, string formsHost, string routingResumeId, string userSid, int stepId)
         {
             SetFormUrl(token, instanceId, formId, processId, bpId, submissionId, formsHost, stepId);
-            _Options.FormUrl += $"&resumeId={routingResumeId}&sid={Uri.EscapeDataString(userSid ?? "")}";
+            _Options.FormUrl += $"&resumeId={Uri.EscapeDataString(routingResumeId ?? "")}&sid={Uri.EscapeDataString(userSid ?? "")}";
             return this;
         }
 
