@@ -16,7 +16,18 @@ namespace Obnevio.Forms.Routing
         private static int ConcurrentSubmissions = 0;
         private static int LastTenSeconds = 0;
         private static int CurrentNumberAyncProcessesWorkedOn = 0;
+        private static int CurrentNumberAsyncTimersWorkedOn = 0;
         private static Timer _timer;
+
+        /// <summary>
+        /// The throttler as the timers see it; its counts are the class's own.
+        /// </summary>
+        public static RoutingEngineThrottler Current { get; } = new RoutingEngineThrottler();
+
+        /// <summary>
+        /// Timers wait while the routing engine is throttled or more timer actions are at work than async processes are allowed.
+        /// </summary>
+        public bool IsTimerDisabled => IsRoutingEngineDisabled || (NUMBER_ASYNC_ALLOWED != 0 && NUMBER_ASYNC_ALLOWED < CurrentNumberAsyncTimersWorkedOn);
         /// <summary>
         /// Sets up and ready a timer to check how many submissions are being triggered
         /// every second over the last NUMBER_OF_SECONDS seconds
@@ -93,6 +104,16 @@ namespace Obnevio.Forms.Routing
         {
             Interlocked.Decrement(ref CurrentNumberAyncProcessesWorkedOn);
             CheckIsRoutingEngineDisabled();
+        }
+
+        public void AddAsyncTimerWorkingOnCount()
+        {
+            Interlocked.Increment(ref CurrentNumberAsyncTimersWorkedOn);
+        }
+
+        public void DecrementAsyncTimerWorkingOnCount()
+        {
+            Interlocked.Decrement(ref CurrentNumberAsyncTimersWorkedOn);
         }
 
         public static void CheckIsRoutingEngineDisabled()
