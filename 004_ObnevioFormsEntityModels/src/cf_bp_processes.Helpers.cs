@@ -156,6 +156,11 @@ namespace Obnevio.Forms.EntityModels
             EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Attach(this);
         }
 
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Add(this);
+        }
+
         public void Remove(IEntityContext appContext)
         {
             EntityModelHelper.GetEntityContext(appContext).cf_bp_processes.Remove(this);

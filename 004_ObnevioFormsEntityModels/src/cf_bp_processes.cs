@@ -82,7 +82,11 @@ namespace Obnevio.Forms.EntityModels
         }
     
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public bool IsGlobal => this.is_global != 0;
+        public bool IsGlobal
+        {
+            get => this.is_global != 0;
+            set => this.is_global = (short)(value ? 1 : 0);
+        }
     
         public static cf_bp_processes GetProcessByProcessId(IEntityContext appContext, int processId, ProcessPreLoading includeOptions = ProcessPreLoading.None)
         {

@@ -6,6 +6,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_steps
     {
+        public void Remove(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_steps.Remove(this);
+        }
+
         /// <summary>
         /// The steps of a process; with includeRootedProcesses, also those of the processes whose root it is.
         /// </summary>

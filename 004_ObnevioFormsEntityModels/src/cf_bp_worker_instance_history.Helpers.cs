@@ -4,6 +4,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_worker_instance_history
     {
+        public void Add(IEntityContext appContext)
+        {
+            EntityModelHelper.GetEntityContext(appContext).cf_bp_worker_instance_history.Add(this);
+        }
+
         /// <summary>
         /// Closes the reminder entry that PreCreateHistoryForReminder left in progress: sent, or failed. Answers
         /// whether the entry was in progress and changed; the caller commits.

@@ -334,7 +334,7 @@ namespace Obnevio.Forms.Routing
                 {
                     cf_bp_worker_instance_history lastCompletedHistory = wi.GetLastCompletedHistory();
                     if (lastCompletedHistory != null
-                        && lastCompletedHistory.status == RoutingInstanceStatus.Completed.StatusString()
+                        && lastCompletedHistory.status == RoutingHistoryStatus.Completed.StatusString()
                         && uncompletedIncomingSourceStepIdSet.Contains(lastCompletedHistory.step_id))
                     {
                         uncompletedIncomingSourceStepIdSet.Remove(lastCompletedHistory.step_id);

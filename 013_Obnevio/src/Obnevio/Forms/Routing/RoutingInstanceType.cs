@@ -11,6 +11,7 @@ namespace Obnevio.Forms.Routing
         SubProcess,
         Process,
         ExceptionFlow,    // Duplicated process Worker instance for routing exception flow,
-        VariableUpdate
+        VariableUpdate,
+        CALLINSTANCE
     }
 }

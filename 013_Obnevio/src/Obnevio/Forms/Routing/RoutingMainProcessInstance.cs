@@ -89,15 +89,15 @@ namespace Obnevio.Forms.Routing
             WorkerInstanceService wiService = new WorkerInstanceService(_AppContext);
             var activeWorkerInstnances = _AppContext.GetPersistenceContext().cf_bp_worker_instances
                     .Where(wi => wi.bp_instance_id == mainInstance.bp_instance_id)
-                    .Where(wi => wi.status == (int)RoutingInstanceStatus.Running
-                        || wi.status == (int)RoutingInstanceStatus.Ongoing
-                        || wi.status == (int)RoutingInstanceStatus.ChildBlocking
-                        || wi.status == (int)RoutingInstanceStatus.Waiting
-                        || wi.status == (int)RoutingInstanceStatus.Sleeping
-                        || wi.status == (int)RoutingInstanceStatus.Resumable
-                        || wi.status == (int)RoutingInstanceStatus.WaitBlocking
-                        || wi.status == (int)RoutingInstanceStatus.Blocking
-                        || wi.status == (int)RoutingInstanceStatus.ParentBlocking)
+                    .Where(wi => wi.status == RoutingInstanceStatus.Running
+                        || wi.status == RoutingInstanceStatus.Ongoing
+                        || wi.status == RoutingInstanceStatus.ChildBlocking
+                        || wi.status == RoutingInstanceStatus.Waiting
+                        || wi.status == RoutingInstanceStatus.Sleeping
+                        || wi.status == RoutingInstanceStatus.Resumable
+                        || wi.status == RoutingInstanceStatus.WaitBlocking
+                        || wi.status == RoutingInstanceStatus.Blocking
+                        || wi.status == RoutingInstanceStatus.ParentBlocking)
                     .Include(wi => wi.cf_bp_worker_instnc_to_resume)
                     .Include(wi => wi.cf_bp_worker_instnc_to_resume.Select(wir => wir.cf_bp_instance_approvers))
                     .Include(wi => wi.cf_bp_worker_instances_children)

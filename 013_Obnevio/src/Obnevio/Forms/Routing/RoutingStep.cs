@@ -149,7 +149,7 @@ namespace Obnevio.Forms.Routing
                 .Join(
                     // We're only interested in waiting resume triggers
                     _db.cf_bp_worker_instnc_to_resume
-                        .Where(bpit => bpit.status == (int)RoutingResponseType.RoutingTriggerWaitingForResume),
+                        .Where(bpit => bpit.status == (WorkerInstanceToResumeStatus)RoutingResponseType.RoutingTriggerWaitingForResume),
                     bpi => bpi.instance_id, bpit => bpit.worker_instance_id,
                     (bpi, bpit) => new RoutingStepView()
                     {

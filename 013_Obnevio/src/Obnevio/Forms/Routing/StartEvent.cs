@@ -495,7 +495,7 @@ namespace Obnevio.Forms.Routing
                             action = action,
                             status = SubmissionStatus.Submitted,
                             prev_submission_id = null,
-                            unique_id = null,
+                            unique_id = Guid.Empty,
                             ip_address = ipAddress
                         };
                         if (userId == -7 || action == "__WorkflowAction")

@@ -85,7 +85,7 @@ namespace Obnevio.Forms.Routing
                             returnTo.MarkAsDeleted();
                         }
 
-                        this._AppContext.Commit(SaveMode.MetadataOnly);
+                        this._AppContext.Commit();
                     }
 
                     FormsLoggingService.Current.HandleError(this._AppContext, routingException);
@@ -189,7 +189,7 @@ namespace Obnevio.Forms.Routing
 
             newUpdateVariableValue.CreateRoutingObjectInDb();
 
-            appContext.Commit(SaveMode.MetadataOnly);
+            appContext.Commit();
         }
     }
 }
