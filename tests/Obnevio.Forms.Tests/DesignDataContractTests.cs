@@ -4,6 +4,7 @@ using System.Linq;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Routing;
 using Xunit;
 
 namespace Obnevio.Forms.Tests
@@ -21,7 +22,8 @@ namespace Obnevio.Forms.Tests
 
         /// <summary>
         /// A business process with a global process holding one form: a text field that triggers a lookup in an external
-        /// table and a number field the lookup fills; returns the ids of the process and the form.
+        /// table and a number field the lookup fills, three steps (start, approve, end) joined by two flows, and a text
+        /// annotation; returns the ids of the business process, the process and the form.
         /// </summary>
         private static (int bpId, int processId, int formId) Design(string name)
         {
@@ -62,11 +64,22 @@ namespace Obnevio.Forms.Tests
                 var milestone = new cf_bp_milestones { name = "intake", m_order = 1 };
                 process.cf_bp_swimming_lanes.Add(lane);
                 process.cf_bp_milestones.Add(milestone);
-                process.cf_bp_steps = new List<cf_bp_steps>
+                // The steps as the designer stores them: each definition the routing object's own JSON.
+                var steps = new (string type, string subtype, FlowObject definition)[]
                 {
-                    new cf_bp_steps { name = "start", step_type = "startEvent", step_sub_type = "none", definition_json = "{}", cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane },
-                    new cf_bp_steps { name = "approve", step_type = "userTask", definition_json = "{}", cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane },
-                };
+                    ("startEvent", "none", new StartEvent { Name = "start", SubType = "none" }),
+                    ("userTask", null, new UserTask { Name = "approve" }),
+                    ("endEvent", "none", new EndEvent { Name = "end", SubType = "none" }),
+                }.Select(s => new cf_bp_steps
+                {
+                    name = s.definition.Name, step_type = s.type, step_sub_type = s.subtype, definition_json = s.definition.SerializeRoutingObject(),
+                    cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane,
+                }).ToList();
+                process.cf_bp_steps = steps;
+                process.cf_bp_non_executables.Add(new cf_bp_non_executables { object_id = 1, definition_json = new TextAnnotation { ObjectId = 1, Text = "check the amount" }.SerializeRoutingObject() });
+                context.Commit();
+                process.cf_bp_transitions.Add(new cf_bp_transitions { source_step_id = steps[0].step_id, target_step_id = steps[1].step_id, priority = 1 });
+                process.cf_bp_transitions.Add(new cf_bp_transitions { source_step_id = steps[1].step_id, target_step_id = steps[2].step_id, name = "approved", priority = 2, is_default = 1 });
                 context.Commit();
                 return (bp.bp_id, process.process_id, form.form_id);
             }
@@ -118,6 +131,65 @@ namespace Obnevio.Forms.Tests
                 Assert.NotEqual(formId, copyId);
                 Assert.Equal(name + "-copy", copy.Name);
                 Assert.Equal(Shape(original), Shape(copy));
+            }
+        }
+
+        private static BusinessProcess ReadBusinessProcess(IEntityContext context, int bpId)
+        {
+            var bp = new BusinessProcess { _AppContext = context };
+            bp.GetDataFromDb(context.GetPersistenceContext().cf_business_processes.Find(bpId), IncludeProcesses: true);
+            return bp;
+        }
+
+        private static object Shape(BusinessProcess bp) => new
+        {
+            bp.Description, bp.IsActivated, bp.FaqOptions,
+            Processes = string.Join("; ", bp.Processes.Select(p => $"{p.ProcessName} {p.IsGlobal} "
+                + string.Join(",", p.Steps.OrderBy(s => s.Name).Select(s => $"{s.Name} {s.StepType} {s.StepSubtype} {RoutingObjectType(s.DefinitionJson)}")) + " "
+                + string.Join(",", p.NonExecutables.Select(n => $"{n.ObjectId} {RoutingObjectType(n.DefinitionJson)}")) + " "
+                + string.Join(",", p.Transitions.OrderBy(t => t.Priority).Select(t => $"{t.Priority} {t.Name} {t.IsDefault}")))),
+            Forms = string.Join(" | ", bp.Processes.SelectMany(p => p.Forms).Select(Shape)),
+        };
+
+        private static string RoutingObjectType(string definitionJson) =>
+            new WebCommonCtrls.DataContractJsonSerialization().DeserializeObject(typeof(RoutingObject), definitionJson).GetType().Name;
+
+        [Fact]
+        public void ABusinessProcessDesignedInTheDatabaseIsReadWrittenUnderANewNameAndReadBackEqual()
+        {
+            string name = Unique("bp");
+            var (bpId, _, _) = Design(name);
+            BusinessProcess original;
+            int copyId;
+            using (var context = NewContext())
+            {
+                original = ReadBusinessProcess(context, bpId);
+                var process = original.Processes.Single();
+                Assert.Equal(new[] { "approve", "end", "start" }, process.Steps.Select(s => s.Name).OrderBy(n => n));
+                string StepName(int stepId) => process.Steps.Single(s => s.StepId == stepId).Name;
+                Assert.Equal(new[] { "start->approve", "approve->end" }, process.Transitions.OrderBy(t => t.Priority).Select(t => $"{StepName(t.SourceStepId)}->{StepName(t.TargerStepId)}"));
+                Assert.Equal("TextAnnotation", RoutingObjectType(process.NonExecutables.Single().DefinitionJson));
+                Assert.Equal(new[] { "Customer", "Amount" }, process.Forms.Single().Fields.Select(f => f.Label));
+            }
+
+            // Written as an import writes an exported design: in a context that holds none of the original's rows.
+            using (var context = NewContext())
+            {
+                original._AppContext = context;
+                var copy = new cf_business_processes();
+                original.Name = name + "-copy";
+                original.WriteDataToDb(false, copy, new global::FormsModel.Api.DataContract.BusinessProcessContext { IsSystemAdmin = true }, cascade: true);
+                context.GetPersistenceContext().cf_business_processes.Add(copy);
+                context.Commit();
+                copyId = copy.bp_id;
+            }
+
+            using (var context = NewContext())
+            {
+                var copy = ReadBusinessProcess(context, copyId);
+                Assert.NotEqual(bpId, copyId);
+                Assert.Equal(name + "-copy", copy.Name);
+                Assert.Equal(Shape(original).ToString(), Shape(copy).ToString());
             }
         }
     }
