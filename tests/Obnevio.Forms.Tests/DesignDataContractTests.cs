@@ -192,5 +192,48 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(Shape(original).ToString(), Shape(copy).ToString());
             }
         }
+    
+        [Fact]
+        public void AUserTasksTeamIsFoundByNameWhereTheDesignIsWrittenAndAnUnknownTeamIsDroppedWithAWarning()
+        {
+            var (bpId, _, _) = Design(Unique("bp"));
+            var team = new team { name = Unique("team") };
+            using (var context = NewContext())
+            {
+                context.GetPersistenceContext().team.Add(team);
+                context.Commit();
+            }
+            BusinessProcess design;
+            using (var context = NewContext())
+            {
+                design = ReadBusinessProcess(context, bpId);
+            }
+            // The exported design names the teams of its server: 501 is there under the local team's name, 502 is not.
+            design.TeamUsedList = new global::FormsModel.Api.DataContract.TeamList { new global::FormsModel.Api.DataContract.Team { Id = 501, Name = team.name } };
+            var process = design.Processes.Single();
+            var approve = process.Steps.Single(s => s.Name == "approve");
+            approve.DefinitionJson = new UserTask { Name = "approve", TeamEnabled = true, TeamId = 501 }.SerializeRoutingObject();
+            process.Steps.Add(new Step
+            {
+                ProcessId = approve.ProcessId, StepId = approve.StepId + 100, Name = "review", StepType = "userTask", MilestoneId = approve.MilestoneId,
+                SwimmingLaneId = approve.SwimmingLaneId, DefinitionJson = new UserTask { Name = "review", TeamEnabled = true, TeamId = 502, FilterRuleId = 3 }.SerializeRoutingObject(),
+            });
+
+            var warnings = new Dictionary<string, string>();
+            using (var context = NewContext())
+            {
+                design._AppContext = context;
+                var copy = new cf_business_processes();
+                design.WriteDataToDb(false, copy, new global::FormsModel.Api.DataContract.BusinessProcessContext(), cascade: true, warnings, new List<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>());
+                context.GetPersistenceContext().cf_business_processes.Add(copy);
+                context.Commit();
+                var steps = copy.cf_bp_processes.Single().cf_bp_steps;
+                UserTask Task(string name) => (UserTask)new WebCommonCtrls.DataContractJsonSerialization().DeserializeObject(typeof(RoutingObject), steps.Single(s => s.name == name).definition_json);
+                Assert.Equal(team.id, Task("approve").TeamId);
+                Assert.Null(Task("review").TeamId);
+                Assert.Null(Task("review").FilterRuleId);
+            }
+            Assert.Contains("review", Assert.Single(warnings, w => w.Key == "WRN_NO_ACTIVE_TEAM_FOUND_WITH_ID").Value);
+        }
     }
 }
