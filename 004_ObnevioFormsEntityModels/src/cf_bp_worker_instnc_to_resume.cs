@@ -7,6 +7,13 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_bp_worker_instnc_to_resume : IAggregateRoot
     {
+        public cf_bp_worker_instnc_to_resume()
+        {
+            this.cf_bp_instance_approvers = new HashSet<cf_bp_instance_approvers>();
+            this.cf_bp_triggers = new HashSet<cf_bp_triggers>();
+            this.cf_submissions = new HashSet<cf_submissions>();
+        }
+
         public DateTime? assign_date { get; set; }
         public virtual ICollection<cf_bp_instance_approvers> cf_bp_instance_approvers { get; set; }
         public virtual ICollection<cf_bp_triggers> cf_bp_triggers { get; set; }

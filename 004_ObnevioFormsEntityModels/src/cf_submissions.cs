@@ -6,6 +6,14 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class cf_submissions : IAggregateRoot
     {
+        public cf_submissions()
+        {
+            this.cf_bp_data = new HashSet<cf_bp_data>();
+            this.cf_bp_worker_instnc_to_resume_archive = new HashSet<cf_bp_worker_instnc_to_resume_archive>();
+            this.cf_payment_history = new HashSet<cf_payment_history>();
+            this.worker_instance_history = new HashSet<cf_bp_worker_instance_history>();
+        }
+
         public string action { get; set; }
         public int? bp_instance_id { get; set; }
         public virtual ICollection<cf_bp_data> cf_bp_data { get; set; }

@@ -6,7 +6,7 @@ using Obnevio.Forms.EntityModels.Repositories;
 
 namespace Obnevio.Forms.Routing
 {
-    partial class RoutingDispatcher
+    public partial class RoutingDispatcher
     {
         /// <summary>
         /// After a step ran: a worker instance the step left suspended by an error, that the auto retry may take up
