@@ -1506,6 +1506,8 @@ BEGIN
     IF arrived >= p_total_branch_count THEN
         DELETE FROM cf_bp_convergence
             WHERE bp_instance_id = p_bp_instance_id AND process_id = p_process_id AND step_id = p_step_id;
+        DELETE FROM cf_bp_converging_instances
+            WHERE bp_instance_id = p_bp_instance_id AND process_id = p_process_id AND step_id = p_step_id;
         RETURN 1;
     END IF;
     RETURN 0;

@@ -223,7 +223,29 @@ namespace Obnevio.Forms.Routing
             var bpStep = processInstance.cf_bp_steps ?? cf_bp_steps.GetStepById(_AppContext, processInstance.current_process_id, processInstance.current_step_id);
             var routingStep = new RoutingStep(_AppContext);
             routingStep.GetDataFromDb(bpStep);
+            if (routingStep.FlowObject is global::FormsModel.RoutingModels.FlowObjects.IMergeSupportingFlow mergeFlow)
+            {
+                mergeFlow.PreviousStepId = GetPreviousStepId(processInstance, bpStep.step_id);
+            }
             CurrentRoutingStepList[instanceId] = routingStep.FlowObject;
+        }
+
+        /// <summary>
+        /// The step a branch comes from: the last step it ran, or for a branch just split off, the step of the branch it
+        /// was made from. A merge counts its arrived branches by it.
+        /// </summary>
+        private int GetPreviousStepId(cf_bp_worker_instances processInstance, int stepId)
+        {
+            int lastStepId = EntityModelHelper.GetEntityContext(_AppContext).cf_bp_worker_instance_history
+                .Where(h => h.instance_id == processInstance.instance_id && h.step_id != stepId)
+                .OrderByDescending(h => h.history_id).Select(h => h.step_id).FirstOrDefault();
+            if (lastStepId != 0)
+            {
+                return lastStepId;
+            }
+            var source = processInstance.cf_bp_worker_instances_prev
+                ?? (processInstance.ref_instance_id.HasValue ? cf_bp_worker_instances.GetProcessWorkerInstanceById(_AppContext, processInstance.ref_instance_id.Value) : null);
+            return source?.current_step_id ?? 0;
         }
 
         public bool TryAddInstStepIdToConcurrentCollection(Tuple<int, int> instStepId, int mainInstanceId)

@@ -96,21 +96,23 @@ namespace Obnevio.Forms.Tests
             return design;
         }
 
+        private static UserTask Task(Design design, string name) => new UserTask
+        {
+            Name = name,
+            SubmitButtonSelected = true,
+            SubmitButtonText = "Submit",
+            ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = TestUserSid(design.ApproverId) } },
+            NotifyApprover = true,
+            EmailNotification = new EmailService { EmailSubject = "Approve {/dataset/amount}", EmailBody = "<p>Amount {/dataset/amount}</p>" }
+        };
+
         /// <summary>start -> approve (a user task of the approver, e-mailed) -> gateway: amount > 100 to "large", else default "small".</summary>
         private static Design ApprovalProcess()
         {
             return DesignProcess(d => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
-                ["approve"] = new UserTask
-                {
-                    Name = "approve",
-                    SubmitButtonSelected = true,
-                    SubmitButtonText = "Submit",
-                    ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = TestUserSid(d.ApproverId) } },
-                    NotifyApprover = true,
-                    EmailNotification = new EmailService { EmailSubject = "Approve {/dataset/amount}", EmailBody = "<p>Amount {/dataset/amount}</p>" }
-                },
+                ["approve"] = Task(d, "approve"),
                 ["route"] = new ExclusiveGateway(GatewayDirection.Diverging) { Name = "route" },
                 ["large"] = new EndEvent { Name = "large", SubType = "none" },
                 ["small"] = new EndEvent { Name = "small", SubType = "none" },
@@ -200,6 +202,48 @@ namespace Obnevio.Forms.Tests
                 Assert.Contains(("large", RoutingInstanceStatus.Completed), run.workers);
                 Assert.DoesNotContain(run.workers, w => w.step == "small");
             }
+        }
+
+        [Theory]
+        [InlineData("50")]
+        [InlineData(null)]
+        public void AnAmountOutsideTheConditionOrNoAmountTakesTheDefaultFlow(string amount)
+        {
+            var design = ApprovalProcess();
+            Start(design, amount);
+            CompleteTask(design, Read(design.ProcessId).tasks.Single(), amount);
+
+            var run = Read(design.ProcessId);
+            Assert.Equal(2, run.main.status);
+            Assert.Contains(("small", RoutingInstanceStatus.Completed), run.workers);
+            Assert.DoesNotContain(run.workers, w => w.step == "large");
+        }
+
+        [Fact]
+        public void AParallelMergeWaitsForBothBranches()
+        {
+            var design = DesignProcess(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["split"] = new ParallelGateway(GatewayDirection.Diverging) { Name = "split" },
+                ["review"] = Task(d, "review"),
+                ["merge"] = new ParallelGateway(GatewayDirection.Converging) { Name = "merge", PreviousStepCount = 2 },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            },
+            ("start", "split", null, false), ("split", "review", null, false), ("split", "merge", null, false),
+            ("review", "merge", null, false), ("merge", "end", null, false));
+
+            Start(design, "10");
+            var run = Read(design.ProcessId);
+            Assert.Equal(1, run.main.status);
+            Assert.Contains(("review", RoutingInstanceStatus.Assigned), run.workers);
+            Assert.Contains(("merge", RoutingInstanceStatus.Merged), run.workers);
+            Assert.DoesNotContain(run.workers, w => w.step == "end");
+
+            CompleteTask(design, run.tasks.Single(), "10");
+            run = Read(design.ProcessId);
+            Assert.Equal(2, run.main.status);
+            Assert.Single(run.workers, w => w.step == "end" && w.status == RoutingInstanceStatus.Completed);
         }
     }
 }
