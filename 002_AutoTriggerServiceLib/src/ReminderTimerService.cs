@@ -88,10 +88,9 @@ namespace AutoTriggerServiceLib
                     var timerDef = reminderTimer.cf_bp_task_reminders.timer_definition;
                     var reminderTimerDef = (ReminderTimerDefinition)new DataContractJsonSerialization().DeserializeObject(typeof(ReminderTimerDefinition), timerDef);
                     ReminderTimerContext reminderTimerContext = (ReminderTimerContext)reminderTimerDef.RegisterEventTrigger(triggerPara, appContext);
-                    reminderTimerContext.TriggeredBy = reminderTimer.triggered_by ?? ReminderTriggeredBy.Timer;
-
                     if (reminderTimerContext != null)
                     {
+                        reminderTimerContext.TriggeredBy = reminderTimer.triggered_by ?? ReminderTriggeredBy.Timer;
                         reminderTimerContext.SetTrigger(appContext);
                     }
                 }
@@ -118,8 +117,8 @@ namespace AutoTriggerServiceLib
 
             var workerInstances = EntityModelHelper.GetEntityContext(appContext)
                 .cf_bp_worker_instances
-                .Where(w_ins => (w_ins.status == 2
-                    || w_ins.status == 13)
+                .Where(w_ins => (w_ins.status == RoutingInstanceStatus.Assigned
+                    || w_ins.status == RoutingInstanceStatus.AssignedToTeam || w_ins.status == RoutingInstanceStatus.Active)
                     && w_ins.cf_bp_steps.is_deleted == 0
                     && w_ins.cf_bp_steps.cf_bp_processes.cf_business_processes.is_deleted == 0
                     && w_ins.cf_bp_steps.cf_bp_task_reminders.Any(x => x.is_deleted == false))
