@@ -111,7 +111,11 @@ namespace Forms.Persistence.EntityFramework
             {
                 return false;
             }
-            this.RefreshUsingStoreData(modelToRefresh);
+            // a deleted entity has left the context with the commit: there is nothing to reload
+            if (this.GetPersistenceContext().Entry((object)modelToRefresh).State != System.Data.Entity.EntityState.Detached)
+            {
+                this.RefreshUsingStoreData(modelToRefresh);
+            }
             return true;
         }
 

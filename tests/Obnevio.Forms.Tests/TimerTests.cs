@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using AutoTriggerServiceLib;
+using Forms.Persistence.EntityFramework.Repositories;
+using FormsModel.AutoTriggerModels;
+using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Routing;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// The timer service (002 AutoTrigger with ReminderTimerService) on the database: a task reminder whose time has come
+    /// fires and mails the task's approver through the SMTP server of the e-mail settings (a receiver on 127.0.0.1).
+    /// </summary>
+    public class TimerTests
+    {
+        private const int SmtpPort = 15461;
+
+        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        private static string Json<T>(T value)
+        {
+            using (var stream = new MemoryStream())
+            {
+                new DataContractJsonSerializer(typeof(T)).WriteObject(stream, value);
+                return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// A running instance waiting at a user task assigned to a user with an e-mail address, since an hour ago, as
+        /// UserTask leaves it; the task's step has a reminder due a minute after the task started. Returns the worker instance.
+        /// </summary>
+        private static (cf_bp_worker_instances, cf_bp_task_reminders) WaitingTaskWithReminder(GeneralEntityContext context, string email)
+        {
+            var db = context.GetPersistenceContext();
+            var repo = new BusinessProcessRepository(context);
+            var approver = new cf_users { username = Unique("ann"), displayname = "Ann", email = email, sid = Unique("S-1-5-"), is_activated = 1, user_type = UserType.LocalUser };
+            db.cf_users.Add(approver);
+            string name = Unique("bp");
+            var process = repo.Create(repo.Create(name, "timers", approver, false), name, approver.sid, true, 0);
+            process.tz_setting = "UTC";
+            var step = new cf_bp_steps { name = "approve", step_type = "userTask" };
+            process.cf_bp_steps = new List<cf_bp_steps> { step };
+            context.Commit();
+            step.definition_json = Json<FlowObject>(new UserTask { Name = "approve", StepId = step.step_id });
+            var reminder = new cf_bp_task_reminders
+            {
+                process_id = process.process_id, step_id = step.step_id, name = "nudge",
+                timer_definition = Json(new ReminderTimerDefinition { TimerOpt = "waitFor", WaitSeconds = 60, Repeatable = false }),
+                email_definition = Json(new EmailService { EmailSubject = "Reminder: {/dataset/_instance_id} waits", EmailBody = "Please act.", ShowDefaultLink = false })
+            };
+            db.cf_bp_task_reminders.Add(reminder);
+            var snapshot = approver.GetLatestSnapshot();
+            var main = new cf_bp_main_instances { title = "order", bp_name = name, status = (int)MIStatus.STARTED, cf_bp_processes = process, cf_user_snapshot = snapshot, start_date = DateTime.UtcNow.AddHours(-1) };
+            var worker = new cf_bp_worker_instances { cf_bp_main_instances = main, cf_bp_steps = step, current_process_id = process.process_id, current_step_id = step.step_id, status = RoutingInstanceStatus.Assigned };
+            worker.cf_bp_worker_instance_history = new List<cf_bp_worker_instance_history>
+            {
+                new cf_bp_worker_instance_history { history_id = 1, process_id = process.process_id, step_id = step.step_id, status = "waiting", start_date = DateTime.UtcNow.AddHours(-1) }
+            };
+            db.cf_bp_worker_instnc_to_resume.Add(new cf_bp_worker_instnc_to_resume
+            {
+                resume_id = Unique("r"), step_name = "approve", step_id = step.step_id, status = WorkerInstanceToResumeStatus.New, cf_bp_worker_instances = worker,
+                cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { cf_user_snapshot = snapshot } }
+            });
+            context.Commit();
+            return (worker, reminder);
+        }
+
+        [Fact]
+        public void ADueTaskReminderFiresAndMailsTheApprover()
+        {
+            using (var receiver = new SmtpReceiver(SmtpPort))
+            using (var context = TestDatabase.NewContext())
+            {
+                cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/Forms", true);
+                context.Commit();
+                string email = Unique("ann") + "@example.test";
+                var (worker, reminder) = WaitingTaskWithReminder(context, email);
+
+                // the timer service takes every stored timer: the task's missing reminder timer is made and set
+                new AutoTrigger().PerformAllTriggers();
+
+                Assert.NotNull(task_reminder_timers.Find(context, worker.current_process_id, reminder.reminder_id, worker.instance_id));
+                SmtpReceiver.Received mail = null;
+                for (DateTime end = DateTime.UtcNow.AddSeconds(30); mail == null && DateTime.UtcNow < end; )
+                {
+                    mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(email)));
+                }
+                Assert.NotNull(mail);
+                Assert.Contains("Subject: Reminder: " + worker.bp_instance_id + " waits", mail.Data);
+                // a reminder that does not repeat fires once: its timer leaves the pool and its row the database
+                Assert.DoesNotContain(TriggerRecord.Pool.Values, item => item.context.TriggerPara.WorkerInstanceId == worker.instance_id);
+                using (var after = TestDatabase.NewContext())
+                {
+                    Assert.Null(task_reminder_timers.Find(after, worker.current_process_id, reminder.reminder_id, worker.instance_id));
+                }
+            }
+        }
+    }
+}
