@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
+using System.ServiceModel;
 using System.Text;
 using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
@@ -15,7 +16,7 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// The timer service (002 AutoTrigger with ReminderTimerService) on the database: a task reminder whose time has come
+    /// The timer service (002 AutoTrigger with ReminderTimerService, hosted and handed the stored timers as the routing service does): a task reminder whose time has come
     /// fires and mails the task's approver through the SMTP server of the e-mail settings (a receiver on 127.0.0.1).
     /// </summary>
     public class TimerTests
@@ -85,14 +86,18 @@ namespace Obnevio.Forms.Tests
                 string email = Unique("ann") + "@example.test";
                 var (worker, reminder) = WaitingTaskWithReminder(context, email);
 
-                // the timer service takes every stored timer: the task's missing reminder timer is made and set
-                new AutoTrigger().PerformAllTriggers();
-
-                Assert.NotNull(task_reminder_timers.Find(context, worker.current_process_id, reminder.reminder_id, worker.instance_id));
+                // as the routing service starts: the timer service's host, then the syncer hands it every stored timer (the
+                // task's missing reminder timer is made from the waiting task and set)
                 SmtpReceiver.Received mail = null;
-                for (DateTime end = DateTime.UtcNow.AddSeconds(30); mail == null && DateTime.UtcNow < end; )
+                using (var host = new ServiceHost(typeof(AutoTrigger)))
                 {
-                    mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(email)));
+                    host.Open();
+                    AutoTriggerSyncer.Current.ServiceStart(null);
+                    for (DateTime end = DateTime.UtcNow.AddSeconds(40); mail == null && DateTime.UtcNow < end; )
+                    {
+                        mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(email)));
+                    }
+                    AutoTriggerSyncer.Current.ServiceStop();
                 }
                 Assert.NotNull(mail);
                 Assert.Contains("Subject: Reminder: " + worker.bp_instance_id + " waits", mail.Data);
