@@ -53,7 +53,7 @@ namespace Obnevio.Forms.Routing
             var mainInstance = cf_bp_main_instances.GetMainProcessInstanceByProcessMainInstanceId(_AppContext, mainProcInstId);
             if (mainInstance == null)
             {
-                throw CymeTixExceptionFactory.Current.NewExceptionToLog(FormsErrorCode.ERR_WORKERINSTNACE_HISTORY_NOT_FOUND, procWorkerInstId);
+                throw CymeTixExceptionFactory.Current.NewExceptionToLog(FormsErrorCode.MainInstanceNotFound, mainProcInstId);
             }
             var context = new RoutingContext(_AppContext, this)
             {
