@@ -245,5 +245,38 @@ namespace Obnevio.Forms.Tests
             Assert.Equal(2, run.main.status);
             Assert.Single(run.workers, w => w.step == "end" && w.status == RoutingInstanceStatus.Completed);
         }
+
+        [Fact]
+        public void ATaskWhoseApproverIsNoActiveUserIsSuspendedUnmailed()
+        {
+            var design = DesignProcess(d =>
+            {
+                var task = Task(d, "approve");
+                task.ApproverList[0].Value = Unique("S-1-5-gone-");
+                return new Dictionary<string, FlowObject>
+                {
+                    ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                    ["approve"] = task,
+                    ["end"] = new EndEvent { Name = "end", SubType = "none" },
+                };
+            },
+            ("start", "approve", null, false), ("approve", "end", null, false));
+
+            using (var receiver = new SmtpReceiver(SmtpPort))
+            {
+                using (var context = TestDatabase.NewContext())
+                {
+                    cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                    context.Commit();
+                }
+                Start(design, "10");
+
+                var run = Read(design.ProcessId);
+                Assert.Equal(1, run.main.status);
+                Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Suspended) }, run.workers);
+                Assert.Equal(WorkerInstanceToResumeStatus.Suspended, run.tasks.Single().status);
+                Assert.Empty(receiver.WaitFor(1, 2000));
+            }
+        }
     }
 }
