@@ -10,7 +10,10 @@ using System.Web.Routing;
 using FormsConfig.Controllers;
 using FormsConfig.Infrastructure;
 using Obnevio.Forms.CommonUtils.Attachments;
+using Forms.Persistence.EntityFramework.Repositories;
+using Newtonsoft.Json.Linq;
 using Obnevio.Forms.EntityModels;
+using Group = Obnevio.LicenseManager.LMO.Group;
 using Xunit;
 
 namespace Obnevio.Forms.Tests
@@ -56,14 +59,19 @@ namespace Obnevio.Forms.Tests
         };
     }
 
-    public class ConfigurationSiteTests : IClassFixture<ConfigurationSiteFixture>
+    public class ConfigurationSiteTests : IClassFixture<ConfigurationSiteFixture>, IClassFixture<LicenseManagerServerFixture>
     {
         private readonly ConfigurationSiteFixture _site;
+        private readonly LicenseManagerServerFixture _directory;
 
-        public ConfigurationSiteTests(ConfigurationSiteFixture site)
+        public ConfigurationSiteTests(ConfigurationSiteFixture site, LicenseManagerServerFixture directory)
         {
             _site = site;
+            _directory = directory;
         }
+
+        private GeneralEntityContext SiteDatabase() => new GeneralEntityContext(new FormsEntities(
+            new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(TestDatabase.ConnectionString) { Database = _site.DatabaseName }.ConnectionString));
 
         /// <summary>The controller as MVC hands it a request: a signed-in administrator on the site's address.</summary>
         internal static ConfigurationController NewController()
@@ -172,6 +180,58 @@ namespace Obnevio.Forms.Tests
         {
             var refusal = Assert.ThrowsAny<FaultException>(() => NewController().SetPaymentConfig(new PaymentInfo { Name = "gateway" }));
             Assert.Contains("LicenseFileNotFound", refusal.Message);
+        }
+
+        [Fact]
+        public void SignInTabListsTheDirectoryGroupsAndSignsInToIt()
+        {
+            using (var context = SiteDatabase())
+            {
+                new OptionRepository(context).SetLFDSServer(_directory.Host);
+            }
+            Group group = Group.Create(_directory.Login());
+            group.Name = "Site approvers";
+            group.Register();
+
+            var auth = new UserAuthInfo { LfdsDatabase = LicenseManagerServerFixture.Realm };
+            Assert.Contains("\"Site approvers\"", NewController().GetAllViewableGroups(auth));
+            Assert.True((bool)JObject.Parse(NewController().ValidateLFDS(auth))["IsLFDSserverValid"]);
+            Assert.False((bool)JObject.Parse(NewController().ValidateLFDS(new UserAuthInfo { LfdsDatabase = "NoSuchRealm" }))["IsLFDSserverValid"]);
+        }
+
+        [Fact]
+        public void UpgradeFrom911SplitsADatabaseLookupIntoAFillRuleForItsSelectAndTextFields()
+        {
+            int formId;
+            using (var context = SiteDatabase())
+            {
+                var db = context.GetEntityContext();
+                var rule = new cf_lookup_rules { cf_external_datasources = new cf_external_dbtables { table_name = "orders", cf_external_databases = new cf_external_databases { sql_server = "127.0.0.1", sql_database = "ext" } } };
+                var form = new cf_forms { name = "lookup", unique_id = Guid.NewGuid(), cf_fields = new[] { "select", "text", "checkbox" }.Select((type, i) => new cf_fields { field_id = i + 1, type = type, label = type }).ToList() };
+                foreach (var field in form.cf_fields)
+                {
+                    field.cf_field_column_mapping.Add(new cf_lookup_parent_fields { cf_lookup_rules = rule, external_datasource_column = "c" + field.field_id, position = field.field_id });
+                }
+                db.cf_forms.Add(form);
+                db.cf_options.Single(o => o.optionname == "MigrateStep").optionvalue = "3";
+                context.Commit();
+                formId = form.form_id;
+            }
+
+            NewController();
+            // The 9.2 step after it runs SQL Server's own statements, which stop the upgrade on MariaDB (README).
+            Assert.ThrowsAny<Exception>(() => new DatabaseInfo(_site.NewDatabaseInfo()).UpgradeDatabase());
+            using (var context = SiteDatabase())
+            {
+                Assert.Equal("4", context.GetEntityContext().cf_options.Single(o => o.optionname == "MigrateStep").optionvalue);
+                var rules = new Obnevio.Forms.CommonUtils.LookupServiceProvider(formId, context.GetEntityContext()).GetLookups();
+                Assert.Equal(2, rules.Count);
+                Assert.Equal(new[] { 1, 2 }, rules[0].FieldColumnMapping.Select(m => m.FieldId));
+                Assert.Equal(new[] { "c1", "c2" }, rules[0].FieldColumnMapping.Select(m => m.Column));
+                Assert.Empty(rules[0].ColumnMatches);
+                Assert.Equal(new[] { 1, 2, 3 }, rules[1].FieldPassed);
+                Assert.Equal(rules[1].DataSourceId, rules[0].DataSourceId);
+            }
         }
     }
 }
