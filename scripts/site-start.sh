@@ -13,7 +13,7 @@ export MONO_IOMAP=all
 bash scripts/db-start.sh
 [ -f 010_FormsConfig/bin/FormsConfig.dll ] || dotnet build 010_FormsConfig/FormsConfig.csproj -nologo -v:q -clp:ErrorsOnly
 [ -f stubs/LicenseManagerServer/bin/Debug/LicenseManagerServer.exe ] || dotnet build stubs/LicenseManagerServer/LicenseManagerServer.csproj -nologo -v:q -clp:ErrorsOnly
-mkdir -p "$SITE/bin" "$SITE/Logs" "$INSTALL/Forms/bin" "$INSTALL/Forms/API" "$INSTALL/Temp" "$INSTALL/Licenses" "$RUN/nginx"
+mkdir -p "$SITE/bin" "$SITE/Logs" "$INSTALL/Forms/bin" "$INSTALL/Forms/API" "$INSTALL/Temp" "$INSTALL/Licenses" "$INSTALL/Forms/SQL" "$RUN/nginx"
 cp 010_FormsConfig/bin/*.dll 010_FormsConfig/Global.asax "$SITE/" 2>/dev/null; mv -f "$SITE"/*.dll "$SITE/bin/"
 # Mono 6.8 aborts in Assembly.GetTypes on WebDriverBiDi.dll (PuppeteerSharp's, for the PDF export, which the site doesn't
 # run) when MVC scans bin for controllers: the site goes without it.
@@ -32,6 +32,8 @@ plain='<?xml version="1.0" encoding="utf-8"?>
     <httpRuntime />
   </system.web>
 </configuration>'
+# The wizard's create runs the schema from the install's Forms/SQL folder.
+cp db/schema.sql "$INSTALL/Forms/SQL/schema.sql"
 for f in Forms/Web.config Forms/API/Web.config Forms/bin/RoutingEngineServiceHost.exe.config; do
   [ -f "$INSTALL/$f" ] || printf '%s\n' "$plain" > "$INSTALL/$f"
 done
@@ -41,7 +43,9 @@ if ! alive "$RUN/lm.pid"; then
   (sleep infinity 2>/dev/null | mono stubs/LicenseManagerServer/bin/Debug/LicenseManagerServer.exe "$LM_PORT" > "$RUN/lm.log" 2>&1 & echo $! > "$RUN/lm.pid")
 fi
 if ! alive "$RUN/fastcgi.pid"; then
-  (cd "$SITE" && nohup mono /usr/lib/mono/4.5/fastcgi-mono-server4.exe --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FCGI_PORT \
+  # The wizard's save writes Config/Web.config, the site's own; the site reads its database from Config/Config.xml, so it
+  # is not reloaded mid-request (Mono's file watcher off).
+  (cd "$SITE" && MONO_MANAGED_WATCHER=disabled nohup mono /usr/lib/mono/4.5/fastcgi-mono-server4.exe --applications=/:"$SITE" --socket=tcp:127.0.0.1:$FCGI_PORT \
      > "$RUN/fastcgi.log" 2>&1 & echo $! > "$RUN/fastcgi.pid")
 fi
 cat > "$RUN/nginx/nginx.conf" <<CONF
