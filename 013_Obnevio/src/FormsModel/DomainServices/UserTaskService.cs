@@ -91,7 +91,7 @@ namespace FormsModel.DomainServices
 
             cf_bp_worker_instance_history newh = wi.AddNewHistory(RoutingHistoryStatus.Assigned, wr.team, userSnapshot, "", wr, 0);
 
-            wi.status = RoutingInstanceStatus.Active;
+            wi.status = RoutingInstanceStatus.Assigned;
 
             wi.update_date = DateTime.UtcNow;
             wi.updated_by_snapshot = user.GetLatestSnapshot();
@@ -148,7 +148,7 @@ namespace FormsModel.DomainServices
 
             cf_bp_worker_instance_history newh = wi.AddNewHistory(RoutingHistoryStatus.Assigned, wr.team, null, "", wr, 0);
 
-            wi.status = RoutingInstanceStatus.Active;
+            wi.status = RoutingInstanceStatus.Assigned;
             wi.update_date = DateTime.UtcNow;
             wi.updated_by_snapshot = userSnapshot;
 
@@ -251,7 +251,7 @@ namespace FormsModel.DomainServices
             cf_bp_worker_instance_history hNew = wi.AddNewHistory(status, wr.team, currentUserSnapshot, "", wr, approversList.Last().history_id + 1);
 
             //update worker instance summary
-            wi.status = status == RoutingHistoryStatus.AutoReassigned ? RoutingInstanceStatus.Suspended : RoutingInstanceStatus.Active;
+            wi.status = status == RoutingHistoryStatus.AutoReassigned ? RoutingInstanceStatus.Suspended : RoutingInstanceStatus.Assigned;
             wi.update_date = DateTime.UtcNow;
             wi.updated_by_snapshot = currentUserSnapshot;
 
