@@ -12,7 +12,8 @@ namespace Obnevio.Forms.CommonUtils.SaveToObnevio
     /// <summary>
     /// The save to the repository of a whole business process (is_savetolf): each submission's attachments, and its
     /// data XML when the process includes it, become documents in the root folder of the process's repository
-    /// profile, named after the form, the instance and the submission.
+    /// profile, on the first volume the account may create documents in, named after the form, the instance and the
+    /// submission.
     /// </summary>
     public class LFSaveToLfService
     {
@@ -48,19 +49,21 @@ namespace Obnevio.Forms.CommonUtils.SaveToObnevio
                 string.IsNullOrEmpty(profile.password) ? string.Empty : LFEncryptionProvider.Decrypt(profile.password)))
             {
                 var folder = (FolderInfo)Entry.GetEntryInfo(@"\", session);
+                string volume = Volume.EnumAll(VolumeReaderOptions.LogicalVolumesOnly, session).Cast<VolumeInfo>()
+                    .First(v => v.GetEffectiveRights().HasFlag(VolumeRights.Create)).Name;
                 string name = $"{_MappedForm.name} {_MainInstance.bp_instance_id}-{_CurrentSubmission?.submission_id ?? _LastSubmissionId}";
                 if (IsBpDataSaved && BpDataStr != null)
                 {
                     using (var data = new MemoryStream(Encoding.UTF8.GetBytes(BpDataStr)))
                     {
-                        folder.CreateDocument(name, null).WriteElectronicFile(data, "xml");
+                        folder.CreateDocument(name, volume).WriteElectronicFile(data, "xml");
                     }
                 }
                 foreach (var attachment in _Attachments)
                 {
                     using (var content = AttachmentHelper.Instance.GetAttachment(attachment))
                     {
-                        folder.CreateDocument($"{name} {Path.GetFileNameWithoutExtension(attachment.file_name)}", null)
+                        folder.CreateDocument($"{name} {Path.GetFileNameWithoutExtension(attachment.file_name)}", volume)
                             .WriteElectronicFile(content, Path.GetExtension(attachment.file_name).TrimStart('.'));
                     }
                 }
