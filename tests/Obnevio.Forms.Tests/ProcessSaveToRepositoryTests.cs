@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using FormsDataObjects.SaveToObnevio;
 using Obnevio.Forms.Api.DataContract;
+using FormsModel.RoutingModels;
+using Obnevio.Forms.Api.DataContract.Repository;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Routing;
@@ -14,9 +17,10 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// A business process saved to the repository (is_savetolf, data XML included): when its task's form is submitted,
-    /// LFSaveToLfService stores the instance's data XML as a document of the process's repository profile, in the
-    /// repository stand-in (stubs/RepositoryAccess) whose store lies under the tests' folder (App.config).
+    /// Saving an instance's data to the repository stand-in (stubs/RepositoryAccess, its store under the tests' folder,
+    /// App.config) with a global repository profile: a business process saved as a whole (is_savetolf, data XML
+    /// included) on its task's submission (LFSaveToLfService), and a save-to-repository service task
+    /// (SaveToObnevioService) that writes the data XML into the folder and under the name its configuration's tokens give.
     /// </summary>
     public class ProcessSaveToRepositoryTests : IDisposable
     {
@@ -42,11 +46,21 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        private int AddProfile(GeneralEntityContext context, cf_business_processes bp = null)
+        {
+            LFEncryptionProvider.InitEncryptionKey(SymmetricEncryption.GenerateEncryptionKey());
+            var profile = new global_lfrepo_profiles { name = "Archive", server = "localhost", repository = _Repository.Name, username = "formsagent", password = LFEncryptionProvider.Encrypt("s3cret") };
+            context.GetPersistenceContext().global_lfrepo_profiles.Add(profile);
+            bp?.global_lfrepo_profiles.Add(profile);
+            context.Commit();
+            return profile.profile_id;
+        }
+
         [Fact]
         public void ATaskSubmissionSavesTheInstanceDataToTheProcessRepository()
         {
             var approver = RoutedProcess.AddUser();
-            var process = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var process = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["approve"] = new UserTask
@@ -58,15 +72,10 @@ namespace Obnevio.Forms.Tests
             }, ("start", "approve"), ("approve", "end"));
             using (var context = TestDatabase.NewContext())
             {
-                LFEncryptionProvider.InitEncryptionKey(SymmetricEncryption.GenerateEncryptionKey());
                 var bp = context.GetPersistenceContext().cf_bp_processes.Find(process.ProcessId).cf_business_processes;
                 bp.is_savetolf = 1;
                 bp.is_savetolf_xml_included = 1;
-                bp.global_lfrepo_profiles.Add(new global_lfrepo_profiles
-                {
-                    name = "Archive", server = "localhost", repository = _Repository.Name, username = "formsagent", password = LFEncryptionProvider.Encrypt("s3cret")
-                });
-                context.Commit();
+                AddProfile(context, bp);
             }
 
             int instanceId = process.Start("10");
@@ -88,6 +97,47 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal("xml", document.ElectronicFileExtension);
                 var data = XDocument.Parse(Encoding.UTF8.GetString(document.ReadElectronicFile()));
                 Assert.Equal("150", data.Root.Element("amount").Value);
+            }
+        }
+
+        private static SaveToObnevioService Configure(SaveToObnevioService service, int formId)
+        {
+            service.STLFormId = formId.ToString();
+            return service;
+        }
+
+        [Fact]
+        public void AServiceTaskSavesTheDataXmlWhereItsConfigurationTokensSay()
+        {
+            int profileId;
+            using (var context = TestDatabase.NewContext())
+            {
+                profileId = AddProfile(context);
+            }
+            var service = new SaveToObnevioService
+            {
+                AssignedType = AssignedTypes.CurrentStep, STLRepositoryId = profileId, ProfileType = LfProfileType.Global,
+                STLConfigList = new List<STLConfigurationObj> { new STLConfigurationObj { AttachmentId = 0, STLConf = new STLConf
+                {
+                    DocumentName = "Invoice {/dataset/amount}", FolderPath = @"\Invoices\{/dataset/_instance_id}", Volume = "DEFAULT", SaveBPtoXML = true
+                } } }
+            };
+            var process = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["save"] = new ServiceTask { Name = "save", Service = Configure(service, p.FormId) },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "save"), ("save", "end"));
+            int instanceId = process.Start("75");
+
+            using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+            {
+                var document = (DocumentInfo)Entry.GetEntryInfo($@"\Invoices\{instanceId}\Invoice 75- XML", session);
+                Assert.Equal("75", XDocument.Parse(Encoding.UTF8.GetString(document.ReadElectronicFile())).Root.Element("amount").Value);
+            }
+            using (var context = TestDatabase.NewContext())
+            {
+                Assert.Equal(2, context.GetPersistenceContext().cf_bp_main_instances.Find(instanceId).status);
             }
         }
     }

@@ -34,11 +34,11 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        /// <summary>The steps (name -> model) are saved through the model (CreateRoutingObjectInDb), then their
+        /// <summary>The steps (name -> model, made once the process, its form and variable exist) are saved through the model (CreateRoutingObjectInDb), then their
         /// definition_json written again once the database gave them their ids; flows are (source, target).</summary>
-        public static RoutedProcess Design(Dictionary<string, FlowObject> steps, params (string source, string target)[] flows)
+        public static RoutedProcess Design(Func<RoutedProcess, Dictionary<string, FlowObject>> design, params (string source, string target)[] flows)
         {
-            var design = new RoutedProcess();
+            var routed = new RoutedProcess();
             using (var context = TestDatabase.NewContext())
             {
                 var db = context.GetPersistenceContext();
@@ -55,8 +55,9 @@ namespace Obnevio.Forms.Tests
                 var variable = new cf_bp_dataset { attribute_name = "amount", attribute_type = "number", member = amount, member_path = amount.id.ToString(), cf_bp_processes = process, is_deleted = 0 };
                 db.cf_bp_dataset.Add(variable);
                 context.Commit();
-                (design.ProcessId, design.AmountAttributeId, design.AmountMemberId, design.InitiatorId, design.FormId) = (process.process_id, variable.attribute_id, amount.id, initiator.user_id, form.form_id);
+                (routed.ProcessId, routed.AmountAttributeId, routed.AmountMemberId, routed.InitiatorId, routed.FormId) = (process.process_id, variable.attribute_id, amount.id, initiator.user_id, form.form_id);
 
+                var steps = design(routed);
                 foreach (var step in steps.Values)
                 {
                     step._AppContext = context;
@@ -71,16 +72,16 @@ namespace Obnevio.Forms.Tests
                 foreach (var step in steps)
                 {
                     var row = db.cf_bp_steps.Single(s => s.process_id == process.process_id && s.name == step.Key);
-                    step.Value.StepId = design.Steps[step.Key] = row.step_id;
+                    step.Value.StepId = routed.Steps[step.Key] = row.step_id;
                     row.definition_json = step.Value.SerializeRoutingObject();
                 }
                 foreach (var (source, target) in flows)
                 {
-                    new SequenceFlow(context, process.process_id, design.Steps[source], design.Steps[target]) { Name = source + "-" + target }.CreateRoutingObjectInDb();
+                    new SequenceFlow(context, process.process_id, routed.Steps[source], routed.Steps[target]) { Name = source + "-" + target }.CreateRoutingObjectInDb();
                 }
                 context.Commit();
             }
-            return design;
+            return routed;
         }
 
         public SubmissionDataSet Submission(int userId, string amount)

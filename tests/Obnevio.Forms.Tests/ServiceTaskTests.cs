@@ -22,7 +22,7 @@ namespace Obnevio.Forms.Tests
 
         private static int RunThroughServiceTask(ServiceOperation service)
         {
-            var process = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var process = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["service"] = new ServiceTask { Name = "service", Service = service },

@@ -23,7 +23,7 @@ namespace Obnevio.Forms.Tests
             var first = RoutedProcess.AddUser();
             var second = RoutedProcess.AddUser();
             var outsider = RoutedProcess.AddUser();
-            var process = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var process = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["approve"] = new UserTask

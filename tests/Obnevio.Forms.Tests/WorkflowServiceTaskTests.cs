@@ -26,7 +26,7 @@ namespace Obnevio.Forms.Tests
                 context.Commit();
                 serverId = server.id;
             }
-            var process = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var process = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["workflow"] = new ServiceTask { Name = "workflow", Service = new LFWorkflowService { WorkflowHostId = serverId, WorkflowHostName = "local", WorkflowName = "Pay invoice" } },
