@@ -9,6 +9,7 @@ using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.AutoTriggerModels;
 using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Routing;
 using Xunit;
@@ -74,6 +75,60 @@ namespace Obnevio.Forms.Tests
             return (worker, reminder);
         }
 
+        private static SmtpReceiver.Received WaitForMail(SmtpReceiver receiver, string recipient)
+        {
+            SmtpReceiver.Received mail = null;
+            for (DateTime end = DateTime.UtcNow.AddSeconds(40); mail == null && DateTime.UtcNow < end; )
+            {
+                mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(recipient)));
+            }
+            return mail;
+        }
+
+        [Fact]
+        public void AReminderTheUserTaskRegistersFiresAndMailsTheApprover()
+        {
+            string email = Unique("bob") + "@example.test";
+            var approver = RoutedProcess.AddUser(email);
+            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["approve"] = new UserTask
+                {
+                    Name = "approve", SubmitButtonSelected = true, SubmitButtonText = "Submit",
+                    ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = approver.sid } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "approve"), ("approve", "end"));
+            using (var receiver = new SmtpReceiver(SmtpPort))
+            using (var host = new ServiceHost(typeof(AutoTrigger)))
+            {
+                using (var context = TestDatabase.NewContext())
+                {
+                    cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                    // the designer's reminder on the task: two seconds after the task started
+                    new TaskReminder { _AppContext = context, ProcessId = design.ProcessId, StepId = design.Steps["approve"].ToString(), Name = "nudge",
+                        Timer = new ReminderTimerDefinition { TimerOpt = "waitFor", WaitSeconds = 2, Repeatable = false },
+                        Email = new EmailService { EmailSubject = "Still waiting: {/dataset/amount}", EmailBody = "Please act.", ShowDefaultLink = false } }.CreateDataInDb();
+                    context.Commit();
+                }
+                host.Open();
+
+                // the user task registers its reminder with the timer service, which sets its timer
+                int mainId = design.Start("75");
+
+                var mail = WaitForMail(receiver, email);
+                Assert.NotNull(mail);
+                Assert.Contains("Subject: Still waiting: 75", mail.Data);
+                using (var context = TestDatabase.NewContext())
+                {
+                    int taskStep = design.Steps["approve"];
+                    var worker = context.GetPersistenceContext().cf_bp_worker_instances.Single(w => w.bp_instance_id == mainId && w.current_step_id == taskStep);
+                    Assert.Equal(RoutingInstanceStatus.Assigned, worker.status);
+                }
+            }
+        }
+
         [Fact]
         public void ADueTaskReminderFiresAndMailsTheApprover()
         {
@@ -93,10 +148,7 @@ namespace Obnevio.Forms.Tests
                 {
                     host.Open();
                     AutoTriggerSyncer.Current.ServiceStart(null);
-                    for (DateTime end = DateTime.UtcNow.AddSeconds(40); mail == null && DateTime.UtcNow < end; )
-                    {
-                        mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(email)));
-                    }
+                    mail = WaitForMail(receiver, email);
                     AutoTriggerSyncer.Current.ServiceStop();
                 }
                 Assert.NotNull(mail);
