@@ -118,7 +118,7 @@ namespace AutoTriggerServiceLib
             var workerInstances = EntityModelHelper.GetEntityContext(appContext)
                 .cf_bp_worker_instances
                 .Where(w_ins => (w_ins.status == RoutingInstanceStatus.Assigned
-                    || w_ins.status == RoutingInstanceStatus.AssignedToTeam || w_ins.status == RoutingInstanceStatus.Active)
+                    || w_ins.status == RoutingInstanceStatus.AssignedToTeam)
                     && w_ins.cf_bp_steps.is_deleted == 0
                     && w_ins.cf_bp_steps.cf_bp_processes.cf_business_processes.is_deleted == 0
                     && w_ins.cf_bp_steps.cf_bp_task_reminders.Any(x => x.is_deleted == false))
