@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Routing;
 using Xunit;
 
 namespace Obnevio.Forms.Tests
@@ -24,8 +29,36 @@ namespace Obnevio.Forms.Tests
 
             // a built-in time variable is UTC: 20:00 UTC is noon in the zone, three hours before is 9:00
             Assert.Equal(new DateTime(2026, 12, 18, 9, 0, 0), calculator.ComputeDueDate(3, "hours", "before", "2026-12-18 20:00:00", true, Zone, null, false, true));
-            Assert.Equal(new DateTime(2026, 12, 24, 9, 30, 0), calculator.ParseDueDate("2026-12-24 09:30"));
             Assert.Throws<FormatException>(() => calculator.ComputeDueDate(1, "days", "after", "soon", false, Zone, null, false, false));
+        }
+
+        [Fact]
+        public void ATaskOfAnExactDueDateIsDueAtThatTimeOfTheProcessZone()
+        {
+            var approver = RoutedProcess.AddUser();
+            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["approve"] = new UserTask
+                {
+                    Name = "approve", SubmitButtonSelected = true, SubmitButtonText = "Submit", DueDateOption = "exactDate", DueDate = "2026-12-24 17:00",
+                    ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = approver.sid } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "approve"), ("approve", "end"));
+            using (var context = TestDatabase.NewContext())
+            {
+                context.GetPersistenceContext().cf_bp_processes.Single(p => p.process_id == design.ProcessId).tz_setting = Zone;
+                context.Commit();
+            }
+
+            int mainId = design.Start("10");
+
+            using (var context = TestDatabase.NewContext())
+            {
+                var task = context.GetPersistenceContext().cf_bp_worker_instnc_to_resume.Single(r => r.cf_bp_worker_instances.bp_instance_id == mainId);
+                Assert.Equal(new DateTime(2026, 12, 25, 1, 0, 0), task.due_date);
+            }
         }
     }
 }
