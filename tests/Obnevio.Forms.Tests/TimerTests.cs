@@ -130,6 +130,38 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void ACatchTimerWaitsInTheTimerServiceLeavesWithItsInstanceAndIsSetAgainFromItsRow()
+        {
+            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["wait"] = new IntermediateCatchEvent
+                {
+                    Name = "wait", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "wait"), ("wait", "end"));
+            bool Waiting(int mainId) => TriggerRecord.Pool.Values.Any(item => item.context.TriggerPara.TriggerType == "CatchTimer" && item.context.TriggerPara.MainInstanceId == mainId);
+            using (var host = new ServiceHost(typeof(AutoTrigger)))
+            {
+                host.Open();
+
+                // the catch event stores its timer and hands it to the timer service
+                int mainId = design.Start("1");
+                Assert.True(Waiting(mainId));
+
+                // the instance is cancelled: its timers leave the service; a restart sets the stored ones again
+                var service = new AutoTrigger();
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+                Assert.False(Waiting(mainId));
+                service.PerformAllTriggers();
+                Assert.True(Waiting(mainId));
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+            }
+        }
+
+        [Fact]
         public void ADueTaskReminderFiresAndMailsTheApprover()
         {
             using (var receiver = new SmtpReceiver(SmtpPort))
