@@ -8,8 +8,8 @@ using System.Text;
 using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.AutoTriggerModels;
-using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.Api.DataContract;
+using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Routing;
 using Xunit;
@@ -17,8 +17,9 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// The timer service (002 AutoTrigger with ReminderTimerService, hosted and handed the stored timers as the routing service does): a task reminder whose time has come
-    /// fires and mails the task's approver through the SMTP server of the e-mail settings (a receiver on 127.0.0.1).
+    /// The timer service (002 AutoTrigger with ReminderTimerService), hosted from the tests' config as the routing service hosts
+    /// it: task reminders that come due mail the task's approvers through the SMTP server of the e-mail settings (a receiver on
+    /// 127.0.0.1); catch timers wait in it; on start AutoTriggerSyncer hands it the stored timers.
     /// </summary>
     public class TimerTests
     {
@@ -162,7 +163,7 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ADueTaskReminderFiresAndMailsTheApprover()
+        public void OnStartTheSyncerHasTheMissingReminderOfAWaitingTaskMadeSetAndSentOnce()
         {
             using (var receiver = new SmtpReceiver(SmtpPort))
             using (var context = TestDatabase.NewContext())
