@@ -36,7 +36,7 @@ namespace Obnevio.Forms.Tests
         public void ATaskOfAnExactDueDateIsDueAtThatTimeOfTheProcessZone()
         {
             var approver = RoutedProcess.AddUser();
-            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["approve"] = new UserTask

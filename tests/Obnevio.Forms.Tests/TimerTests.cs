@@ -91,7 +91,7 @@ namespace Obnevio.Forms.Tests
         {
             string email = Unique("bob") + "@example.test";
             var approver = RoutedProcess.AddUser(email);
-            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["approve"] = new UserTask
@@ -133,7 +133,7 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void ACatchTimerWaitsInTheTimerServiceLeavesWithItsInstanceAndIsSetAgainFromItsRow()
         {
-            var design = RoutedProcess.Design(new Dictionary<string, FlowObject>
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
             {
                 ["start"] = new StartEvent { Name = "start", SubType = "none" },
                 ["wait"] = new IntermediateCatchEvent
