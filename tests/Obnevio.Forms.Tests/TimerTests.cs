@@ -8,6 +8,8 @@ using System.Text;
 using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.AutoTriggerModels;
+using FormsModel.AutoTriggerModels.TimerAutoTrigger;
+using FormsModel.SharedContracts;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
@@ -160,6 +162,36 @@ namespace Obnevio.Forms.Tests
                 Assert.True(Waiting(mainId));
                 service.RemoveTriggerByInstance(new List<int> { mainId });
             }
+        }
+
+        [Fact]
+        public void AStartTimerIsSetFromTheTimerStartEventOfItsProcessInTheProcessZone()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent
+                {
+                    Name = "start", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { StartTime = "2030-01-07T09:00 AM", RepeatPeriodUnit = "none" } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "end"));
+            // as a published process with a timer start stores its timer and hands it to the timer service
+            var parameter = new AutoTriggerParameter { ProcessId = design.ProcessId, TriggerType = "StartTimer", CurrentStepId = -1 };
+            using (var context = TestDatabase.NewContext())
+            {
+                context.GetPersistenceContext().cf_bp_processes.Single(p => p.process_id == design.ProcessId).tz_setting = "America/Los_Angeles";
+                new cf_timers { process_id = design.ProcessId, trigger_type = "StartTimer", step_id = -1, main_instance_id = 0, worker_instance_id = 0, trigger_para_json = Newtonsoft.Json.JsonConvert.SerializeObject(parameter) }.AddTrigger(context);
+                context.Commit();
+            }
+
+            var service = new AutoTrigger();
+            service.SetTrigger(parameter);
+
+            var timer = TriggerRecord.Pool.Values.Select(item => item.context).OfType<StartTimerContext>().Single(c => c.TriggerPara.ProcessId == design.ProcessId);
+            Assert.Equal(new DateTime(2030, 1, 7, 17, 0, 0), timer.NextTriggerTime);
+            service.RemoveStartTriggerByProcess(new List<int> { design.ProcessId });
+            Assert.DoesNotContain(TriggerRecord.Pool.Values, item => item.context.TriggerPara.ProcessId == design.ProcessId);
         }
 
         [Fact]
