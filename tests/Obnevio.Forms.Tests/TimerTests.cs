@@ -8,6 +8,9 @@ using System.Text;
 using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.AutoTriggerModels;
+using FormsModel.AutoTriggerModels.TimerAutoTrigger;
+using FormsModel.SharedContracts;
+using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.Routing;
@@ -16,8 +19,9 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// The timer service (002 AutoTrigger with ReminderTimerService, hosted and handed the stored timers as the routing service does): a task reminder whose time has come
-    /// fires and mails the task's approver through the SMTP server of the e-mail settings (a receiver on 127.0.0.1).
+    /// The timer service (002 AutoTrigger with ReminderTimerService), hosted from the tests' config as the routing service hosts
+    /// it: task reminders that come due mail the task's approvers through the SMTP server of the e-mail settings (a receiver on
+    /// 127.0.0.1); catch timers wait in it; on start AutoTriggerSyncer hands it the stored timers.
     /// </summary>
     public class TimerTests
     {
@@ -74,8 +78,124 @@ namespace Obnevio.Forms.Tests
             return (worker, reminder);
         }
 
+        private static SmtpReceiver.Received WaitForMail(SmtpReceiver receiver, string recipient)
+        {
+            SmtpReceiver.Received mail = null;
+            for (DateTime end = DateTime.UtcNow.AddSeconds(40); mail == null && DateTime.UtcNow < end; )
+            {
+                mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(recipient)));
+            }
+            return mail;
+        }
+
         [Fact]
-        public void ADueTaskReminderFiresAndMailsTheApprover()
+        public void AReminderTheUserTaskRegistersFiresAndMailsTheApprover()
+        {
+            string email = Unique("bob") + "@example.test";
+            var approver = RoutedProcess.AddUser(email);
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["approve"] = new UserTask
+                {
+                    Name = "approve", SubmitButtonSelected = true, SubmitButtonText = "Submit",
+                    ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = approver.sid } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "approve"), ("approve", "end"));
+            using (var receiver = new SmtpReceiver(SmtpPort))
+            using (var host = new ServiceHost(typeof(AutoTrigger)))
+            {
+                using (var context = TestDatabase.NewContext())
+                {
+                    cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                    // the designer's reminder on the task: two seconds after the task started
+                    new TaskReminder { _AppContext = context, ProcessId = design.ProcessId, StepId = design.Steps["approve"].ToString(), Name = "nudge",
+                        Timer = new ReminderTimerDefinition { TimerOpt = "waitFor", WaitSeconds = 2, Repeatable = false },
+                        Email = new EmailService { EmailSubject = "Still waiting: {/dataset/amount}", EmailBody = "Please act.", ShowDefaultLink = false } }.CreateDataInDb();
+                    context.Commit();
+                }
+                host.Open();
+
+                // the user task registers its reminder with the timer service, which sets its timer
+                int mainId = design.Start("75");
+
+                var mail = WaitForMail(receiver, email);
+                Assert.NotNull(mail);
+                Assert.Contains("Subject: Still waiting: 75", mail.Data);
+                using (var context = TestDatabase.NewContext())
+                {
+                    int taskStep = design.Steps["approve"];
+                    var worker = context.GetPersistenceContext().cf_bp_worker_instances.Single(w => w.bp_instance_id == mainId && w.current_step_id == taskStep);
+                    Assert.Equal(RoutingInstanceStatus.Assigned, worker.status);
+                }
+            }
+        }
+
+        [Fact]
+        public void ACatchTimerWaitsInTheTimerServiceLeavesWithItsInstanceAndIsSetAgainFromItsRow()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["wait"] = new IntermediateCatchEvent
+                {
+                    Name = "wait", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "wait"), ("wait", "end"));
+            bool Waiting(int mainId) => TriggerRecord.Pool.Values.Any(item => item.context.TriggerPara.TriggerType == "CatchTimer" && item.context.TriggerPara.MainInstanceId == mainId);
+            using (var host = new ServiceHost(typeof(AutoTrigger)))
+            {
+                host.Open();
+
+                // the catch event stores its timer and hands it to the timer service
+                int mainId = design.Start("1");
+                Assert.True(Waiting(mainId));
+
+                // the instance is cancelled: its timers leave the service; a restart sets the stored ones again
+                var service = new AutoTrigger();
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+                Assert.False(Waiting(mainId));
+                service.PerformAllTriggers();
+                Assert.True(Waiting(mainId));
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+            }
+        }
+
+        [Fact]
+        public void AStartTimerIsSetFromTheTimerStartEventOfItsProcessInTheProcessZone()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent
+                {
+                    Name = "start", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { StartTime = "2030-01-07T09:00 AM", RepeatPeriodUnit = "none" } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "end"));
+            // as a published process with a timer start stores its timer and hands it to the timer service
+            var parameter = new AutoTriggerParameter { ProcessId = design.ProcessId, TriggerType = "StartTimer", CurrentStepId = -1 };
+            using (var context = TestDatabase.NewContext())
+            {
+                context.GetPersistenceContext().cf_bp_processes.Single(p => p.process_id == design.ProcessId).tz_setting = "America/Los_Angeles";
+                new cf_timers { process_id = design.ProcessId, trigger_type = "StartTimer", step_id = -1, main_instance_id = 0, worker_instance_id = 0, trigger_para_json = Newtonsoft.Json.JsonConvert.SerializeObject(parameter) }.AddTrigger(context);
+                context.Commit();
+            }
+
+            var service = new AutoTrigger();
+            service.SetTrigger(parameter);
+
+            var timer = TriggerRecord.Pool.Values.Select(item => item.context).OfType<StartTimerContext>().Single(c => c.TriggerPara.ProcessId == design.ProcessId);
+            Assert.Equal(new DateTime(2030, 1, 7, 17, 0, 0), timer.NextTriggerTime);
+            service.RemoveStartTriggerByProcess(new List<int> { design.ProcessId });
+            Assert.DoesNotContain(TriggerRecord.Pool.Values, item => item.context.TriggerPara.ProcessId == design.ProcessId);
+        }
+
+        [Fact]
+        public void OnStartTheSyncerHasTheMissingReminderOfAWaitingTaskMadeSetAndSentOnce()
         {
             using (var receiver = new SmtpReceiver(SmtpPort))
             using (var context = TestDatabase.NewContext())
@@ -93,10 +213,7 @@ namespace Obnevio.Forms.Tests
                 {
                     host.Open();
                     AutoTriggerSyncer.Current.ServiceStart(null);
-                    for (DateTime end = DateTime.UtcNow.AddSeconds(40); mail == null && DateTime.UtcNow < end; )
-                    {
-                        mail = receiver.WaitFor(int.MaxValue, 1000).FirstOrDefault(m => m.Recipients.Any(r => r.Contains(email)));
-                    }
+                    mail = WaitForMail(receiver, email);
                     AutoTriggerSyncer.Current.ServiceStop();
                 }
                 Assert.NotNull(mail);
