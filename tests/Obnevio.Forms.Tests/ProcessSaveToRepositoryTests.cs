@@ -46,10 +46,10 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        private int AddProfile(GeneralEntityContext context, cf_business_processes bp = null)
+        private int AddProfile(GeneralEntityContext context, cf_business_processes bp = null, string password = "s3cret")
         {
             LFEncryptionProvider.InitEncryptionKey(SymmetricEncryption.GenerateEncryptionKey());
-            var profile = new global_lfrepo_profiles { name = "Archive", server = "localhost", repository = _Repository.Name, username = "formsagent", password = LFEncryptionProvider.Encrypt("s3cret") };
+            var profile = new global_lfrepo_profiles { name = "Archive", server = "localhost", repository = _Repository.Name, username = "formsagent", password = LFEncryptionProvider.Encrypt(password) };
             context.GetPersistenceContext().global_lfrepo_profiles.Add(profile);
             bp?.global_lfrepo_profiles.Add(profile);
             context.Commit();
@@ -106,13 +106,13 @@ namespace Obnevio.Forms.Tests
             return service;
         }
 
-        [Fact]
-        public void AServiceTaskSavesTheDataXmlWhereItsConfigurationTokensSay()
+        /// <summary>start -> a save-to-repository service task with the global profile of the password -> end; returns the instance.</summary>
+        private int RunSaveServiceTask(string password)
         {
             int profileId;
             using (var context = TestDatabase.NewContext())
             {
-                profileId = AddProfile(context);
+                profileId = AddProfile(context, null, password);
             }
             var service = new SaveToObnevioService
             {
@@ -128,7 +128,13 @@ namespace Obnevio.Forms.Tests
                 ["save"] = new ServiceTask { Name = "save", Service = Configure(service, p.FormId) },
                 ["end"] = new EndEvent { Name = "end", SubType = "none" },
             }, ("start", "save"), ("save", "end"));
-            int instanceId = process.Start("75");
+            return process.Start("75");
+        }
+
+        [Fact]
+        public void AServiceTaskSavesTheDataXmlWhereItsConfigurationTokensSay()
+        {
+            int instanceId = RunSaveServiceTask("s3cret");
 
             using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
             {
@@ -138,6 +144,25 @@ namespace Obnevio.Forms.Tests
             using (var context = TestDatabase.NewContext())
             {
                 Assert.Equal(2, context.GetPersistenceContext().cf_bp_main_instances.Find(instanceId).status);
+            }
+        }
+
+        [Fact]
+        public void AServiceTaskWhoseProfileTheRepositoryRefusesIsSuspendedToBeTriggeredAgainAndSavesNothing()
+        {
+            int instanceId = RunSaveServiceTask("wrong");
+
+            using (var session = Session.LogIn(_Repository, "formsagent", "s3cret"))
+            {
+                Assert.Null(Entry.TryGetEntryInfo(@"\Invoices", session));
+            }
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                Assert.Equal(1, db.cf_bp_main_instances.Find(instanceId).status);
+                var worker = db.cf_bp_worker_instances.Single(w => w.bp_instance_id == instanceId);
+                Assert.Equal(RoutingInstanceStatus.TriggeredToExecute, worker.status);
+                Assert.True(worker.GetLastHistory().IsStatus("suspended"));
             }
         }
     }
