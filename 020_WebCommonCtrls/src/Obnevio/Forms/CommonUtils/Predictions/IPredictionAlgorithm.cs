@@ -1,0 +1,8 @@
+namespace Obnevio.Forms.CommonUtils.Predictions
+{
+    /// <summary>A prediction run: computes and stores its predictions.</summary>
+    public interface IPredictionAlgorithm
+    {
+        void RunPrediction();
+    }
+}
