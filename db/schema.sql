@@ -1656,3 +1656,31 @@ INSERT IGNORE INTO cf_roles (role_id, role_name)
     VALUES (0, 'Inherit'), (1, 'Admin'), (2, 'Creator'), (3, 'Submitter'), (4, 'System Administrator'), (5, 'Participant'), (6, 'Basic User'), (7, 'Data Admin');
 INSERT IGNORE INTO cf_options (optionname, optionvalue)
     VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21');
+
+DELIMITER //
+-- The local cycle-time prediction of an open task (history_id): of the finished tasks of the same step (and, when
+-- user_id is given, of that user's tasks) that ran at least as long as this one has so far, the share that ran longer
+-- than it may still run before its due date; kept in cached_overdue_predictions for calendar hours and for hours
+-- without weekends. A task already past its due date gets 1.
+CREATE OR REPLACE PROCEDURE GetCycleTimeOverduePrediction(IN p_bp_id INT, IN p_process_id INT, IN p_step_id INT, IN p_user_id INT,
+    IN p_hours_till_due INT, IN p_hours_till_due_excluding_weekends INT, IN p_history_id INT)
+BEGIN
+    DECLARE started DATETIME;
+    SELECT h.start_date INTO started FROM cf_bp_worker_instance_history h WHERE h.history_id = p_history_id;
+    REPLACE INTO cached_overdue_predictions (history_id, overdue_chance, update_date, exclude_weekends)
+    SELECT p_history_id, IF(t.due_hours < 0, 1, IFNULL(ROUND(SUM(t.cycle > t.elapsed + t.due_hours) / NULLIF(SUM(t.cycle >= t.elapsed), 0), 2), 0)),
+        UTC_TIMESTAMP(), t.exclude_weekends
+    FROM (SELECT FALSE AS exclude_weekends, p_hours_till_due AS due_hours,
+                 TIMESTAMPDIFF(SECOND, started, UTC_TIMESTAMP()) / 3600 AS elapsed,
+                 TIMESTAMPDIFF(SECOND, d.start_date, d.finish_date) / 3600 AS cycle
+          FROM (SELECT 1) one LEFT JOIN cf_bp_worker_instance_history d ON d.process_id = p_process_id AND d.step_id = p_step_id
+              AND d.finish_date IS NOT NULL AND d.start_date IS NOT NULL AND (p_user_id IS NULL OR d.approver_id = p_user_id)
+          UNION ALL
+          SELECT TRUE, p_hours_till_due_excluding_weekends,
+                 DiffSecondsSkipExcluded(started, UTC_TIMESTAMP()) / 3600,
+                 DiffSecondsSkipExcluded(d.start_date, d.finish_date) / 3600
+          FROM (SELECT 1) one LEFT JOIN cf_bp_worker_instance_history d ON d.process_id = p_process_id AND d.step_id = p_step_id
+              AND d.finish_date IS NOT NULL AND d.start_date IS NOT NULL AND (p_user_id IS NULL OR d.approver_id = p_user_id)) t
+    GROUP BY t.exclude_weekends, t.due_hours;
+END //
+DELIMITER ;

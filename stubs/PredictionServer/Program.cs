@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace PredictionServer
@@ -51,7 +52,7 @@ namespace PredictionServer
                 status = 400;
                 answer = new JObject(new JProperty("error", e.Message));
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(answer.ToString());
+            byte[] bytes = Encoding.UTF8.GetBytes(answer.ToString(Formatting.None));
             context.Response.StatusCode = status;
             context.Response.ContentType = "application/json";
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

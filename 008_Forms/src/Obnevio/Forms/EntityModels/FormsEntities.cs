@@ -920,7 +920,7 @@ namespace Obnevio.Forms.EntityModels
                 new ObjectParameter("history_id", history_id) :
                 new ObjectParameter("history_id", typeof(int));
 
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("GetCycleTimeOverduePrediction", bp_idParameter, process_idParameter, step_idParameter, user_idParameter, hours_till_dueParameter, hours_till_due_excluding_weekendsParameter, history_idParameter);
+            return this.Database.ExecuteSqlCommand("CALL GetCycleTimeOverduePrediction(@p0, @p1, @p2, @p3, @p4, @p5, @p6)", bp_idParameter.Value, process_idParameter.Value, step_idParameter.Value, user_idParameter.Value, hours_till_dueParameter.Value, hours_till_due_excluding_weekendsParameter.Value, history_idParameter.Value);
         }
 
         public virtual int Forms_UpdateTaskForm(Nullable<int> processId, Nullable<int> stepId, Nullable<int> oldFormId, Nullable<int> newFormId, string newFormName)

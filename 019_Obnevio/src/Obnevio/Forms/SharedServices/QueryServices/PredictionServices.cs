@@ -125,7 +125,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             }
             else
             {
-                prediction_engines engine = _WebApiContext.PredictionRepository.Find(engineId);
+                prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
                 AuthorizationDC authorizationDC = authorizationServices.GetPredictionsAuthorization((Guid)engine.id);
                 authorizationServices.CheckAuthorization(authorizationDC, AccessType.ViewAccess);
 
@@ -167,7 +167,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             Authenticate(engineId);
 
-            prediction_engines engine = _WebApiContext.PredictionRepository.Find(engineId);
+            prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
 
             string response = PredictionServerCommunicator.Train(engine);
 
@@ -178,7 +178,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             Authenticate(engineId);
 
-            prediction_engines engine = _WebApiContext.PredictionRepository.Find(engineId);
+            prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
 
             PredictionServerCommunicator.SendTrainingData(engine, postData);
         }
@@ -187,7 +187,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             Authenticate(engineId);
 
-            prediction_engines engine = _WebApiContext.PredictionRepository.Find(engineId);
+            prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
 
             PredictionServerCommunicator.ClearTrainingData(engine);
         }
@@ -196,7 +196,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             Authenticate(engineId);
 
-            prediction_engines engine = _WebApiContext.PredictionRepository.Find(engineId);
+            prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
 
             PredictionDC predictionDC = PredictionServerCommunicator.GetPrediction(engine.type, predictionData);
 

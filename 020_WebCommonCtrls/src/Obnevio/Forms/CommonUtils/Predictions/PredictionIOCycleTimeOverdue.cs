@@ -33,7 +33,7 @@ namespace Obnevio.Forms.CommonUtils.Predictions
                 decimal chance = hours > (task.due_date.Value - task.start_date.Value).TotalHours ? 1m : 0m;
                 foreach (bool excludeWeekends in new[] { false, true })
                 {
-                    var cached = task.cached_overdue_predictions.FirstOrDefault(p => p.exclude_weekends == excludeWeekends);
+                    var cached = formsEntities.cached_overdue_predictions.FirstOrDefault(p => p.history_id == task.history_id && p.exclude_weekends == excludeWeekends);
                     if (cached == null)
                     {
                         cached = new cached_overdue_predictions { history_id = task.history_id, exclude_weekends = excludeWeekends };
