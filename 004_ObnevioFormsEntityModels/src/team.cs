@@ -5,6 +5,12 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class team : IAggregateRoot
     {
+        public team()
+        {
+            this.team_member = new HashSet<team_member>();
+            this.team_role = new HashSet<team_role>();
+        }
+
         public int? avatar_id { get; set; }
         public virtual ICollection<cf_bp_instance_approvers> cf_bp_instance_approvers { get; set; }
         public virtual ICollection<cf_bp_instance_approvers_archive> cf_bp_instance_approvers_archive { get; set; }

@@ -5,6 +5,11 @@ namespace Obnevio.Forms.EntityModels
 
     public partial class team_member
     {
+        public team_member()
+        {
+            this.team_role = new HashSet<team_role>();
+        }
+
         public TeamAdminRights admin_rights { get; set; }
         public virtual cf_user_snapshot cf_updated_by_usersnapshot { get; set; }
         public DateTime? date_updated { get; set; }

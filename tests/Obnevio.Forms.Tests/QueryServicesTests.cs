@@ -45,6 +45,87 @@ namespace Obnevio.Forms.Tests
             return process.cf_business_processes.bp_id;
         }
 
+        /// <summary>The request context of a signed-in user, as the Web API host makes it (roles read the thread's identity).</summary>
+        private static WebApiContext SignIn(GeneralEntityContext context, ObnevioIdentity identity)
+        {
+            System.Threading.Thread.CurrentPrincipal = new System.Security.Principal.GenericPrincipal(identity, null);
+            return new WebApiContext(context) { CurrentLogonUserStub = new CymeTixUser(context) { SID = identity.SID, UserId = identity.UserId, TenantId = identity.TenantId } };
+        }
+
+        private static TeamMemberDC Member(ObnevioIdentity user, TeamAdminRights adminRights = TeamAdminRights.None) => new TeamMemberDC
+        {
+            Account = new TeamMemberAccountDC { ID = user.UserId, AccountType = (byte)MembershipType.user },
+            MemberRights = (long)(TeamMemberRights.MEMBER | TeamMemberRights.PerformTask | TeamMemberRights.VIEW_TASKS), AdminRights = (long)adminRights
+        };
+
+        [Fact]
+        public void ATeamGetsAMemberFromItsManagerAndRefusesOthersTheChange()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var lead = NewUser(context, "lead");
+                var member = NewUser(context, "member");
+                var outsider = NewUser(context, "outsider");
+                // a process admin of every process may create teams
+                var role = new cf_roles { role_name = "Process Admin" };
+                db.cf_roles.Add(role);
+                context.Commit();
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = lead.UserId, role_id = role.role_id, bizprocess_applied = -1 });
+                context.Commit();
+
+                string name = "reviewers " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var team = new TeamServices(SignIn(context, lead), "all", "all", "all", "all")
+                    .Create(new TeamDC { Name = name, Description = "review team", Members = new TeamMemberDCList { Member(lead, TeamAdminRights.ADD_MEMBERS) } });
+                context.Commit();
+                new TeamServices(SignIn(context, lead), "all", "all", "all", "all").CreateManyMembers(team.id, new TeamMemberDCList { Member(member) });
+                context.Commit();
+
+                var error = Assert.Throws<CymeTixException>(() =>
+                    new TeamServices(SignIn(context, outsider), "all", "all", "all", "all").CreateManyMembers(team.id, new TeamMemberDCList { Member(outsider) }));
+                Assert.Equal(FormsErrorCode.AccessDenied, error.ErrorCode);
+                var read = new TeamServices(SignIn(context, lead), "all", "all", "all", "all").Get(team.id, 10, 0, "");
+                Assert.Equal(name, read.Name);
+                Assert.Equal(new[] { lead.UserId, member.UserId }, read.Members.Select(m => m.Account.ID).OrderBy(id => id));
+            }
+        }
+
+        [Fact]
+        public void AUserSeesTheTasksOwnedAndTheTeamTasksAvailable()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var identity = NewUser(context, "worker");
+                var me = db.cf_users.Single(u => u.user_id == identity.UserId);
+                me.is_activated = 1;
+                var team = new team { name = "desk " + Guid.NewGuid().ToString("N").Substring(0, 8), description = "", date_created = DateTime.UtcNow, date_updated = DateTime.UtcNow };
+                team.team_member.Add(new team_member { user_group_id = me.user_id, type = (byte)MembershipType.user, join_date = DateTime.UtcNow, date_updated = DateTime.UtcNow,
+                    member_rights = TeamMemberRights.MEMBER | TeamMemberRights.PerformTask | TeamMemberRights.VIEW_TASKS });
+                db.team.Add(team);
+                var instance = new cf_bp_main_instances { title = "order", status = 1 };
+                Seed(context, instance);
+                void Task(WorkerInstanceToResumeStatus status, cf_user_snapshot owner, team approverTeam) => db.cf_bp_worker_instnc_to_resume.Add(new cf_bp_worker_instnc_to_resume
+                {
+                    resume_id = Guid.NewGuid().ToString("N"), step_name = "approve", status = status, task_owner_snapshot = owner,
+                    cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance },
+                    cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { team = approverTeam, cf_user_snapshot = approverTeam == null ? owner : null } }
+                });
+                Task(WorkerInstanceToResumeStatus.ClaimTask, me.GetLatestSnapshot(), null);
+                Task(WorkerInstanceToResumeStatus.Available, null, team);
+                Task(WorkerInstanceToResumeStatus.Available, null, team);
+                Task(WorkerInstanceToResumeStatus.Suspended, null, team);
+                context.Commit();
+
+                var user = new UserServices(SignIn(context, identity), "all", "myTaskOwnedCount,myTaskAvailableCount,teams", "none", "", "UserTeamOnly", "name")
+                    .Get(identity.SID, null);
+
+                Assert.Equal(1, user.MyTaskOwnedCount);
+                Assert.Equal(2, user.MyTaskAvailableCount);
+                Assert.Equal(new[] { team.name }, user.Teams.Select(t => t.Name));
+            }
+        }
+
         [Fact]
         public void TheInstanceListIsFilteredAndSortedAsTheExportAsksForIt()
         {

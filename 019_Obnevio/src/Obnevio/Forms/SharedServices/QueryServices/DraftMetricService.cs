@@ -108,7 +108,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             return Utility.And<cf_form_submissions>(
                     Utility.And<cf_form_submissions>(
                         where: (fs) => true,
-                        expr: (fs) => fs.draft_pwd == null && fs.status == FormsSubmissionStatus.Incomplete
+                        expr: (fs) => fs.draft_pwd == null && fs.status == SubmissionStatus.Draft
                     ),
                     expr: (fs) => fs.cf_bp_step_form_mapping.cf_bp_steps.step_type == "startEvent"
                 );
@@ -119,7 +119,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             return Utility.And<cf_form_submissions>(
                     Utility.And<cf_form_submissions>(
                         where: (fs) => true,
-                        expr: (fs) => fs.draft_pwd == null && fs.status == FormsSubmissionStatus.Incomplete
+                        expr: (fs) => fs.draft_pwd == null && fs.status == SubmissionStatus.Draft
                     ),
                     expr: (fs) => fs.cf_bp_step_form_mapping.cf_bp_steps.step_type == "userTask"
                 );

@@ -245,12 +245,12 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             var auth = new AuthorizationServices(_WebApiContext);
             var taskMetricResult = auth.GetMetricsTableAuthorization(bpid);
-            if (taskMetricResult.AccessType > AccessType.Deny)
+            if (taskMetricResult.AccessType > AccessType.None)
             {
                 return taskMetricResult;
             }
             var perfMetricsResult = auth.GetDashboardMetricsAuthorization(DashboardType.PerformanceDashboard, bpid);
-            if (perfMetricsResult.AccessType > AccessType.Deny)
+            if (perfMetricsResult.AccessType > AccessType.None)
             {
                 return perfMetricsResult;
             }

@@ -1122,7 +1122,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             }
             if (_FieldSelector.IsSelected(() => output.CreatedBy))
             {
-                output.CreatedBy = UserServices.ConvertToDataContract(team.creator_snapshot);
+                output.CreatedBy = UserServices.ConvertToDataContract(team.creator_snapshot, null);
             }
             if (_FieldSelector.IsSelected(() => output.Members))
             {

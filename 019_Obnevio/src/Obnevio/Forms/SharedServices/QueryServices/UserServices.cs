@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
-using FormsResource = global::FormsResource;
 
 namespace Obnevio.Forms.SharedServices.QueryServices
 {
@@ -251,7 +250,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             {
                 int myTaskOwnedCount = _WorkerResumeQueryObject.DoQueryForCounts(wtr => wtr.task_owner_snapshot != null
                 && wtr.task_owner_snapshot.user_id == user.user_id
-                && wtr.status == (int)WebTaskStatus.InProgress,
+                && (int)wtr.status == (int)WebTaskStatus.InProgress,
                 _WebApiContext.AppContext);
 
                 userDC.MyTaskOwnedCount = myTaskOwnedCount;
@@ -262,7 +261,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 IEnumerable<int> teamIds = new TeamUserService(_WebApiContext.AppContext).GetAllActiveTeamsForUser(user).Select(t => t.id);
 
                 int myTaskAvailableCount = _WorkerResumeQueryObject.DoQueryForCounts(wtr => wtr.owner_snapshot_id == null
-                                                                                            && wtr.status == (int)WebTaskStatus.Suspended
+                                                                                            && (int)wtr.status == (int)WebTaskStatus.Suspended
                                                                                             && (
                                                                                                 wtr.cf_bp_instance_approvers.Any(iapp => iapp.cf_user_snapshot.user_id == user.user_id)
                                                                                                 || wtr.cf_bp_instance_approvers.Any(iapp => iapp.cf_user_snapshot == null && iapp.team != null && teamIds.Contains(iapp.team.id))

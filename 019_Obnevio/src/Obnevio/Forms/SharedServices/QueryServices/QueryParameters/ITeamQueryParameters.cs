@@ -1,6 +1,6 @@
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
-    public interface ITeamQueryParameters : IApiQueryParameters
+    public interface ITeamQueryParameters : IApiQueryParameters, IFieldsSelector
     {
         ITeamMemberQueryParameters GetTeamMemberQueryParameters();
         ITeamRoleQueryParameters GetTeamRoleQueryParameters();

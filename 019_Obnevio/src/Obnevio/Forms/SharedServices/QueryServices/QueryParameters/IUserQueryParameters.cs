@@ -1,6 +1,6 @@
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
-    public interface IUserQueryParameters : IApiQueryParameters
+    public interface IUserQueryParameters : IApiQueryParameters, IFieldsSelector
     {
         UserListingMode UserPopulationMode { get; set; }
         EntityModels.Repositories.TeamListingMode TeamMode { get; set; }

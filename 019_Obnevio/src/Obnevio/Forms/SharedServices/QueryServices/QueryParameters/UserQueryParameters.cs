@@ -62,7 +62,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
             Enum.TryParse<UserListingMode>(mode, true, out _UserMode);
             _FieldArrayStr = user_fields;
             Enum.TryParse<DraftListingMode>(draftMode, true, out _DraftMode);
-            _DraftQueryParameters = new DraftQueryParameters(draftMode, draft_fields, workerResumeMode, workerResume_fields); 
+            _DraftQueryParameters = new DraftQueryParameters(draftMode, draft_fields, workerResumeMode, workerResume_fields, team_fields);
             Enum.TryParse<TeamListingMode>(teamMode, true, out _TeamMode);
             _TeamQueryParameters = new TeamQueryParameters(team_fields, new TeamMemberQueryParameters("all"), new TeamRoleQueryParameters("all"), this);
             Enum.TryParse<TotalCountListingMode>(totalCountMode, true, out _TotalCountPopulationMode);
