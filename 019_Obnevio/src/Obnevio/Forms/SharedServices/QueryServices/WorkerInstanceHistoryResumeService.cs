@@ -8,7 +8,6 @@ using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using System.Data.Entity;
 using Forms.Auditing;
-using Obnevio.Auditing.Models;
 using Obnevio.Forms.SharedServices.QueryServices.QueryParameters;
 using WebCommonCtrls;
 namespace Obnevio.Forms.SharedServices.QueryServices
