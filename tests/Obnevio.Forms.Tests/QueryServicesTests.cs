@@ -127,6 +127,42 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void ASummaryReportCountsTheInstancesOfEachInitiatorPageByPageWithItsTotal()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "summary");
+                int bpId = Seed(context,
+                    new cf_bp_main_instances { title = "a", status = 1, start_date = Utc("2024-03-10 03:30") },
+                    new cf_bp_main_instances { title = "b", status = 1, start_date = Utc("2024-03-11 03:30") },
+                    new cf_bp_main_instances { title = "c", status = 3, start_date = Utc("2024-03-12 03:30"),
+                        cf_user_snapshot = new cf_user_snapshot { username = "zoe", displayname = "Zoe" } });
+                var db = context.GetPersistenceContext();
+                var subview = new report_subview { type = ReportType.REPORT, style_json = "{}" };
+                subview.report_grouping_keys.Add(new report_grouping_keys { groupby_column_id = (int)ReportRegularColumnName.INITIATOR,
+                    report_grouping_modifiers = new List<report_grouping_modifiers> { new report_grouping_modifiers { modifier = 0 } } });
+                subview.report_aggregations.Add(new report_aggregations { aggregate_type = (int)AggregationType.Count,
+                    aggregation_column_id = (int)ReportRegularColumnName.START_DATE, display_name = "Instances" });
+                var view = new cf_view_profile_by_bp { view_name = "by initiator", unique_id = Guid.NewGuid(), report_subview = new List<report_subview> { subview },
+                    cf_business_processes = new List<cf_business_processes> { db.cf_business_processes.Single(b => b.bp_id == bpId) } };
+                db.cf_view_profile_by_bp.Add(view);
+                context.Commit();
+
+                var services = new AggregationServices(context, identity, "all", "default");
+                var first = services.GetAggregationResults(bpId, view.view_id, subview.subview_id, 1, 1, "UTC", true, noAuthCheck: true);
+                var second = services.GetAggregationResults(bpId, view.view_id, subview.subview_id, 2, 1, "UTC", true, noAuthCheck: true);
+
+                Assert.Equal("by initiator", first.ReportName);
+                Assert.Equal(2, first.TotalGroups);
+                Assert.Equal("Instances", Assert.Single(first.AggregationHeaders).AggregationDisplayName);
+                Assert.Equal(new object[] { 2 }, Assert.Single(first.AggregationResults).Result);
+                Assert.Equal(new object[] { 1 }, Assert.Single(second.AggregationResults).Result);
+                Assert.Equal(new[] { "Ann", "Zoe" }, new[] { first, second }.Select(r => r.AggregationResults[0].GroupByKeyName));
+                Assert.Equal(new object[] { 3 }, first.TotalAggregationResults.Result);
+            }
+        }
+
+        [Fact]
         public void TheInstanceListIsFilteredAndSortedAsTheExportAsksForIt()
         {
             using (var context = TestDatabase.NewContext())
