@@ -120,5 +120,59 @@ namespace Obnevio.Forms.Tests
             Assert.StartsWith("%PDF-", text);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page[^s]").Cast<object>());
         }
+
+        [Fact]
+        public void ASummaryReportExportIsRefusedWhileTheServerHoldsNoLicence()
+        {
+            ObnevioIdentity admin;
+            int bpId, viewId, subviewId;
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var user = new EntityModels.cf_users { username = "reporter", displayname = "reporter", sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = EntityModels.UserType.Forms };
+                db.cf_users.Add(user);
+                var bp = new EntityModels.cf_business_processes { name = "orders" };
+                db.cf_bp_main_instances.Add(new EntityModels.cf_bp_main_instances { title = "order 7", status = 1, cf_bp_processes = new EntityModels.cf_bp_processes { process_name = "orders", cf_business_processes = bp },
+                    cf_user_snapshot = new EntityModels.cf_user_snapshot { username = "ann", displayname = "Ann" } });
+                var subview = new EntityModels.report_subview { type = EntityModels.ReportType.REPORT, style_json = "{}" };
+                subview.report_grouping_keys.Add(new EntityModels.report_grouping_keys { groupby_column_id = (int)EntityModels.ReportRegularColumnName.INITIATOR,
+                    report_grouping_modifiers = new List<EntityModels.report_grouping_modifiers> { new EntityModels.report_grouping_modifiers { modifier = 0 } } });
+                var view = new EntityModels.cf_view_profile_by_bp { view_name = "by initiator", unique_id = Guid.NewGuid(), report_subview = new List<EntityModels.report_subview> { subview },
+                    cf_business_processes = new List<EntityModels.cf_business_processes> { bp } };
+                db.cf_view_profile_by_bp.Add(view);
+                context.Commit();
+                // a data admin of every process: the report still needs the licence's reporting feature
+                db.cf_users_in_role.Add(new EntityModels.cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
+                context.Commit();
+                admin = new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id);
+                (bpId, viewId, subviewId) = (bp.bp_id, view.view_id, subview.subview_id);
+            }
+
+            var error = Assert.Throws<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>(() => new FormExportService().ExportProcessData_Sync(new ReportingExportParameters
+            {
+                DataType = ExportDataType.AnalyzedReport, FileType = ExportFileType.Csv, BpId = bpId, ViewId = viewId, SubViewId = subviewId, SID = admin.SID, CurrentUser = admin,
+                TimeZone = "UTC", DateFormat = "yyyy-MM-dd", DateTimeFormat = "yyyy-MM-dd HH:mm", Culture = "en-US"
+            }));
+            Assert.Equal(Obnevio.Forms.CommonUtils.Exceptions.FormsErrorCode.NoAccess, error.ErrorCode);
+        }
+
+        [Fact]
+        public void DeleteExportTempFileDeletesOnlyInsideTheTempFolder()
+        {
+            Directory.CreateDirectory(InstallProperty.TempFileFolderPath);
+            string inside = Guid.NewGuid().ToString("N") + ".csv";
+            File.WriteAllText(Path.Combine(InstallProperty.TempFileFolderPath, inside), "export");
+            string outside = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(outside, "keep");
+            var service = new FormExportService();
+
+            service.DeleteExportTempFile(outside);
+            service.DeleteExportTempFile(Path.Combine("..", "..", "..", "..", "..", "..", "..", "..", outside.TrimStart('/')));
+            service.DeleteExportTempFile(inside);
+
+            Assert.True(File.Exists(outside));
+            Assert.False(File.Exists(Path.Combine(InstallProperty.TempFileFolderPath, inside)));
+            File.Delete(outside);
+        }
     }
 }
