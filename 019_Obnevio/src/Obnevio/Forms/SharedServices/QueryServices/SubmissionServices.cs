@@ -908,7 +908,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                         SortDirection = SortDirection.Ascending
                     };
                 case "priority_des":
-                    return new QuerySortParameter<cf_bp_worker_instance_history, byte>()
+                    return new QuerySortParameter<cf_bp_worker_instance_history, int>()
                     {
                         SortKey = s => s.submission != null ? s.submission.priority : s.current_priority,
                         SortDirection = SortDirection.Descending

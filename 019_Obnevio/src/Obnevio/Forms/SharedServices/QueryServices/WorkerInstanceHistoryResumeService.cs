@@ -163,7 +163,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     _UserService = new UserServices(webApiContext, "all", "all", "", "", "", "",  "none","", "hide");
                 }
-                workerResume.Owner = _UserService.ConvertToDataContract(cf_itr.task_owner_snapshot);
+                workerResume.Owner = _UserService.ConvertToDataContract(cf_itr.task_owner_snapshot, null);
             }
             if (_FieldSelector.IsSelected(() => workerResume.DueDate))
             {
@@ -540,7 +540,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     _UserService = new UserServices(webApiContext, "all", "all", "", "", "", "", "none","","hide");
                 }
-                workerResume.Owner = _UserService.ConvertToDataContract(cf_itr.task_owner_snapshot);
+                workerResume.Owner = _UserService.ConvertToDataContract(cf_itr.task_owner_snapshot, null);
             }
 
             if (_FieldSelector.IsSelected(() => workerResume.Approvers))
@@ -555,7 +555,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                         {
                             _UserService = new UserServices(webApiContext, "all", "all", "", "", "", "", "none", "", "hide");
                         }
-                        approversToUpdate.Add(new Forms.SharedServices.DataContracts.WorkerResumeApproverDC (_UserService.ConvertToDataContract(approver.cf_user_snapshot)));
+                        approversToUpdate.Add(new Forms.SharedServices.DataContracts.WorkerResumeApproverDC (_UserService.ConvertToDataContract(approver.cf_user_snapshot, null)));
                     }
                     else if (approver.team !=null)
                     {
@@ -719,8 +719,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             dynamic sortingMode = GetSortingMode(sortby, currentLogonUser);
             dynamic thenByMode = GetSortingMode(String.IsNullOrEmpty(sortby) ? sortby : thenby, currentLogonUser);
 
-            return DoViewQuery(
-               _WorkerResumeArchiveQueryObject,
+            return _WorkerResumeArchiveQueryObject.DoQuery(
                where,
                sortingMode.SortKey,
                sortingMode.SortDirection,
@@ -728,7 +727,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                thenByMode.SortDirection,
                recordQueriedCount,
                recordSkippedCount,
-               _WorkerResumePreLoadingMode,
+               (IEnumerable<string>)null,
                appContext);
         }
         private IQuerySortParameter GetSortingMode(string sortingStr, CymeTixUser currentLogonUser)

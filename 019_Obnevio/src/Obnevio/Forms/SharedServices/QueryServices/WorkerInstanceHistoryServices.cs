@@ -320,7 +320,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     var reminder = cf_bp_task_reminders.Get(this._WebApiContext.AppContext, (int)cf_wih.process_id, (int)cf_wih.reminder_id);
                     if (reminder != null)
                     {
-                        workerInstanceHistory.ReminderName = !reminder.is_deleted ? reminder.name : string.Format(Properties.Resources.STR_DELETED_STEP_NAME_FORMAT, reminder.name);
+                        workerInstanceHistory.ReminderName = !reminder.is_deleted ? reminder.name : string.Format(FormsResource.Properties.Resources.STR_DELETED_STEP_NAME_FORMAT, reminder.name);
                     }
                 }
             }

@@ -3,7 +3,7 @@ using Obnevio.Forms.EntityModels.QueryObjects;
 
 namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
 {
-    public interface IWorkerInstanceHistoryResumeParameters : IApiQueryParameters
+    public interface IWorkerInstanceHistoryResumeParameters : IApiQueryParameters, IFieldsSelector
     {
         WorkerInstanceHistoryResumeListingMode WorkerInstanceHistoryResumeListingMode { get; }
         InstanceListingMode InstanceListingMode { get; }
