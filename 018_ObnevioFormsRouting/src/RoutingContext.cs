@@ -85,6 +85,9 @@ namespace Obnevio.Forms.Routing
             BPName = process.cf_business_processes?.name;
             CustomizedTitle = process.customized_title;
             ProcessTimezone = process.tz_setting;
+            // The suspended-instance notification, as the terminated one reads its business process's template.
+            SendSuspendedEmailEnabled = ShouldSendSuspendedEmail = process.cf_business_processes?.is_suspend_notification_enabled == 1;
+            SuspendNotificationStr = process.cf_business_processes?.suspend_email_template;
         }
 
         public void PrepareInstanceForNew(int refMainProcInstId, int procCurrentStepId, int userId, ExternalSubmitter es)

@@ -247,7 +247,7 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ATaskWhoseApproverIsNoActiveUserIsSuspendedUnmailed()
+        public void ATaskWhoseApproverIsNoActiveUserIsSuspendedAndOnlyItsProcessesNotificationIsMailed()
         {
             var design = DesignProcess(d =>
             {
@@ -267,6 +267,10 @@ namespace Obnevio.Forms.Tests
                 using (var context = TestDatabase.NewContext())
                 {
                     cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                    var bp = context.GetPersistenceContext().cf_bp_processes.Single(p => p.process_id == design.ProcessId).cf_business_processes;
+                    bp.is_suspend_notification_enabled = 1;
+                    bp.suspend_email_template = BaseNotification.Serialize(new SuspendNotification { Subject = "Suspended {/dataset/amount}", Body = "Held",
+                        Recipients = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = TestUserSid(design.ApproverId) } } });
                     context.Commit();
                 }
                 Start(design, "10");
@@ -275,7 +279,10 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(1, run.main.status);
                 Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Suspended) }, run.workers);
                 Assert.Equal(WorkerInstanceToResumeStatus.Suspended, run.tasks.Single().status);
-                Assert.Empty(receiver.WaitFor(1, 2000));
+                var mail = receiver.WaitFor(1).Single();
+                Assert.Contains(design.ApproverEmail, mail.Data);
+                Assert.Contains("Subject: Suspended 10", mail.Data);
+                Assert.Single(receiver.WaitFor(2, 2000));
             }
         }
     }
