@@ -1,62 +1,42 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using System.Threading;
 
 namespace Obnevio.Forms.CommonUtils
 {
     /// <summary>
-    /// The routing service's counters in the host's performance counter category. Where the host
-    /// can't create the category, counting is off and a warning is logged.
+    /// The routing service's counters, one for each FormsPerformanceCounterType, kept in the process's memory (there are
+    /// no Windows performance counters here). Counting starts with InitWithRegisterCounters and stops with CleanUp.
     /// </summary>
     public class PerformanceCounterService
     {
-        public const string CategoryName = "Obnevio Forms";
-
         public static PerformanceCounterService Current { get; } = new PerformanceCounterService();
 
         private readonly object _Lock = new object();
-        private Dictionary<FormsPerformanceCounterType, PerformanceCounter> _Counters;
+        private Dictionary<FormsPerformanceCounterType, long[]> _Counters;
 
         /// <summary>
-        /// Creates the category with one counter for each FormsPerformanceCounterType, when it
-        /// doesn't exist, and opens the counters.
+        /// Starts every counter at zero.
         /// </summary>
         public void InitWithRegisterCounters()
         {
             lock (_Lock)
             {
-                try
+                var counters = new Dictionary<FormsPerformanceCounterType, long[]>();
+                foreach (FormsPerformanceCounterType type in Enum.GetValues(typeof(FormsPerformanceCounterType)))
                 {
-                    if (!PerformanceCounterCategory.Exists(CategoryName))
-                    {
-                        var data = new CounterCreationDataCollection();
-                        foreach (FormsPerformanceCounterType type in Enum.GetValues(typeof(FormsPerformanceCounterType)))
-                        {
-                            data.Add(new CounterCreationData(type.ToString(), type.ToString(), PerformanceCounterType.NumberOfItems64));
-                        }
-                        PerformanceCounterCategory.Create(CategoryName, "Counters of the Obnevio Forms routing service.", PerformanceCounterCategoryType.SingleInstance, data);
-                    }
-                    var counters = new Dictionary<FormsPerformanceCounterType, PerformanceCounter>();
-                    foreach (FormsPerformanceCounterType type in Enum.GetValues(typeof(FormsPerformanceCounterType)))
-                    {
-                        counters[type] = new PerformanceCounter(CategoryName, type.ToString(), false);
-                    }
-                    _Counters = counters;
+                    counters[type] = new long[1];
                 }
-                catch (Exception ex)
-                {
-                    _Counters = null;
-                    FormsLoggingService.Current.LogWarning("Performance counters are off: " + ex.Message, nameof(InitWithRegisterCounters));
-                }
+                _Counters = counters;
             }
         }
 
         public void Increment(FormsPerformanceCounterType type, long by = 1)
         {
             var counters = _Counters;
-            if (counters != null && counters.TryGetValue(type, out PerformanceCounter counter))
+            if (counters != null && counters.TryGetValue(type, out long[] counter))
             {
-                WebCommonCtrls.CommonUtility.IgnoreExceptions(() => counter.IncrementBy(by));
+                Interlocked.Add(ref counter[0], by);
             }
         }
 
@@ -64,10 +44,6 @@ namespace Obnevio.Forms.CommonUtils
         {
             lock (_Lock)
             {
-                foreach (PerformanceCounter counter in _Counters?.Values ?? (IEnumerable<PerformanceCounter>)new PerformanceCounter[0])
-                {
-                    counter.Dispose();
-                }
                 _Counters = null;
             }
         }
