@@ -1313,6 +1313,7 @@ CREATE TABLE IF NOT EXISTS `cf_volume_migration`(
 	`dest_volume_id` int, 
 	`start_time` datetime, 
 	`finish_time` datetime, 
+	`migrated_count` int NOT NULL DEFAULT 0, 
 	PRIMARY KEY (`migration_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_volume_security`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
@@ -1684,3 +1685,5 @@ BEGIN
     GROUP BY t.exclude_weekends, t.due_hours;
 END //
 DELIMITER ;
+
+ALTER TABLE cf_volume_migration ADD COLUMN IF NOT EXISTS `migrated_count` int NOT NULL DEFAULT 0;

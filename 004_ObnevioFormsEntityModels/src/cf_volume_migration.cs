@@ -12,5 +12,6 @@ namespace Obnevio.Forms.EntityModels
         public int? dest_volume_id { get; set; }
         public DateTime? start_time { get; set; }
         public DateTime? finish_time { get; set; }
+        public int migrated_count { get; set; }
     }
 }

@@ -491,7 +491,7 @@ namespace Obnevio.Forms.Routing
 				{
 					var aggregateEmailProperties = optionRepository.GetAggregateNotificationSettings();
 					var aggregateEmailTemplate = cymeTixEntities.cf_templates
-						.FirstOrDefault(t => t.templates_type == (int)SystemTemplateTypes.ReadyTasksNotification);
+						.FirstOrDefault(t => t.templates_type == (int)EmailTemplateType.AggregateNotification);
 
 					_isEnabled = aggregateEmailProperties.IsEnabled;
 					_triggerTimeEveryDay = aggregateEmailProperties.TriggerTime;

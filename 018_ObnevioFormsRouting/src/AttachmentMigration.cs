@@ -9,7 +9,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using WebCommonCtrls;
-using static SharedResource;
 
 namespace Obnevio.Forms.Routing
 {

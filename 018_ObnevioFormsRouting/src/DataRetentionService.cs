@@ -328,7 +328,7 @@ namespace Obnevio.Forms.Routing
                 {
                     FormsLoggingService.Current.LogInfo("Start to purge authenticated user drafts.");
                     var draftsRetentionDays = optionRepository.GetAuthenticatedDraftsRetentionDays();
-                    string command = string.Format(GetAuthenticatedDraftsQuery, Convert.ToInt16(SharedServices.SubmissionStatus.Draft), (0 - draftsRetentionDays));
+                    string command = string.Format(GetAuthenticatedDraftsQuery, Convert.ToInt16(EntityModels.SubmissionStatus.Draft), (0 - draftsRetentionDays));
                     totalRemovedCount = await DeleteDraftsData(routingContext, command).ConfigureAwait(false);
                 }
             }

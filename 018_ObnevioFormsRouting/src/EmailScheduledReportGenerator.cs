@@ -292,7 +292,7 @@ namespace Obnevio.Forms.Routing
 
                 routingContext.DebugLog("STR folder path: " + scheduledEmailTaskParameters.SaveToLFParameters?.FolderPath + ", document name: " + scheduledEmailTaskParameters.SaveToLFParameters?.DocumentName, nameof(SaveToLF));
 
-                var obnevioService = new SaveToObnevioService();
+                var obnevioService = new SaveToObnevio.SaveToObnevioService();
                 obnevioService.SaveFileToObnevio(scheduledEmailTaskParameters.SaveToLFParameters, scheduledEmailTaskParameters.SaveToObnevioFilePath);
             }
             catch (Exception e)

@@ -47,7 +47,7 @@ namespace Obnevio.Forms.Routing
                             var schedulingParameters = Newtonsoft.Json.JsonConvert.DeserializeObject<ReportSchedulingParameters>(scheduling.scheduling_definition_json);
                             var repositoryConfigurationItem = string.IsNullOrWhiteSpace(scheduling.repository_configuration_json) ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<FormsDataObjects.SaveToObnevio.STLConf>(scheduling.repository_configuration_json);
 
-                            global::SharedServices.QueryServices.EmailScheduledReportService emailItem = new global::SharedServices.QueryServices.EmailScheduledReportService(emailContentItem: definitionJson, emailSchedulingItem: schedulingParameters, saveToObnevioParams: repositoryConfigurationItem, subViewId: scheduling.subview_id, schedulingId: scheduling.scheduling_id, dbContext: new SharedServices.QueryServices.WebApiContext(context));
+                            global::SharedServices.QueryServices.EmailScheduledReportService emailItem = new global::SharedServices.QueryServices.EmailScheduledReportService(emailContentItem: definitionJson, emailSchedulingItem: schedulingParameters, saveToObnevioConfiguration: repositoryConfigurationItem, subViewId: scheduling.subview_id, schedulingId: scheduling.scheduling_id, webApiContext: new SharedServices.QueryServices.WebApiContext(context));
                             RegisterScheduledEmailTrigger(emailItem._EmailSchedulingItem, emailItem._EmailContentItem, emailItem._SaveToObnevioParameters, emailItem._SubViewId, emailItem._SchedulingId);
                         }
                     }
@@ -66,7 +66,7 @@ namespace Obnevio.Forms.Routing
             {
                 RemoveScheduledEmailTrigger(schedulingId, false);
 
-                global::SharedServices.QueryServices.EmailScheduledReportService emailTimerItem = new global::SharedServices.QueryServices.EmailScheduledReportService(emailContentItem: emailContentItem, emailSchedulingItem: emailSchedulingItem, saveToObnevioParams: saveToObnevioConfiguration, subViewId: subViewId, schedulingId: schedulingId, dbContext: new SharedServices.QueryServices.WebApiContext(context));
+                global::SharedServices.QueryServices.EmailScheduledReportService emailTimerItem = new global::SharedServices.QueryServices.EmailScheduledReportService(emailContentItem: emailContentItem, emailSchedulingItem: emailSchedulingItem, saveToObnevioConfiguration: saveToObnevioConfiguration, subViewId: subViewId, schedulingId: schedulingId, webApiContext: new SharedServices.QueryServices.WebApiContext(context));
                 emailTimerItem.SetTrigger();
                 EmailTriggerPool.TryAdd(Guid.NewGuid().ToString(), emailTimerItem);
             }

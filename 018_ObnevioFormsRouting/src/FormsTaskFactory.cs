@@ -18,7 +18,20 @@ namespace Obnevio.Forms.Routing
             return StartNew<GeneralEntityContext>(action);
         }
 
+        /// <summary>
+        /// The same, cancelled before it starts by the token; on a thread of its own when longRunning, else on the pool.
+        /// </summary>
+        public static Task StartNew(Action action, System.Threading.CancellationToken cancellationToken, bool longRunning)
+        {
+            return StartNew<GeneralEntityContext>(action, cancellationToken, longRunning ? TaskCreationOptions.LongRunning : TaskCreationOptions.None);
+        }
+
         public static Task StartNew<TContext>(Action action) where TContext : global::Forms.Persistence.EntityFramework.EntityContext, new()
+        {
+            return StartNew<TContext>(action, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning);
+        }
+
+        private static Task StartNew<TContext>(Action action, System.Threading.CancellationToken cancellationToken, TaskCreationOptions options) where TContext : global::Forms.Persistence.EntityFramework.EntityContext, new()
         {
             return Task.Factory.StartNew(() =>
             {
@@ -35,7 +48,7 @@ namespace Obnevio.Forms.Routing
                         threadStaticFormsAppContext = null;
                     }
                 }
-            }, TaskCreationOptions.LongRunning);
+            }, cancellationToken, options, TaskScheduler.Default);
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Threading;
 using System.Transactions;
-using Forms.Persistence.EntityFramework.DbContexts;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.DomainServices;
 using FormsModel.SharedContracts;
@@ -263,7 +262,7 @@ namespace Obnevio.Forms.Routing
                     var workerInstances =
                      (from i in entities.cf_bp_worker_instances
                       where
-                          i.cf_bp_main_instances.status == RoutingMainInstanceStatus.Active
+                          i.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Active
                           && (i.status == RoutingInstanceStatus.Queued || i.status == RoutingInstanceStatus.InProgress)
                           && i.cf_bp_steps != null
                           && i.cf_bp_steps.step_type == "startEvent"
@@ -370,7 +369,7 @@ namespace Obnevio.Forms.Routing
                             {
                                 var WorkerInstanceService = new WorkerInstanceService(context);
                                 WorkerInstanceService.TerminateWorkerInstance(wi, cf_users.GetSingleUserById(context, BuiltInUsers.SYSTEM), RoutingHistoryStatus.Error);
-                                wi.cf_bp_main_instances.status = RoutingMainInstanceStatus.Terminated;
+                                wi.cf_bp_main_instances.status = (int)RoutingMainInstanceStatus.Terminated;
                                 wi.cf_bp_main_instances.end_date = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Unspecified);
                                 context.Commit();
                             }

@@ -41,6 +41,7 @@ namespace Obnevio.Forms.Routing
         public string FormsHost
         {
             get { return _FormsHost ?? (_FormsHost = new OptionRepository(this).GetFormsServerForEmail()); }
+            set { _FormsHost = value; }
         }
 
         public int CurrentLogonFormUser { get; set; } = BuiltInUsers.SYSTEM;

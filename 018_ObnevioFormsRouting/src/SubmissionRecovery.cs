@@ -216,7 +216,7 @@ namespace Obnevio.Forms.Routing
                                             }
 
                                             FormsLoggingService.Current.LogDebugInfo($"Submission with uqid {pair.Key} is distributed.", "Submission recovery");
-                                            var result = proxy.TriggerRouting(requestParameters, false, RoutingMode.Distributed);
+                                            var result = proxy.TriggerRouting(requestParameters, false, RoutingMode.SubmissionRecovery);
                                             if (!result.WaitForLater)
                                             {
                                                 break;
@@ -241,7 +241,7 @@ namespace Obnevio.Forms.Routing
                                             }
 
                                             FormsLoggingService.Current.LogDebugInfo($"Submission with uqid {pair.Key} is distributed.", "Submission recovery");
-                                            var result = instanceProcessingService.StartRouting_Async(requestParameters, RoutingMode.Distributed);
+                                            var result = instanceProcessingService.StartRouting_Async(requestParameters, RoutingMode.SubmissionRecovery);
                                             if (!result.WaitForLater)
                                             {
                                                 break;
