@@ -65,6 +65,19 @@ namespace Obnevio.Forms.CommonUtils
         }
 
         /// <summary>
+        /// Every user of the configured database (the users the user sync brings into Forms), each with the value of
+        /// its attribute of that name (null where it has none).
+        /// </summary>
+        public List<KeyValuePair<User, string>> GetAllUsers(string attributeName)
+        {
+            using (Server server = _Connect())
+            {
+                return _Login(server, optionRepo.GetLFDSDb()).GetAllUsers().Select(u => new KeyValuePair<User, string>(u,
+                    u.GetTrusteeAttributes().Attributes.TryGetValue(attributeName ?? string.Empty, out AttributeValue value) ? value.Value?.ToString() : null)).ToList();
+            }
+        }
+
+        /// <summary>
         /// Signs in to the configured database; empty when it works, else the error's message.
         /// </summary>
         public string TestLFDSConnection()
