@@ -165,6 +165,7 @@ namespace Obnevio.Forms.Service
                             switch (result)
                             {
                                 case DbStatus.Ready:
+                                    RoutingEngineServiceProvider.Register();
                                     // Hosts start before the background services, and OnStop stops
                                     // them in that same order.
                                     foreach (FormsServiceHostBase serviceHost in this.serviceHosts)
@@ -291,6 +292,7 @@ namespace Obnevio.Forms.Service
                 AttachmentMigration.Current.ServiceStop();
             }
 
+            RoutingEngineServiceProvider.CleanUp();
             // Cleans up what the worker registered through InitWithRegisterCounters.
             PerformanceCounterService.Current.CleanUp();
             // Stopped last, mirroring its start before the worker thread in ServiceMain.
@@ -326,8 +328,8 @@ namespace Obnevio.Forms.Service
                         // int.Parse throws on a missing or non-numeric option. The catch then
                         // returns NotReady, so such values lead to the retry loop just as an
                         // unreachable database does.
-                        int schemaVersion = int.Parse(optionRepo.GetFormsOptions(OptionKeys.LasterExecutedSchemaVersion));
-                        int executionStep = int.Parse(optionRepo.GetFormsOptions(OptionKeys.LastExecutedInstallSteps));
+                        int schemaVersion = int.Parse(optionRepo.GetFormsOptions(OptionKeys.SchemaUpdateStep));
+                        int executionStep = int.Parse(optionRepo.GetFormsOptions(OptionKeys.MigrateStep));
                         if (schemaVersion == InstallProperty.SchemaUpgradeStep
                             && executionStep == InstallProperty.MigrateStep)
                         {

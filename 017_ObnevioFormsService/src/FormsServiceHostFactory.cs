@@ -39,7 +39,7 @@ namespace Obnevio.Forms.Service
                     serviceHost = new InstanceProcessingServiceHost();
                     break;
                 case FormsServiceType.LookupService:
-                    serviceHost = new LookupServiceHost();
+                    serviceHost = new FormsServiceHosts.LookupServiceHost();
                     break;
             }
             return serviceHost;

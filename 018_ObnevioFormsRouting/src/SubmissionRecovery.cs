@@ -428,7 +428,7 @@ namespace Obnevio.Forms.Routing
                 };
                 syncThread.Start(this);
 
-                FormsLoggingService.Current.LogInfo("Submission recovery thread started successfully.", "Routing engine onStart evt");
+                FormsLoggingService.Current.LogInfo($"Submission recovery thread started successfully; requests it can't route are kept in {args?.FirstOrDefault()}.", "Routing engine onStart evt");
             }
             catch (Exception ex)
             {
