@@ -16,6 +16,12 @@ namespace Obnevio.Forms.Routing
         /// <summary>This engine shares its instances with other engines. No cluster setting exists here: it runs alone.</summary>
         public bool IsInCluser { get; set; }
 
+        /// <summary>How this engine runs, as the start log names it: alone it runs all (every host and background service).</summary>
+        public string Mode => IsInCluser ? "cluster" : "run-all";
+
+        /// <summary>A node alone hosts every service and runs the background services; there is no cluster setting here.</summary>
+        public bool NeedRunAll() => !IsInCluser;
+
         public CancellationToken RoutingStopping => stopping.Token;
 
         public void Stop() => stopping.Cancel();
