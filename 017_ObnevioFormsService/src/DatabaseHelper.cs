@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
 
 namespace Obnevio.Forms.Service
@@ -14,13 +15,11 @@ namespace Obnevio.Forms.Service
         public bool IsSupportedSqlVersion(string connectionString)
         {
             using (var connection = new MySqlConnection(connectionString))
-            using (var command = new MySqlCommand("SELECT VERSION()", connection))
             {
+                // The version of the server's greeting, e.g. "5.5.5-10.11.6-MariaDB-0+deb12u1".
                 connection.Open();
-                string version = (string)command.ExecuteScalar();
-                return version.IndexOf("MariaDB", StringComparison.OrdinalIgnoreCase) >= 0
-                    && Version.TryParse(version.Split('-')[0], out Version serverVersion)
-                    && serverVersion >= MinimumMariaDbVersion;
+                Match match = Regex.Match(connection.ServerVersion, @"(\d+\.\d+)\.\d+-MariaDB");
+                return match.Success && new Version(match.Groups[1].Value) >= MinimumMariaDbVersion;
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Obnevio.Forms.Routing
         private IOptionRepository _OptionRepository;
         private string _FormsHost;
 
-        public RoutingEngineAppContext() { }
+        private RoutingEngineAppContext() { }
         public RoutingEngineAppContext(IFormsEntities dbContext) : base(dbContext) { }
 
         protected override string GetLoggerName()
