@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Text;
+using System.Threading;
+using Forms.Persistence.EntityFramework.Repositories;
+using FormsModel.SharedContracts;
+using Obnevio.Forms.CommonUtils.Attachments;
+using Obnevio.Forms.CommonUtils.SharedDataContract;
+using Obnevio.Forms.DataObjects;
+using Obnevio.Forms.EntityModels;
+using Obnevio.Forms.Routing;
+using Obnevio.Forms.Service;
+using Obnevio.LicenseManager.LMO;
+using Xunit;
+
+namespace Obnevio.Forms.Tests
+{
+    /// <summary>
+    /// The routing service's WCF services in hosts opened here by 017's host classes, from the services of App.config
+    /// (net.tcp on 127.0.0.1), called over net.tcp as the site and the user sync console call them.
+    /// </summary>
+    public class RoutingServiceTests : IClassFixture<LicenseManagerServerFixture>
+    {
+        private readonly LicenseManagerServerFixture m_Fixture;
+
+        public RoutingServiceTests(LicenseManagerServerFixture fixture)
+        {
+            m_Fixture = fixture;
+            TestDatabase.NewContext().Dispose();
+        }
+
+        private static T Channel<T>(int port, string path, bool streamed = false)
+        {
+            var encoding = new BinaryMessageEncodingBindingElement();
+            encoding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            encoding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+            var binding = new CustomBinding(encoding,
+                new TcpTransportBindingElement { TransferMode = streamed ? TransferMode.Streamed : TransferMode.Buffered, MaxReceivedMessageSize = int.MaxValue });
+            return new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}").CreateChannel();
+        }
+
+        private static void WaitUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.True(condition());
+        }
+
+        private static FormsServiceHostBase Open(FormsServiceHostBase host, Func<WCFServiceStatus> status, Action<WCFServiceStatus> setStatus)
+        {
+            setStatus(WCFServiceStatus.Stopped);
+            host.StartService();
+            WaitUntil(() => status() == WCFServiceStatus.Available);
+            return host;
+        }
+
+        [Fact]
+        public void TheUserSyncAddsTheDirectorysUsersAndChecksTheirStatus()
+        {
+            Database db = m_Fixture.Login();
+            string suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var active = new ObnevioUser(db, "active" + suffix) { Password = "pw" };
+            active.Register();
+            var disabled = new ObnevioUser(db, "disabled" + suffix) { Password = "pw", Enabled = false };
+            disabled.Register();
+            using (var context = TestDatabase.NewContext())
+            {
+                var options = new OptionRepository(context);
+                options.SetLFDSServer(m_Fixture.Host);
+                options.SetLFDSDb(LicenseManagerServerFixture.Realm);
+                context.Commit();
+            }
+            var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+            try
+            {
+                var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
+                // The stand-in numbers its users anew in each process: a row of an earlier run under the same sid is updated.
+                service.SyncUsersCheckStatus(SyncUserType.Auto);
+                WaitUntil(() => service.GetSyncStatus() == SyncStatus.Ready);
+                var report = service.GetSyncReport();
+                Assert.True(report.NmUsrsAdd + report.NmUsrsMod >= 1);
+                using (var context = TestDatabase.NewContext())
+                {
+                    var activeRow = cf_users.GetSingleUserBySid(context, active.SIDString);
+                    Assert.Equal("active" + suffix, activeRow?.username);
+                    Assert.Equal(1, activeRow.is_activated);
+                    var disabledRow = cf_users.GetSingleUserBySid(context, disabled.SIDString);
+                    Assert.True(disabledRow == null || disabledRow.is_activated == 0);
+                }
+
+                // Ignoring the status, the disabled user is there too.
+                service.SyncUsersIgnoreStatus(SyncUserType.Auto);
+                WaitUntil(() => service.GetSyncStatus() == SyncStatus.Ready);
+                using (var context = TestDatabase.NewContext())
+                {
+                    Assert.Equal("disabled" + suffix, cf_users.GetSingleUserBySid(context, disabled.SIDString)?.username);
+                }
+            }
+            finally
+            {
+                host.StopService();
+            }
+        }
+
+        [Fact]
+        public void TheVolumeTestFindsAWritableFolderAndRefusesAMissingOrRelativeOne()
+        {
+            var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+            try
+            {
+                var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
+                string folder = Path.Combine(Path.GetTempPath(), "volume" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                Assert.Equal(FolderValidationStatus.None, service.TestVolumeAccess(folder));
+                Assert.Empty(Directory.GetFiles(folder));
+                Assert.Equal(FolderValidationStatus.FolderNotExist, service.TestVolumeAccess(Path.Combine(folder, "missing")));
+                Assert.Equal(FolderValidationStatus.NotFullPath, service.TestVolumeAccess("relative/folder"));
+            }
+            finally
+            {
+                host.StopService();
+            }
+        }
+
+        [Fact]
+        public void AStreamedAttachmentIsSavedAndRetrieved()
+        {
+            var host = Open(new AttachmentTransferServiceHost(), () => WCFServiceRegistry.AttachmentTransfer, v => WCFServiceRegistry.AttachmentTransfer = v);
+            try
+            {
+                var service = Channel<IAttachmentTransferService>(15495, "AttachmentTransferService", true);
+                byte[] content = Encoding.UTF8.GetBytes(new string('x', 100000) + "end");
+                var saved = service.SaveAttachment(new SaveFileRequest
+                {
+                    AttachmentData = new AttachmentDataDC { FileName = "report.txt", StorageType = (int)StorageType.Database, Length = content.Length },
+                    DataStream = new MemoryStream(content)
+                });
+                Assert.True(saved.Attachment.AttachmentId > 0);
+
+                using (var retrieved = service.RetrieveAttachment(new RetrieveFileRequest { AttachmentId = saved.Attachment.AttachmentId, NeedData = true }))
+                using (var copy = new MemoryStream())
+                {
+                    retrieved.Data.CopyTo(copy);
+                    Assert.Equal("report.txt", retrieved.Attachment.FileName);
+                    Assert.Equal(content, copy.ToArray());
+                }
+            }
+            finally
+            {
+                host.StopService();
+            }
+        }
+    }
+}
