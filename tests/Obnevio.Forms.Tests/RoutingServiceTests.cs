@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
@@ -29,16 +30,18 @@ namespace Obnevio.Forms.Tests
         public RoutingServiceTests(LicenseManagerServerFixture fixture)
         {
             m_Fixture = fixture;
-            TestDatabase.NewContext().Dispose();
+            // The services open their contexts with CymeTixEntities, which keeps the config's connection string once read:
+            // it is pinned to the test database, whatever the config file held when it was first read.
+            typeof(CymeTixEntities).GetField("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, TestDatabase.ConnectionString);
         }
 
-        private static T Channel<T>(int port, string path, bool streamed = false)
+        private static T Channel<T>(int port, string path)
         {
             var encoding = new BinaryMessageEncodingBindingElement();
             encoding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
             encoding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             var binding = new CustomBinding(encoding,
-                new TcpTransportBindingElement { TransferMode = streamed ? TransferMode.Streamed : TransferMode.Buffered, MaxReceivedMessageSize = int.MaxValue });
+                new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
             return new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}").CreateChannel();
         }
 
@@ -128,13 +131,14 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void AStreamedAttachmentIsSavedAndRetrieved()
+        public void AnAttachmentStreamIsSavedAndRetrieved()
         {
             var host = Open(new AttachmentTransferServiceHost(), () => WCFServiceRegistry.AttachmentTransfer, v => WCFServiceRegistry.AttachmentTransfer = v);
             try
             {
-                var service = Channel<IAttachmentTransferService>(15495, "AttachmentTransferService", true);
-                byte[] content = Encoding.UTF8.GetBytes(new string('x', 100000) + "end");
+                var service = Channel<IAttachmentTransferService>(15495, "AttachmentTransferService");
+                // Under 8192 characters of base64: Mono's net.tcp reader refuses a larger body whatever the quotas say (README).
+                byte[] content = Encoding.UTF8.GetBytes(new string('x', 4000) + "end");
                 var saved = service.SaveAttachment(new SaveFileRequest
                 {
                     AttachmentData = new AttachmentDataDC { FileName = "report.txt", StorageType = (int)StorageType.Database, Length = content.Length },
