@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.EntityModels;

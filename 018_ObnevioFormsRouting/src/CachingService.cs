@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using System;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;

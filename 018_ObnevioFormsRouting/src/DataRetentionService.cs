@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using EntityModels = Obnevio.Forms.EntityModels;
 using DataContracts = Obnevio.Forms.SharedServices.DataContracts;
 using SharedServices = Obnevio.Forms.SharedServices;

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using FormsModel.DomainServices;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;

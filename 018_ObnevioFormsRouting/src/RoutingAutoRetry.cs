@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using System;
 using System.Linq;
 using System.Threading;

@@ -1,4 +1,4 @@
-namespace Obnevio.Forms.Routing
+namespace FormsModel.SharedContracts.Base
 {
     public interface ISelfManagedService
     {
