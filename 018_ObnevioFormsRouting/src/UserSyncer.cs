@@ -15,8 +15,8 @@ namespace Obnevio.Forms.Routing
     /// LFDSDb name, read with the service account, LfdsHelper) into Forms' cf_users: a user Forms doesn't know is
     /// added, a known one whose name, display name or e-mail (the directory attribute named at the start,
     /// PrimaryEmailAddress) changed is updated. Checking the status, a disabled directory user is not added and a
-    /// known one is deactivated (an enabled one activated); ignoring it, activation stays as it is and every user
-    /// is added. It runs at the start's interval and when asked; one sync at a time.
+    /// known one is deactivated (an enabled one activated); ignoring it, every user is added (active as the directory
+    /// says) and a known one's activation stays as it is. It runs at the start's interval and when asked; one sync at a time.
     /// </summary>
     public sealed class UserSyncer : ISelfManagedService
     {
@@ -89,7 +89,7 @@ namespace Obnevio.Forms.Routing
                             if (!checkStatus || user.Enabled)
                             {
                                 UserFactory.Current.CreateUser(context, user.SIDString, user.Name, user.DisplayName, entry.Value,
-                                    user.IsObnevioUser ? UserType.ObnevioUserInGroup : UserType.ADUserBasedOnGroupMembership, true);
+                                    user.IsObnevioUser ? UserType.ObnevioUserInGroup : UserType.ADUserBasedOnGroupMembership, user.Enabled);
                                 report.NmUsrsAdd++;
                             }
                             continue;

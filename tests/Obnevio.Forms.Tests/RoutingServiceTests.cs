@@ -96,12 +96,14 @@ namespace Obnevio.Forms.Tests
                     Assert.True(disabledRow == null || disabledRow.is_activated == 0);
                 }
 
-                // Ignoring the status, the disabled user is there too.
+                // Ignoring the status, the disabled user is there too, inactive as the directory says.
                 service.SyncUsersIgnoreStatus(SyncUserType.Auto);
                 WaitUntil(() => service.GetSyncStatus() == SyncStatus.Ready);
                 using (var context = TestDatabase.NewContext())
                 {
-                    Assert.Equal("disabled" + suffix, cf_users.GetSingleUserBySid(context, disabled.SIDString)?.username);
+                    var disabledRow = cf_users.GetSingleUserBySid(context, disabled.SIDString);
+                    Assert.Equal("disabled" + suffix, disabledRow?.username);
+                    Assert.Equal(0, disabledRow.is_activated);
                 }
             }
             finally
