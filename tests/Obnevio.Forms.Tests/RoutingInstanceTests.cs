@@ -23,7 +23,7 @@ namespace Obnevio.Forms.Tests
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
 
-        private class Design
+        internal class Design
         {
             public int ProcessId, AmountAttributeId, AmountMemberId, InitiatorId, ApproverId;
             public string ApproverEmail;
@@ -97,7 +97,7 @@ namespace Obnevio.Forms.Tests
         }
 
         /// <summary>start -> approve (a user task of the approver, e-mailed) -> gateway: amount > 100 to "large", else default "small".</summary>
-        private static Design ApprovalProcess()
+        internal static Design ApprovalProcess()
         {
             return DesignProcess(d => new Dictionary<string, FlowObject>
             {
@@ -127,7 +127,7 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        private static SubmissionDataSet Submission(Design design, int userId, string amount)
+        internal static SubmissionDataSet Submission(Design design, int userId, string amount)
         {
             return new SubmissionDataSet
             {
@@ -142,7 +142,7 @@ namespace Obnevio.Forms.Tests
         }
 
         /// <summary>The instance's run as the database holds it: its main instance and its worker instances' steps and statuses.</summary>
-        private static (cf_bp_main_instances main, List<(string step, RoutingInstanceStatus status)> workers, List<cf_bp_worker_instnc_to_resume> tasks) Read(int processId)
+        internal static (cf_bp_main_instances main, List<(string step, RoutingInstanceStatus status)> workers, List<cf_bp_worker_instnc_to_resume> tasks) Read(int processId)
         {
             var context = TestDatabase.NewContext();
             var db = context.GetPersistenceContext();

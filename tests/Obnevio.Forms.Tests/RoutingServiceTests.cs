@@ -113,6 +113,40 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AStoredSubmissionStartedSynchronouslyRunsToItsUserTask()
+        {
+            var design = RoutingInstanceTests.ApprovalProcess();
+            using (var context = TestDatabase.NewContext())
+            {
+                // The Forms server's address (the site's server page sets it): the routing XML generator reads it.
+                new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
+                context.Commit();
+            }
+            // As the service does once the database is ready: the container makes InstanceProcessingService.
+            RoutingEngineServiceProvider.Register();
+            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            try
+            {
+                var service = Channel<IInstanceProcessing>(15496, "InstanceProcessingService");
+                var response = service.StartRouting_Sync(new RoutingRequestParameters
+                {
+                    ProcessId = design.ProcessId,
+                    CurrentLogonUser = design.InitiatorId,
+                    ProcessDataSet = RoutingInstanceTests.Submission(design, design.InitiatorId, "50")
+                }, RoutingMode.Normal);
+                Assert.True(response.ActionSuccess);
+                var run = RoutingInstanceTests.Read(design.ProcessId);
+                Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Assigned) }, run.workers);
+                Assert.Equal("approve", run.tasks.Single().step_name);
+            }
+            finally
+            {
+                host.StopService();
+                RoutingEngineServiceProvider.CleanUp();
+            }
+        }
+
+        [Fact]
         public void TheVolumeTestFindsAWritableFolderAndRefusesAMissingOrRelativeOne()
         {
             var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
