@@ -14,7 +14,9 @@ namespace Obnevio.Forms.Service
 
         public ServiceHost CreateServiceHost(Type serviceType)
         {
-            return new ServiceHost(serviceType);
+            var host = new ServiceHost(serviceType);
+            host.Description.Behaviors.Add(new Routing.RoutingEngineServiceBehavior());
+            return host;
         }
 
         public virtual bool StopService()

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Exceptions;
@@ -491,7 +492,7 @@ namespace Obnevio.Forms.Routing
 				{
 					var aggregateEmailProperties = optionRepository.GetAggregateNotificationSettings();
 					var aggregateEmailTemplate = cymeTixEntities.cf_templates
-						.FirstOrDefault(t => t.templates_type == (int)SystemTemplateTypes.ReadyTasksNotification);
+						.FirstOrDefault(t => t.templates_type == (int)EmailTemplateType.AggregateNotification);
 
 					_isEnabled = aggregateEmailProperties.IsEnabled;
 					_triggerTimeEveryDay = aggregateEmailProperties.TriggerTime;

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.EntityModels;
@@ -9,7 +10,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using WebCommonCtrls;
-using static SharedResource;
 
 namespace Obnevio.Forms.Routing
 {

@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using EntityModels = Obnevio.Forms.EntityModels;
 using DataContracts = Obnevio.Forms.SharedServices.DataContracts;
 using SharedServices = Obnevio.Forms.SharedServices;
@@ -328,7 +329,7 @@ namespace Obnevio.Forms.Routing
                 {
                     FormsLoggingService.Current.LogInfo("Start to purge authenticated user drafts.");
                     var draftsRetentionDays = optionRepository.GetAuthenticatedDraftsRetentionDays();
-                    string command = string.Format(GetAuthenticatedDraftsQuery, Convert.ToInt16(SharedServices.SubmissionStatus.Draft), (0 - draftsRetentionDays));
+                    string command = string.Format(GetAuthenticatedDraftsQuery, Convert.ToInt16(EntityModels.SubmissionStatus.Draft), (0 - draftsRetentionDays));
                     totalRemovedCount = await DeleteDraftsData(routingContext, command).ConfigureAwait(false);
                 }
             }

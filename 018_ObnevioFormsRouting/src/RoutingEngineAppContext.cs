@@ -14,7 +14,7 @@ namespace Obnevio.Forms.Routing
         private IOptionRepository _OptionRepository;
         private string _FormsHost;
 
-        public RoutingEngineAppContext() { }
+        private RoutingEngineAppContext() { }
         public RoutingEngineAppContext(IFormsEntities dbContext) : base(dbContext) { }
 
         protected override string GetLoggerName()
@@ -41,6 +41,7 @@ namespace Obnevio.Forms.Routing
         public string FormsHost
         {
             get { return _FormsHost ?? (_FormsHost = new OptionRepository(this).GetFormsServerForEmail()); }
+            set { _FormsHost = value; }
         }
 
         public int CurrentLogonFormUser { get; set; } = BuiltInUsers.SYSTEM;
