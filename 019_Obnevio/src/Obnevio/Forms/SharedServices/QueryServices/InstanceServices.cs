@@ -70,7 +70,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             get
             {
-                return _InstanceQueryParameters.InstanceMode == InstanceQueryParameters.InstanceListingMode.None && _InstanceQueryParameters.TotalCountPopulationMode == TotalCountListingMode.Hide;
+                return _InstanceQueryParameters.InstanceMode == InstanceListingMode.None && _InstanceQueryParameters.TotalCountPopulationMode == TotalCountListingMode.Hide;
             }
         }
 
@@ -285,7 +285,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 }
                
                 mainInstance.AccessType = authorizationDc.AccessType.ToString();
-                isScopeValidated = CymeTixActionHistoryAccessCalculator.Calculate(appContext, bp_mi, processId, stepId, currentLogonUser.UserId, currentLogonUser.SID);
+                isScopeValidated = CymeTixActionHistoryAccessCalculator.Calculate(appContext, bp_mi, processId, stepId ?? 0, currentLogonUser.UserId, currentLogonUser.SID);
                 
             } else {
                 isScopeValidated = true;
@@ -716,7 +716,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         protected Expression<Func<cf_bp_main_instances, bool>> GetFilterCriteriaByInstanceId(int[] filterByIncludedInstanceIds)
         {
-            return Utility.And((mi => true), (x => filterByIncludedInstanceIds.Contains(x.bp_instance_id)));
+            return Utility.And<cf_bp_main_instances>((mi => true), (x => filterByIncludedInstanceIds.Contains(x.bp_instance_id)));
         }
 
         /// <summary>

@@ -569,7 +569,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_worker_instances, bool>> GetMTFilterCriteria(int bpid)
         {
-            ObnevioIdentity currentUser = _WebApiContext.CurrentLogonUserStub;
+            CymeTixUser currentUser = _WebApiContext.CurrentLogonUserStub;
             var stepTypes = new List<string>() { "userTask", "serviceTask", "catchEvent", "throwEvent" };
             List<RoutingInstanceStatus> statuses = new List<RoutingInstanceStatus>() { RoutingInstanceStatus.Paused, RoutingInstanceStatus.Completed, RoutingInstanceStatus.SuspendedByApi,
                 RoutingInstanceStatus.InProgress, RoutingInstanceStatus.Pending, RoutingInstanceStatus.SuspendedWithTime, RoutingInstanceStatus.SuspendedWidthoutTime };
@@ -999,7 +999,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (_FieldSelector.IsSelected(() => approverTotalDC.Id))
             {
-                approverTotalDC.Id = approverTotal.id;
+                approverTotalDC.Id = approverTotal.id.ToString();
             }
 
             return approverTotalDC;
