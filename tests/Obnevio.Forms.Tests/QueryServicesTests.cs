@@ -300,5 +300,38 @@ namespace Obnevio.Forms.Tests
                 Assert.All(list.MainInstanceDCList, i => Assert.Equal((int)RoutingInstanceStatus.Running, i.Status));
             }
         }
+
+        [Fact]
+        public void MyCompletedTasksListTheStepsISubmittedLatestFirst()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var identity = NewUser(context, "submitter");
+                var me = db.cf_users.Single(u => u.user_id == identity.UserId).GetLatestSnapshot();
+                var other = new cf_user_snapshot { username = "other", displayname = "other", sid = "S-1-5-" + Guid.NewGuid().ToString("N") };
+                var instance = new cf_bp_main_instances { title = "expense", status = 1 };
+                Seed(context, instance);
+                void Completed(string step, string action, cf_user_snapshot by, string finished)
+                {
+                    var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance,
+                        cf_bp_steps = new cf_bp_steps { name = step, step_type = "userTask", step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
+                    db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, cf_bp_steps = worker.cf_bp_steps,
+                        process_id = instance.process_id, status = "completed", finish_date = Utc(finished),
+                        submission = new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = by, action = action, ip_address = "127.0.0.1", date_created = Utc(finished) } });
+                }
+                Completed("submit", "Submit", me, "2024-05-01");
+                Completed("approve", "Approve", me, "2024-05-03");
+                Completed("review", "Reject", other, "2024-05-02");
+                context.Commit();
+
+                var webApiContext = SignIn(context, identity);
+                var tasks = new SubmissionServices(webApiContext, "all", "id,action,step", "none", "")
+                    .Get(webApiContext, 10, 0, "date_completed_des", "", "", "", "", "", "", "", "", false, "");
+
+                Assert.Equal(2, tasks.TotalCount);
+                Assert.Equal(new[] { "Approve", "Submit" }, tasks.SubmissionsDCList.Select(t => t.Action));
+            }
+        }
     }
 }
