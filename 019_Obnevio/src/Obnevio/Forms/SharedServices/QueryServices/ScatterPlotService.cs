@@ -97,7 +97,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     ProcessScatterPlotDetail = new ScatterPlotDetail
                     {
                         DaysMostInstancesCompletedIn = (rawDataList[index].InstanceDetails.EndDate - rawDataList[index].InstanceDetails.StartDate).Value.TotalDays,
-                        InstancesAverageCycleTime = rawDataList.Select<InstanceData, double>((InstanceData i) => i.Y_Data).Average<double>(),
+                        InstancesAverageCycleTime = rawDataList.Select<InstanceData, double>((InstanceData i) => i.Y_Data).Average(),
                         InstancesCount = rawDataList.Count<InstanceData>()
                     }
                 };

@@ -56,7 +56,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         protected override List<StackedBar> GetGroupedDataList(List<StackedBarTask> rawDataList)
         {
-            if (viewType == ApproverType.Users)
+            if (viewType == ApproverType.User)
             {
                 //Only consider tasks with one assignee
                 var userGroups = rawDataList.Where(t => t.Approvers.Count == 1).SelectMany(t => t.Approvers).GroupBy(u => u.Approver.sid);
@@ -82,7 +82,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         protected override StackedBarChartSummaryDC GetSummaryData(List<StackedBarTask> rawDataList, List<StackedBar> groupedDataList)
         {
             StackedBarChartSummaryDC summary;
-            if (viewType != ApproverType.Users)
+            if (viewType != ApproverType.User)
             {
                 summary = new StackedBarChartSummaryDC
                 {
