@@ -8,6 +8,7 @@ using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.SharedServices.DataContracts;
+using Obnevio.Forms.SharedServices.DataContracts.Reporting;
 using Obnevio.Forms.SharedServices.QueryServices;
 using Xunit;
 
@@ -331,6 +332,46 @@ namespace Obnevio.Forms.Tests
 
                 Assert.Equal(2, tasks.TotalCount);
                 Assert.Equal(new[] { "Approve", "Submit" }, tasks.SubmissionsDCList.Select(t => t.Action));
+            }
+        }
+
+        [Fact]
+        public void AProcessControlLandingKeepsTheProcessesThatExistAndRefusesAnUnsetType()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "designer");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "any", status = 1 });
+                var services = new LandingServices(SignIn(context, identity));
+                string name = "start " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+                var landing = services.Create(new LandingDC { Name = name, FriendlyName = name.Replace(" ", "-"), Type = (int)LandingDCTypeValue.ProcessControl,
+                    BpListJson = "{\"type\":4,\"bpList\":[{\"id\":" + bpId + "},{\"id\":-7}]}" });
+                context.Commit();
+                var names = new List<string>();
+                var ids = new List<int>();
+                int type = new LandingServices(SignIn(context, identity)).GetLandingTypeAndBpNamesById(services.GetLandingById(landing.landing_id).json_data, names, ids);
+
+                Assert.Equal((int)LandingDCTypeValue.ProcessControl, type);
+                Assert.Equal(new[] { bpId }, ids);
+                var error = Assert.Throws<CymeTixException>(() => services.Create(new LandingDC { Name = "other", FriendlyName = "other", Type = (int)LandingDCTypeValue.NotSet }));
+                Assert.Equal(FormsErrorCode.BPLandingTypeInvalid, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void InsightChartsAreRefusedWhileTheServerHoldsNoLicence()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "analyst");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "done", status = 2, start_date = Utc("2024-03-10 03:30"), end_date = Utc("2024-03-12 03:30") });
+
+                var chart = global::SharedServices.QueryServices.InsightsReportServiceFactory.GetReportService("scatterPlot", SignIn(context, identity));
+
+                Assert.IsType<ScatterPlotService>(chart);
+                var error = Assert.Throws<CymeTixException>(() => chart.ExecuteReportService(new InsightsReportParameters { BpId = bpId, DateRangeStr = "all" }));
+                Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
             }
         }
     }
