@@ -374,5 +374,22 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
             }
         }
+
+        [Fact]
+        public void TheOperationalDashboardIsRefusedWhileTheServerHoldsNoLicence()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "operator");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "open", status = 1 });
+                context.GetPersistenceContext().dashboard.Add(new dashboard { bp_id = bpId, type = DashboardType.PerformanceDashboard.Type });
+                context.Commit();
+
+                var dashboard = new OperationalDashboardServices(context, identity, "");
+
+                var error = Assert.Throws<CymeTixException>(() => dashboard.Get(bpId, "totalInProgress", "", "", -1));
+                Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
+            }
+        }
     }
 }
