@@ -57,7 +57,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             _WorkerResumeQueryObject = new WorkerResumeQueryObject();
             _WorkerResumeQueryParameters = new WorkerResumeQueryParameters("ALL", "all", null, "ALL", "all", "ALL", "all", "", "", "", "all", "");
-            _InstanceServices = new InstanceServices(_WebApiContext, "none", ApiQueryUtils.FieldVisibility.show.ToString(), "all", "all", "all", "", RoutingInstanceStatus.InProgress.ToString(), "none", ApiQueryUtils.FilterFormat.status.ToString(), "none", "", "none", "name", "none", "", "none", "", "", "none", "", "", "none", "", null, null, false);
+            _InstanceServices = new InstanceServices(_WebApiContext, "none", ApiQueryUtils.FieldVisibility.show.ToString(), "all", "all", "all", "", InstanceCategory.RUNNING.ToString(), "none", ApiQueryUtils.FilterFormat.status.ToString(), "none", "", "none", "name", "none", "", "none", "", "", "none", "", "", "none", "", null, null, false);
             _WorkerInstanceQueryObject = new WorkerInstanceQueryObject();
             _WorkerInstanceHistoryQueryObject = new WorkerInstanceHistoryQueryObject();
             string timezoneOffset = _WebApiContext.CurrentLogonUserStub.GetTimeZone().Id;
