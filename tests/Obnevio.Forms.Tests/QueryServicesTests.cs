@@ -284,21 +284,25 @@ namespace Obnevio.Forms.Tests
             {
                 var identity = NewUser(context, "starter");
                 var mine = new cf_user_snapshot { username = "starter", displayname = "starter", sid = identity.SID, user_id = identity.UserId };
+                var newer = new cf_bp_main_instances { title = "newer", status = 1, start_date = Utc("2024-03-12 03:30"), cf_user_snapshot = mine };
+                newer.cf_bp_worker_instances.Add(new cf_bp_worker_instances { status = RoutingInstanceStatus.Running });
                 int bpId = Seed(context,
                     new cf_bp_main_instances { title = "older", status = 1, start_date = Utc("2024-03-10 03:30"), cf_user_snapshot = mine },
-                    new cf_bp_main_instances { title = "newer", status = 1, start_date = Utc("2024-03-12 03:30"), cf_user_snapshot = mine },
+                    newer,
                     new cf_bp_main_instances { title = "finished", status = 2, start_date = Utc("2024-03-13 03:30"), cf_user_snapshot = mine },
                     new cf_bp_main_instances { title = "someone else's", status = 1, start_date = Utc("2024-03-11 03:30") });
 
                 // the instances the user started, as a list page asks for them: running ones of one process, with the total
-                var list = new InstanceServices(SignIn(context, identity), "id,title,status,startDate", "show", "self", "", "", "", "RUNNING",
-                    "none", "", "none", "", "none", "", "none", "", "none", "", "", "none", "", "", "none", "")
+                var list = new InstanceServices(SignIn(context, identity), "id,title,status,startDate,workerInstances", "show", "self", "", "", "", "RUNNING",
+                    "all", "instanceId,status", "none", "", "none", "", "none", "", "none", "", "", "none", "", "", "none", "")
                     .Get(10, 0, "start_date_dec", null, null, null, null, null, false, false, null, null, bpId.ToString(), null, null, null,
                         null, null, null, null, null, null, null, -1, "all");
 
                 Assert.Equal(2, list.TotalCount);
                 Assert.Equal(new[] { "newer", "older" }, list.MainInstanceDCList.Select(i => i.Title));
                 Assert.All(list.MainInstanceDCList, i => Assert.Equal((int)RoutingInstanceStatus.Running, i.Status));
+                // a running instance comes with its worker instances (WorkerInstanceServices)
+                Assert.Equal(new[] { 1, 0 }, list.MainInstanceDCList.Select(i => i.WorkerInstances.Count));
             }
         }
 
