@@ -24,7 +24,7 @@ namespace Obnevio.Forms.Tests
                 var proxy = new LicensingServiceProxy();
                 var status = proxy.GetWCFServiceStatus();
                 Assert.Equal(WCFServiceStatus.Available, status["LicensingWCF"]);
-                Assert.Equal(WCFServiceStatus.Stopped, status["RoutingEngineThrottler"]);
+                Assert.Equal(WCFServiceRegistry.RoutingEngineThrottler, status["RoutingEngineThrottler"]);
 
                 var refused = Assert.Throws<FaultException<ExceptionDetail>>(() => proxy.CheckLicense());
                 Assert.Equal(typeof(CymeTixException).FullName, refused.Detail.Type);
