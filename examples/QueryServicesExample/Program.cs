@@ -72,10 +72,14 @@ namespace QueryServicesExample
                 }
                 context.Commit();
                 var ids = new Dictionary<string, int>();
+                var stage = new cf_bp_milestones { process_id = processId, name = "Review", bg_color = "#4a90d9", m_order = 1 };
+                db.cf_bp_milestones.Add(stage);
+                context.Commit();
                 foreach (var step in steps)
                 {
                     var row = db.cf_bp_steps.Single(s => s.process_id == processId && s.name == step.Key);
                     step.Value.StepId = ids[step.Key] = row.step_id;
+                    row.milestone = stage.milestone_id;
                     row.definition_json = step.Value.SerializeRoutingObject();
                 }
                 new SequenceFlow(context, processId, ids["start"], ids["approve"]) { Name = "start-approve" }.CreateRoutingObjectInDb();
@@ -94,6 +98,8 @@ namespace QueryServicesExample
             }
 
             var identity = new ObnevioIdentity(sid, Guid.Empty, sid, 0, userId);
+            // the in-progress tasks the user owns, as the task list's filter names them
+            string myTasks = "{\"Users\":\"" + sid + "\"}";
             using (var context = new GeneralEntityContext(new CymeTixEntities()))
             {
                 var instances = new InstanceServices(SignIn(context, identity), "id,title,status,startDate,workerInstances", "show", "self", "", "", "", "RUNNING",
@@ -118,7 +124,7 @@ namespace QueryServicesExample
             {
                 using (var context = new GeneralEntityContext(new CymeTixEntities()))
                 {
-                    var tasks = new TaskMetricServices(context, identity, "all", "{}", "all").Get(bpId, "", "", "", 10, 0);
+                    var tasks = new TaskMetricServices(context, identity, "all", myTasks, "all").Get(bpId, "", "", "", 10, 0);
                     Console.WriteLine($"My tasks (TaskMetricServices): {tasks.TotalCount}");
                     foreach (var task in tasks.TaskMetricDCList)
                     {
@@ -137,7 +143,7 @@ namespace QueryServicesExample
                 {
                     var result = new FormExportService().ExportProcessData_Sync(new ReportingExportParameters
                     {
-                        DataType = ExportDataType.MyTasks, FileType = fileType, BpId = bpId, SID = sid, CurrentUser = identity, Filter = "{}",
+                        DataType = ExportDataType.MyTasks, FileType = fileType, BpId = bpId, SID = sid, CurrentUser = identity, Filter = myTasks,
                         TimeZone = "UTC", DateFormat = "yyyy-MM-dd", DateTimeFormat = "yyyy-MM-dd HH:mm", Culture = "en-US"
                     });
                     result.FileStream?.Dispose();
