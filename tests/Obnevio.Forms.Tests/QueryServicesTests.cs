@@ -395,5 +395,36 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
             }
         }
+
+        [Fact]
+        public void TheUnassignedTaskListHoldsATaskOfferedToTwoUsersAndNoTeam()
+        {
+            var first = RoutedProcess.AddUser();
+            var second = RoutedProcess.AddUser();
+            var process = RoutedProcess.Design(p => new Dictionary<string, Obnevio.Forms.Routing.FlowObject>
+            {
+                ["start"] = new Obnevio.Forms.Routing.StartEvent { Name = "start", SubType = "none" },
+                ["approve"] = new Obnevio.Forms.Routing.UserTask { Name = "approve", SubmitButtonSelected = true, SubmitButtonText = "Submit",
+                    ApproverList = new[] { first, second }.Select(u => new Obnevio.Forms.Api.DataContract.RoutingParticipant { Type = "u", Value = u.sid }).ToList() },
+                ["end"] = new Obnevio.Forms.Routing.EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "approve"), ("approve", "end"));
+            process.Start("5");
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var stage = new cf_bp_milestones { process_id = process.ProcessId, name = "Review", m_order = 1 };
+                db.cf_bp_milestones.Add(stage);
+                context.Commit();
+                db.cf_bp_steps.Find(process.Steps["approve"]).milestone = stage.milestone_id;
+                var identity = NewUser(context, "monitor");
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = identity.UserId, role_id = 7, bizprocess_applied = -1 });
+                context.Commit();
+
+                // no users or teams named: the in-progress tasks nobody holds (the provider's SQL as MariaDB takes it)
+                var tasks = new TaskMetricServices(context, identity, "all", "{}", "all").Get(db.cf_bp_processes.Find(process.ProcessId).bp_id.Value, "", "", "", 10, 0);
+
+                Assert.Equal(new[] { "approve" }, tasks.TaskMetricDCList.Select(t => t.TaskName));
+            }
+        }
     }
 }
