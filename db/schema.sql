@@ -376,9 +376,9 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_form_mapping`(
 	`step_id` int NOT NULL, 
 	`process_id` int NOT NULL, 
 	`form_id` int, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`process_id`, `step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
-	`step_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
+	`step_id` int NOT NULL, 
 	`auto_offline` smallint NOT NULL, 
 	`attachedToRef` int, 
 	`definition_json` longtext, 
@@ -400,7 +400,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_steps`(
 	`swimming_lane` int NOT NULL, 
 	`unique_id` CHAR(36) BINARY, 
 	`global_lfrepo_profiles_profile_id` int, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`process_id`, `step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `cf_bp_milestones`(
 	`milestone_id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`process_id` int NOT NULL, 
@@ -622,7 +622,7 @@ CREATE TABLE IF NOT EXISTS `cf_bp_step_workflow_mapping`(
 	`step_id` int NOT NULL, 
 	`process_id` int NOT NULL, 
 	`workflow_server_id` int, 
-	PRIMARY KEY (`step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+	PRIMARY KEY (`process_id`, `step_id`)) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 CREATE TABLE IF NOT EXISTS `workflow_server`(
 	`id` int NOT NULL AUTO_INCREMENT UNIQUE, 
 	`workflow_host` longtext, 
@@ -1468,7 +1468,7 @@ SELECT r.resume_id,
        pw.status AS parent_status
 FROM cf_bp_worker_instnc_to_resume r
 JOIN cf_bp_worker_instances w ON w.instance_id = r.worker_instance_id
-JOIN cf_bp_steps s ON s.step_id = r.step_id
+JOIN cf_bp_steps s ON s.process_id = w.current_process_id AND s.step_id = r.step_id
 LEFT JOIN cf_bp_milestones ms ON ms.milestone_id = s.milestone
 LEFT JOIN cf_forms f ON f.form_id = r.form_id
 LEFT JOIN cf_user_snapshot u ON u.id = r.owner_snapshot_id

@@ -13,6 +13,7 @@ namespace Obnevio.Forms.EntityModels
         public string draft_name { get; set; }
         public string draft_pwd { get; set; }
         public int? form_id { get; set; }
+        public int? process_id { get; set; }
         public int step_id { get; set; }
     }
 }

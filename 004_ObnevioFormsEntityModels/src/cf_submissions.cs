@@ -31,7 +31,6 @@ namespace Obnevio.Forms.EntityModels
         public byte priority { get; set; }
         public SubmissionStatus status { get; set; }
         public int? prev_submission_id { get; set; }
-        public int? process_id { get; set; }
         public string sid { get; set; }
         public virtual submission_extended_data submission_extended_data { get; set; }
         public DateTime? step_start_date { get; set; }

@@ -65,7 +65,7 @@ namespace Obnevio.Forms.Tests
 
         private static cf_submissions Submit(IEntityContext context, cf_bp_main_instances instance, params cf_bp_attachment_data[] attachments)
         {
-            var submission = new cf_submissions { cf_bp_main_instances = instance, process_id = instance.process_id, date_created = DateTime.UtcNow };
+            var submission = new cf_form_submissions { cf_bp_main_instances = instance, process_id = instance.process_id, date_created = DateTime.UtcNow };
             var data = new cf_bp_data { cf_submissions = submission };
             attachments.ToList().ForEach(data.cf_bp_attachment_data.Add);
             context.GetPersistenceContext().cf_bp_data.Add(data);

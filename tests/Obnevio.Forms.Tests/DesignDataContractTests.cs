@@ -64,15 +64,15 @@ namespace Obnevio.Forms.Tests
                 var milestone = new cf_bp_milestones { name = "intake", m_order = 1 };
                 process.cf_bp_swimming_lanes.Add(lane);
                 process.cf_bp_milestones.Add(milestone);
-                // The steps as the designer stores them: each definition the routing object's own JSON.
+                // The steps as the designer stores them: numbered 1.. in the process, each definition the routing object's own JSON.
                 var steps = new (string type, string subtype, FlowObject definition)[]
                 {
-                    ("startEvent", "none", new StartEvent { Name = "start", SubType = "none" }),
-                    ("userTask", null, new UserTask { Name = "approve" }),
-                    ("endEvent", "none", new EndEvent { Name = "end", SubType = "none" }),
+                    ("startEvent", "none", new StartEvent { Name = "start", SubType = "none", StepId = 1 }),
+                    ("userTask", null, new UserTask { Name = "approve", StepId = 2 }),
+                    ("endEvent", "none", new EndEvent { Name = "end", SubType = "none", StepId = 3 }),
                 }.Select(s => new cf_bp_steps
                 {
-                    name = s.definition.Name, step_type = s.type, step_sub_type = s.subtype, definition_json = s.definition.SerializeRoutingObject(),
+                    step_id = s.definition.StepId, name = s.definition.Name, step_type = s.type, step_sub_type = s.subtype, definition_json = s.definition.SerializeRoutingObject(),
                     cf_bp_milestones = milestone, cf_bp_swimming_lanes = lane,
                 }).ToList();
                 process.cf_bp_steps = steps;
@@ -147,7 +147,8 @@ namespace Obnevio.Forms.Tests
             Processes = string.Join("; ", bp.Processes.Select(p => $"{p.ProcessName} {p.IsGlobal} "
                 + string.Join(",", p.Steps.OrderBy(s => s.Name).Select(s => $"{s.Name} {s.StepType} {s.StepSubtype} {RoutingObjectType(s.DefinitionJson)}")) + " "
                 + string.Join(",", p.NonExecutables.Select(n => $"{n.ObjectId} {RoutingObjectType(n.DefinitionJson)}")) + " "
-                + string.Join(",", p.Transitions.OrderBy(t => t.Priority).Select(t => $"{t.Priority} {t.Name} {t.IsDefault}")))),
+                + string.Join(",", p.Transitions.OrderBy(t => t.Priority).Select(t => $"{t.Priority} {t.Name} {t.IsDefault} "
+                    + $"{p.Steps.SingleOrDefault(s => s.StepId == t.SourceStepId)?.Name}->{p.Steps.SingleOrDefault(s => s.StepId == t.TargerStepId)?.Name}")))),
             Forms = string.Join(" | ", bp.Processes.SelectMany(p => p.Forms).Select(Shape)),
         };
 

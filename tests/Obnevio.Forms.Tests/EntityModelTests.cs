@@ -45,9 +45,9 @@ namespace Obnevio.Forms.Tests
                 var process = new cf_bp_processes { process_name = name, cf_business_processes = bp };
                 process.cf_bp_steps = new[]
                 {
-                    new cf_bp_steps { name = "approve", step_type = "userTask" },
-                    new cf_bp_steps { name = "start", step_type = "startEvent" },
-                    new cf_bp_steps { name = "gone", step_type = "startEvent", is_deleted = 1 },
+                    new cf_bp_steps { step_id = 1, name = "approve", step_type = "userTask" },
+                    new cf_bp_steps { step_id = 2, name = "start", step_type = "startEvent" },
+                    new cf_bp_steps { step_id = 3, name = "gone", step_type = "startEvent", is_deleted = 1 },
                 };
                 context.GetPersistenceContext().cf_bp_processes.Add(process);
                 context.Commit();

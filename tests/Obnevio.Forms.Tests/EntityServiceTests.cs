@@ -52,7 +52,7 @@ namespace Obnevio.Forms.Tests
             var resume = new cf_bp_worker_instnc_to_resume
             {
                 resume_id = Unique("r"), step_name = "approve", status = WorkerInstanceToResumeStatus.New, team = team,
-                cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = new cf_bp_steps { name = "approve", step_type = "userTask" } },
+                cf_bp_worker_instances = new cf_bp_worker_instances { cf_bp_main_instances = instance, cf_bp_steps = new cf_bp_steps { name = "approve", step_type = "userTask", cf_bp_processes = instance.cf_bp_processes } },
                 cf_bp_instance_approvers = new List<cf_bp_instance_approvers> { new cf_bp_instance_approvers { team = team } }
             };
             context.GetPersistenceContext().cf_bp_worker_instnc_to_resume.Add(resume);

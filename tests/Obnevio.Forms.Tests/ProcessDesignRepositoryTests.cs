@@ -43,9 +43,9 @@ namespace Obnevio.Forms.Tests
                 var process = repo.Create(bp, name, user.sid, true, 0);
                 process.cf_bp_steps = new List<cf_bp_steps>
                 {
-                    new cf_bp_steps { name = "start", step_type = "startEvent", step_sub_type = "none" },
-                    new cf_bp_steps { name = "approve", step_type = "userTask" },
-                    new cf_bp_steps { name = "retired", step_type = "userTask", is_deleted = 1 },
+                    new cf_bp_steps { step_id = 1, name = "start", step_type = "startEvent", step_sub_type = "none" },
+                    new cf_bp_steps { step_id = 2, name = "approve", step_type = "userTask" },
+                    new cf_bp_steps { step_id = 3, name = "retired", step_type = "userTask", is_deleted = 1 },
                 };
                 var form = new cf_forms { name = "request", title = "Request" };
                 process.cf_forms = new List<cf_forms> { form };

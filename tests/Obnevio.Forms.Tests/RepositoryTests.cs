@@ -186,17 +186,17 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void ATaskCycleTimeLeavesTheWeekendOutWhenAsked()
         {
-            int stepId;
+            int processId, stepId;
             using (var context = NewContext())
             {
-                var step = new cf_bp_steps { name = "approve", step_type = "userTask" };
+                var step = new cf_bp_steps { step_id = 1, name = "approve", step_type = "userTask", cf_bp_processes = new cf_bp_processes { process_name = Unique("p") } };
                 context.GetPersistenceContext().cf_bp_steps.Add(step);
                 context.Commit();
-                stepId = step.step_id;
+                (processId, stepId) = (step.process_id, step.step_id);
                 // Friday 10:00 to Monday 10:00: three days, one of them a working day.
                 context.GetPersistenceContext().cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history
                 {
-                    step_id = stepId, status = "Completed",
+                    process_id = processId, step_id = stepId, status = "Completed",
                     task_first_assigned_date = new DateTime(2026, 12, 18, 10, 0, 0), finish_date = new DateTime(2026, 12, 21, 10, 0, 0)
                 });
                 context.Commit();
@@ -204,7 +204,7 @@ namespace Obnevio.Forms.Tests
 
             using (var context = NewContext())
             {
-                var histories = context.GetPersistenceContext().cf_bp_worker_instance_history.Where(h => h.step_id == stepId);
+                var histories = context.GetPersistenceContext().cf_bp_worker_instance_history.Where(h => h.process_id == processId && h.step_id == stepId);
                 Assert.Equal(86400, histories.GetTaskLengthMetricData(0, skipWeekend: true).Single().total_cycle_time);
                 Assert.Equal(3 * 86400, histories.GetTaskLengthMetricData(0).Single().total_cycle_time);
             }

@@ -40,8 +40,8 @@ namespace Obnevio.Forms.Tests
 
         /// <summary>
         /// A process with a number variable "amount", its steps (name -> model) and flows (source, target, condition,
-        /// default); the steps are saved through the model (CreateRoutingObjectInDb) and their definition_json written
-        /// again once the database gave them their ids.
+        /// default); the steps are numbered 1.. in the process, as the designer numbers them, and saved through the model
+        /// (CreateRoutingObjectInDb).
         /// </summary>
         private static Design DesignProcess(Func<Design, Dictionary<string, FlowObject>> steps, params (string source, string target, string condition, bool isDefault)[] flows)
         {
@@ -68,8 +68,10 @@ namespace Obnevio.Forms.Tests
                 (design.InitiatorId, design.ApproverId) = (initiator.user_id, approver.user_id);
 
                 var models = steps(design);
+                int stepId = 0;
                 foreach (var step in models.Values)
                 {
+                    step.StepId = ++stepId;
                     step._AppContext = context;
                     step.ProcessId = process.process_id;
                     if (step is UserTask task)

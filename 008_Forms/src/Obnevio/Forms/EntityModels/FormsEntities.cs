@@ -543,6 +543,11 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_form_submissions>().HasMany(s => s.cf_bp_worker_instnc_to_resume).WithOptional().HasForeignKey(r => r.draft_id);
             modelBuilder.Entity<cf_form_submissions>().Property(s => s.step_id).HasColumnName("step_id");
             modelBuilder.Entity<cf_data_submissions>().Property(s => s.step_id).HasColumnName("step_id");
+            modelBuilder.Entity<cf_form_submissions>().Property(s => s.process_id).HasColumnName("process_id");
+            modelBuilder.Entity<cf_data_submissions>().Property(s => s.process_id).HasColumnName("process_id");
+            modelBuilder.Entity<cf_form_submissions>().HasRequired(s => s.cf_bp_steps).WithMany().HasForeignKey(s => new { s.process_id, s.step_id });
+            modelBuilder.Entity<cf_form_submissions>().HasRequired(s => s.cf_bp_step_form_mapping).WithMany(m => m.cf_form_submissions).HasForeignKey(s => new { s.process_id, s.step_id });
+            modelBuilder.Entity<cf_data_submissions>().HasRequired(s => s.cf_bp_steps).WithMany().HasForeignKey(s => new { s.process_id, s.step_id });
             modelBuilder.Entity<file_table>().HasRequired(f => f.cf_user_snapshot).WithMany().HasForeignKey(f => f.created_by_snapshot_id);
             modelBuilder.Entity<modern_form_image_mapping>().HasRequired(m => m.cf_forms).WithMany(f => f.modern_form_image_mapping).HasForeignKey(m => m.modern_form_id);
             modelBuilder.Entity<modern_theme_image_mapping>().HasRequired(m => m.cf_theme).WithMany(t => t.modern_theme_image_mapping).HasForeignKey(m => m.modern_theme_id);
@@ -574,11 +579,13 @@ namespace Obnevio.Forms.EntityModels
             modelBuilder.Entity<cf_bp_worker_instances>().HasOptional(w => w.cf_bp_worker_instances_prev)
                 .WithMany(w => w.cf_bp_worker_instances_next).HasForeignKey(w => w.ref_instance_id);
             modelBuilder.Entity<cf_bp_worker_instances>().HasRequired(w => w.cf_bp_steps)
-                .WithMany(s => s.cf_bp_worker_instances).HasForeignKey(w => w.current_step_id);
+                .WithMany(s => s.cf_bp_worker_instances).HasForeignKey(w => new { w.current_process_id, w.current_step_id });
             modelBuilder.Entity<cf_bp_worker_instances>().HasRequired(w => w.cf_bp_main_instances)
                 .WithMany(m => m.cf_bp_worker_instances).HasForeignKey(w => w.bp_instance_id);
             modelBuilder.Entity<cf_bp_steps>().HasRequired(s => s.cf_bp_processes)
                 .WithMany(p => p.cf_bp_steps).HasForeignKey(s => s.process_id);
+            // A step is numbered within its process (the code sets step_id); each table naming a step carries both columns.
+            modelBuilder.Entity<cf_bp_steps>().Property(s => s.step_id).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             modelBuilder.Entity<formula_operand>().HasRequired(o => o.formula).WithMany(f => f.operands).HasForeignKey(o => o.formula_id);
             modelBuilder.Entity<main_instance_extended_data>().HasRequired(e => e.cf_bp_main_instances).WithOptional(m => m.main_instance_extended_data);
             modelBuilder.Entity<worker_instance_history_extended_data>().HasRequired(e => e.cf_bp_worker_instance_history).WithOptional(h => h.worker_instance_history_extended_data);
@@ -628,9 +635,9 @@ namespace Obnevio.Forms.EntityModels
             { "cf_bp_non_executables", new[] { "process_id", "object_id" } },
             { "cf_bp_processes", new[] { "process_id" } },
             { "cf_bp_signals", new[] { "signal_id" } },
-            { "cf_bp_step_form_mapping", new[] { "step_id" } },
-            { "cf_bp_step_workflow_mapping", new[] { "step_id" } },
-            { "cf_bp_steps", new[] { "step_id" } },
+            { "cf_bp_step_form_mapping", new[] { "process_id", "step_id" } },
+            { "cf_bp_step_workflow_mapping", new[] { "process_id", "step_id" } },
+            { "cf_bp_steps", new[] { "process_id", "step_id" } },
             { "cf_bp_task_reminders", new[] { "reminder_id" } },
             { "cf_bp_transitions", new[] { "process_id", "source_step_id", "target_step_id" } },
             { "cf_bp_worker_instance_history", new[] { "history_id" } },

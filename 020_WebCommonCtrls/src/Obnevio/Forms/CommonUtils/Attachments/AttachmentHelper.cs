@@ -157,7 +157,8 @@ namespace Obnevio.Forms.CommonUtils.Attachments
         {
             var db = EntityModelHelper.GetEntityContext(appContext);
             var processIds = db.cf_bp_processes.Where(p => p.bp_id == bpId).Select(p => (int?)p.process_id).ToList();
-            var ids = db.cf_bp_data.Where(d => processIds.Contains(d.cf_submissions.process_id))
+            var ids = db.cf_bp_data.Where(d => processIds.Contains((d.cf_submissions as cf_form_submissions).process_id)
+                    || processIds.Contains((d.cf_submissions as cf_data_submissions).process_id))
                 .SelectMany(d => d.cf_bp_attachment_data).Select(a => a.attachment_id).Distinct().ToArray();
             cf_bp_attachment_data.GetAttachmentsByIdList(appContext, ids).ForEach(a => Remove(appContext, a));
         }
