@@ -135,7 +135,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(2, db.cf_bp_static_reports.Find(report.sr_id).cf_static_report_data.Count);
                 Assert.Equal(1, db.cf_usergroups.Find(group.group_id).cf_tenant_group_mapping.Single().role_id);
                 Assert.Equal(group.sid, db.cf_users.Single(u => u.cf_usergroups.Any(g => g.group_id == group.group_id)).sid);
-                Assert.Equal(profile.profile_id, db.cf_bp_steps.Find(step.step_id).global_lfrepo_profiles.profile_id);
+                Assert.Equal(profile.profile_id, db.cf_bp_steps.Find(step.process_id, step.step_id).global_lfrepo_profiles.profile_id);
                 Assert.Equal(new[] { first.bp_id, second.bp_id }, db.global_lfrepo_profiles.Find(profile.profile_id).cf_business_processes.Select(b => b.bp_id).OrderBy(id => id));
                 new StaticReportRepository(context).DeleteStaticReports(new[] { report.sr_id });
                 context.Commit();

@@ -265,9 +265,9 @@ namespace Obnevio.Forms.Tests
 
         // Submissions
 
-        private static int AddSubmission(GeneralEntityContext context, string action, SubmissionStatus status = SubmissionStatus.Submitted, string draft = null, int stepId = 0)
+        private static int AddSubmission(GeneralEntityContext context, string action, SubmissionStatus status = SubmissionStatus.Submitted, string draft = null, int stepId = 0, int? processId = null)
         {
-            var submission = new cf_form_submissions { action = action, status = status, draft_contains = draft, step_id = stepId, date_created = DateTime.UtcNow, user_snapshot_id = -5 };
+            var submission = new cf_form_submissions { action = action, status = status, draft_contains = draft, process_id = processId, step_id = stepId, date_created = DateTime.UtcNow, user_snapshot_id = -5 };
             context.GetPersistenceContext().cf_submissions.Add(submission);
             context.Commit();
             return submission.submission_id;
@@ -338,8 +338,8 @@ namespace Obnevio.Forms.Tests
                 var step = db.cf_bp_steps.First(s => s.process_id == processId);
                 db.cf_bp_step_form_mapping.Add(new cf_bp_step_form_mapping { step_id = step.step_id, process_id = processId });
                 context.Commit();
-                draft = AddSubmission(context, "SaveDraft", SubmissionStatus.Draft, stepId: step.step_id);
-                submitted = AddSubmission(context, "Submit", stepId: step.step_id);
+                draft = AddSubmission(context, "SaveDraft", SubmissionStatus.Draft, stepId: step.step_id, processId: processId);
+                submitted = AddSubmission(context, "Submit", stepId: step.step_id, processId: processId);
                 otherDraft = AddSubmission(context, "SaveDraft", SubmissionStatus.Draft);
             }
 

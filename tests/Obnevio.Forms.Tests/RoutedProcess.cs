@@ -34,8 +34,8 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        /// <summary>The steps (name -> model, made once the process, its form and variable exist) are saved through the model (CreateRoutingObjectInDb), then their
-        /// definition_json written again once the database gave them their ids; flows are (source, target).</summary>
+        /// <summary>The steps (name -> model, made once the process, its form and variable exist) are numbered 1.. in the process, as the designer numbers them,
+        /// and saved through the model (CreateRoutingObjectInDb), then their definition_json written again; flows are (source, target).</summary>
         public static RoutedProcess Design(Func<RoutedProcess, Dictionary<string, FlowObject>> design, params (string source, string target)[] flows)
         {
             var routed = new RoutedProcess();
@@ -58,8 +58,10 @@ namespace Obnevio.Forms.Tests
                 (routed.ProcessId, routed.AmountAttributeId, routed.AmountMemberId, routed.InitiatorId, routed.FormId) = (process.process_id, variable.attribute_id, amount.id, initiator.user_id, form.form_id);
 
                 var steps = design(routed);
+                int stepId = 0;
                 foreach (var step in steps.Values)
                 {
+                    step.StepId = ++stepId;
                     step._AppContext = context;
                     step.ProcessId = process.process_id;
                     if (step is UserTask task)

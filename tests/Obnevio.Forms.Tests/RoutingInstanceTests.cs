@@ -152,7 +152,7 @@ namespace Obnevio.Forms.Tests
             var db = context.GetPersistenceContext();
             var main = db.cf_bp_main_instances.Where(m => m.process_id == processId).OrderByDescending(m => m.bp_instance_id).First();
             var workers = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == main.bp_instance_id).OrderBy(w => w.instance_id).ToList()
-                .Select(w => (db.cf_bp_steps.Single(s => s.step_id == w.current_step_id).name, w.status)).ToList();
+                .Select(w => (db.cf_bp_steps.Single(s => s.process_id == w.current_process_id && s.step_id == w.current_step_id).name, w.status)).ToList();
             var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == main.bp_instance_id).Select(w => w.instance_id).ToList();
             var tasks = db.cf_bp_worker_instnc_to_resume.Where(r => workerIds.Contains(r.worker_instance_id)).ToList();
             return (main, workers, tasks);

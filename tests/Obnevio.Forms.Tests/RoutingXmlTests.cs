@@ -97,7 +97,7 @@ namespace Obnevio.Forms.Tests
                 var db = context.GetPersistenceContext();
                 var submission = Submit(db, instanceId, stepId, db.cf_bp_main_instances.Find(instanceId).cf_user_snapshot, (amount, "50"));
                 context.Commit();
-                new RoutingXMLGenerator(context).UpdateRoutingXml(routingXml, XMLListingMode.VARIABLEDATA | XMLListingMode.SUBMISSIONDATA, instanceId, submission, db.cf_bp_steps.Find(stepId));
+                new RoutingXMLGenerator(context).UpdateRoutingXml(routingXml, XMLListingMode.VARIABLEDATA | XMLListingMode.SUBMISSIONDATA, instanceId, submission, db.cf_bp_steps.Find(db.cf_bp_main_instances.Find(instanceId).process_id, stepId));
             }
 
             Assert.False(parser.ParseCondition(Xml(routingXml), "/amount > 100"));
