@@ -1,3 +1,4 @@
+using FormsModel.SharedContracts.Base;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
 using Obnevio.Forms.CommonUtils;
@@ -216,7 +217,7 @@ namespace Obnevio.Forms.Routing
                                             }
 
                                             FormsLoggingService.Current.LogDebugInfo($"Submission with uqid {pair.Key} is distributed.", "Submission recovery");
-                                            var result = proxy.TriggerRouting(requestParameters, false, RoutingMode.Distributed);
+                                            var result = proxy.TriggerRouting(requestParameters, false, RoutingMode.SubmissionRecovery);
                                             if (!result.WaitForLater)
                                             {
                                                 break;
@@ -241,7 +242,7 @@ namespace Obnevio.Forms.Routing
                                             }
 
                                             FormsLoggingService.Current.LogDebugInfo($"Submission with uqid {pair.Key} is distributed.", "Submission recovery");
-                                            var result = instanceProcessingService.StartRouting_Async(requestParameters, RoutingMode.Distributed);
+                                            var result = instanceProcessingService.StartRouting_Async(requestParameters, RoutingMode.SubmissionRecovery);
                                             if (!result.WaitForLater)
                                             {
                                                 break;
@@ -428,7 +429,7 @@ namespace Obnevio.Forms.Routing
                 };
                 syncThread.Start(this);
 
-                FormsLoggingService.Current.LogInfo("Submission recovery thread started successfully.", "Routing engine onStart evt");
+                FormsLoggingService.Current.LogInfo($"Submission recovery thread started successfully; requests it can't route are kept in {args?.FirstOrDefault()}.", "Routing engine onStart evt");
             }
             catch (Exception ex)
             {

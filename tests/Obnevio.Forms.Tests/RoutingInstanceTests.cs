@@ -23,7 +23,7 @@ namespace Obnevio.Forms.Tests
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
 
-        private class Design
+        internal class Design
         {
             public int ProcessId, AmountAttributeId, AmountMemberId, InitiatorId, ApproverId;
             public string ApproverEmail;
@@ -109,7 +109,7 @@ namespace Obnevio.Forms.Tests
         };
 
         /// <summary>start -> approve (a user task of the approver, e-mailed) -> gateway: amount > 100 to "large", else default "small".</summary>
-        private static Design ApprovalProcess()
+        internal static Design ApprovalProcess()
         {
             return DesignProcess(d => new Dictionary<string, FlowObject>
             {
@@ -131,7 +131,7 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        private static SubmissionDataSet Submission(Design design, int userId, string amount)
+        internal static SubmissionDataSet Submission(Design design, int userId, string amount)
         {
             return new SubmissionDataSet
             {
@@ -146,7 +146,7 @@ namespace Obnevio.Forms.Tests
         }
 
         /// <summary>The instance's run as the database holds it: its main instance and its worker instances' steps and statuses.</summary>
-        private static (cf_bp_main_instances main, List<(string step, RoutingInstanceStatus status)> workers, List<cf_bp_worker_instnc_to_resume> tasks) Read(int processId)
+        internal static (cf_bp_main_instances main, List<(string step, RoutingInstanceStatus status)> workers, List<cf_bp_worker_instnc_to_resume> tasks) Read(int processId)
         {
             var context = TestDatabase.NewContext();
             var db = context.GetPersistenceContext();
@@ -249,7 +249,7 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void ATaskWhoseApproverIsNoActiveUserIsSuspendedUnmailed()
+        public void ATaskWhoseApproverIsNoActiveUserIsSuspendedAndOnlyItsProcessesNotificationIsMailed()
         {
             var design = DesignProcess(d =>
             {
@@ -269,6 +269,10 @@ namespace Obnevio.Forms.Tests
                 using (var context = TestDatabase.NewContext())
                 {
                     cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
+                    var bp = context.GetPersistenceContext().cf_bp_processes.Single(p => p.process_id == design.ProcessId).cf_business_processes;
+                    bp.is_suspend_notification_enabled = 1;
+                    bp.suspend_email_template = BaseNotification.Serialize(new SuspendNotification { Subject = "Suspended {/dataset/amount}", Body = "Held",
+                        Recipients = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = TestUserSid(design.ApproverId) } } });
                     context.Commit();
                 }
                 Start(design, "10");
@@ -277,7 +281,10 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(1, run.main.status);
                 Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Suspended) }, run.workers);
                 Assert.Equal(WorkerInstanceToResumeStatus.Suspended, run.tasks.Single().status);
-                Assert.Empty(receiver.WaitFor(1, 2000));
+                var mail = receiver.WaitFor(1).Single();
+                Assert.Contains(design.ApproverEmail, mail.Data);
+                Assert.Contains("Subject: Suspended 10", mail.Data);
+                Assert.Single(receiver.WaitFor(2, 2000));
             }
         }
     }
