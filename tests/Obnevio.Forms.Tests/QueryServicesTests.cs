@@ -8,6 +8,7 @@ using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.EntityModels;
 using Obnevio.Forms.EntityModels.QueryObjects;
 using Obnevio.Forms.SharedServices.DataContracts;
+using Obnevio.Forms.SharedServices.DataContracts.Reporting;
 using Obnevio.Forms.SharedServices.QueryServices;
 using Xunit;
 
@@ -273,6 +274,125 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(2, inbox.TotalCount);
                 Assert.Equal(new[] { "review", "approve" }, inbox.WorkerResumeDCList.Select(r => r.StepName));
                 Assert.All(inbox.WorkerResumeDCList, r => Assert.Equal("running order", r.instance.Title));
+            }
+        }
+
+        [Fact]
+        public void MyInstanceListHoldsTheRunningInstancesIStartedNewestFirstWithTheirCount()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "starter");
+                var mine = new cf_user_snapshot { username = "starter", displayname = "starter", sid = identity.SID, user_id = identity.UserId };
+                var newer = new cf_bp_main_instances { title = "newer", status = 1, start_date = Utc("2024-03-12 03:30"), cf_user_snapshot = mine };
+                newer.cf_bp_worker_instances.Add(new cf_bp_worker_instances { status = RoutingInstanceStatus.Running });
+                int bpId = Seed(context,
+                    new cf_bp_main_instances { title = "older", status = 1, start_date = Utc("2024-03-10 03:30"), cf_user_snapshot = mine },
+                    newer,
+                    new cf_bp_main_instances { title = "finished", status = 2, start_date = Utc("2024-03-13 03:30"), cf_user_snapshot = mine },
+                    new cf_bp_main_instances { title = "someone else's", status = 1, start_date = Utc("2024-03-11 03:30") });
+
+                // the instances the user started, as a list page asks for them: running ones of one process, with the total
+                var list = new InstanceServices(SignIn(context, identity), "id,title,status,startDate,workerInstances", "show", "self", "", "", "", "RUNNING",
+                    "all", "instanceId,status", "none", "", "none", "", "none", "", "none", "", "", "none", "", "", "none", "")
+                    .Get(10, 0, "start_date_dec", null, null, null, null, null, false, false, null, null, bpId.ToString(), null, null, null,
+                        null, null, null, null, null, null, null, -1, "all");
+
+                Assert.Equal(2, list.TotalCount);
+                Assert.Equal(new[] { "newer", "older" }, list.MainInstanceDCList.Select(i => i.Title));
+                Assert.All(list.MainInstanceDCList, i => Assert.Equal((int)RoutingInstanceStatus.Running, i.Status));
+                // a running instance comes with its worker instances (WorkerInstanceServices)
+                Assert.Equal(new[] { 1, 0 }, list.MainInstanceDCList.Select(i => i.WorkerInstances.Count));
+            }
+        }
+
+        [Fact]
+        public void MyCompletedTasksListTheStepsISubmittedLatestFirst()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var identity = NewUser(context, "submitter");
+                var me = db.cf_users.Single(u => u.user_id == identity.UserId).GetLatestSnapshot();
+                var other = new cf_user_snapshot { username = "other", displayname = "other", sid = "S-1-5-" + Guid.NewGuid().ToString("N") };
+                var instance = new cf_bp_main_instances { title = "expense", status = 1 };
+                Seed(context, instance);
+                void Completed(string step, string action, cf_user_snapshot by, string finished)
+                {
+                    var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance,
+                        cf_bp_steps = new cf_bp_steps { name = step, step_type = "userTask", step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
+                    db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, cf_bp_steps = worker.cf_bp_steps,
+                        process_id = instance.process_id, status = "completed", finish_date = Utc(finished),
+                        submission = new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = by, action = action, ip_address = "127.0.0.1", date_created = Utc(finished) } });
+                }
+                Completed("submit", "Submit", me, "2024-05-01");
+                Completed("approve", "Approve", me, "2024-05-03");
+                Completed("review", "Reject", other, "2024-05-02");
+                context.Commit();
+
+                var webApiContext = SignIn(context, identity);
+                var tasks = new SubmissionServices(webApiContext, "all", "id,action,step", "none", "")
+                    .Get(webApiContext, 10, 0, "date_completed_des", "", "", "", "", "", "", "", "", false, "");
+
+                Assert.Equal(2, tasks.TotalCount);
+                Assert.Equal(new[] { "Approve", "Submit" }, tasks.SubmissionsDCList.Select(t => t.Action));
+            }
+        }
+
+        [Fact]
+        public void AProcessControlLandingKeepsTheProcessesThatExistAndRefusesAnUnsetType()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "designer");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "any", status = 1 });
+                var services = new LandingServices(SignIn(context, identity));
+                string name = "start " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+                var landing = services.Create(new LandingDC { Name = name, FriendlyName = name.Replace(" ", "-"), Type = (int)LandingDCTypeValue.ProcessControl,
+                    BpListJson = "{\"type\":4,\"bpList\":[{\"id\":" + bpId + "},{\"id\":-7}]}" });
+                context.Commit();
+                var names = new List<string>();
+                var ids = new List<int>();
+                int type = new LandingServices(SignIn(context, identity)).GetLandingTypeAndBpNamesById(services.GetLandingById(landing.landing_id).json_data, names, ids);
+
+                Assert.Equal((int)LandingDCTypeValue.ProcessControl, type);
+                Assert.Equal(new[] { bpId }, ids);
+                var error = Assert.Throws<CymeTixException>(() => services.Create(new LandingDC { Name = "other", FriendlyName = "other", Type = (int)LandingDCTypeValue.NotSet }));
+                Assert.Equal(FormsErrorCode.BPLandingTypeInvalid, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void InsightChartsAreRefusedWhileTheServerHoldsNoLicence()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "analyst");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "done", status = 2, start_date = Utc("2024-03-10 03:30"), end_date = Utc("2024-03-12 03:30") });
+
+                var chart = global::SharedServices.QueryServices.InsightsReportServiceFactory.GetReportService("scatterPlot", SignIn(context, identity));
+
+                Assert.IsType<ScatterPlotService>(chart);
+                var error = Assert.Throws<CymeTixException>(() => chart.ExecuteReportService(new InsightsReportParameters { BpId = bpId, DateRangeStr = "all" }));
+                Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void TheOperationalDashboardIsRefusedWhileTheServerHoldsNoLicence()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "operator");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "open", status = 1 });
+                context.GetPersistenceContext().dashboard.Add(new dashboard { bp_id = bpId, type = DashboardType.PerformanceDashboard.Type });
+                context.Commit();
+
+                var dashboard = new OperationalDashboardServices(context, identity, "");
+
+                var error = Assert.Throws<CymeTixException>(() => dashboard.Get(bpId, "totalInProgress", "", "", -1));
+                Assert.Equal(FormsErrorCode.NoAccess, error.ErrorCode);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             _WorkerResumeQueryObject = new WorkerResumeQueryObject();
             _WorkerResumeQueryParameters = new WorkerResumeQueryParameters("ALL", "all", null, "ALL", "all", "ALL", "all", "", "", "", "all", "");
-            _InstanceServices = new InstanceServices(_WebApiContext, "none", ApiQueryUtils.FieldVisibility.show.ToString(), "all", "all", "all", "", RoutingInstanceStatus.InProgress.ToString(), "none", ApiQueryUtils.FilterFormat.status.ToString(), "none", "", "none", "name", "none", "", "none", "", "", "none", "", "", "none", "", null, null, false);
+            _InstanceServices = new InstanceServices(_WebApiContext, "none", ApiQueryUtils.FieldVisibility.show.ToString(), "all", "all", "all", "", InstanceCategory.RUNNING.ToString(), "none", ApiQueryUtils.FilterFormat.status.ToString(), "none", "", "none", "name", "none", "", "none", "", "", "none", "", "", "none", "", null, null, false);
             _WorkerInstanceQueryObject = new WorkerInstanceQueryObject();
             _WorkerInstanceHistoryQueryObject = new WorkerInstanceHistoryQueryObject();
             string timezoneOffset = _WebApiContext.CurrentLogonUserStub.GetTimeZone().Id;
@@ -569,7 +569,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_worker_instances, bool>> GetMTFilterCriteria(int bpid)
         {
-            ObnevioIdentity currentUser = _WebApiContext.CurrentLogonUserStub;
+            CymeTixUser currentUser = _WebApiContext.CurrentLogonUserStub;
             var stepTypes = new List<string>() { "userTask", "serviceTask", "catchEvent", "throwEvent" };
             List<RoutingInstanceStatus> statuses = new List<RoutingInstanceStatus>() { RoutingInstanceStatus.Paused, RoutingInstanceStatus.Completed, RoutingInstanceStatus.SuspendedByApi,
                 RoutingInstanceStatus.InProgress, RoutingInstanceStatus.Pending, RoutingInstanceStatus.SuspendedWithTime, RoutingInstanceStatus.SuspendedWidthoutTime };
@@ -999,7 +999,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (_FieldSelector.IsSelected(() => approverTotalDC.Id))
             {
-                approverTotalDC.Id = approverTotal.id;
+                approverTotalDC.Id = approverTotal.id.ToString();
             }
 
             return approverTotalDC;
