@@ -317,10 +317,11 @@ namespace Obnevio.Forms.Tests
                 var other = new cf_user_snapshot { username = "other", displayname = "other", sid = "S-1-5-" + Guid.NewGuid().ToString("N") };
                 var instance = new cf_bp_main_instances { title = "expense", status = 1 };
                 Seed(context, instance);
+                int stepId = 0;
                 void Completed(string step, string action, cf_user_snapshot by, string finished)
                 {
                     var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance,
-                        cf_bp_steps = new cf_bp_steps { name = step, step_type = "userTask", step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
+                        cf_bp_steps = new cf_bp_steps { step_id = ++stepId, name = step, step_type = "userTask", step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
                     db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, cf_bp_steps = worker.cf_bp_steps,
                         process_id = instance.process_id, status = "completed", finish_date = Utc(finished),
                         submission = new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = by, action = action, ip_address = "127.0.0.1", date_created = Utc(finished) } });
