@@ -40,8 +40,8 @@ namespace Obnevio.Forms.Tests
 
         /// <summary>
         /// A process with a number variable "amount", its steps (name -> model) and flows (source, target, condition,
-        /// default); the steps are saved through the model (CreateRoutingObjectInDb) and their definition_json written
-        /// again once the database gave them their ids.
+        /// default); the steps are numbered 1.. in the process, as the designer numbers them, and saved through the model
+        /// (CreateRoutingObjectInDb).
         /// </summary>
         private static Design DesignProcess(Func<Design, Dictionary<string, FlowObject>> steps, params (string source, string target, string condition, bool isDefault)[] flows)
         {
@@ -68,8 +68,10 @@ namespace Obnevio.Forms.Tests
                 (design.InitiatorId, design.ApproverId) = (initiator.user_id, approver.user_id);
 
                 var models = steps(design);
+                int stepId = 0;
                 foreach (var step in models.Values)
                 {
+                    step.StepId = ++stepId;
                     step._AppContext = context;
                     step.ProcessId = process.process_id;
                     if (step is UserTask task)
@@ -150,7 +152,7 @@ namespace Obnevio.Forms.Tests
             var db = context.GetPersistenceContext();
             var main = db.cf_bp_main_instances.Where(m => m.process_id == processId).OrderByDescending(m => m.bp_instance_id).First();
             var workers = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == main.bp_instance_id).OrderBy(w => w.instance_id).ToList()
-                .Select(w => (db.cf_bp_steps.Single(s => s.step_id == w.current_step_id).name, w.status)).ToList();
+                .Select(w => (db.cf_bp_steps.Single(s => s.process_id == w.current_process_id && s.step_id == w.current_step_id).name, w.status)).ToList();
             var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == main.bp_instance_id).Select(w => w.instance_id).ToList();
             var tasks = db.cf_bp_worker_instnc_to_resume.Where(r => workerIds.Contains(r.worker_instance_id)).ToList();
             return (main, workers, tasks);
