@@ -64,10 +64,12 @@ namespace QueryServicesExample
                         ApproverList = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = sid } } },
                     ["end"] = new EndEvent { Name = "end", SubType = "none" },
                 };
+                int stepId = 0;
                 foreach (var step in steps.Values)
                 {
                     step._AppContext = context;
                     step.ProcessId = processId;
+                    step.StepId = ++stepId; // steps are numbered in their process, as the designer numbers them
                     step.CreateRoutingObjectInDb();
                 }
                 context.Commit();

@@ -416,7 +416,7 @@ namespace Obnevio.Forms.Tests
                 var stage = new cf_bp_milestones { process_id = process.ProcessId, name = "Review", m_order = 1 };
                 db.cf_bp_milestones.Add(stage);
                 context.Commit();
-                db.cf_bp_steps.Find(process.Steps["approve"]).milestone = stage.milestone_id;
+                db.cf_bp_steps.Find(process.ProcessId, process.Steps["approve"]).milestone = stage.milestone_id;
                 var identity = NewUser(context, "monitor");
                 db.cf_users_in_role.Add(new cf_users_in_role { user_id = identity.UserId, role_id = 7, bizprocess_applied = -1 });
                 context.Commit();
