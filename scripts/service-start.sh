@@ -1,16 +1,18 @@
 #!/usr/bin/env bash
 # Starts the routing service (017) in the foreground under mono-service, after what it talks to, all on 127.0.0.1:
 # MariaDB (scripts/db-start.sh), the License Manager stand-in (the directory the user sync reads), the push notification
-# stand-in, and an SMTP receiver (Debian's python3-aiosmtpd, writing each mail under run/service/mail) when installed.
+# stand-in, an SMTP receiver (Debian's python3-aiosmtpd, writing each mail to the maildir run/service/mail/box) and an IMAP
+# server for e-mail approval (Debian's dovecot-imapd: its own config under run/service/imap, user "approval" with password
+# "approval" in a passwd-file, maildir run/service/imap/mail; plain login on 127.0.0.1), each when installed.
 # The built service is copied to run/service/bin; its RoutingEngineServiceHost.exe.config gets the ports below. When the
 # database has no directory server yet (options LFDSServer, LFDSDb, which the site's sign-in page sets), the stand-in is
 # named there. Ctrl-C (SIGTERM) stops the service; the stand-ins keep running (their pids under run/service).
 # Settings: FORMS_DB_PORT (3306), FORMS_LM_PORT (5048), FORMS_PORT_OFFSET (0: added to every WCF port of the config,
-# 8733-8740, the push stand-in's 8734 included), FORMS_SMTP_PORT (2525). Argument /console: the service's console mode instead (the routing service alone).
+# 8733-8740, the push stand-in's 8734 included), FORMS_SMTP_PORT (2525), FORMS_IMAP_PORT (1143). Argument /console: the service's console mode instead (the routing service alone).
 set -euo pipefail
 cd "$(dirname "$0")/.."
 ROOT="$PWD"; DB_PORT="${FORMS_DB_PORT:-3306}"; LM_PORT="${FORMS_LM_PORT:-5048}"; OFFSET="${FORMS_PORT_OFFSET:-0}"
-PUSH_PORT=$((8734 + OFFSET)); SMTP_PORT="${FORMS_SMTP_PORT:-2525}"
+PUSH_PORT=$((8734 + OFFSET)); SMTP_PORT="${FORMS_SMTP_PORT:-2525}"; IMAP_PORT="${FORMS_IMAP_PORT:-1143}"
 RUN="$ROOT/run/service"; BIN="$RUN/bin"
 export MONO_IOMAP=all
 bash scripts/db-start.sh
@@ -29,11 +31,57 @@ fi
 if ! alive "$RUN/push.pid"; then
   (sleep infinity 2>/dev/null | mono stubs/PushNotificationServer/bin/Debug/PushNotificationServer.exe "$PUSH_PORT" > "$RUN/push.log" 2>&1 & echo $! > "$RUN/push.pid")
 fi
-if python3 -c 'import aiosmtpd' 2>/dev/null; then
-  alive "$RUN/smtp.pid" || (cd "$RUN/mail" && nohup python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail/box" \
+if /usr/bin/python3 -c 'import aiosmtpd' 2>/dev/null; then
+  alive "$RUN/smtp.pid" || (cd "$RUN/mail" && nohup /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail/box" \
     > "$RUN/smtp.log" 2>&1 & echo $! > "$RUN/smtp.pid")
 else
   echo "python3-aiosmtpd is not installed: no SMTP receiver (mail to 127.0.0.1:$SMTP_PORT is refused)"
+fi
+if command -v dovecot > /dev/null && [ -x /usr/lib/dovecot/imap ]; then
+  IMAP="$RUN/imap"; mkdir -p "$IMAP/base" "$IMAP/state" "$IMAP/mail"
+  # As root, dovecot's own accounts (it refuses root for logins and mail); as another user, that user for everything.
+  if [ "$(id -u)" = 0 ]; then MAIL_USER=dovecot; LOGIN_USER=dovenull; chown dovecot:dovecot "$IMAP/mail"; else MAIL_USER="$(id -un)"; LOGIN_USER="$MAIL_USER"; fi
+  MAIL_GROUP="$(id -gn "$MAIL_USER")"
+  echo "approval:{PLAIN}approval" > "$IMAP/users"
+  cat > "$IMAP/dovecot.conf" <<EOF
+base_dir = $IMAP/base
+state_dir = $IMAP/state
+log_path = $IMAP/dovecot.log
+protocols = imap
+listen = 127.0.0.1
+ssl = no
+disable_plaintext_auth = no
+auth_mechanisms = plain login
+default_internal_user = $MAIL_USER
+default_internal_group = $MAIL_GROUP
+default_login_user = $LOGIN_USER
+first_valid_uid = 1
+mail_location = maildir:$IMAP/mail/%u
+passdb {
+  driver = passwd-file
+  args = scheme=PLAIN username_format=%u $IMAP/users
+}
+userdb {
+  driver = static
+  args = uid=$MAIL_USER gid=$MAIL_GROUP home=$IMAP/mail/%u
+}
+service imap-login {
+  chroot =
+  inet_listener imap {
+    address = 127.0.0.1
+    port = $IMAP_PORT
+  }
+  inet_listener imaps {
+    port = 0
+  }
+}
+service anvil {
+  chroot =
+}
+EOF
+  alive "$IMAP/base/master.pid" || dovecot -c "$IMAP/dovecot.conf"
+else
+  echo "dovecot-imapd is not installed: no IMAP server for e-mail approval (127.0.0.1:$IMAP_PORT)"
 fi
 mariadb --protocol=socket -S run/mariadb/mysqld.sock -uroot "${FORMS_DB_NAME:-forms}" -e \
   "INSERT INTO cf_options (optionname, optionvalue) SELECT 'LFDSServer', '127.0.0.1:$LM_PORT' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM cf_options WHERE optionname = 'LFDSServer');
