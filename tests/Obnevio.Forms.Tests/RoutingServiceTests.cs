@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,8 +8,11 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
+using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
+using Obnevio.Forms.Api.DataContract;
+using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using Obnevio.Forms.DataObjects;
@@ -189,6 +194,89 @@ namespace Obnevio.Forms.Tests
                     Assert.Equal("report.txt", retrieved.Attachment.FileName);
                     Assert.Equal(content, copy.ToArray());
                 }
+            }
+            finally
+            {
+                host.StopService();
+            }
+        }
+
+        [Fact]
+        public void AStaticReportRequestWithAScheduledEmailMailsItsReceiverThroughTheSmtpServer()
+        {
+            const int smtpPort = 15531;
+            string email = RoutedProcess.Unique("viewer") + "@example.test";
+            using (var receiver = new SmtpReceiver(smtpPort))
+            {
+                using (var context = TestDatabase.NewContext())
+                {
+                    cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = smtpPort, EmailSender = "forms@example.test" }));
+                    context.Commit();
+                }
+                // The scheduled e-mail queue lives once per process and an earlier test's host stop closed it: as in a new service process, it is open.
+                typeof(EmailScheduledReportGenerator).GetField("EmailScheduledReports", BindingFlags.NonPublic | BindingFlags.Static)
+                    .SetValue(null, new BlockingCollection<ScheduledEmailTaskParameters>());
+                var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+                try
+                {
+                    var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
+                    service.GenerateStaticReport(new ObnevioIdentity("admin", string.Empty, "S-1-5-21-1", 0, 1), 1, 0, 7, null, "en-US", new ScheduledEmailTaskParameters
+                    {
+                        SendEmail = true,
+                        SchedulingId = 3,
+                        emailParameters = new ReportEmailParameters
+                        {
+                            Subject = "Weekly report", Body = "The report is ready.",
+                            Receivers = new List<AuthorizedViewer> { new AuthorizedViewer { Type = "e", Email = email } },
+                            ReportOption = new List<ReportEmailParameters.ReportOptions>()
+                        },
+                        exportParameters = new ReportingExportParameters { SrId = 7, TimeZone = "UTC" }
+                    });
+                    SmtpReceiver.Received mail = null;
+                    WaitUntil(() => (mail = receiver.WaitFor(1, 500).FirstOrDefault(m => m.Recipients.Contains(email))) != null);
+                    Assert.Contains("Subject: Weekly report", mail.Data);
+                }
+                finally
+                {
+                    host.StopService();
+                }
+            }
+        }
+
+        [Fact]
+        public void PerformAllTriggersSetsADueCatchTimerFromItsRowAndItFiresTheInstanceOn()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["wait"] = new IntermediateCatchEvent
+                {
+                    Name = "wait", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "wait"), ("wait", "end"));
+            var host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+            try
+            {
+                var service = Channel<IAutoTrigger>(15462, "AutoTriggerService");
+                int mainId = design.Start("1");
+                // The timer service loses the waiting timer (as a stopped service does), and meanwhile its hour passes.
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+                using (var context = TestDatabase.NewContext())
+                {
+                    var db = context.GetPersistenceContext();
+                    var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == mainId).Select(w => w.instance_id).ToList();
+                    foreach (var history in db.cf_bp_worker_instance_history.Where(h => workerIds.Contains(h.instance_id)).ToList())
+                    {
+                        history.start_date = history.start_date?.AddHours(-2);
+                    }
+                    context.Commit();
+                }
+                Assert.Equal(1, RoutingInstanceTests.Read(design.ProcessId).main.status);
+
+                service.PerformAllTriggers();
+                WaitUntil(() => RoutingInstanceTests.Read(design.ProcessId).main.status == (int)RoutingMainInstanceStatus.Completed);
             }
             finally
             {
