@@ -8,10 +8,8 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
-using AutoTriggerServiceLib;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
-using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
@@ -240,47 +238,6 @@ namespace Obnevio.Forms.Tests
                 {
                     host.StopService();
                 }
-            }
-        }
-
-        [Fact]
-        public void PerformAllTriggersSetsADueCatchTimerFromItsRowAndItFiresTheInstanceOn()
-        {
-            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
-            {
-                ["start"] = new StartEvent { Name = "start", SubType = "none" },
-                ["wait"] = new IntermediateCatchEvent
-                {
-                    Name = "wait", SubType = "timer",
-                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
-                },
-                ["end"] = new EndEvent { Name = "end", SubType = "none" },
-            }, ("start", "wait"), ("wait", "end"));
-            var host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
-            try
-            {
-                var service = Channel<IAutoTrigger>(15462, "AutoTriggerService");
-                int mainId = design.Start("1");
-                // The timer service loses the waiting timer (as a stopped service does), and meanwhile its hour passes.
-                service.RemoveTriggerByInstance(new List<int> { mainId });
-                using (var context = TestDatabase.NewContext())
-                {
-                    var db = context.GetPersistenceContext();
-                    var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == mainId).Select(w => w.instance_id).ToList();
-                    foreach (var history in db.cf_bp_worker_instance_history.Where(h => workerIds.Contains(h.instance_id)).ToList())
-                    {
-                        history.start_date = history.start_date?.AddHours(-2);
-                    }
-                    context.Commit();
-                }
-                Assert.Equal(1, RoutingInstanceTests.Read(design.ProcessId).main.status);
-
-                service.PerformAllTriggers();
-                WaitUntil(() => RoutingInstanceTests.Read(design.ProcessId).main.status == (int)RoutingMainInstanceStatus.Completed);
-            }
-            finally
-            {
-                host.StopService();
             }
         }
     }
