@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +10,7 @@ using System.Text;
 using System.Threading;
 using Forms.Persistence.EntityFramework.Repositories;
 using FormsModel.SharedContracts;
+using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using Obnevio.Forms.DataObjects;
@@ -193,6 +196,48 @@ namespace Obnevio.Forms.Tests
             finally
             {
                 host.StopService();
+            }
+        }
+
+        [Fact]
+        public void AStaticReportRequestWithAScheduledEmailMailsItsReceiverThroughTheSmtpServer()
+        {
+            const int smtpPort = 15531;
+            string email = RoutedProcess.Unique("viewer") + "@example.test";
+            using (var receiver = new SmtpReceiver(smtpPort))
+            {
+                using (var context = TestDatabase.NewContext())
+                {
+                    cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = smtpPort, EmailSender = "forms@example.test" }));
+                    context.Commit();
+                }
+                // The scheduled e-mail queue lives once per process and an earlier test's host stop closed it: as in a new service process, it is open.
+                typeof(EmailScheduledReportGenerator).GetField("EmailScheduledReports", BindingFlags.NonPublic | BindingFlags.Static)
+                    .SetValue(null, new BlockingCollection<ScheduledEmailTaskParameters>());
+                var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+                try
+                {
+                    var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
+                    service.GenerateStaticReport(new ObnevioIdentity("admin", string.Empty, "S-1-5-21-1", 0, 1), 1, 0, 7, null, "en-US", new ScheduledEmailTaskParameters
+                    {
+                        SendEmail = true,
+                        SchedulingId = 3,
+                        emailParameters = new ReportEmailParameters
+                        {
+                            Subject = "Weekly report", Body = "The report is ready.",
+                            Receivers = new List<AuthorizedViewer> { new AuthorizedViewer { Type = "e", Email = email } },
+                            ReportOption = new List<ReportEmailParameters.ReportOptions>()
+                        },
+                        exportParameters = new ReportingExportParameters { SrId = 7, TimeZone = "UTC" }
+                    });
+                    SmtpReceiver.Received mail = null;
+                    WaitUntil(() => (mail = receiver.WaitFor(1, 500).FirstOrDefault(m => m.Recipients.Contains(email))) != null);
+                    Assert.Contains("Subject: Weekly report", mail.Data);
+                }
+                finally
+                {
+                    host.StopService();
+                }
             }
         }
     }
