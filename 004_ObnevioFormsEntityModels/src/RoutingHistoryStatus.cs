@@ -78,13 +78,48 @@ namespace Obnevio.Forms.EntityModels
     }
 
     /// <summary>
-    /// The text a history row stores for a status: its name in lower case.
+    /// The text a history row stores for a status. A state that stands under several spellings stores one code, the one the
+    /// routing steps write and the task export maps back (a step's start row is its running row); any other status stores
+    /// its name in lower case.
     /// </summary>
     public static class RoutingHistoryStatusExtension
     {
         public static string StatusString(this RoutingHistoryStatus status)
         {
-            return status.ToString().ToLowerInvariant();
+            switch (status)
+            {
+                case RoutingHistoryStatus.Complete:
+                case RoutingHistoryStatus.COMPLETE:
+                case RoutingHistoryStatus.complete:
+                case RoutingHistoryStatus.Completed:
+                    return "complete";
+                case RoutingHistoryStatus.Terminate:
+                case RoutingHistoryStatus.TERMINATED:
+                case RoutingHistoryStatus.Terminated:
+                    return "terminate";
+                case RoutingHistoryStatus.Interrupted:
+                case RoutingHistoryStatus.INTERRUPTED:
+                    return "interrupte";
+                case RoutingHistoryStatus.Released:
+                case RoutingHistoryStatus.RELEASED:
+                case RoutingHistoryStatus.Unclaimed:
+                    return "released";
+                case RoutingHistoryStatus.start:
+                case RoutingHistoryStatus.Running:
+                case RoutingHistoryStatus.RUNNING:
+                    return "running";
+                case RoutingHistoryStatus.TaskSuspended:
+                    return "tasksuspnd";
+                case RoutingHistoryStatus.MissingFormErr:
+                    return "noformerr";
+                case RoutingHistoryStatus.ReassignedNoScript:
+                    return "rrobassign";
+                case RoutingHistoryStatus.SuspendedByUser:
+                    return "tasksus2";
+                default:
+                    // Skipped/SKIPPED, Suspended/SUSPENDED, Claimed/CLAIMED, Reassigned/REASSIGNED, AssignErr and the rest.
+                    return status.ToString().ToLowerInvariant();
+            }
         }
     }
 }

@@ -279,7 +279,7 @@ namespace Obnevio.Forms.Tests
                 var process = new cf_bp_processes { process_name = "history", cf_business_processes = new cf_business_processes { name = "history", hide_history_from_participant = true } };
                 var instance = new cf_bp_main_instances { cf_bp_processes = process, cf_user_snapshot = initiator.GetLatestSnapshot(), title = "t" };
                 var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance, current_step_id = 7 };
-                db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, step_id = 7, sid = participant.sid, status = "completed" });
+                db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, step_id = 7, sid = participant.sid, status = "complete" });
                 context.Commit();
 
                 foreach (var (user, granted) in new[] { (initiator, true), (participant, false), (stranger, false) })

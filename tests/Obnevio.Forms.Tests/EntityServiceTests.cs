@@ -217,8 +217,8 @@ namespace Obnevio.Forms.Tests
             using (var context = NewContext())
             {
                 var task = AddTeamTask(context, null);
-                var older = new cf_bp_worker_instance_history { status = "Completed" };
-                var last = new cf_bp_worker_instance_history { status = "Waiting" };
+                var older = new cf_bp_worker_instance_history { status = "complete" };
+                var last = new cf_bp_worker_instance_history { status = "waiting" };
                 task.cf_bp_worker_instances.cf_bp_worker_instance_history = new List<cf_bp_worker_instance_history> { older, last };
                 context.Commit();
                 foreach (var (history, chance) in new[] { (older, 0.1m), (last, 0.8m) })

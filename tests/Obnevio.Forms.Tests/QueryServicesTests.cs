@@ -323,7 +323,7 @@ namespace Obnevio.Forms.Tests
                     var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance,
                         cf_bp_steps = new cf_bp_steps { step_id = ++stepId, name = step, step_type = "userTask", step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
                     db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, cf_bp_steps = worker.cf_bp_steps,
-                        process_id = instance.process_id, status = "completed", finish_date = Utc(finished),
+                        process_id = instance.process_id, status = "complete", finish_date = Utc(finished),
                         submission = new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = by, action = action, ip_address = "127.0.0.1", date_created = Utc(finished) } });
                 }
                 Completed("submit", "Submit", me, "2024-05-01");

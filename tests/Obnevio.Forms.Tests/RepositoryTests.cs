@@ -196,7 +196,7 @@ namespace Obnevio.Forms.Tests
                 // Friday 10:00 to Monday 10:00: three days, one of them a working day.
                 context.GetPersistenceContext().cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history
                 {
-                    process_id = processId, step_id = stepId, status = "Completed",
+                    process_id = processId, step_id = stepId, status = "complete",
                     task_first_assigned_date = new DateTime(2026, 12, 18, 10, 0, 0), finish_date = new DateTime(2026, 12, 21, 10, 0, 0)
                 });
                 context.Commit();
