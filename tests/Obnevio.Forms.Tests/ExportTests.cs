@@ -16,10 +16,10 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// 009's exports through ExportSpecifications.DoExport, as FormExportService calls it: the file type picks the
-    /// exporter, which writes the specification's pages of rows (or its chart) to a file in the temp folder.
-    /// The specification here hands over rows the test made (the query services' own specifications read them from
-    /// the database; a page here is read inside the same transaction too).
+    /// 009's exports: FormExportService.ExportProcessData_Sync picks the data's specification (instances, tasks, static
+    /// report), whose DoExport picks the file type's exporter, which writes the pages of rows (or the chart) to a file in
+    /// the temp folder. RowsSpecification hands over rows the test made, for the exporters' own rules (hidden second
+    /// values, quoting, the chart's PDF); a page here is read inside the export's transaction too.
     /// </summary>
     public class ExportTests
     {
@@ -61,6 +61,51 @@ namespace Obnevio.Forms.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
         }
 
+        private static ReportingExportParameters Parameters(ExportDataType data, ExportFileType file, ObnevioIdentity user, int bpId) => new ReportingExportParameters
+        {
+            DataType = data, FileType = file, BpId = bpId, SID = user.SID, CurrentUser = user,
+            TimeZone = "UTC", DateFormat = "yyyy-MM-dd", DateTimeFormat = "yyyy-MM-dd HH:mm", Culture = "en-US"
+        };
+
+        /// <summary>A data admin of every process, and a process whose instance the routing dispatcher ran to that user's task
+        /// "approve"; answers the user, the business process, the instance's title and its initiator's name.</summary>
+        private static (ObnevioIdentity user, int bpId, string title, string initiator) AnInstanceWaitingOnTheTaskOfADataAdmin()
+        {
+            var user = RoutedProcess.AddUser();
+            var process = RoutedProcess.Design(p => new Dictionary<string, Routing.FlowObject>
+            {
+                ["start"] = new Routing.StartEvent { Name = "start", SubType = "none" },
+                ["approve"] = new Routing.UserTask { Name = "approve", SubmitButtonSelected = true, SubmitButtonText = "Submit",
+                    ApproverList = new List<Api.DataContract.RoutingParticipant> { new Api.DataContract.RoutingParticipant { Type = "u", Value = user.sid } } },
+                ["end"] = new Routing.EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "approve"), ("approve", "end"));
+            int instanceId = process.Start("5");
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                db.cf_users_in_role.Add(new EntityModels.cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
+                var stage = new EntityModels.cf_bp_milestones { process_id = process.ProcessId, name = "Review", m_order = 1 };
+                db.cf_bp_milestones.Add(stage);
+                context.Commit();
+                db.cf_bp_steps.Find(process.ProcessId, process.Steps["approve"]).milestone = stage.milestone_id; // the task list shows the step's stage
+                context.Commit();
+                return (new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id), db.cf_bp_processes.Find(process.ProcessId).bp_id.Value,
+                    db.cf_bp_main_instances.Find(instanceId).title, db.cf_users.Find(process.InitiatorId).displayname);
+            }
+        }
+
+        /// <summary>The first sheet's cells (shared strings) by reference, and the sheet.</summary>
+        private static (Dictionary<string, string> cells, XDocument sheet) SheetCells(string path)
+        {
+            XNamespace ns = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+            using (var zip = ZipFile.OpenRead(path))
+            {
+                var strings = XDocument.Load(zip.GetEntry("xl/sharedStrings.xml").Open()).Root.Elements(ns + "si").Select(si => si.Element(ns + "t").Value).ToList();
+                var sheet = XDocument.Load(zip.GetEntry("xl/worksheets/sheet1.xml").Open());
+                return (sheet.Descendants(ns + "c").ToDictionary(c => c.Attribute("r").Value, c => strings[int.Parse(c.Element(ns + "v").Value)]), sheet);
+            }
+        }
+
         private static string SavedFile(FileExportResultMessage result)
         {
             result.FileStream.Dispose();
@@ -77,20 +122,14 @@ namespace Obnevio.Forms.Tests
             var path = SavedFile(new RowsSpecification(ExportFileType.Xlsx, rows).DoExport(InstallProperty.TempFileFolderPath));
 
             Assert.EndsWith(".xlsx", path);
-            using (var zip = ZipFile.OpenRead(path))
-            {
-                XNamespace ns = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
-                var strings = XDocument.Load(zip.GetEntry("xl/sharedStrings.xml").Open()).Root.Elements(ns + "si").Select(si => si.Element(ns + "t").Value).ToList();
-                var sheet = XDocument.Load(zip.GetEntry("xl/worksheets/sheet1.xml").Open());
-                var cells = sheet.Descendants(ns + "c").ToDictionary(c => c.Attribute("r").Value, c => strings[int.Parse(c.Element(ns + "v").Value)]);
-                Assert.Equal("Task name", cells["A1"]);
-                Assert.Equal("Approvers", cells["B1"]);
-                Assert.Equal("review", cells["A2"]);
-                Assert.Equal("ann", cells["B2"]);
-                Assert.Equal("bob", cells["B3"]);        // the second value of a row goes on a hidden line below it
-                Assert.Equal("1", sheet.Descendants(ns + "row").Single(r => r.Attribute("r").Value == "3").Attribute("hidden").Value);
-                Assert.Equal("task 150", cells["A152"]); // the second page follows the first
-            }
+            var (cells, sheet) = SheetCells(path);
+            Assert.Equal("Task name", cells["A1"]);
+            Assert.Equal("Approvers", cells["B1"]);
+            Assert.Equal("review", cells["A2"]);
+            Assert.Equal("ann", cells["B2"]);
+            Assert.Equal("bob", cells["B3"]);        // the second value of a row goes on a hidden line below it
+            Assert.Equal("1", sheet.Descendants().Single(r => r.Name.LocalName == "row" && r.Attribute("r").Value == "3").Attribute("hidden").Value);
+            Assert.Equal("task 150", cells["A152"]); // the second page follows the first
         }
 
         [Fact]
@@ -122,6 +161,47 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void TheInstancesExportToAnXlsxWorkbookAndTheInProgressTasksToCsv()
+        {
+            var (user, bpId, title, initiator) = AnInstanceWaitingOnTheTaskOfADataAdmin();
+
+            // the columns the instance list shows, as its export sends them
+            var instances = Parameters(ExportDataType.InProcessForms, ExportFileType.Xlsx, user, bpId);
+            instances.Columns = "STEP_NAME,INITIATOR";
+            var (cells, _) = SheetCells(SavedFile(new FormExportService().ExportProcessData_Sync(instances)));
+            Assert.Equal("approve", cells["A2"]);
+            Assert.Equal(initiator, cells["B2"]);
+            Assert.False(cells.ContainsKey("A3"));
+
+            // the task's status is its step's running history row, as the task list's filter of the user's tasks finds it
+            var para = Parameters(ExportDataType.MyTasks, ExportFileType.Csv, user, bpId);
+            para.Filter = "{\"Users\":\"" + user.SID + "\"}";
+            var lines = File.ReadAllLines(SavedFile(new FormExportService().ExportProcessData_Sync(para)));
+            Assert.Equal("Task Name,Instance name,Task Status,Task Assigned To,Creation date,Due Date,Priority", lines[0]);
+            Assert.StartsWith("approve," + title + ",Currently running,", Assert.Single(lines.Skip(1)));
+        }
+
+        [Fact]
+        public void AStaticReportWithoutAChartIsRefusedAPdf()
+        {
+            int srId;
+            using (var context = TestDatabase.NewContext())
+            {
+                var report = new EntityModels.cf_bp_static_reports { name = "snapshot", sr_def_name = "by initiator", type = EntityModels.ReportType.Simple,
+                    cols = "[{\"name\":\"Initiator\"}]", created_at = DateTime.UtcNow, created_by = "reporter", created_by_sid = "S-1-5-reporter" };
+                context.GetPersistenceContext().cf_bp_static_reports.Add(report);
+                context.Commit();
+                srId = report.sr_id;
+            }
+            var admin = new ObnevioIdentity("reporter", Guid.Empty, "S-1-5-reporter", 0, 0);
+            var para = Parameters(ExportDataType.StaticReport, ExportFileType.Pdf, admin, 0);
+            para.SrId = srId;
+
+            var error = Assert.Throws<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>(() => new FormExportService().ExportProcessData_Sync(para));
+            Assert.Equal(Obnevio.Forms.CommonUtils.Exceptions.FormsErrorCode.ER_ChartImageNotAvailable, error.ErrorCode);
+        }
+
+        [Fact]
         public void ASummaryReportExportIsRefusedWhileTheServerHoldsNoLicence()
         {
             ObnevioIdentity admin;
@@ -148,11 +228,9 @@ namespace Obnevio.Forms.Tests
                 (bpId, viewId, subviewId) = (bp.bp_id, view.view_id, subview.subview_id);
             }
 
-            var error = Assert.Throws<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>(() => new FormExportService().ExportProcessData_Sync(new ReportingExportParameters
-            {
-                DataType = ExportDataType.AnalyzedReport, FileType = ExportFileType.Csv, BpId = bpId, ViewId = viewId, SubViewId = subviewId, SID = admin.SID, CurrentUser = admin,
-                TimeZone = "UTC", DateFormat = "yyyy-MM-dd", DateTimeFormat = "yyyy-MM-dd HH:mm", Culture = "en-US"
-            }));
+            var para = Parameters(ExportDataType.AnalyzedReport, ExportFileType.Csv, admin, bpId);
+            (para.ViewId, para.SubViewId) = (viewId, subviewId);
+            var error = Assert.Throws<Obnevio.Forms.CommonUtils.Exceptions.CymeTixException>(() => new FormExportService().ExportProcessData_Sync(para));
             Assert.Equal(Obnevio.Forms.CommonUtils.Exceptions.FormsErrorCode.NoAccess, error.ErrorCode);
         }
 
