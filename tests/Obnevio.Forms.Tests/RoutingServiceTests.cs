@@ -240,5 +240,58 @@ namespace Obnevio.Forms.Tests
                 }
             }
         }
+
+        [Fact]
+        public void PerformAllTriggersSetsADueCatchTimerFromItsRowAndItFiresTheInstanceOn()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                ["wait"] = new IntermediateCatchEvent
+                {
+                    Name = "wait", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "wait"), ("wait", "end"));
+            using (var context = TestDatabase.NewContext())
+            {
+                new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
+                context.Commit();
+            }
+            // The fired timer hands its instance on to the instance processing service, which the service hosts beside the timers.
+            RoutingEngineServiceProvider.Register();
+            var processing = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            var host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+            try
+            {
+                int mainId = design.Start("1");
+                // Mono's net.tcp client connects when the channel is made, and the host accepts one connection at a time: made
+                // before the instance's own call to the timer service, an unused channel would hold that call up.
+                var service = Channel<IAutoTrigger>(15462, "AutoTriggerService");
+                // The timer service loses the waiting timer (as a stopped service does), and meanwhile its hour passes.
+                service.RemoveTriggerByInstance(new List<int> { mainId });
+                using (var context = TestDatabase.NewContext())
+                {
+                    var db = context.GetPersistenceContext();
+                    var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == mainId).Select(w => w.instance_id).ToList();
+                    foreach (var history in db.cf_bp_worker_instance_history.Where(h => workerIds.Contains(h.instance_id)).ToList())
+                    {
+                        history.start_date = history.start_date?.AddHours(-2);
+                    }
+                    context.Commit();
+                }
+                Assert.Equal((int)MIStatus.STARTED, RoutingInstanceTests.Read(design.ProcessId).main.status);
+
+                service.PerformAllTriggers();
+                WaitUntil(() => RoutingInstanceTests.Read(design.ProcessId).main.status == (int)RoutingMainInstanceStatus.Completed);
+            }
+            finally
+            {
+                host.StopService();
+                processing.StopService();
+                RoutingEngineServiceProvider.CleanUp();
+            }
+        }
     }
 }
