@@ -125,7 +125,8 @@ namespace Obnevio.Forms.Tests
                 new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
                 context.Commit();
             }
-            // As the service does once the database is ready: the container makes InstanceProcessingService.
+            // As the service does once the database is ready: the container makes InstanceProcessingService. It stays, as in the
+            // service until it stops: the hosts opened later would find it disposed (RoutingEngineServiceBehavior) and not open.
             RoutingEngineServiceProvider.Register();
             var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
             try
@@ -145,7 +146,6 @@ namespace Obnevio.Forms.Tests
             finally
             {
                 host.StopService();
-                RoutingEngineServiceProvider.CleanUp();
             }
         }
 
@@ -262,9 +262,10 @@ namespace Obnevio.Forms.Tests
             // The fired timer hands its instance on to the instance processing service, which the service hosts beside the timers.
             RoutingEngineServiceProvider.Register();
             var processing = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
-            var host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+            FormsServiceHostBase host = null;
             try
             {
+                host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
                 int mainId = design.Start("1");
                 // Mono's net.tcp client connects when the channel is made, and the host accepts one connection at a time: made
                 // before the instance's own call to the timer service, an unused channel would hold that call up.
@@ -288,9 +289,8 @@ namespace Obnevio.Forms.Tests
             }
             finally
             {
-                host.StopService();
+                host?.StopService();
                 processing.StopService();
-                RoutingEngineServiceProvider.CleanUp();
             }
         }
     }
