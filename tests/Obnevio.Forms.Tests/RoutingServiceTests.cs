@@ -291,6 +291,8 @@ namespace Obnevio.Forms.Tests
             {
                 host?.StopService();
                 processing.StopService();
+                // The service stops its timer service once, at its end; later tests of this process find it as a new service would.
+                AutoTriggerServiceLib.ReminderTimerService.Current.SetStopAutoTrigger(false);
             }
         }
     }
