@@ -243,7 +243,9 @@ service anvil {{
             {
                 EmailApproval.Current.ServiceStop();
                 host.StopService();
-                RoutingEngineServiceProvider.CleanUp();
+                // The service ends here; the later tests of this process find e-mail approval stopped, as a new service has it
+                // (its stop leaves the status Running), and the container registered (a disposed one keeps later hosts from opening).
+                WCFServiceRegistry.EmailApproval = WCFServiceStatus.Stopped;
             }
         }
 

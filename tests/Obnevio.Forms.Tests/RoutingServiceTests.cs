@@ -45,7 +45,22 @@ namespace Obnevio.Forms.Tests
             encoding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             var binding = new CustomBinding(encoding,
                 new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
-            return new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}").CreateChannel();
+            var factory = new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}");
+            // Mono's net.tcp host now and then loses a connection it accepted (the opening waits for ever): a new one is taken.
+            for (int attempt = 1; ; attempt++)
+            {
+                T channel = factory.CreateChannel();
+                var client = (IClientChannel)channel;
+                if (System.Threading.Tasks.Task.Run(() => client.Open()).Wait(TimeSpan.FromSeconds(15)))
+                {
+                    return channel;
+                }
+                client.Abort();
+                if (attempt == 4)
+                {
+                    throw new TimeoutException($"net.tcp://127.0.0.1:{port}/{path} does not answer");
+                }
+            }
         }
 
         private static void WaitUntil(Func<bool> condition)
@@ -293,6 +308,7 @@ namespace Obnevio.Forms.Tests
                 processing.StopService();
                 // The service stops its timer service once, at its end; later tests of this process find it as a new service would.
                 AutoTriggerServiceLib.ReminderTimerService.Current.SetStopAutoTrigger(false);
+                typeof(AutoTriggerServiceProxy).GetField("ResourceReleased", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             }
         }
     }
