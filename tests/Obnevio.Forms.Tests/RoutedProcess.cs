@@ -38,7 +38,13 @@ namespace Obnevio.Forms.Tests
         /// and saved through the model (CreateRoutingObjectInDb), then their definition_json written again; flows are (source, target).</summary>
         public static RoutedProcess Design(Func<RoutedProcess, Dictionary<string, FlowObject>> design, params (string source, string target)[] flows)
         {
-            var routed = new RoutedProcess();
+            return Design(new RoutedProcess(), design, flows.Select(f => (f.source, f.target, (string)null, false)).ToArray());
+        }
+
+        /// <summary>As above, into a design of the caller's; flows are (source, target, condition, default).</summary>
+        public static T Design<T>(T routed, Func<T, Dictionary<string, FlowObject>> design, params (string source, string target, string condition, bool isDefault)[] flows)
+            where T : RoutedProcess
+        {
             using (var context = TestDatabase.NewContext())
             {
                 var db = context.GetPersistenceContext();
@@ -77,9 +83,10 @@ namespace Obnevio.Forms.Tests
                     step.Value.StepId = routed.Steps[step.Key] = row.step_id;
                     row.definition_json = step.Value.SerializeRoutingObject();
                 }
-                foreach (var (source, target) in flows)
+                foreach (var (source, target, condition, isDefault) in flows)
                 {
-                    new SequenceFlow(context, process.process_id, routed.Steps[source], routed.Steps[target]) { Name = source + "-" + target }.CreateRoutingObjectInDb();
+                    new SequenceFlow(context, process.process_id, routed.Steps[source], routed.Steps[target]) { Name = source + "-" + target, ConditionExpression = condition, IsDefault = isDefault }
+                        .CreateRoutingObjectInDb();
                 }
                 context.Commit();
             }
@@ -91,7 +98,7 @@ namespace Obnevio.Forms.Tests
             return new SubmissionDataSet
             {
                 HeaderData = new SubmissionHeaderData { UserId = userId, Action = "Submit", SubmissionUniqueId = Guid.NewGuid().ToString(), TypeofSubmission = TypeofSubmission.Form, IpAddress = "127.0.0.1" },
-                AttributeDataSet = new[] { new SubmissionAttributeData { AttributeId = AmountAttributeId, MemberPath = AmountMemberId.ToString(), Value = amount, Type = "number" } }
+                AttributeDataSet = amount == null ? new SubmissionAttributeData[0] : new[] { new SubmissionAttributeData { AttributeId = AmountAttributeId, MemberPath = AmountMemberId.ToString(), Value = amount, Type = "number" } }
             };
         }
 

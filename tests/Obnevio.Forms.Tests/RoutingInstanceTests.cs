@@ -23,79 +23,21 @@ namespace Obnevio.Forms.Tests
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
 
-        internal class Design
+        internal class Design : RoutedProcess
         {
-            public int ProcessId, AmountAttributeId, AmountMemberId, InitiatorId, ApproverId;
+            public int ApproverId;
             public string ApproverEmail;
-            public Dictionary<string, int> Steps = new Dictionary<string, int>();
-        }
-
-        private static cf_users AddUser(IFormsEntities db, string email = null)
-        {
-            string sid = Unique("S-1-5-");
-            var user = new cf_users { username = sid, displayname = sid, sid = sid, email = email, is_activated = 1, user_type = UserType.LocalUser };
-            db.cf_users.Add(user);
-            return user;
         }
 
         /// <summary>
-        /// A process with a number variable "amount", its steps (name -> model) and flows (source, target, condition,
-        /// default); the steps are numbered 1.. in the process, as the designer numbers them, and saved through the model
-        /// (CreateRoutingObjectInDb).
+        /// A process (RoutedProcess) whose tasks go to an approver with an e-mail address; its steps (name -> model) and flows
+        /// (source, target, condition, default).
         /// </summary>
         private static Design DesignProcess(Func<Design, Dictionary<string, FlowObject>> steps, params (string source, string target, string condition, bool isDefault)[] flows)
         {
-            var design = new Design();
-            using (var context = TestDatabase.NewContext())
-            {
-                var db = context.GetPersistenceContext();
-                var repo = new BusinessProcessRepository(context);
-                var initiator = AddUser(db);
-                design.ApproverEmail = Unique("approver") + "@example.test";
-                var approver = AddUser(db, design.ApproverEmail);
-                var bp = repo.Create(Unique("bp"), "routing", initiator, false);
-                var process = repo.Create(bp, Unique("process"), initiator.sid, true, 0);
-                process.tz_setting = "UTC";
-                var form = new cf_forms { name = "request", title = "Request" };
-                process.cf_forms = new List<cf_forms> { form };
-                var amount = new member { name = "amount", display_name = "amount", member_type_id = 2 };
-                db.member.Add(amount);
-                context.Commit();
-                var variable = new cf_bp_dataset { attribute_name = "amount", attribute_type = "number", member = amount, member_path = amount.id.ToString(), cf_bp_processes = process, is_deleted = 0 };
-                db.cf_bp_dataset.Add(variable);
-                context.Commit();
-                (design.ProcessId, design.AmountAttributeId, design.AmountMemberId) = (process.process_id, variable.attribute_id, amount.id);
-                (design.InitiatorId, design.ApproverId) = (initiator.user_id, approver.user_id);
-
-                var models = steps(design);
-                int stepId = 0;
-                foreach (var step in models.Values)
-                {
-                    step.StepId = ++stepId;
-                    step._AppContext = context;
-                    step.ProcessId = process.process_id;
-                    if (step is UserTask task)
-                    {
-                        task.FormId = form.form_id;
-                    }
-                    step.CreateRoutingObjectInDb();
-                }
-                context.Commit();
-                foreach (var step in models)
-                {
-                    var row = db.cf_bp_steps.Where(s => s.process_id == process.process_id && s.name == step.Key).Single();
-                    step.Value.StepId = row.step_id;
-                    design.Steps[step.Key] = row.step_id;
-                    row.definition_json = step.Value.SerializeRoutingObject();
-                }
-                foreach (var flow in flows)
-                {
-                    new SequenceFlow(context, process.process_id, design.Steps[flow.source], design.Steps[flow.target]) { Name = flow.source + "-" + flow.target, ConditionExpression = flow.condition, IsDefault = flow.isDefault }
-                        .CreateRoutingObjectInDb();
-                }
-                context.Commit();
-            }
-            return design;
+            var design = new Design { ApproverEmail = Unique("approver") + "@example.test" };
+            design.ApproverId = RoutedProcess.AddUser(design.ApproverEmail).user_id;
+            return RoutedProcess.Design(design, steps, flows);
         }
 
         private static UserTask Task(Design design, string name) => new UserTask
@@ -131,20 +73,6 @@ namespace Obnevio.Forms.Tests
             }
         }
 
-        internal static SubmissionDataSet Submission(Design design, int userId, string amount)
-        {
-            return new SubmissionDataSet
-            {
-                HeaderData = new SubmissionHeaderData { UserId = userId, Action = "Submit", SubmissionUniqueId = Guid.NewGuid().ToString(), TypeofSubmission = TypeofSubmission.Form, IpAddress = "127.0.0.1" },
-                AttributeDataSet = amount == null ? new SubmissionAttributeData[0] : new[] { new SubmissionAttributeData { AttributeId = design.AmountAttributeId, MemberPath = design.AmountMemberId.ToString(), Value = amount, Type = "number" } }
-            };
-        }
-
-        private static RoutingEngineAppContext NewRoutingContext(int userId)
-        {
-            return new RoutingEngineAppContext(new CymeTixEntities()) { CurrentLogonFormUser = userId };
-        }
-
         /// <summary>The instance's run as the database holds it: its main instance and its worker instances' steps and statuses.</summary>
         internal static (cf_bp_main_instances main, List<(string step, RoutingInstanceStatus status)> workers, List<cf_bp_worker_instnc_to_resume> tasks) Read(int processId)
         {
@@ -156,23 +84,6 @@ namespace Obnevio.Forms.Tests
             var workerIds = db.cf_bp_worker_instances.Where(w => w.bp_instance_id == main.bp_instance_id).Select(w => w.instance_id).ToList();
             var tasks = db.cf_bp_worker_instnc_to_resume.Where(r => workerIds.Contains(r.worker_instance_id)).ToList();
             return (main, workers, tasks);
-        }
-
-        private static void Start(Design design, string amount)
-        {
-            using (var context = NewRoutingContext(design.InitiatorId))
-            {
-                new RoutingDispatcher(context).RunProcess(0, design.ProcessId, 0, Submission(design, design.InitiatorId, amount));
-            }
-        }
-
-        private static void CompleteTask(Design design, cf_bp_worker_instnc_to_resume task, string amount)
-        {
-            using (var context = NewRoutingContext(design.ApproverId))
-            {
-                var worker = cf_bp_worker_instances.GetProcessWorkerInstanceById(context, task.worker_instance_id);
-                new RoutingDispatcher(context).RunProcess(0, worker.instance_id, 0, Submission(design, design.ApproverId, amount), worker.bp_instance_id, 0, false, null);
-            }
         }
 
         [Fact]
@@ -187,7 +98,7 @@ namespace Obnevio.Forms.Tests
                     new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
                     context.Commit();
                 }
-                Start(design, "150");
+                design.Start("150");
 
                 var run = Read(design.ProcessId);
                 Assert.Equal(1, run.main.status);
@@ -198,7 +109,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Contains(design.ApproverEmail, mail.Data);
                 Assert.Contains("Subject: Approve 150", mail.Data);
 
-                CompleteTask(design, task, "150");
+                design.SubmitTask(task.worker_instance_id, design.ApproverId, "150");
                 run = Read(design.ProcessId);
                 Assert.Equal(2, run.main.status);
                 Assert.Contains(("large", RoutingInstanceStatus.Completed), run.workers);
@@ -212,8 +123,8 @@ namespace Obnevio.Forms.Tests
         public void AnAmountOutsideTheConditionOrNoAmountTakesTheDefaultFlow(string amount)
         {
             var design = ApprovalProcess();
-            Start(design, amount);
-            CompleteTask(design, Read(design.ProcessId).tasks.Single(), amount);
+            design.Start(amount);
+            design.SubmitTask(Read(design.ProcessId).tasks.Single().worker_instance_id, design.ApproverId, amount);
 
             var run = Read(design.ProcessId);
             Assert.Equal(2, run.main.status);
@@ -235,14 +146,14 @@ namespace Obnevio.Forms.Tests
             ("start", "split", null, false), ("split", "review", null, false), ("split", "merge", null, false),
             ("review", "merge", null, false), ("merge", "end", null, false));
 
-            Start(design, "10");
+            design.Start("10");
             var run = Read(design.ProcessId);
             Assert.Equal(1, run.main.status);
             Assert.Contains(("review", RoutingInstanceStatus.Assigned), run.workers);
             Assert.Contains(("merge", RoutingInstanceStatus.Merged), run.workers);
             Assert.DoesNotContain(run.workers, w => w.step == "end");
 
-            CompleteTask(design, run.tasks.Single(), "10");
+            design.SubmitTask(run.tasks.Single().worker_instance_id, design.ApproverId, "10");
             run = Read(design.ProcessId);
             Assert.Equal(2, run.main.status);
             Assert.Single(run.workers, w => w.step == "end" && w.status == RoutingInstanceStatus.Completed);
@@ -275,7 +186,7 @@ namespace Obnevio.Forms.Tests
                         Recipients = new List<RoutingParticipant> { new RoutingParticipant { Type = "u", Value = TestUserSid(design.ApproverId) } } });
                     context.Commit();
                 }
-                Start(design, "10");
+                design.Start("10");
 
                 var run = Read(design.ProcessId);
                 Assert.Equal(1, run.main.status);

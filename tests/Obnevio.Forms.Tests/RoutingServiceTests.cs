@@ -151,7 +151,7 @@ namespace Obnevio.Forms.Tests
                 {
                     ProcessId = design.ProcessId,
                     CurrentLogonUser = design.InitiatorId,
-                    ProcessDataSet = RoutingInstanceTests.Submission(design, design.InitiatorId, "50")
+                    ProcessDataSet = design.Submission(design.InitiatorId, "50")
                 }, RoutingMode.Normal);
                 Assert.True(response.ActionSuccess);
                 var run = RoutingInstanceTests.Read(design.ProcessId);
@@ -259,21 +259,7 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void PerformAllTriggersSetsADueCatchTimerFromItsRowAndItFiresTheInstanceOn()
         {
-            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
-            {
-                ["start"] = new StartEvent { Name = "start", SubType = "none" },
-                ["wait"] = new IntermediateCatchEvent
-                {
-                    Name = "wait", SubType = "timer",
-                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
-                },
-                ["end"] = new EndEvent { Name = "end", SubType = "none" },
-            }, ("start", "wait"), ("wait", "end"));
-            using (var context = TestDatabase.NewContext())
-            {
-                new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
-                context.Commit();
-            }
+            var design = TimerTests.CatchTimerProcess();
             // The fired timer hands its instance on to the instance processing service, which the service hosts beside the timers.
             RoutingEngineServiceProvider.Register();
             var processing = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);

@@ -78,6 +78,18 @@ namespace Obnevio.Forms.Tests
             return (worker, reminder);
         }
 
+        /// <summary>start -> wait (a catch timer of an hour) -> end.</summary>
+        internal static RoutedProcess CatchTimerProcess() => RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+        {
+            ["start"] = new StartEvent { Name = "start", SubType = "none" },
+            ["wait"] = new IntermediateCatchEvent
+            {
+                Name = "wait", SubType = "timer",
+                EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
+            },
+            ["end"] = new EndEvent { Name = "end", SubType = "none" },
+        }, ("start", "wait"), ("wait", "end"));
+
         private static SmtpReceiver.Received WaitForMail(SmtpReceiver receiver, string recipient)
         {
             SmtpReceiver.Received mail = null;
@@ -135,16 +147,7 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void ACatchTimerWaitsInTheTimerServiceLeavesWithItsInstanceAndIsSetAgainFromItsRow()
         {
-            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
-            {
-                ["start"] = new StartEvent { Name = "start", SubType = "none" },
-                ["wait"] = new IntermediateCatchEvent
-                {
-                    Name = "wait", SubType = "timer",
-                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { TimerOpt = "waitFor", WaitSeconds = 3600 } }
-                },
-                ["end"] = new EndEvent { Name = "end", SubType = "none" },
-            }, ("start", "wait"), ("wait", "end"));
+            var design = CatchTimerProcess();
             bool Waiting(int mainId) => TriggerRecord.Pool.Values.Any(item => item.context.TriggerPara.TriggerType == "CatchTimer" && item.context.TriggerPara.MainInstanceId == mainId);
             using (var host = new ServiceHost(typeof(AutoTrigger)))
             {
