@@ -11,6 +11,7 @@ using Obnevio.Forms.CommonUtils.Attachments;
 using Obnevio.Forms.CommonUtils.Exceptions;
 using Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
+using Obnevio.Forms.CommonUtils.Util;
 using Obnevio.Forms.DataObjects;
 using SharedServices.DataContracts;
 
@@ -103,20 +104,17 @@ namespace Obnevio.Forms.Routing
         /// </summary>
         public FolderValidationStatus TestVolumeAccess(string path)
         {
-            if (string.IsNullOrWhiteSpace(path) || !Path.IsPathRooted(path))
+            if (!FileHelper.CheckFolderAbsolute(path))
             {
                 return FolderValidationStatus.NotFullPath;
             }
-            if (!Directory.Exists(path))
+            if (!FileHelper.CheckFolderExist(path))
             {
                 return FolderValidationStatus.FolderNotExist;
             }
             try
             {
-                string testFile = Path.Combine(path, Guid.NewGuid().ToString("N") + ".tmp");
-                File.WriteAllText(testFile, string.Empty);
-                File.Delete(testFile);
-                Directory.GetFiles(path);
+                FileHelper.CheckFolderPermission(path, true);
                 return FolderValidationStatus.None;
             }
             catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
