@@ -56,7 +56,6 @@ namespace Obnevio.Forms.Routing
         public void ResetAutoRetry(int bpId)
         {
             using (var entities = new CymeTixEntities())
-            using (var context = new RoutingEngineAppContext(entities))
             {
                 foreach (int id in SuspendedInstances(entities).Where(wi => wi.cf_bp_main_instances.cf_bp_processes.bp_id == bpId).Select(wi => wi.instance_id).ToList())
                 {
