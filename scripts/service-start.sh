@@ -38,48 +38,7 @@ else
   echo "python3-aiosmtpd is not installed: no SMTP receiver (mail to 127.0.0.1:$SMTP_PORT is refused)"
 fi
 if command -v dovecot > /dev/null && [ -x /usr/lib/dovecot/imap ]; then
-  IMAP="$RUN/imap"; mkdir -p "$IMAP/base" "$IMAP/state" "$IMAP/mail"
-  # As root, dovecot's own accounts (it refuses root for logins and mail); as another user, that user for everything.
-  if [ "$(id -u)" = 0 ]; then MAIL_USER=dovecot; LOGIN_USER=dovenull; chown dovecot:dovecot "$IMAP/mail"; else MAIL_USER="$(id -un)"; LOGIN_USER="$MAIL_USER"; fi
-  MAIL_GROUP="$(id -gn "$MAIL_USER")"
-  echo "approval:{PLAIN}approval" > "$IMAP/users"
-  cat > "$IMAP/dovecot.conf" <<EOF
-base_dir = $IMAP/base
-state_dir = $IMAP/state
-log_path = $IMAP/dovecot.log
-protocols = imap
-listen = 127.0.0.1
-ssl = no
-disable_plaintext_auth = no
-auth_mechanisms = plain login
-default_internal_user = $MAIL_USER
-default_internal_group = $MAIL_GROUP
-default_login_user = $LOGIN_USER
-first_valid_uid = 1
-mail_location = maildir:$IMAP/mail/%u
-passdb {
-  driver = passwd-file
-  args = scheme=PLAIN username_format=%u $IMAP/users
-}
-userdb {
-  driver = static
-  args = uid=$MAIL_USER gid=$MAIL_GROUP home=$IMAP/mail/%u
-}
-service imap-login {
-  chroot =
-  inet_listener imap {
-    address = 127.0.0.1
-    port = $IMAP_PORT
-  }
-  inet_listener imaps {
-    port = 0
-  }
-}
-service anvil {
-  chroot =
-}
-EOF
-  alive "$IMAP/base/master.pid" || dovecot -c "$IMAP/dovecot.conf"
+  alive "$RUN/imap/base/master.pid" || bash scripts/imap-start.sh "$RUN/imap" "$IMAP_PORT"
 else
   echo "dovecot-imapd is not installed: no IMAP server for e-mail approval (127.0.0.1:$IMAP_PORT)"
 fi

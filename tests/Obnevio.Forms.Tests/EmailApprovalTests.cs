@@ -18,8 +18,8 @@ using Xunit;
 namespace Obnevio.Forms.Tests
 {
     /// <summary>
-    /// An IMAP server of its own for the e-mail approval tests: Debian's dovecot on 127.0.0.1, configured as
-    /// scripts/service-start.sh configures the service's (user "approval", password "approval", a maildir per user).
+    /// An IMAP server of its own for the e-mail approval tests: Debian's dovecot on 127.0.0.1, started by
+    /// scripts/imap-start.sh as scripts/service-start.sh starts the service's (user "approval", password "approval", a maildir per user).
     /// Mail is delivered as a delivery agent does, by writing the message into the maildir's new/ folder.
     /// </summary>
     public sealed class DovecotFixture : IDisposable
@@ -31,50 +31,8 @@ namespace Obnevio.Forms.Tests
 
         public DovecotFixture()
         {
-            foreach (string folder in new[] { "base", "state", "mail" })
-            {
-                Directory.CreateDirectory(Path.Combine(m_Folder, folder));
-            }
-            // Dovecot refuses root for logins and mail: as root, its own accounts; as another user, that user.
-            string mailUser = m_Root ? "dovecot" : Environment.UserName, loginUser = m_Root ? "dovenull" : mailUser;
-            string mailGroup = Run("id", "-gn " + mailUser).Trim();
-            File.WriteAllText(Path.Combine(m_Folder, "users"), User + ":{PLAIN}approval\n");
-            File.WriteAllText(Path.Combine(m_Folder, "dovecot.conf"), $@"base_dir = {m_Folder}/base
-state_dir = {m_Folder}/state
-log_path = {m_Folder}/dovecot.log
-protocols = imap
-listen = 127.0.0.1
-ssl = no
-disable_plaintext_auth = no
-auth_mechanisms = plain login
-default_internal_user = {mailUser}
-default_internal_group = {mailGroup}
-default_login_user = {loginUser}
-first_valid_uid = 1
-mail_location = maildir:{m_Folder}/mail/%u
-passdb {{
-  driver = passwd-file
-  args = scheme=PLAIN username_format=%u {m_Folder}/users
-}}
-userdb {{
-  driver = static
-  args = uid={mailUser} gid={mailGroup} home={m_Folder}/mail/%u
-}}
-service imap-login {{
-  chroot =
-  inet_listener imap {{
-    address = 127.0.0.1
-    port = {Port}
-  }}
-  inet_listener imaps {{
-    port = 0
-  }}
-}}
-service anvil {{
-  chroot =
-}}
-");
-            Run("dovecot", $"-c {m_Folder}/dovecot.conf");
+            // the repository's scripts/imap-start.sh, from the tests' bin/Debug folder
+            Run("bash", $"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "scripts", "imap-start.sh")} {m_Folder} {Port}");
             for (int i = 0; i < 100; i++)
             {
                 try
