@@ -38,7 +38,7 @@ namespace Obnevio.Forms.Tests
             typeof(CymeTixEntities).GetField("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, TestDatabase.ConnectionString);
         }
 
-        private static T Channel<T>(int port, string path)
+        internal static T Channel<T>(int port, string path)
         {
             var encoding = new BinaryMessageEncodingBindingElement();
             encoding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
@@ -72,7 +72,7 @@ namespace Obnevio.Forms.Tests
             Assert.True(condition());
         }
 
-        private static FormsServiceHostBase Open(FormsServiceHostBase host, Func<WCFServiceStatus> status, Action<WCFServiceStatus> setStatus)
+        internal static FormsServiceHostBase Open(FormsServiceHostBase host, Func<WCFServiceStatus> status, Action<WCFServiceStatus> setStatus)
         {
             setStatus(WCFServiceStatus.Stopped);
             host.StartService();

@@ -181,20 +181,7 @@ namespace FormsConfig.Util
         /// </summary>
         public static string MariaDBConnectionString(string serverName, string database, string userName, string password)
         {
-            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder { SslMode = MySql.Data.MySqlClient.MySqlSslMode.None };
-            string[] hostAndPort = (serverName ?? string.Empty).Split(',', ':');
-            builder.Server = hostAndPort[0].Trim();
-            if (hostAndPort.Length > 1)
-            {
-                builder.Port = uint.Parse(hostAndPort[1].Trim());
-            }
-            if (!string.IsNullOrEmpty(database))
-            {
-                builder.Database = database;
-            }
-            builder.UserID = userName ?? string.Empty;
-            builder.Password = password ?? string.Empty;
-            return builder.ConnectionString;
+            return Obnevio.Forms.CommonUtils.OdbcConnector.MariaDBConnectionString(serverName, database, userName, password);
         }
 
         public bool IsolationSnapshotEnabled(SqlConnection conn)

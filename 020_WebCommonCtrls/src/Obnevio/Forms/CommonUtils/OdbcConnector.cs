@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
@@ -22,7 +23,31 @@ namespace Obnevio.Forms.CommonUtils
                 : (DbConnection)new OdbcConnection(connectionString);
         }
 
-        public DataTable GetTable(string query)
+        /// <summary>
+        /// The connection string of a MariaDB server: the server name may carry a port as "host,port" or "host:port".
+        /// </summary>
+        public static string MariaDBConnectionString(string serverName, string database, string userName, string password)
+        {
+            var builder = new MySqlConnectionStringBuilder { SslMode = MySqlSslMode.None };
+            string[] hostAndPort = (serverName ?? string.Empty).Split(',', ':');
+            builder.Server = hostAndPort[0].Trim();
+            if (hostAndPort.Length > 1)
+            {
+                builder.Port = uint.Parse(hostAndPort[1].Trim());
+            }
+            if (!string.IsNullOrEmpty(database))
+            {
+                builder.Database = database;
+            }
+            builder.UserID = userName ?? string.Empty;
+            builder.Password = password ?? string.Empty;
+            return builder.ConnectionString;
+        }
+
+        /// <summary>
+        /// The rows of a query, or of a stored procedure, with its values given as parameters by name.
+        /// </summary>
+        public DataTable GetTable(string query, CommandType commandType = CommandType.Text, IDictionary<string, object> parameters = null)
         {
             if (_Connection.State != ConnectionState.Open)
             {
@@ -31,6 +56,14 @@ namespace Obnevio.Forms.CommonUtils
             using (DbCommand command = _Connection.CreateCommand())
             {
                 command.CommandText = query;
+                command.CommandType = commandType;
+                foreach (var value in parameters ?? new Dictionary<string, object>())
+                {
+                    DbParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = value.Key;
+                    parameter.Value = value.Value ?? DBNull.Value;
+                    command.Parameters.Add(parameter);
+                }
                 using (DbDataReader reader = command.ExecuteReader())
                 {
                     var table = new DataTable();
