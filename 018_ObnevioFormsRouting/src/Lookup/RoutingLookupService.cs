@@ -85,24 +85,21 @@ namespace Obnevio.Forms.Routing.Lookup
             var conditions = rule.ColumnMatches.Select(m => Tuple.Create(m.Column, lookups.TryGetValue(m.FieldId.ToString(), out string value) ? value : null))
                 .Concat(UserColumns(appContext, formId, rule).Select(column => Tuple.Create(column, logonUserName))).ToList();
             var source = rule.DataSourceId == null ? null : new ExternalDatabaseRepository(appContext).Find(rule.DataSourceId.Value);
+            var parameters = Enumerable.Range(0, conditions.Count).ToDictionary(i => "@p" + i, i => (object)conditions[i].Item2);
             cf_external_databases database;
             string query;
-            Dictionary<string, object> parameters;
-            CommandType commandType;
             switch (source)
             {
                 case cf_external_dbtables table:
                     database = table.cf_external_databases;
                     query = "SELECT * FROM " + Quote(table.table_name)
                         + (conditions.Count == 0 ? "" : " WHERE " + string.Join(" AND ", conditions.Select((c, i) => $"{Quote(c.Item1)} = @p{i}")));
-                    parameters = conditions.Select((c, i) => Tuple.Create("@p" + i, (object)c.Item2)).ToDictionary(p => p.Item1, p => p.Item2);
-                    commandType = CommandType.Text;
                     break;
                 case cf_external_stored_procedures procedure:
+                    // The procedure takes the values in the order of its parent fields (MySql.Data 6.9.5 can't read a
+                    // MariaDB procedure's parameter names).
                     database = procedure.cf_external_databases;
-                    query = procedure.stored_procedure_name;
-                    parameters = conditions.ToDictionary(c => "@" + c.Item1, c => (object)c.Item2);
-                    commandType = CommandType.StoredProcedure;
+                    query = $"CALL {Quote(procedure.stored_procedure_name)}({string.Join(", ", parameters.Keys)})";
                     break;
                 default:
                     throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.DatasourceNotFound, rule.DataSourceId);
@@ -114,7 +111,7 @@ namespace Obnevio.Forms.Routing.Lookup
                 string connectionString = OdbcConnector.MariaDBConnectionString(database.sql_server, database.sql_database, database.user_account, LFEncryptionProvider.Decrypt(database.password));
                 using (var connector = new OdbcConnector(DataBaseType.MSSQL, connectionString))
                 {
-                    rows = connector.GetTable(query, commandType, parameters);
+                    rows = connector.GetTable(query, parameters);
                 }
             }
             catch (DbException ex)

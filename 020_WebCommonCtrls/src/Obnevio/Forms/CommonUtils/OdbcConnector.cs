@@ -45,9 +45,9 @@ namespace Obnevio.Forms.CommonUtils
         }
 
         /// <summary>
-        /// The rows of a query, or of a stored procedure, with its values given as parameters by name.
+        /// The rows of a query, with its values given as parameters by name.
         /// </summary>
-        public DataTable GetTable(string query, CommandType commandType = CommandType.Text, IDictionary<string, object> parameters = null)
+        public DataTable GetTable(string query, IDictionary<string, object> parameters = null)
         {
             if (_Connection.State != ConnectionState.Open)
             {
@@ -56,7 +56,6 @@ namespace Obnevio.Forms.CommonUtils
             using (DbCommand command = _Connection.CreateCommand())
             {
                 command.CommandText = query;
-                command.CommandType = commandType;
                 foreach (var value in parameters ?? new Dictionary<string, object>())
                 {
                     DbParameter parameter = command.CreateParameter();
