@@ -16,6 +16,9 @@ namespace Obnevio.Forms.Routing
             int lastSubmissionId, bool autoRetrying, PaymentParams paymentParams, RoutingContinuationEvent continuationEvent = null, ActionType action = ActionType.None, string comment = null,
             CancellationToken cancellationToken = default, AuditEventInfo auditEventInfo = null);
 
+        /// <summary>The answer the steps of the last run left for a waiting caller (a task's resume id); null when none did.</summary>
+        RoutingResponseParameters RoutingResponse { get; }
+
         void RestartProcess(int currentStepId, int processId, int processWorkerInstanceId, int mainProcessInstanceId, string comment, CancellationToken cancellationToken = default, AuditEventInfo auditEventInfo = null);
     }
 }

@@ -34,8 +34,10 @@ namespace Obnevio.Forms.Routing
         public RoutingResponseParameters StartRouting_Sync(RoutingRequestParameters routingData, RoutingMode mode)
         {
             RoutingEngineThrottler.StartNewSubmission();
+            // The steps answer the waiting caller through the routing context (a task's resume id); a run that ends answers success.
+            appContext.IsSyncTrigger = true;
             Route(routingData);
-            return new RoutingResponseParameters { ActionSuccess = true };
+            return routingDispatcher.RoutingResponse ?? new RoutingResponseParameters { ActionSuccess = true };
         }
 
         public void StartRouting_OneWay(RoutingRequestParameters routingData, RoutingMode mode)
@@ -50,7 +52,7 @@ namespace Obnevio.Forms.Routing
                 return new RoutingResponseParameters { WaitForLater = true };
             }
             RoutingEngineThrottler.StartNewSubmission();
-            RunInBackground(() => Route(routingData));
+            RunInBackground(() => Route(routingData), mode == RoutingMode.SubmissionRecovery ? routingData.ProcessDataSet?.HeaderData?.SubmissionUniqueId : null);
             return new RoutingResponseParameters { ActionSuccess = true };
         }
 
@@ -146,7 +148,9 @@ namespace Obnevio.Forms.Routing
             }
         }
 
-        private void RunInBackground(Action work)
+        /// <summary>Runs the work in the background; a recovered submission's run, whatever its end, is reported processed to the
+        /// submission recovery, which then deletes its row (and keeps the request as a file when no submission was stored).</summary>
+        private void RunInBackground(Action work, string recoveredSubmissionId = null)
         {
             RoutingEngineThrottler.AddAsyncWorkingOnCount();
             Task.Run(() =>
@@ -161,6 +165,10 @@ namespace Obnevio.Forms.Routing
                 }
                 finally
                 {
+                    if (Guid.TryParse(recoveredSubmissionId, out Guid uniqueId))
+                    {
+                        SubmissionRecovery.Current.AddToRoutingProcessedSubmissions(uniqueId.ToString(), false);
+                    }
                     RoutingEngineThrottler.DecrementAsyncWorkingOnCount();
                 }
             });

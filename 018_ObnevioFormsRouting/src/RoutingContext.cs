@@ -67,8 +67,8 @@ namespace Obnevio.Forms.Routing
         public string FormsHost => _AppContext.FormsHost;
         public int CurrentLogonFormUser => _AppContext.CurrentLogonFormUser;
         public ExternalSubmitter ExternalSubmitter => _AppContext.ExternalSubmitter;
-        /// <summary>Whether the caller waits for the run's answer (RoutingResponse); the dispatcher's callers set it.</summary>
-        public bool IsSyncTrigger { get; set; }
+        /// <summary>Whether the caller waits for the run's answer (RoutingResponse), as the app context says.</summary>
+        public bool IsSyncTrigger => _AppContext.IsSyncTrigger;
         public bool ReturnValueForManualTrigger { get; set; }
         public RoutingResponseParameters RoutingResponse { get; set; }
         public Dictionary<int, Dictionary<int, int>> stepOccurCount { get; set; }

@@ -69,6 +69,9 @@ namespace Obnevio.Forms.Routing
 
         #region Public Methods
 
+        /// <summary>The answer the steps of the last run left for a waiting caller (a task's resume id).</summary>
+        public RoutingResponseParameters RoutingResponse => RoutingContext?.RoutingResponse;
+
         /// <summary>
         /// Create and start a new process.
         /// </summary>

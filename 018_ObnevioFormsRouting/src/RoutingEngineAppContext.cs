@@ -47,5 +47,8 @@ namespace Obnevio.Forms.Routing
         public int CurrentLogonFormUser { get; set; } = BuiltInUsers.SYSTEM;
 
         public ExternalSubmitter ExternalSubmitter { get; set; }
+
+        /// <summary>Whether the caller waits for the answer of the runs made through this context (StartRouting_Sync).</summary>
+        public bool IsSyncTrigger { get; set; }
     }
 }

@@ -131,7 +131,7 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void AStoredSubmissionStartedSynchronouslyRunsToItsUserTask()
+        public void AStoredSubmissionStartedSynchronouslyRunsToItsUserTaskAndAnswersItsResumeId()
         {
             var design = RoutingInstanceTests.ApprovalProcess();
             using (var context = TestDatabase.NewContext())
@@ -153,10 +153,10 @@ namespace Obnevio.Forms.Tests
                     CurrentLogonUser = design.InitiatorId,
                     ProcessDataSet = design.Submission(design.InitiatorId, "50")
                 }, RoutingMode.Normal);
-                Assert.True(response.ActionSuccess);
                 var run = RoutingInstanceTests.Read(design.ProcessId);
                 Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Assigned) }, run.workers);
                 Assert.Equal("approve", run.tasks.Single().step_name);
+                Assert.Equal(run.tasks.Single().resume_id, response.ResumeId);
             }
             finally
             {
@@ -295,6 +295,90 @@ namespace Obnevio.Forms.Tests
                 // The service stops its timer service once, at its end; later tests of this process find it as a new service would.
                 AutoTriggerServiceLib.ReminderTimerService.Current.SetStopAutoTrigger(false);
                 typeof(AutoTriggerServiceProxy).GetField("ResourceReleased", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
+        }
+
+        /// <summary>A start submission of the design, routed in process as the service routes it.</summary>
+        private static void Start(RoutedProcess design, SubmissionDataSet submission)
+        {
+            using (var context = new RoutingEngineAppContext(new CymeTixEntities()) { CurrentLogonFormUser = design.InitiatorId })
+            {
+                new RoutingDispatcher(context).RunProcess(0, design.ProcessId, 0, submission);
+            }
+        }
+
+        [Fact]
+        public void AStepThatThrowsEndsItsWorkerInsteadOfLeavingItRunning()
+        {
+            var design = RoutingInstanceTests.ApprovalProcess();
+            var submission = design.Submission(design.InitiatorId, "50");
+            submission.AttributeDataSet[0].Type = "no such type";
+            Assert.ThrowsAny<Exception>(() => Start(design, submission));
+            Assert.Equal(new[] { ("start", RoutingInstanceStatus.TERMINATED) }, RoutingInstanceTests.Read(design.ProcessId).workers);
+        }
+
+        [Fact]
+        public void AStartSubmissionWithAnAttachmentRunsToItsTaskAndKeepsTheAttachment()
+        {
+            var design = RoutingInstanceTests.ApprovalProcess();
+            cf_bp_dataset receipt;
+            var attachment = new cf_bp_attachment_data { file_name = "receipt.txt", storage_type = (int)StorageType.Database };
+            using (var context = TestDatabase.NewContext())
+            using (var content = new MemoryStream(Encoding.UTF8.GetBytes("receipt")))
+            {
+                var db = context.GetPersistenceContext();
+                var member = new member { name = "receipt", display_name = "receipt", member_type_id = (int)primitive_type.ATTACHMENT };
+                db.member.Add(member);
+                context.Commit();
+                receipt = new cf_bp_dataset { attribute_name = "receipt", attribute_type = "attachment", member = member, member_path = member.id.ToString(), cf_bp_processes = db.cf_bp_processes.Find(design.ProcessId), is_deleted = 0 };
+                db.cf_bp_dataset.Add(receipt);
+                AttachmentHelper.Instance.SaveAttachmentAndAddInDB(context, attachment, content);
+            }
+            var submission = design.Submission(design.InitiatorId, "50");
+            submission.AttributeDataSet = submission.AttributeDataSet.Append(new SubmissionAttributeData
+            {
+                AttributeId = receipt.attribute_id, MemberPath = receipt.member_path, Value = attachment.attachment_id.ToString(), Type = "attachment"
+            }).ToArray();
+            Start(design, submission);
+
+            Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Assigned) }, RoutingInstanceTests.Read(design.ProcessId).workers);
+            using (var context = TestDatabase.NewContext())
+            {
+                var data = context.GetPersistenceContext().cf_bp_data.Single(d => d.attribute_id == receipt.attribute_id);
+                Assert.Equal("receipt.txt", data.value);
+                Assert.Equal(new[] { attachment.attachment_id }, data.cf_bp_attachment_data.Select(a => a.attachment_id));
+            }
+        }
+
+        [Fact]
+        public void TheRecoveryOfARequestItCantRouteKeepsItAsARoutingErrorFileAndDropsItsRow()
+        {
+            string uniqueId = Guid.NewGuid().ToString();
+            var row = new submission_recovery(new RoutingRequestParameters
+            {
+                ProcessId = int.MaxValue,
+                ProcessDataSet = new SubmissionDataSet { HeaderData = new SubmissionHeaderData { SubmissionUniqueId = uniqueId } }
+            });
+            using (var context = TestDatabase.NewContext())
+            {
+                new SubmissionRecoveryRepository(context).InsertOrUpdate(row);
+            }
+            string folder = RoutingRequestToFile.GetRoutingErrorFolderPath(true, false);
+            SubmissionRecovery.Current.ServiceStart(new object[] { folder });
+            try
+            {
+                WaitUntil(() =>
+                {
+                    using (var context = TestDatabase.NewContext()) return context.GetPersistenceContext().submission_recovery.Find(row.id) == null;
+                });
+                Assert.Contains(Directory.GetFiles(folder), file => File.ReadAllText(file).Contains(uniqueId));
+            }
+            finally
+            {
+                SubmissionRecovery.Current.ServiceStop();
+                // A stopped recovery does not start again: later tests of the process find a new one, as a new service would.
+                typeof(SubmissionRecovery).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static)
+                    .SetValue(null, new Lazy<SubmissionRecovery>(() => (SubmissionRecovery)Activator.CreateInstance(typeof(SubmissionRecovery), true)));
             }
         }
     }

@@ -823,8 +823,7 @@ namespace Obnevio.Forms.Routing
             var lastSaved = formsEntity.cf_bp_data.Where(i => i
                 .attribute_id == bpDataEntry.attribute_id
                 && bpDataEntry.member_path == i.member_path && i.cf_submissions.bp_instance_id == InstanceID)
-                .GroupBy(g => g.member_path)
-                .Select(bdg => bdg.OrderByDescending(bd => bd.submission_id).FirstOrDefault())
+                .OrderByDescending(bd => bd.submission_id)
                 .Select(bd => new
                 {
                     bpData = bd,
@@ -1047,7 +1046,7 @@ namespace Obnevio.Forms.Routing
             // To avoid second-level precision lose, especially in BpInstance.EndDate
             // IEntityContext.TimeStamp is DateTime.UtcNow of client-time. There's chances that Sql-Server cost more than 1 second to execute the codes including EntityContext.Timestamp.
             var currentDate = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Unspecified);
-            processInstance.updated_by_snapshot = routingContext.RoutingContextService.GetSingleUserSnapshotById(userId ?? BuiltInUsers.SYSTEM);
+            processInstance.updated_by_snapshot = cf_users.GetSingleUserById(_AppContext, userId ?? BuiltInUsers.SYSTEM).GetLatestSnapshot();
             processInstance.update_date = currentDate;
 
             // Update cf_bp_worker_instances status
@@ -1179,7 +1178,7 @@ namespace Obnevio.Forms.Routing
 
             processInstance.status = RoutingInstanceStatus.TERMINATED; ;
             processInstance.update_date = currentDate;
-            processInstance.updated_by_snapshot = routingContext.RoutingContextService.GetSingleUserSnapshotById(BuiltInUsers.SYSTEM);
+            processInstance.updated_by_snapshot = cf_users.GetSingleUserById(_AppContext, BuiltInUsers.SYSTEM).GetLatestSnapshot();
 
             _AppContext.Commit();
 
