@@ -167,10 +167,9 @@ namespace Obnevio.Forms.Tests
 
             // the columns the instance list shows, as its export sends them
             var instances = Parameters(ExportDataType.InProcessForms, ExportFileType.Xlsx, user, bpId);
-            instances.Columns = "STEP_NAME,INITIATOR";
+            instances.Columns = "TITLE,STATUS,STEP_NAME,INITIATOR"; // the title and status under the names of either list
             var (cells, _) = SheetCells(SavedFile(new FormExportService().ExportProcessData_Sync(instances)));
-            Assert.Equal("approve", cells["A2"]);
-            Assert.Equal(initiator, cells["B2"]);
+            Assert.Equal(new[] { title, "Running instance", "approve", initiator }, new[] { cells["A2"], cells["B2"], cells["C2"], cells["D2"] });
             Assert.False(cells.ContainsKey("A3"));
 
             // the task's status is its step's running history row, as the task list's filter of the user's tasks finds it

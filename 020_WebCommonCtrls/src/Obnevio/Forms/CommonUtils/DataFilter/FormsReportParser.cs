@@ -172,20 +172,16 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             switch (name)
             {
                 case ReportRegularColumnName.TITLE:
-                case ReportRegularColumnName.INSTANCE_NAME:
                     return Scalar("title");
                 case ReportRegularColumnName.STATUS:
-                case ReportRegularColumnName.MAIN_STATUS:
                     var status = Scalar("status");
                     status.EnumType = typeof(RoutingMainInstanceStatus);
                     return status;
                 case ReportRegularColumnName.INITIATOR:
                     return Scalar(valueType == FieldType.NUMBER ? "cf_user_snapshot.user_id" : "cf_user_snapshot.displayname");
                 case ReportRegularColumnName.START_DATE:
-                case ReportRegularColumnName.StartDate:
                     return Scalar("start_date");
                 case ReportRegularColumnName.END_DATE:
-                case ReportRegularColumnName.end_date:
                     return Scalar("end_date");
                 case ReportRegularColumnName.LAST_UPDATED:
                     return Scalar("lastacted_date");
@@ -194,7 +190,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                 case ReportRegularColumnName.BP_ID:
                     return Scalar("cf_bp_processes.bp_id");
                 case ReportRegularColumnName.BP_INSTANCE_ID:
-                case ReportRegularColumnName.INSTANCE_GUID:
                     return Scalar("bp_instance_id");
                 case ReportRegularColumnName.INITIATOR_IP_ADDRESS:
                     return Scalar("main_instance_data.initiator_ip_address");
@@ -205,7 +200,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                         PostProcessingOnly = true
                     };
                 case ReportRegularColumnName.STEP_NAME:
-                case ReportRegularColumnName.StepName:
                     return Elements("cf_bp_worker_instances", "cf_bp_steps.name");
                 case ReportRegularColumnName.STAGE_NAME:
                 case ReportRegularColumnName.MilestoneName:
@@ -219,7 +213,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                 case ReportRegularColumnName.FORM_NAME:
                     return Elements("main_instance_data.worker_instance_data", "form_name");
                 case ReportRegularColumnName.APPROVER:
-                case ReportRegularColumnName.APPROVER_LIST:
                     return Elements("main_instance_data.worker_instance_data", "task_owner_displayname");
                 default:
                     throw CymeTixExceptionFactory.Current.BadArgument("No condition can be set on the column " + name + ".");

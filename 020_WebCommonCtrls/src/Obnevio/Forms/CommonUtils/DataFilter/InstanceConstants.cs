@@ -37,7 +37,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
         public static readonly IReadOnlyDictionary<ReportRegularColumnName, string> DEFAULT_DISPLAY_NAMES = new Dictionary<ReportRegularColumnName, string>
         {
             { ReportRegularColumnName.APPROVER, "Approver" },
-            { ReportRegularColumnName.APPROVER_LIST, "Approver" },
             { ReportRegularColumnName.BP_ID, "Process ID" },
             { ReportRegularColumnName.BP_INSTANCE_ID, "Instance ID" },
             { ReportRegularColumnName.CYCLE_TIME, "Cycle Time" },
@@ -49,24 +48,18 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             { ReportRegularColumnName.FORM_NAME, "Form Name" },
             { ReportRegularColumnName.INITIATOR, "Initiator" },
             { ReportRegularColumnName.INITIATOR_IP_ADDRESS, "Initiator IP Address" },
-            { ReportRegularColumnName.INSTANCE_GUID, "Instance ID" },
             { ReportRegularColumnName.INSTANCE_NAME, "Instance Name" },
             { ReportRegularColumnName.LAST_UPDATED, "Last Updated" },
-            { ReportRegularColumnName.MAIN_STATUS, "Status" },
             { ReportRegularColumnName.MilestoneName, "Stage Name" },
             { ReportRegularColumnName.PROCESS_NAME, "Process Name" },
             { ReportRegularColumnName.STAGE_NAME, "Stage Name" },
             { ReportRegularColumnName.START_DATE, "Start Date" },
             { ReportRegularColumnName.STATUS, "Status" },
             { ReportRegularColumnName.STEP_NAME, "Step Name" },
-            { ReportRegularColumnName.StartDate, "Start Date" },
-            { ReportRegularColumnName.StepName, "Step Name" },
-            { ReportRegularColumnName.TITLE, "Instance Name" },
             { ReportRegularColumnName.Tags, "Tags" },
             { ReportRegularColumnName.TaskName, "Task Name" },
             { ReportRegularColumnName.TaskStatus, "Task Status" },
-            { ReportRegularColumnName.UPDATE_DATE, "Update Date" },
-            { ReportRegularColumnName.end_date, "End Date" }
+            { ReportRegularColumnName.UPDATE_DATE, "Update Date" }
         };
 
         private static ReadOnlyCollection<ColumnParameter> Columns(params ReportRegularColumnName[] columns)

@@ -63,18 +63,14 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
             switch (column)
             {
                 case ReportRegularColumnName.TITLE:
-                case ReportRegularColumnName.INSTANCE_NAME:
                     return Expression.Property(instance, "title");
                 case ReportRegularColumnName.STATUS:
-                case ReportRegularColumnName.MAIN_STATUS:
                     return Expression.Property(instance, "status");
                 case ReportRegularColumnName.INITIATOR:
                     return Expression.Property(Expression.Property(instance, "cf_user_snapshot"), "displayname");
                 case ReportRegularColumnName.START_DATE:
-                case ReportRegularColumnName.StartDate:
                     return Expression.Property(instance, "start_date");
                 case ReportRegularColumnName.END_DATE:
-                case ReportRegularColumnName.end_date:
                     return Expression.Property(instance, "end_date");
                 case ReportRegularColumnName.LAST_UPDATED:
                     return Expression.Property(instance, "lastacted_date");
@@ -83,7 +79,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                 case ReportRegularColumnName.BP_ID:
                     return Expression.Property(Expression.Property(instance, "cf_bp_processes"), "bp_id");
                 case ReportRegularColumnName.BP_INSTANCE_ID:
-                case ReportRegularColumnName.INSTANCE_GUID:
                     return Expression.Property(instance, "bp_instance_id");
                 case ReportRegularColumnName.INITIATOR_IP_ADDRESS:
                     return Expression.Property(Expression.Property(instance, "main_instance_data"), "initiator_ip_address");
@@ -93,7 +88,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                         ? Expression.Call(typeof(DbFunctions), nameof(DbFunctions.DiffSeconds), null, dates)
                         : Expression.Call(typeof(CustomDbFunctions), nameof(CustomDbFunctions.DiffSecondsSkipExcluded), null, dates);
                 case ReportRegularColumnName.STEP_NAME:
-                case ReportRegularColumnName.StepName:
                     return Lowest(workers, worker, Expression.Property(workerSteps, "name"));
                 case ReportRegularColumnName.STAGE_NAME:
                 case ReportRegularColumnName.MilestoneName:
@@ -105,7 +99,6 @@ namespace Obnevio.Forms.CommonUtils.DataFilter
                 case ReportRegularColumnName.FORM_NAME:
                     return Lowest(tasks, taskData, Expression.Property(taskData, "form_name"));
                 case ReportRegularColumnName.APPROVER:
-                case ReportRegularColumnName.APPROVER_LIST:
                     return Lowest(tasks, taskData, Expression.Property(taskData, "task_owner_displayname"));
                 default:
                     throw CymeTixExceptionFactory.Current.BadArgument("No sorting by the column " + column + ".");
