@@ -1,5 +1,7 @@
 /*
- * Values of WorkerInstanceToResumeStatus, as the callers name them; where two spellings stand for one state, both are listed.
+ * Values of WorkerInstanceToResumeStatus, as the callers name them; where two spellings stand for one state, both are listed
+ * and share its value: a task that nobody owns waits as New (a released one is Available), an owned one is Ready (assigned
+ * by round robin; Claimed, ClaimTask when its owner took it).
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -9,14 +11,14 @@ namespace Obnevio.Forms.EntityModels
     {
         New = 0,
         Ready = 1,
-        ARCHIVED = 2,
+        ARCHIVED = Archived,
         Archived = 3,
         ASSIGNED = 4,
-        Available = 5,
+        Available = New,
         Canceled = 6,
-        Claimed = 7,
-        ClaimTask = 8,
-        Complete = 9,
+        Claimed = Ready,
+        ClaimTask = Ready,
+        Complete = COMPLETED,
         COMPLETED = 10,
         DeletedByAdmin = 11,
         FINISHED = 12,
@@ -27,7 +29,7 @@ namespace Obnevio.Forms.EntityModels
         NotResumableOnDeletedInstance = 17,
         NotResumableOnStoppedInstance = 18,
         Pending = 19,
-        SKIPPED = 20,
+        SKIPPED = Skipped,
         Skipped = 21,
         StartedClaimed = 22,
         StartedUnclaimed = 23,

@@ -94,8 +94,12 @@ namespace Obnevio.Forms.Routing
                         try
                         {
                             var directoryUser = directory.GetUser(member.Key);
-                            var formsUser = cf_users.GetSingleUserBySid(context, member.Key)
-                                ?? UserFactory.Current.CreateUser(context, member.Key, directoryUser.Name, directoryUser.DisplayName, null, UserType.Participant, true);
+                            var formsUser = cf_users.GetSingleUserBySid(context, member.Key);
+                            if (formsUser == null) // a new user has its mapping to the default tenant, as every user
+                            {
+                                formsUser = UserFactory.Current.CreateUser(context, member.Key, directoryUser.Name, directoryUser.DisplayName, null, UserType.Participant, true);
+                                formsUser.cf_tenant_user_mapping.Add(new cf_tenant_user_mapping { tenant_id = new TenantRepository(context).GetDefaultTenant().tenant_id, role_id = (int)RoleId.BUILTIN_NOROLE });
+                            }
                             formsUser.username = directoryUser.Name;
                             formsUser.displayname = directoryUser.DisplayName ?? directoryUser.Name;
                             formsUser.lfds_sid = member.Key;

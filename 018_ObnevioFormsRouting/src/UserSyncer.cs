@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using FormsModel.SharedContracts;
+using Forms.Persistence.EntityFramework.Repositories;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.DataObjects;
 using Obnevio.Forms.EntityModels;
@@ -76,6 +77,7 @@ namespace Obnevio.Forms.Routing
                 using (var context = new RoutingEngineAppContext(entities))
                 {
                     LfdsHelper.Current.Initialize(context);
+                    int defaultTenantId = new TenantRepository(context).GetDefaultTenant().tenant_id; // every user has its mapping to the default tenant
                     foreach (var entry in LfdsHelper.Current.GetAllUsers(emailAttribute))
                     {
                         var user = entry.Key;
@@ -89,7 +91,8 @@ namespace Obnevio.Forms.Routing
                             if (!checkStatus || user.Enabled)
                             {
                                 UserFactory.Current.CreateUser(context, user.SIDString, user.Name, user.DisplayName, entry.Value,
-                                    user.IsObnevioUser ? UserType.ObnevioUserInGroup : UserType.ADUserBasedOnGroupMembership, user.Enabled);
+                                    user.IsObnevioUser ? UserType.ObnevioUserInGroup : UserType.ADUserBasedOnGroupMembership, user.Enabled)
+                                    .cf_tenant_user_mapping.Add(new cf_tenant_user_mapping { tenant_id = defaultTenantId, role_id = (int)RoleId.BUILTIN_NOROLE });
                                 report.NmUsrsAdd++;
                             }
                             continue;
