@@ -24,9 +24,19 @@ namespace Forms.Persistence.EntityFramework
             this._dbContext = dbContext;
         }
 
+        /// <summary>
+        /// The configured connection string: an opened MySql.Data connection answers its string without the password,
+        /// a copy of the connection (not opened) still holds it.
+        /// </summary>
         public string ConnectionString
         {
-            get { return this.GetPersistenceContext().Database.Connection.ConnectionString; }
+            get
+            {
+                using (var copy = (System.Data.Common.DbConnection)((ICloneable)this.GetPersistenceContext().Database.Connection).Clone())
+                {
+                    return copy.ConnectionString;
+                }
+            }
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Obnevio.Forms.Routing
                             { "{/_current_datetime}",    TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "UTC",scheduledEmailTaskParameters.exportParameters.TimeZone).ToString(Localization.RetrieveDateTimeFormat(Localization.GetCurrentCulturalInfo(), ConfigurationManager.AppSettings))},
                             { "{/_current_time}",         TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "UTC",scheduledEmailTaskParameters.exportParameters.TimeZone).ToString(Localization.RetrieveTimeFormat(Localization.GetCurrentCulturalInfo(), ConfigurationManager.AppSettings))}
                         };
-                    scheduledEmailTaskParameters.exportParameters.FormsHost = routingContext.OptionRepository.GetFormsOptions(OptionKeys.FORMS_OPTIONS_HOST);
+                    scheduledEmailTaskParameters.exportParameters.FormsHost = routingContext.OptionRepository.GetFormsOptions(OptionKeys.FormsHost);
 
                     if (scheduledEmailTaskParameters.SendEmail)
                     {

@@ -34,7 +34,8 @@ namespace Obnevio.Forms.CommonUtils
                     _DeliveryThread = new Thread(() => _Deliver(queue)) { IsBackground = true, Name = "EmailDelivery" };
                     _DeliveryThread.Start();
                 }
-                _Queue.Add(new Tuple<EmailMessage, AsyncEmailObjectExtraInfor>(message, extraInfo));
+                // what the message holds now is sent: a caller may change the same message for its next receiver
+                _Queue.Add(new Tuple<EmailMessage, AsyncEmailObjectExtraInfor>(message.DeepClone(), extraInfo));
             }
         }
 
