@@ -1642,7 +1642,8 @@ DELIMITER ;
 ALTER TABLE cf_roles ADD COLUMN IF NOT EXISTS `lowered_role_name` longtext, ADD COLUMN IF NOT EXISTS `role_type` longtext,
     ADD COLUMN IF NOT EXISTS `created_by` longtext, ADD COLUMN IF NOT EXISTS `date_created` datetime;
 
--- Seed rows: the default tenant, the built-in accounts with a snapshot each, and the schema state.
+-- Seed rows: the default tenant, the built-in accounts with a snapshot each, the schema state and the UUID that marks a
+-- Forms database (the site's wizard takes a database as its own only with it).
 INSERT IGNORE INTO cf_tenants (tenant_id, name, description, created_by, date_created)
     VALUES (0, 'Default', 'Default tenant', '_system', UTC_TIMESTAMP());
 INSERT IGNORE INTO cf_users (user_id, username, displayname, email, sid, user_type, is_activated, is_lfadmin)
@@ -1658,7 +1659,8 @@ INSERT IGNORE INTO cf_user_snapshot (id, user_id, username, displayname, email, 
 INSERT IGNORE INTO cf_roles (role_id, role_name)
     VALUES (0, 'Inherit'), (1, 'Admin'), (2, 'Creator'), (3, 'Submitter'), (4, 'System Administrator'), (5, 'Participant'), (6, 'Basic User'), (7, 'Data Admin');
 INSERT IGNORE INTO cf_options (optionname, optionvalue)
-    VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21');
+    VALUES ('FormsSchemaVersion', '10.4'), ('SchemaUpdateStep', '104'), ('MigrateStep', '21'),
+           ('UUID', 'BBF78DF1-79D2-4CBE-BEDF-CC36925AF1A6');
 
 DELIMITER //
 -- The local cycle-time prediction of an open task (history_id): of the finished tasks of the same step (and, when

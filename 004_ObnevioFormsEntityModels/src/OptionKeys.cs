@@ -145,7 +145,6 @@ namespace Obnevio.Forms.EntityModels
         SchemaUpdateStep = 135,
         SearchBoxDebounceTime = 136,
         SearchDebounceTime = 137,
-        SecretKey = 138,
         SecurityContentSecurityPolicy = 139,
         SecuritySameSiteCookie = 140,
         SecurityStrictTransportSecurity = 141,

@@ -107,6 +107,30 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void TheRoutingServicesDatabaseCanBeChosen()
+        {
+            // The database that scripts/db-start.sh loads from db/schema.sql, as the routing service uses it.
+            var database = _site.NewDatabaseInfo();
+            database.DataBase = Environment.GetEnvironmentVariable("FORMS_DB_NAME") ?? "forms";
+            Assert.Equal(((int)DBStatus.ExistNotSaved).ToString(), NewController().GetDbStatus(database));
+        }
+
+        [Fact]
+        public void NeedsUpgradeClearsOnceThePasswordsAreUpgraded()
+        {
+            using (var context = SiteDatabase())
+            {
+                var db = context.GetEntityContext();
+                db.cf_options.RemoveRange(db.cf_options.Where(o => o.optionname == "IsAllPasswordEncrypted"));
+                context.Commit();
+            }
+            NewController();
+            Assert.True(new DatabaseInfo(_site.NewDatabaseInfo()).GetDatabaseInfo().NeedUpgrade);
+            Assert.Equal(DBUpgradeType.Success, new DatabaseInfo(_site.NewDatabaseInfo()).UpgradeDatabase());
+            Assert.Contains("\"NeedUpgrade\":false", NewController().GetDatabaseInfo());
+        }
+
+        [Fact]
         public void EmailSettingsAreSavedAndShown()
         {
             NewController().GetEmailConfig();
@@ -197,6 +221,19 @@ namespace Obnevio.Forms.Tests
             Assert.Contains("\"Site approvers\"", NewController().GetAllViewableGroups(auth));
             Assert.True((bool)JObject.Parse(NewController().ValidateLFDS(auth))["IsLFDSserverValid"]);
             Assert.False((bool)JObject.Parse(NewController().ValidateLFDS(new UserAuthInfo { LfdsDatabase = "NoSuchRealm" }))["IsLFDSserverValid"]);
+        }
+
+        [Fact]
+        public void WithoutTheDirectoryOptionTheSiteSignsInToTheLicenseManagerItsConfigNames()
+        {
+            using (var context = SiteDatabase())
+            {
+                var db = context.GetEntityContext();
+                db.cf_options.RemoveRange(db.cf_options.Where(o => o.optionname == "LFDSServer"));
+                context.Commit();
+            }
+            var auth = new UserAuthInfo { LfdsDatabase = LicenseManagerServerFixture.Realm };
+            Assert.True((bool)JObject.Parse(NewController().ValidateLFDS(auth))["IsLFDSserverValid"]);
         }
 
         [Fact]

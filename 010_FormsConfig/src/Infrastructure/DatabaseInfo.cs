@@ -270,7 +270,7 @@ namespace FormsConfig.Infrastructure
                                 CachedInfo.needMigrateStep = true;
                             }
 
-                            string systemPasswordNeedUpgrade = DatabaseInfo.QueryOptionsTable(connection, OptionKeys.SecretKey, "cf_options", "optionname", "optionvalue");
+                            string systemPasswordNeedUpgrade = DatabaseInfo.QueryOptionsTable(connection, OptionKeys.IsAllPasswordEncrypted, "cf_options", "optionname", "optionvalue");
                             CachedInfo.needUpgradePassword = string.IsNullOrEmpty(systemPasswordNeedUpgrade);
                             CachedInfo.ErrorMsg = null;
                         }
@@ -1815,7 +1815,7 @@ namespace FormsConfig.Infrastructure
                             needMigrateStep = true;
                         }
 
-                        needUpgradePassword = string.IsNullOrEmpty(_optionrepo.GetFormsOptions(OptionKeys.SecretKey));
+                        needUpgradePassword = string.IsNullOrEmpty(_optionrepo.GetFormsOptions(OptionKeys.IsAllPasswordEncrypted));
                     }
                     catch
                     {
