@@ -2,8 +2,10 @@
 # Starts the configuration site (010): MariaDB (scripts/db-start.sh), the License Manager stand-in, and nginx in front of
 # fastcgi-mono-server4, all on 127.0.0.1. The built site is copied to <install>/Config (the install layout the site
 # writes: Config/Web.config, Config/Config.xml, Config/Logs, Forms/Web.config, Forms/API/Web.config,
-# Forms/bin/RoutingEngineServiceHost.exe.config); its Web.config is copied once (the database wizard writes it), with
-# InstallPath and the ports set. Idempotent: what already runs is left running. rm -rf run/site resets it.
+# Forms/bin/RoutingEngineServiceHost.exe.config, the notification hub's and master's config files under Notification);
+# its Web.config is copied once (the database wizard writes it), with InstallPath and the ports set. Idempotent: what
+# already runs is left running, and the License Manager stand-in is started only when none answers on its port (the
+# routing service's start runs one). rm -rf run/site resets it.
 # Settings: FORMS_SITE_PORT (8080), FORMS_FASTCGI_PORT (site port + 1), FORMS_LM_PORT (5048), FORMS_DB_PORT (3306) and the other db-start.sh settings.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -13,7 +15,8 @@ export MONO_IOMAP=all
 bash scripts/db-start.sh
 [ -f 010_FormsConfig/bin/FormsConfig.dll ] || dotnet build 010_FormsConfig/FormsConfig.csproj -nologo -v:q -clp:ErrorsOnly
 [ -f stubs/LicenseManagerServer/bin/Debug/LicenseManagerServer.exe ] || dotnet build stubs/LicenseManagerServer/LicenseManagerServer.csproj -nologo -v:q -clp:ErrorsOnly
-mkdir -p "$SITE/bin" "$SITE/Logs" "$INSTALL/Forms/bin" "$INSTALL/Forms/API" "$INSTALL/Temp" "$INSTALL/Licenses" "$INSTALL/Forms/SQL" "$RUN/nginx"
+mkdir -p "$SITE/bin" "$SITE/Logs" "$INSTALL/Forms/bin" "$INSTALL/Forms/API" "$INSTALL/Temp" "$INSTALL/Licenses" "$INSTALL/Forms/SQL" "$RUN/nginx" \
+  "$INSTALL/Notification/Hub" "$INSTALL/Notification/Service"
 cp 010_FormsConfig/bin/*.dll 010_FormsConfig/Global.asax "$SITE/" 2>/dev/null; mv -f "$SITE"/*.dll "$SITE/bin/"
 # Mono 6.8 aborts in Assembly.GetTypes on WebDriverBiDi.dll (PuppeteerSharp's, for the PDF export, which the site doesn't
 # run) when MVC scans bin for controllers: the site goes without it.
@@ -34,11 +37,27 @@ plain='<?xml version="1.0" encoding="utf-8"?>
 </configuration>'
 # The wizard's create runs the schema from the install's Forms/SQL folder.
 cp db/schema.sql "$INSTALL/Forms/SQL/schema.sql"
-for f in Forms/Web.config Forms/API/Web.config Forms/bin/RoutingEngineServiceHost.exe.config; do
+# Forms/Web.config names the push notification server (the stand-in's address), which the site's repository tab shows
+# and its notification test opens with the binding of that name.
+push='  <system.serviceModel>
+    <bindings><netTcpBinding><binding name="PushNotificationBinding"><security mode="None" /></binding></netTcpBinding></bindings>
+    <client>
+      <endpoint address="net.tcp://127.0.0.1:8734/lfpushnotification" binding="netTcpBinding" bindingConfiguration="PushNotificationBinding" contract="Obnevio.PushNotificationService.SharedContracts.IPushNotificationService" />
+    </client>
+  </system.serviceModel>
+</configuration>'
+[ -f "$INSTALL/Forms/Web.config" ] || printf '%s\n' "${plain%</configuration>}$push" > "$INSTALL/Forms/Web.config"
+for f in Forms/API/Web.config Forms/bin/RoutingEngineServiceHost.exe.config; do
   [ -f "$INSTALL/$f" ] || printf '%s\n' "$plain" > "$INSTALL/$f"
 done
+# The notification service's settings that the site's notification tab edits: the master's hub address, the hub's
+# database.
+hub="$INSTALL/Notification/Hub/Obnevio.PushNotificationService.Hub.Host.exe.config"
+master="$INSTALL/Notification/Service/Obnevio.PushNotificationService.Master.Host.exe.config"
+[ -f "$hub" ] || printf '%s\n' '<?xml version="1.0" encoding="utf-8"?>' '<configuration>' '  <appSettings />' '  <connectionStrings />' '</configuration>' > "$hub"
+[ -f "$master" ] || printf '%s\n' '<?xml version="1.0" encoding="utf-8"?>' '<configuration>' '  <appSettings>' '    <add key="HubAddress" value="" />' '  </appSettings>' '</configuration>' > "$master"
 alive() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
-if ! alive "$RUN/lm.pid"; then
+if ! alive "$RUN/lm.pid" && ! (exec 3<>"/dev/tcp/127.0.0.1/$LM_PORT") 2>/dev/null; then
   # The stand-in runs until its standard input closes: it reads from a sleep that this script leaves running.
   (sleep infinity 2>/dev/null | mono stubs/LicenseManagerServer/bin/Debug/LicenseManagerServer.exe "$LM_PORT" > "$RUN/lm.log" 2>&1 & echo $! > "$RUN/lm.pid")
 fi

@@ -1,5 +1,6 @@
 using Obnevio.Forms.CommonUtils.Exceptions;
 using System;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -31,7 +32,8 @@ namespace FormsModel.SharedContracts
         {
             NetTcpBinding binding = new NetTcpBinding(bindingName);
 
-            ChannelFactory<T> factory = new ChannelFactory<T>(binding, new EndpointAddress(new Uri(endpointAddress)));
+            // Without Mono's transaction-flow element, which leaves an ambient transaction on the calling thread.
+            ChannelFactory<T> factory = new ChannelFactory<T>(new CustomBinding(binding.CreateBindingElements().Where(e => !(e is TransactionFlowBindingElement))), new EndpointAddress(new Uri(endpointAddress)));
 
             if (binding.Security.Transport.ClientCredentialType == TcpClientCredentialType.Certificate && !string.IsNullOrEmpty(thumbprint))
             {
