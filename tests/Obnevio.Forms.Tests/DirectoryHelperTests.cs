@@ -117,8 +117,7 @@ namespace Obnevio.Forms.Tests
             Assert.Throws<CymeTixException>(() => DnsUtil.RemoveProtocol("http://"));
 
             DnsUtil.ValidateUrl("//forms.example.com/Forms/");
-            DnsUtil.ValidateUrl("forms.example.com:8080/Forms");
-            foreach (string bad in new[] { null, "ftp://forms.example.com/Forms", "//forms example/Forms", "http://" })
+            foreach (string bad in new[] { null, "forms.example.com:8080/Forms", "http://forms.example.com/Forms", "//forms example/Forms", "//" })
             {
                 Assert.Throws<CymeTixException>(() => DnsUtil.ValidateUrl(bad));
             }

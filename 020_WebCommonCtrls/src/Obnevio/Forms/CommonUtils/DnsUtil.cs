@@ -72,13 +72,12 @@ namespace Obnevio.Forms.CommonUtils
         }
 
         /// <summary>
-        /// Refuses (InvalidUrl) a URL, with or without its protocol ("//host/Forms/", "host:8080/Forms"), that is no
-        /// http(s) URL of a valid host name.
+        /// Refuses (InvalidUrl) a URL that is not of the form RemoveProtocol gives, "//host[:port]/path/" with a valid host
+        /// name: its callers store it behind "http:" or "https:".
         /// </summary>
         public static void ValidateUrl(string url)
         {
-            string full = url == null || url.Contains(Uri.SchemeDelimiter) ? url : Uri.UriSchemeHttp + (url.StartsWith("//") ? ":" : Uri.SchemeDelimiter) + url;
-            if (!Uri.TryCreate(full, UriKind.Absolute, out Uri uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
+            if (url == null || !url.StartsWith("//") || !Uri.TryCreate(Uri.UriSchemeHttp + ":" + url, UriKind.Absolute, out Uri uri)
                 || Uri.CheckHostName(uri.Host) == UriHostNameType.Unknown)
             {
                 throw CymeTixExceptionFactory.Current.NewExceptionToLog(FormsErrorCode.InvalidUrl);
