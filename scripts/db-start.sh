@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts MariaDB on 127.0.0.1 (data under run/mariadb), creates the Forms database and its user, and
-# (re)loads db/schema.sql. Idempotent: when the server already answers, it only reloads the schema.
+# (re)loads db/schema.sql. Idempotent: when the server already answers, it only reloads the schema. The server adds MSSQL
+# to MariaDB's default sql_mode, so the given T-SQL's bracketed names parse.
 # Settings: FORMS_DB_PORT (3306), FORMS_DB_NAME (forms), FORMS_DB_USER (forms), FORMS_DB_PASSWORD (forms).
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -14,6 +15,7 @@ if ! client -e 'select 1' >/dev/null 2>&1; then
   fi
   (mariadbd --no-defaults --datadir="$DATA/db" --socket="$SOCK" --bind-address=127.0.0.1 --port="$PORT" \
      --pid-file="$DATA/mysqld.pid" --old-mode=NO_NULL_COLLATION_IDS --lower-case-table-names=1 \
+     --sql-mode=STRICT_TRANS_TABLES,ERROR_FOR_DIVISION_BY_ZERO,NO_AUTO_CREATE_USER,NO_ENGINE_SUBSTITUTION,MSSQL \
      --log-error="$DATA/error.log" --user="$(id -un)" >/dev/null 2>&1 &)
   for i in $(seq 1 60); do client -e 'select 1' >/dev/null 2>&1 && break; sleep 0.5; done
 fi

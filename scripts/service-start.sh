@@ -4,7 +4,8 @@
 # stand-in, an SMTP receiver (Debian's python3-aiosmtpd, writing each mail to the maildir run/service/mail/box) and an IMAP
 # server for e-mail approval (Debian's dovecot-imapd: its own config under run/service/imap, user "approval" with password
 # "approval" in a passwd-file, maildir run/service/imap/mail; plain login on 127.0.0.1), each when installed.
-# The built service is copied to run/service/bin; its RoutingEngineServiceHost.exe.config gets the ports below. When the
+# The built service is copied to run/service/bin (the XLSX template to run/service/Template); its
+# RoutingEngineServiceHost.exe.config gets the ports below. When the
 # database has no directory server yet (options LFDSServer, LFDSDb, which the site's sign-in page sets), the stand-in is
 # named there. Ctrl-C (SIGTERM) stops the service; the stand-ins keep running (their pids under run/service).
 # Settings: FORMS_DB_PORT (3306), FORMS_LM_PORT (5048), FORMS_PORT_OFFSET (0: added to every WCF port of the config,
@@ -21,6 +22,7 @@ for p in 017_ObnevioFormsService/ObnevioFormsService.csproj stubs/LicenseManager
 done
 mkdir -p "$BIN" "$RUN/mail"
 cp -r 017_ObnevioFormsService/bin/Debug/net48/* "$BIN/" 2>/dev/null || cp -r 017_ObnevioFormsService/bin/Debug/* "$BIN/"
+cp -r 017_ObnevioFormsService/bin/Template "$RUN/"   # XlsxExporter's template: ../Template beside the program's folder
 ports=(); for p in $(seq 8733 8740); do ports+=(-e "s|127.0.0.1:$p/|127.0.0.1:$((p + OFFSET))/|g"); done
 sed -e "s|port=3306;|port=$DB_PORT;|" -e "s|127.0.0.1:5048/|127.0.0.1:$LM_PORT/|g" "${ports[@]}" 017_ObnevioFormsService/App.config > "$BIN/RoutingEngineServiceHost.exe.config"
 alive() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
@@ -32,7 +34,7 @@ if ! alive "$RUN/push.pid"; then
   (sleep infinity 2>/dev/null | mono stubs/PushNotificationServer/bin/Debug/PushNotificationServer.exe "$PUSH_PORT" > "$RUN/push.log" 2>&1 & echo $! > "$RUN/push.pid")
 fi
 if /usr/bin/python3 -c 'import aiosmtpd' 2>/dev/null; then
-  alive "$RUN/smtp.pid" || (cd "$RUN/mail" && nohup /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail/box" \
+  alive "$RUN/smtp.pid" || (cd "$RUN/mail"; nohup /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail/box" \
     > "$RUN/smtp.log" 2>&1 & echo $! > "$RUN/smtp.pid")
 else
   echo "python3-aiosmtpd is not installed: no SMTP receiver (mail to 127.0.0.1:$SMTP_PORT is refused)"

@@ -46,6 +46,7 @@ namespace AutoTriggerServiceLib
                 this.PerformTriggerAction(candidate, true);
             }
             ReminderTimerService.Current.PerformAllTriggers();
+            WCFServiceRegistry.Timer = WCFServiceStatus.Running;
         }
 
         /// <summary>
@@ -137,6 +138,7 @@ namespace AutoTriggerServiceLib
             this.Remove(p => true);
             TimerContext.StopDynamicThrottlingService();
             Interlocked.Exchange(ref throttlingStarted, 0);
+            WCFServiceRegistry.Timer = WCFServiceStatus.Stopped;
         }
 
         private static bool Same(AutoTriggerParameter a, AutoTriggerParameter b)

@@ -1,7 +1,9 @@
 /*
  * Values of RoutingInstanceStatus, as the callers name them; where two spellings stand for one state, both are listed
  * and share its value. A worker instance that stands on a step not yet executed is Running: the steps test it under
- * their own names (New, ACTIVE, InProgress, Started, Start ...).
+ * their own names (New, ACTIVE, InProgress, Started, Start ...). A step that an error stopped is SuspendedDueToError, which
+ * the auto retry and the instance lists read: the steps write it as Suspended, SUSPENDED, Error, ERROR, FAILED (catch, throw
+ * events, gateways, end events) or TriggeredToExecute (a service task), and their retry runs a step found in that state again.
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -35,10 +37,10 @@ namespace Obnevio.Forms.EntityModels
         Ended = 23,
         ENDED_TERMINATE = 24,
         ERROR = Error,
-        Error = 26,
+        Error = SuspendedDueToError,
         Executing = 27,
         FAILED = Failed,
-        Failed = 29,
+        Failed = SuspendedDueToError,
         FINISHWORKING = 30,
         InProgress = Running,
         INSTANTIATED = 32,
@@ -84,7 +86,7 @@ namespace Obnevio.Forms.EntityModels
         Submitted = 72,
         SubmittedSuspended = 73,
         SUSPENDED = Suspended,
-        Suspended = 75,
+        Suspended = SuspendedDueToError,
         SuspendedByApi = 76,
         SuspendedDueToAssignment = 77,
         SuspendedDueToError = 78,
@@ -97,7 +99,7 @@ namespace Obnevio.Forms.EntityModels
         TERMINATED = Terminated,
         Terminated = 86,
         TERMINATING = 87,
-        TriggeredToExecute = 88,
+        TriggeredToExecute = SuspendedDueToError,
         WaitBlocking = 89,
         WaitForTrigger = 90,
         WAITING = 91,

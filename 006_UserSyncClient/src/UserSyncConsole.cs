@@ -106,7 +106,8 @@ namespace UserSyncClient
                 if (quiet)
                 {
                     // Hide the console window
-                    ShowWindow(GetConsoleWindow(), SW_HIDE);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) // elsewhere there is none to hide, nor kernel32 and user32
+                        ShowWindow(GetConsoleWindow(), SW_HIDE);
                 }
                 else if (res.GetSyncStatus() == Obnevio.Forms.DataObjects.SyncStatus.Syncing)
                 {

@@ -67,7 +67,9 @@ namespace Obnevio.Forms.Routing
 
         private static IQueryable<cf_bp_worker_instances> SuspendedInstances(CymeTixEntities entities)
         {
-            return entities.cf_bp_worker_instances.Where(wi => wi.status == RoutingInstanceStatus.SuspendedDueToError || wi.status == RoutingInstanceStatus.SuspendedDueToTaskError);
+            // A cancelled instance keeps its suspended step (its cancel terminates the running ones): only running instances are retried.
+            return entities.cf_bp_worker_instances.Where(wi => (wi.status == RoutingInstanceStatus.SuspendedDueToError || wi.status == RoutingInstanceStatus.SuspendedDueToTaskError)
+                && wi.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Running);
         }
 
         private void RetryDue()

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -161,6 +162,79 @@ namespace Obnevio.Forms.Tests
             finally
             {
                 host.StopService();
+            }
+        }
+
+        [Fact]
+        public void AWebHookThatFailedIsRetriedToTheEndByResetAutoRetryOnceItsEndpointAnswers()
+        {
+            const int hookPort = 15710;
+            int calls = 0;
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{hookPort}/hook/");
+                listener.Start();
+                // The endpoint refuses the first post (400) and takes the later ones.
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        var call = listener.GetContext();
+                        call.Response.StatusCode = Interlocked.Increment(ref calls) == 1 ? 400 : 200;
+                        call.Response.Close();
+                    }
+                });
+                var design = RoutedProcess.Design(p => new Dictionary<string, FlowObject>
+                {
+                    ["start"] = new StartEvent { Name = "start", SubType = "none" },
+                    ["hook"] = new ServiceTask { Name = "hook", Service = new WebHookService { WebHookUrl = $"http://127.0.0.1:{hookPort}/hook/" } },
+                    ["end"] = new EndEvent { Name = "end", SubType = "none" },
+                }, ("start", "hook"), ("hook", "end"));
+                design.Start("1");
+                var run = RoutingInstanceTests.Read(design.ProcessId);
+                Assert.Equal((int)RoutingMainInstanceStatus.Running, run.main.status);
+                Assert.Equal(new[] { ("hook", RoutingInstanceStatus.SuspendedDueToError) }, run.workers);
+
+                var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+                try
+                {
+                    Channel<IRoutingEngineService>(15494, "RoutingEngineService").ResetAutoRetry(run.main.cf_bp_processes.bp_id.Value);
+                    WaitUntil(() => RoutingInstanceTests.Read(design.ProcessId).main.status == (int)RoutingMainInstanceStatus.Completed);
+                    Assert.Equal(2, calls);
+                    Assert.Contains(("end", RoutingInstanceStatus.Completed), RoutingInstanceTests.Read(design.ProcessId).workers);
+                }
+                finally
+                {
+                    host.StopService();
+                }
+            }
+        }
+
+        [Fact]
+        public void ACancelledInstanceEndsTerminatedByItsUserAndItsTaskIsArchived()
+        {
+            var design = RoutingInstanceTests.ApprovalProcess();
+            int mainId = design.Start("50");
+            RoutingEngineServiceProvider.Register();
+            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            // The cancel removes the instance's timers from the timer service, which the service hosts beside it.
+            var timers = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+            try
+            {
+                Channel<IInstanceProcessing>(15496, "InstanceProcessingService")
+                    .CancelProcessInstance(new ObnevioIdentity("initiator", string.Empty, "S-1-5-21-1", 0, design.InitiatorId), new[] { mainId }, "no longer needed", null);
+                var run = RoutingInstanceTests.Read(design.ProcessId);
+                Assert.Equal((int)RoutingMainInstanceStatus.TerminateByUser, run.main.status);
+                Assert.Equal("no longer needed", run.main.lastacted_comment);
+                Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Terminated) }, run.workers);
+                Assert.Empty(run.tasks);
+            }
+            finally
+            {
+                timers.StopService();
+                host.StopService();
+                AutoTriggerServiceLib.ReminderTimerService.Current.SetStopAutoTrigger(false);
+                typeof(AutoTriggerServiceProxy).GetField("ResourceReleased", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             }
         }
 

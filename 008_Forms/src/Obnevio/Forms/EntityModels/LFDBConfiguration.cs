@@ -35,8 +35,9 @@ namespace Obnevio.Forms.EntityModels
                 SetTransactionHandler("System.Data.SqlClient", () => new CommitFailureHandler());
             }
 
-            // MariaDB through MySql.Data.Entity: its provider, a retry strategy as for SQL Server, and the
-            // interceptor that buffers every result (MariaDB has no multiple active result sets).
+            // MariaDB through MySql.Data.Entity: its provider, a retry strategy as for SQL Server, the
+            // interceptor that buffers every result (MariaDB has no multiple active result sets) and the one that
+            // keeps the server's MSSQL sql_mode on the connections.
             SetProviderServices("MySql.Data.MySqlClient", new MySql.Data.MySqlClient.MySqlProviderServices());
             SetProviderFactory("MySql.Data.MySqlClient", new MySql.Data.MySqlClient.MySqlClientFactory());
             SetExecutionStrategy(
@@ -46,6 +47,7 @@ namespace Obnevio.Forms.EntityModels
                    : new MySql.Data.Entity.MySqlExecutionStrategy());
             SetDefaultConnectionFactory(new MySql.Data.Entity.MySqlConnectionFactory());
             AddInterceptor(new BufferingReaderInterceptor());
+            AddInterceptor(new SqlModeInterceptor());
             SetDatabaseLogFormatter((context, writeAction) => new FormsDatabaseLogFormatter(context, writeAction));
         }
         private void CheckTurnOffCommitFailureFeature()

@@ -1,10 +1,14 @@
 using System.Diagnostics;
+using Forms.Persistence.EntityFramework.Repositories;
+using FormsModel.SharedContracts;
+using Obnevio.Forms.EntityModels;
 
 namespace Obnevio.Forms.CommonUtils.SaveToObnevio
 {
     /// <summary>
     /// While started, the trace records of the repository client (category "Obnevio.RepositoryAccess") go to the
-    /// Forms log at the Trace level.
+    /// Forms log at the Trace level. It starts while the option RATracing (the site's diagnostics page) is on; the status
+    /// board (WCFServiceRegistry.RATracing) shows whether it runs.
     /// </summary>
     public static class RepositoryTracingService
     {
@@ -13,12 +17,18 @@ namespace Obnevio.Forms.CommonUtils.SaveToObnevio
 
         public static void StartTrace()
         {
+            bool enabled;
+            using (var entities = new CymeTixEntities())
+            {
+                enabled = new OptionRepository(entities).GetRATracing();
+            }
             lock (Listener)
             {
-                if (!Trace.Listeners.Contains(Listener))
+                if (enabled && !Trace.Listeners.Contains(Listener))
                 {
                     Trace.Listeners.Add(Listener);
                 }
+                WCFServiceRegistry.RATracing = Trace.Listeners.Contains(Listener) ? WCFServiceStatus.Running : WCFServiceStatus.Stopped;
             }
         }
 
@@ -27,6 +37,7 @@ namespace Obnevio.Forms.CommonUtils.SaveToObnevio
             lock (Listener)
             {
                 Trace.Listeners.Remove(Listener);
+                WCFServiceRegistry.RATracing = WCFServiceStatus.Stopped;
             }
         }
 
