@@ -4,6 +4,8 @@
  * their own names (New, ACTIVE, InProgress, Started, Start ...). A step that an error stopped is SuspendedDueToError, which
  * the auto retry and the instance lists read: the steps write it as Suspended, SUSPENDED, Error, ERROR, FAILED (catch, throw
  * events, gateways, end events) or TriggeredToExecute (a service task), and their retry runs a step found in that state again.
+ * A user task waiting for its user or team is Assigned (AssignedToTeam), which the running-branch checks read as Sleep and
+ * the cancel as Waiting, Sleeping, WAITING (it archives the tasks of such a worker).
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -17,7 +19,7 @@ namespace Obnevio.Forms.EntityModels
         Active = Running,
         Approved = 4,
         Assigned = 5,
-        AssignedToTeam = 6,
+        AssignedToTeam = Assigned,
         Blocking = 7,
         Cancelled = 8,
         ChildBlocking = 9,
@@ -74,8 +76,8 @@ namespace Obnevio.Forms.EntityModels
         SIGNALED = 60,
         SKIPPED = Skipped,
         Skipped = 62,
-        Sleep = 63,
-        Sleeping = 64,
+        Sleep = Assigned,
+        Sleeping = Assigned,
         Start = Running,
         STARTED = Running,
         Started = Running,
@@ -102,8 +104,8 @@ namespace Obnevio.Forms.EntityModels
         TriggeredToExecute = SuspendedDueToError,
         WaitBlocking = 89,
         WaitForTrigger = 90,
-        WAITING = 91,
-        Waiting = 92,
+        WAITING = Assigned,
+        Waiting = Assigned,
         WaitingForChild = 93,
         WaitReceived = 94,
         WILLRUN = 95,

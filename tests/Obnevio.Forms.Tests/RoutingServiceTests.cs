@@ -215,6 +215,7 @@ namespace Obnevio.Forms.Tests
         {
             var design = RoutingInstanceTests.ApprovalProcess();
             int mainId = design.Start("50");
+            string resumeId = RoutingInstanceTests.Read(design.ProcessId).tasks.Single().resume_id;
             RoutingEngineServiceProvider.Register();
             var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
             // The cancel removes the instance's timers from the timer service, which the service hosts beside it.
@@ -228,6 +229,10 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal("no longer needed", run.main.lastacted_comment);
                 Assert.Equal(new[] { ("approve", RoutingInstanceStatus.Terminated) }, run.workers);
                 Assert.Empty(run.tasks);
+                using (var context = TestDatabase.NewContext())
+                {
+                    Assert.Single(context.GetPersistenceContext().cf_bp_worker_instnc_to_resume_archive.Where(a => a.resume_id == resumeId));
+                }
             }
             finally
             {
