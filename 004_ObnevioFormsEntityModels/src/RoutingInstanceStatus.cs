@@ -1,7 +1,11 @@
 /*
  * Values of RoutingInstanceStatus, as the callers name them; where two spellings stand for one state, both are listed
  * and share its value. A worker instance that stands on a step not yet executed is Running: the steps test it under
- * their own names (New, ACTIVE, InProgress, Started, Start ...).
+ * their own names (New, ACTIVE, InProgress, Started, Start ...). A step that an error stopped is SuspendedDueToError, which
+ * the auto retry and the instance lists read: the steps write it as Suspended, SUSPENDED, Error, ERROR, FAILED (catch, throw
+ * events, gateways, end events) or TriggeredToExecute (a service task), and their retry runs a step found in that state again.
+ * A user task waiting for its user or team is Assigned (AssignedToTeam), which the running-branch checks read as Sleep and
+ * the cancel as Waiting, Sleeping, WAITING (it archives the tasks of such a worker).
  */
 namespace Obnevio.Forms.EntityModels
 {
@@ -15,7 +19,7 @@ namespace Obnevio.Forms.EntityModels
         Active = Running,
         Approved = 4,
         Assigned = 5,
-        AssignedToTeam = 6,
+        AssignedToTeam = Assigned,
         Blocking = 7,
         Cancelled = 8,
         ChildBlocking = 9,
@@ -35,10 +39,10 @@ namespace Obnevio.Forms.EntityModels
         Ended = 23,
         ENDED_TERMINATE = 24,
         ERROR = Error,
-        Error = 26,
+        Error = SuspendedDueToError,
         Executing = 27,
         FAILED = Failed,
-        Failed = 29,
+        Failed = SuspendedDueToError,
         FINISHWORKING = 30,
         InProgress = Running,
         INSTANTIATED = 32,
@@ -72,8 +76,8 @@ namespace Obnevio.Forms.EntityModels
         SIGNALED = 60,
         SKIPPED = Skipped,
         Skipped = 62,
-        Sleep = 63,
-        Sleeping = 64,
+        Sleep = Assigned,
+        Sleeping = Assigned,
         Start = Running,
         STARTED = Running,
         Started = Running,
@@ -84,7 +88,7 @@ namespace Obnevio.Forms.EntityModels
         Submitted = 72,
         SubmittedSuspended = 73,
         SUSPENDED = Suspended,
-        Suspended = 75,
+        Suspended = SuspendedDueToError,
         SuspendedByApi = 76,
         SuspendedDueToAssignment = 77,
         SuspendedDueToError = 78,
@@ -97,11 +101,11 @@ namespace Obnevio.Forms.EntityModels
         TERMINATED = Terminated,
         Terminated = 86,
         TERMINATING = 87,
-        TriggeredToExecute = 88,
+        TriggeredToExecute = SuspendedDueToError,
         WaitBlocking = 89,
         WaitForTrigger = 90,
-        WAITING = 91,
-        Waiting = 92,
+        WAITING = Assigned,
+        Waiting = Assigned,
         WaitingForChild = 93,
         WaitReceived = 94,
         WILLRUN = 95,
