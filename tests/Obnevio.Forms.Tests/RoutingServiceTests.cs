@@ -46,11 +46,11 @@ namespace Obnevio.Forms.Tests
             encoding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             var binding = new CustomBinding(encoding,
                 new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
-            var factory = new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}");
-            // Mono's net.tcp host now and then loses a connection it accepted (the opening waits for ever): a new one is taken.
+            // Mono's net.tcp host now and then loses a connection it accepted (the opening waits for ever): a new one is taken
+            // (through a new factory: Mono's abort of a channel disposes its factory).
             for (int attempt = 1; ; attempt++)
             {
-                T channel = factory.CreateChannel();
+                T channel = new ChannelFactory<T>(binding, $"net.tcp://127.0.0.1:{port}/{path}").CreateChannel();
                 var client = (IClientChannel)channel;
                 if (System.Threading.Tasks.Task.Run(() => client.Open()).Wait(TimeSpan.FromSeconds(15)))
                 {
