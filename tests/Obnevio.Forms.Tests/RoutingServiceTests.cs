@@ -387,13 +387,34 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
-        public void AStepThatThrowsEndsItsWorkerInsteadOfLeavingItRunning()
+        public void AStepThatThrowsEndsItsWorkerAndItsCallerGetsTheFaultAndCanStartAgain()
         {
             var design = RoutingInstanceTests.ApprovalProcess();
             var submission = design.Submission(design.InitiatorId, "50");
             submission.AttributeDataSet[0].Type = "no such type";
-            Assert.ThrowsAny<Exception>(() => Start(design, submission));
-            Assert.Equal(new[] { ("start", RoutingInstanceStatus.TERMINATED) }, RoutingInstanceTests.Read(design.ProcessId).workers);
+            RoutingEngineServiceProvider.Register();
+            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            try
+            {
+                // 013's proxy, as the timers and the web application call the service (its config's unnamed client endpoint).
+                var fault = Assert.ThrowsAny<Exception>(() => new InstanceProcessingProxy().TriggerRouting(new RoutingRequestParameters
+                {
+                    ProcessId = design.ProcessId, CurrentLogonUser = design.InitiatorId, ProcessDataSet = submission
+                }, true));
+                Assert.Contains("no such type", fault.Message);
+                Assert.All(RoutingInstanceTests.Read(design.ProcessId).workers, w => Assert.Equal(("start", RoutingInstanceStatus.TERMINATED), w));
+
+                var next = RoutingInstanceTests.ApprovalProcess();
+                var response = new InstanceProcessingProxy().TriggerRouting(new RoutingRequestParameters
+                {
+                    ProcessId = next.ProcessId, CurrentLogonUser = next.InitiatorId, ProcessDataSet = next.Submission(next.InitiatorId, "50")
+                }, true);
+                Assert.Equal(RoutingInstanceTests.Read(next.ProcessId).tasks.Single().resume_id, response.ResumeId);
+            }
+            finally
+            {
+                host.StopService();
+            }
         }
 
         [Fact]

@@ -76,7 +76,17 @@ namespace FormsModel.SharedContracts
         /// <returns>Proxy of type T.</returns>
         protected virtual T GetProxy(int hours, int minutes, int seconds)
         {
-            T proxy = factory.CreateChannel();
+            T proxy;
+            try
+            {
+                proxy = factory.CreateChannel();
+            }
+            catch (ObjectDisposedException)
+            {
+                // Mono's abort of a faulted channel disposes the transport factory that made it: a new factory is taken.
+                factory = new ChannelFactory<T>(String.Empty);
+                proxy = factory.CreateChannel();
+            }
 
             if (proxy != null)
             {
