@@ -415,7 +415,7 @@ namespace FormsConfig.Infrastructure
         {
             if (DbmsType == DBMSType.MariaDB)
             {
-                return DatabaseHelper.MariaDBConnectionString(ServerName, DataBase, UserName, Password);
+                return OdbcConnector.MariaDBConnectionString(ServerName, DataBase, UserName, Password);
             }
             string s = @"metadata=res://*/FormsEntities.csdl|res://*/FormsEntities.ssdl|res://*/FormsEntities.msl;provider=System.Data.SqlClient;provider connection string=""data source={0};initial catalog='{1}';persist security info=True;{2};multipleactiveresultsets=True;App=EntityFramework""";
             string auth = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"user id={UserName};password='{Password}'";
@@ -444,7 +444,7 @@ namespace FormsConfig.Infrastructure
             string connectionString = string.Empty;
             if (DbmsType == DBMSType.MariaDB)
             {
-                connectionString = DatabaseHelper.MariaDBConnectionString(ServerName, database, UserName, Password);
+                connectionString = OdbcConnector.MariaDBConnectionString(ServerName, database, UserName, Password);
             }
             else if (DbmsType == DBMSType.Oracle)
             {
@@ -556,7 +556,7 @@ namespace FormsConfig.Infrastructure
 
         private string MariaDBConfigConnectionString()
         {
-            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(DatabaseHelper.MariaDBConnectionString(ServerName, DataBase, string.Empty, string.Empty));
+            var builder = new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(OdbcConnector.MariaDBConnectionString(ServerName, DataBase, string.Empty, string.Empty));
             builder.Remove("user id");
             builder.Remove("password");
             return builder.ConnectionString + $";user id={DataProtection.Encrypt(UserName)};password={DataProtection.Encrypt("'" + Password + "'")}";

@@ -176,14 +176,6 @@ namespace FormsConfig.Util
 
         private static string QuoteIdentifier(string name) => "`" + name.Replace("`", "``") + "`";
 
-        /// <summary>
-        /// The connection string of a MariaDB server: the server name may carry a port as "host,port" or "host:port".
-        /// </summary>
-        public static string MariaDBConnectionString(string serverName, string database, string userName, string password)
-        {
-            return Obnevio.Forms.CommonUtils.OdbcConnector.MariaDBConnectionString(serverName, database, userName, password);
-        }
-
         public bool IsolationSnapshotEnabled(SqlConnection conn)
         {
             if (this.dbType != Infrastructure.DBMSType.MsSql && this.dbType != Infrastructure.DBMSType.SQLExpress)
