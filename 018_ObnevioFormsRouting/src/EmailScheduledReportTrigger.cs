@@ -29,7 +29,13 @@ namespace Obnevio.Forms.Routing
             FormsLoggingService.Current.LogInfo("Email scheduled reports trigger thread stopped successfully.", "Routing engine onStop evt");
         }
 
-        public static void RespawnAllEmailTrigger()
+        public static void RespawnAllEmailTrigger() => RespawnEmailTriggers(null);
+
+        /// <summary>
+        /// Sets the active scheduled reports' triggers anew from the database: all of them, or those that save to the
+        /// repository with the given global profile.
+        /// </summary>
+        public static void RespawnEmailTriggers(int? lfProfileId)
         {
             global::FormsModel.SharedContracts.WCFServiceRegistry.EmailScheduledReportsTrigger = global::FormsModel.SharedContracts.WCFServiceStatus.Running;
             using (var asyncDbContext = new CymeTixEntities())
@@ -46,6 +52,10 @@ namespace Obnevio.Forms.Routing
                             var definitionJson = Newtonsoft.Json.JsonConvert.DeserializeObject<CommonUtils.SharedDataContract.ReportEmailParameters>(scheduling.email_definition_json);
                             var schedulingParameters = Newtonsoft.Json.JsonConvert.DeserializeObject<ReportSchedulingParameters>(scheduling.scheduling_definition_json);
                             var repositoryConfigurationItem = string.IsNullOrWhiteSpace(scheduling.repository_configuration_json) ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<FormsDataObjects.SaveToObnevio.STLConf>(scheduling.repository_configuration_json);
+                            if (lfProfileId != null && repositoryConfigurationItem?.LfProfileId != lfProfileId)
+                            {
+                                continue;
+                            }
 
                             global::SharedServices.QueryServices.EmailScheduledReportService emailItem = new global::SharedServices.QueryServices.EmailScheduledReportService(emailContentItem: definitionJson, emailSchedulingItem: schedulingParameters, saveToObnevioConfiguration: repositoryConfigurationItem, subViewId: scheduling.subview_id, schedulingId: scheduling.scheduling_id, webApiContext: new SharedServices.QueryServices.WebApiContext(context));
                             RegisterScheduledEmailTrigger(emailItem._EmailSchedulingItem, emailItem._EmailContentItem, emailItem._SaveToObnevioParameters, emailItem._SubViewId, emailItem._SchedulingId);

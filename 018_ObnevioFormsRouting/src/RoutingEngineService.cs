@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using FormsDataObjects.SaveToObnevio;
 using FormsModel.SharedContracts;
-using Newtonsoft.Json;
 using Obnevio.Forms.Api.DataContract;
 using Obnevio.Forms.CommonUtils;
 using Obnevio.Forms.CommonUtils.Attachments;
@@ -15,7 +13,6 @@ using Obnevio.Forms.CommonUtils.SaveToObnevio;
 using Obnevio.Forms.CommonUtils.SharedDataContract;
 using Obnevio.Forms.CommonUtils.Util;
 using Obnevio.Forms.DataObjects;
-using Obnevio.Forms.EntityModels;
 using SharedServices.DataContracts;
 
 namespace Obnevio.Forms.Routing
@@ -71,26 +68,8 @@ namespace Obnevio.Forms.Routing
 
         public void AggregatedEmailNotificationUpdateConfig() => AggregatedEmailNotificationService.Current.UpdateConfig();
 
-        /// <summary>
-        /// The schedules that use a global repository profile are the scheduled reports that save to the repository with it
-        /// (their configuration's profile): each of them is set anew from the database.
-        /// </summary>
-        public void ResetGlobalProfile(int profileId)
-        {
-            using (var context = new RoutingEngineAppContext(new CymeTixEntities()))
-            {
-                foreach (var scheduling in email_report_timer.GetAllTimers(context).Select(t => t.report_email_scheduling)
-                    .Where(s => s.status == 1 && !string.IsNullOrWhiteSpace(s.repository_configuration_json)))
-                {
-                    var configuration = JsonConvert.DeserializeObject<STLConf>(scheduling.repository_configuration_json);
-                    if (configuration.LfProfileId == profileId)
-                    {
-                        EmailScheduledReportTrigger.RegisterScheduledEmailTrigger(JsonConvert.DeserializeObject<ReportSchedulingParameters>(scheduling.scheduling_definition_json),
-                            JsonConvert.DeserializeObject<ReportEmailParameters>(scheduling.email_definition_json), configuration, scheduling.subview_id, scheduling.scheduling_id);
-                    }
-                }
-            }
-        }
+        /// <summary>The schedules that use a global repository profile are the scheduled reports that save to the repository with it.</summary>
+        public void ResetGlobalProfile(int profileId) => EmailScheduledReportTrigger.RespawnEmailTriggers(profileId);
 
         public void ResetAutoRetry(int bpId) => RoutingAutoRetry.Current.ResetAutoRetry(bpId);
 
