@@ -95,7 +95,6 @@ namespace Obnevio.Forms.Tests
                 using (var context = TestDatabase.NewContext())
                 {
                     cf_settings.SetEmailConfig(context, EmailParam.Serialize(new EmailParam { SMTPServer = "127.0.0.1", EmailPort = SmtpPort, EmailSender = "forms@example.test" }));
-                    new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
                     context.Commit();
                 }
                 design.Start("150");

@@ -81,6 +81,20 @@ namespace Obnevio.Forms.Tests
             return host;
         }
 
+        private static FormsServiceHostBase OpenRoutingService() =>
+            Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+
+        private static FormsServiceHostBase OpenInstanceProcessing()
+        {
+            // As the service does once the database is ready: the container makes InstanceProcessingService. It stays, as in the
+            // service until it stops: the hosts opened later would find it disposed (RoutingEngineServiceBehavior) and not open.
+            RoutingEngineServiceProvider.Register();
+            return Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+        }
+
+        private static FormsServiceHostBase OpenTimers() =>
+            Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+
         [Fact]
         public void TheUserSyncAddsTheDirectorysUsersAndChecksTheirStatus()
         {
@@ -97,7 +111,7 @@ namespace Obnevio.Forms.Tests
                 options.SetLFDSDb(LicenseManagerServerFixture.Realm);
                 context.Commit();
             }
-            var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+            var host = OpenRoutingService();
             try
             {
                 var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
@@ -135,16 +149,7 @@ namespace Obnevio.Forms.Tests
         public void AStoredSubmissionStartedSynchronouslyRunsToItsUserTaskAndAnswersItsResumeId()
         {
             var design = RoutingInstanceTests.ApprovalProcess();
-            using (var context = TestDatabase.NewContext())
-            {
-                // The Forms server's address (the site's server page sets it): the routing XML generator reads it.
-                new OptionRepository(context).SetFormsOptions(OptionKeys.FormsHost, "http://127.0.0.1/forms", false);
-                context.Commit();
-            }
-            // As the service does once the database is ready: the container makes InstanceProcessingService. It stays, as in the
-            // service until it stops: the hosts opened later would find it disposed (RoutingEngineServiceBehavior) and not open.
-            RoutingEngineServiceProvider.Register();
-            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            var host = OpenInstanceProcessing();
             try
             {
                 var service = Channel<IInstanceProcessing>(15496, "InstanceProcessingService");
@@ -195,7 +200,7 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal((int)RoutingMainInstanceStatus.Running, run.main.status);
                 Assert.Equal(new[] { ("hook", RoutingInstanceStatus.SuspendedDueToError) }, run.workers);
 
-                var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+                var host = OpenRoutingService();
                 try
                 {
                     Channel<IRoutingEngineService>(15494, "RoutingEngineService").ResetAutoRetry(run.main.cf_bp_processes.bp_id.Value);
@@ -216,10 +221,9 @@ namespace Obnevio.Forms.Tests
             var design = RoutingInstanceTests.ApprovalProcess();
             int mainId = design.Start("50");
             string resumeId = RoutingInstanceTests.Read(design.ProcessId).tasks.Single().resume_id;
-            RoutingEngineServiceProvider.Register();
-            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            var host = OpenInstanceProcessing();
             // The cancel removes the instance's timers from the timer service, which the service hosts beside it.
-            var timers = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+            var timers = OpenTimers();
             try
             {
                 Channel<IInstanceProcessing>(15496, "InstanceProcessingService")
@@ -246,7 +250,7 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void TheVolumeTestFindsAWritableFolderAndRefusesAMissingOrRelativeOne()
         {
-            var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+            var host = OpenRoutingService();
             try
             {
                 var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
@@ -308,7 +312,7 @@ namespace Obnevio.Forms.Tests
                 // The scheduled e-mail queue lives once per process and an earlier test's host stop closed it: as in a new service process, it is open.
                 typeof(EmailScheduledReportGenerator).GetField("EmailScheduledReports", BindingFlags.NonPublic | BindingFlags.Static)
                     .SetValue(null, new BlockingCollection<ScheduledEmailTaskParameters>());
-                var host = Open(new RoutingServiceHost(), () => WCFServiceRegistry.RoutingEngineWCF, v => WCFServiceRegistry.RoutingEngineWCF = v);
+                var host = OpenRoutingService();
                 try
                 {
                     var service = Channel<IRoutingEngineService>(15494, "RoutingEngineService");
@@ -340,12 +344,11 @@ namespace Obnevio.Forms.Tests
         {
             var design = TimerTests.CatchTimerProcess();
             // The fired timer hands its instance on to the instance processing service, which the service hosts beside the timers.
-            RoutingEngineServiceProvider.Register();
-            var processing = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            var processing = OpenInstanceProcessing();
             FormsServiceHostBase host = null;
             try
             {
-                host = Open(new AutoTriggerServiceHost(), () => WCFServiceRegistry.TimerWCF, v => WCFServiceRegistry.TimerWCF = v);
+                host = OpenTimers();
                 int mainId = design.Start("1");
                 // Mono's net.tcp client connects when the channel is made, and the host accepts one connection at a time: made
                 // before the instance's own call to the timer service, an unused channel would hold that call up.
@@ -392,8 +395,7 @@ namespace Obnevio.Forms.Tests
             var design = RoutingInstanceTests.ApprovalProcess();
             var submission = design.Submission(design.InitiatorId, "50");
             submission.AttributeDataSet[0].Type = "no such type";
-            RoutingEngineServiceProvider.Register();
-            var host = Open(new InstanceProcessingServiceHost(), () => WCFServiceRegistry.InstanceProcessingWCF, v => WCFServiceRegistry.InstanceProcessingWCF = v);
+            var host = OpenInstanceProcessing();
             try
             {
                 // 013's proxy, as the timers and the web application call the service (its config's unnamed client endpoint).
