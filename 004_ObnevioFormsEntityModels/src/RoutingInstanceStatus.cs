@@ -36,7 +36,7 @@ namespace Obnevio.Forms.EntityModels
         ConsecFailedNotTimedout = 20,
         Converging = 21,
         Deleted = 22,
-        Ended = 23,
+        Ended = Completed,
         ENDED_TERMINATE = 24,
         ERROR = Error,
         Error = SuspendedDueToError,

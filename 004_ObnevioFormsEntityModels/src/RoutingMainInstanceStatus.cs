@@ -13,8 +13,8 @@ namespace Obnevio.Forms.EntityModels
         Terminated = 3,
         Active = 4,
         Archived = 5,
-        Canceled = 6,
-        Complete = 7,
+        Canceled = TerminateByUser,
+        Complete = Completed,
         Discarded = 8,
         InProgress = 9,
         RunningWithSuspendedTask = 10,
@@ -22,7 +22,7 @@ namespace Obnevio.Forms.EntityModels
         TerminateByEndEvent = 12,
         TerminateByException = 13,
         TerminateByUser = 14,
-        TerminatedByEndEvent = 15,
-        TerminatedByError = 16
+        TerminatedByEndEvent = TerminateByEndEvent,
+        TerminatedByError = TerminateByException
     }
 }

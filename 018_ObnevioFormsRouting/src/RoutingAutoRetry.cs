@@ -103,7 +103,10 @@ namespace Obnevio.Forms.Routing
                         }
                         int tries = entry.Item2 + 1;
                         schedule[workerInstance.instance_id] = Tuple.Create(DateTime.UtcNow.AddMinutes(Math.Min(Math.Pow(2, tries), maxMinutes)), tries);
-                        Retry(workerInstance.instance_id, workerInstance.current_step_id, workerInstance.bp_instance_id);
+                        // The rerun reads the data the step last had: its task's last submission, as a resume does, else the instance's newest.
+                        int lastSubmissionId = workerInstance.cf_bp_worker_instnc_to_resume.FirstOrDefault(r => r.step_id == workerInstance.current_step_id)?.last_submission_id
+                            ?? workerInstance.cf_bp_main_instances.GetLastSubmission()?.submission_id ?? 0;
+                        Retry(workerInstance.instance_id, workerInstance.current_step_id, workerInstance.bp_instance_id, lastSubmissionId);
                     }
                 }
             }
@@ -117,7 +120,7 @@ namespace Obnevio.Forms.Routing
             }
         }
 
-        private static void Retry(int workerInstanceId, int stepId, int mainInstanceId)
+        private static void Retry(int workerInstanceId, int stepId, int mainInstanceId, int lastSubmissionId)
         {
             try
             {
@@ -125,7 +128,7 @@ namespace Obnevio.Forms.Routing
                 using (var context = new RoutingEngineAppContext(entities))
                 {
                     FormsLoggingService.Current.LogInfo($"Auto retry of step {stepId} of worker instance {workerInstanceId}.", nameof(RoutingAutoRetry));
-                    new RoutingDispatcher(context).RunProcess(stepId, workerInstanceId, 0, null, mainInstanceId, 0, true, null, null, ActionType.RetryStep, null,
+                    new RoutingDispatcher(context).RunProcess(stepId, workerInstanceId, 0, null, mainInstanceId, lastSubmissionId, true, null, null, ActionType.RetryStep, null,
                         RoutingEngineRuntime.Current.RoutingStopping);
                 }
             }

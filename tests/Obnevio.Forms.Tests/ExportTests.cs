@@ -68,8 +68,8 @@ namespace Obnevio.Forms.Tests
         };
 
         /// <summary>A data admin of every process, and a process whose instance the routing dispatcher ran to that user's task
-        /// "approve"; answers the user, the business process, the instance's title and its initiator's name.</summary>
-        private static (ObnevioIdentity user, int bpId, string title, string initiator) AnInstanceWaitingOnTheTaskOfADataAdmin()
+        /// "approve"; answers the user, the business process, the instance's title, its initiator's name and the process.</summary>
+        private static (ObnevioIdentity user, int bpId, string title, string initiator, RoutedProcess process) AnInstanceWaitingOnTheTaskOfADataAdmin()
         {
             var user = RoutedProcess.AddUser();
             var process = RoutedProcess.Design(p => new Dictionary<string, Routing.FlowObject>
@@ -90,7 +90,7 @@ namespace Obnevio.Forms.Tests
                 db.cf_bp_steps.Find(process.ProcessId, process.Steps["approve"]).milestone = stage.milestone_id; // the task list shows the step's stage
                 context.Commit();
                 return (new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id), db.cf_bp_processes.Find(process.ProcessId).bp_id.Value,
-                    db.cf_bp_main_instances.Find(instanceId).title, db.cf_users.Find(process.InitiatorId).displayname);
+                    db.cf_bp_main_instances.Find(instanceId).title, db.cf_users.Find(process.InitiatorId).displayname, process);
             }
         }
 
@@ -163,14 +163,19 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void TheInstancesExportToAnXlsxWorkbookAndTheInProgressTasksToCsv()
         {
-            var (user, bpId, title, initiator) = AnInstanceWaitingOnTheTaskOfADataAdmin();
+            var (user, bpId, title, initiator, process) = AnInstanceWaitingOnTheTaskOfADataAdmin();
+            // a second instance, whose task the user submitted: the routing completed it
+            process.Start("6");
+            var completed = RoutingInstanceTests.Read(process.ProcessId);
+            process.SubmitTask(completed.tasks.Single().worker_instance_id, user.UserId, "6");
 
             // the columns the instance list shows, as its export sends them
             var instances = Parameters(ExportDataType.InProcessForms, ExportFileType.Xlsx, user, bpId);
             instances.Columns = "TITLE,STATUS,STEP_NAME,INITIATOR"; // the title and status under the names of either list
             var (cells, _) = SheetCells(SavedFile(new FormExportService().ExportProcessData_Sync(instances)));
-            Assert.Equal(new[] { title, "Running instance", "approve", initiator }, new[] { cells["A2"], cells["B2"], cells["C2"], cells["D2"] });
-            Assert.False(cells.ContainsKey("A3"));
+            var rows = new[] { 2, 3 }.Select(r => string.Join("|", "ABCD".Select(c => cells.TryGetValue(c + r.ToString(), out string v) ? v : ""))).OrderBy(r => r);
+            Assert.Equal(new[] { $"{title}|Running instance|approve|{initiator}", $"{completed.main.title}|Process status completed||{initiator}" }.OrderBy(r => r), rows);
+            Assert.False(cells.ContainsKey("A4"));
 
             // the task's status is its step's running history row, as the task list's filter of the user's tasks finds it
             var para = Parameters(ExportDataType.MyTasks, ExportFileType.Csv, user, bpId);

@@ -175,6 +175,7 @@ namespace Obnevio.Forms.Tests
         {
             const int hookPort = 15710;
             int calls = 0;
+            var posts = new ConcurrentQueue<string>();
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add($"http://127.0.0.1:{hookPort}/hook/");
@@ -185,6 +186,7 @@ namespace Obnevio.Forms.Tests
                     while (listener.IsListening)
                     {
                         var call = listener.GetContext();
+                        posts.Enqueue(new StreamReader(call.Request.InputStream).ReadToEnd());
                         call.Response.StatusCode = Interlocked.Increment(ref calls) == 1 ? 400 : 200;
                         call.Response.Close();
                     }
@@ -207,6 +209,17 @@ namespace Obnevio.Forms.Tests
                     WaitUntil(() => RoutingInstanceTests.Read(design.ProcessId).main.status == (int)RoutingMainInstanceStatus.Completed);
                     Assert.Equal(2, calls);
                     Assert.Contains(("end", RoutingInstanceStatus.Completed), RoutingInstanceTests.Read(design.ProcessId).workers);
+                    // the rerun posts the instance's submission, as the first run did, and finishes its history row
+                    int submissionId = run.main.cf_submissions.Single().submission_id;
+                    Assert.All(posts, post => Assert.Contains($"\"submissionId\":{submissionId}", post));
+                    int processId = design.ProcessId, hookStep = design.Steps["hook"];
+                    using (var context = TestDatabase.NewContext())
+                    {
+                        var hook = context.GetPersistenceContext().cf_bp_worker_instance_history.Where(h => h.process_id == processId && h.step_id == hookStep)
+                            .OrderBy(h => h.history_id).ToList();
+                        Assert.Equal(new[] { "retrying", "complete" }, hook.Select(h => h.status));
+                        Assert.All(hook, h => Assert.NotNull(h.finish_date));
+                    }
                 }
                 finally
                 {
