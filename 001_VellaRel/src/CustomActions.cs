@@ -82,7 +82,7 @@ namespace VellaRel
                     DirectorySecurity directorySecurity = Directory.GetAccessControl(strFolder);
                     session.Log($"Got DirectorySecurity");
 
-                    directorySecurity.AddAccessRule(
+                    FileSystemAccessRule accessRule =
                         new FileSystemAccessRule(
                             securityIdentifier
                             , FileSystemRights.ReadData
@@ -98,8 +98,8 @@ namespace VellaRel
                                 | FileSystemRights.ReadPermissions
                             , InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit
                             , PropagationFlags.None
-                            , AccessControlType.Allow)
-                        );
+                            , AccessControlType.Allow);
+                    directorySecurity.AddAccessRule(accessRule);
                     session.Log($"Added Access Rule");
 
                     Directory.SetAccessControl(strFolder, directorySecurity);
@@ -110,7 +110,9 @@ namespace VellaRel
 
                     foreach (System.IO.DirectoryInfo dir in info.GetDirectories())
                     {
-                        Directory.SetAccessControl(dir.FullName, directorySecurity);
+                        DirectorySecurity dirSecurity = Directory.GetAccessControl(dir.FullName);
+                        dirSecurity.AddAccessRule(accessRule);
+                        Directory.SetAccessControl(dir.FullName, dirSecurity);
                     }
                 }
                 else
