@@ -358,6 +358,7 @@ namespace EndpointUtility
                 formsSubKey = rkLM.OpenSubKey(formsRegistryBase);
                 if (formsSubKey == null)
                 {
+                    rkLM.Dispose();
                     rkLM = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
                     formsSubKey = rkLM.OpenSubKey(formsRegistryBase);
                 }
