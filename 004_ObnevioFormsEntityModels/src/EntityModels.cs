@@ -116,7 +116,8 @@ namespace Obnevio.Forms.EntityModels
             // Stages removal of the first row matching the key; the row is deleted only when
             // SaveChanges runs on this context.
             var query = dbContext.cf_download_authkey.Where(dak => dak.authkey == authkey).FirstOrDefault();
-            dbContext.cf_download_authkey.Remove(query);
+            if (query != null)
+                dbContext.cf_download_authkey.Remove(query);
         }
     }
 
