@@ -204,7 +204,7 @@ namespace Obnevio.Forms.EntityModels
                 return suggestedName;
             }
 
-            if (isCopying)
+            if (isCopying && suggestedName.LastIndexOf("-") >= 0)
             {
                 string dashSuffix = " " + suggestedName.Substring(suggestedName.LastIndexOf("-"));
                 return suggestedName.Substring(0, maxNameLength - dashSuffix.Length) + dashSuffix;

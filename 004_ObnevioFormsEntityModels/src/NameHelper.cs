@@ -294,7 +294,7 @@ namespace Obnevio.Forms.EntityModels
                 // For copies, the text from the last dash onward is kept with a space in front of
                 // it, and the start of the name is trimmed. With limit 10, Report-Copy-2 gives the
                 // suffix " -2" of length 3 and the result "Report- -2".
-                if (isCopying)
+                if (isCopying && suggestedName.LastIndexOf("-") >= 0)
                 {
                     //get the dash number
                     string dashedName = " " + suggestedName.Substring(suggestedName.LastIndexOf("-"));
