@@ -177,7 +177,7 @@ namespace Obnevio.Forms.EntityModels
             int counter = 1;
             // The two ifs give the same steps as in NameHelper. Round 1 appends (1), later rounds
             // replace the last (n) with the new number, for at most 99 rounds.
-            while (pool.Any(p => ((string)column.GetValue(p, null)).ToLower() == suggestedName.ToLower()) && counter < 100)
+            while (pool.Any(p => ((string)column.GetValue(p, null))?.ToLower() == suggestedName.ToLower()) && counter < 100)
             {
                 if (counter > 1)
                 {

@@ -254,7 +254,7 @@ namespace Obnevio.Forms.EntityModels
             // rounds cut at the last ( and append the next number, so Form becomes Form(1), then
             // Form(2). The loop ends with i at 100, so at most 99 suffixes are tried and the last
             // one is returned as it stands.
-            while (pool.Any(p => ((string)column.GetValue(p, null)).ToLower() == suggestedName.ToLower()) && i < 100)
+            while (pool.Any(p => ((string)column.GetValue(p, null))?.ToLower() == suggestedName.ToLower()) && i < 100)
             {
                 if (i > 1)
                 {
