@@ -148,9 +148,9 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName1 = param1 == null ? "null" : param1.ToString();
                 string paramName2 = param2 == null ? "null" : param2.ToString();
 
-                // Parts are joined without separators, so method F with arguments 1 and 23 gives
-                // "F123".
-                string key = methodName + paramName1 + paramName2;
+                // The first argument's text is prefixed with its length, so method F with arguments
+                // 1 and 23 gives "F:1:123".
+                string key = methodName + ":" + paramName1.Length + ":" + paramName1 + paramName2;
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
@@ -194,7 +194,7 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName2 = param2 == null ? "null" : param2.ToString();
                 string paramName3 = param3 == null ? "null" : param3.ToString();
 
-                string key = methodName + paramName1 + paramName2 + paramName3;
+                string key = methodName + ":" + paramName1.Length + ":" + paramName2.Length + ":" + paramName1 + paramName2 + paramName3;
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
@@ -239,7 +239,7 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName3 = param3 == null ? "null" : param3.ToString();
                 string paramName4 = param4 == null ? "null" : param4.ToString();
 
-                string key = methodName + paramName1 + paramName2 + paramName3 + paramName4;
+                string key = methodName + ":" + paramName1.Length + ":" + paramName2.Length + ":" + paramName3.Length + ":" + paramName1 + paramName2 + paramName3 + paramName4;
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
