@@ -193,7 +193,7 @@ namespace Obnevio.Forms.EntityModels.Services
                     // With no named users, assignment happens only when the task has exactly one
                     // approver entry and that entry has a team; otherwise the method falls through
                     // and returns null.
-                    var team = wr.cf_bp_instance_approvers.First().team;
+                    var team = wr.cf_bp_instance_approvers.FirstOrDefault()?.team;
                     if (wr.cf_bp_instance_approvers.Count == 1 && team != null)
                     {
                         var nextUserToAssign = GetNextUserToAssign(roundRobin, team);
@@ -221,7 +221,7 @@ namespace Obnevio.Forms.EntityModels.Services
             var assignmentUsers = assignment_candidates.Where(a => a.team_id == roundRobin.team_id && a.cf_user_snapshot != null && a.cf_user_snapshot.cf_users != null && a.cf_user_snapshot.cf_users.IsActivated);
             // A null user id becomes 0 through GetValueOrDefault.
             var userToAssign = GetNextUserToAssign(roundRobin, assignmentUsers.Select(a => a.cf_user_snapshot.user_id.GetValueOrDefault()));
-            return assignment_candidates.FirstOrDefault(a => a.cf_user_snapshot.user_id == userToAssign);
+            return assignment_candidates.FirstOrDefault(a => a.cf_user_snapshot != null && a.cf_user_snapshot.user_id == userToAssign);
         }
 
         private TeamUserDC GetNextUserToAssign(round_robin_distribution roundRobin, team team)
