@@ -567,8 +567,11 @@ namespace Obnevio.Forms.EntityModels
         public cf_bp_worker_instance_history CompleteHistoryForInterrupt(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr = null, bool isUserTask = false)
         {
             var lastHistory = this.CompleteLastHistory(RoutingHistoryStatus.Interrupting, witr: wr);
-            lastHistory.actor_snapshot = user;
-            lastHistory.assigned_comment = comment;
+            if (lastHistory != null)
+            {
+                lastHistory.actor_snapshot = user;
+                lastHistory.assigned_comment = comment;
+            }
 
             var history = this.AddNewHistory(RoutingHistoryStatus.Interrupted, null, user, witr: wr);
             this.CompleteLastHistory(RoutingHistoryStatus.Interrupted, witr: wr);
@@ -588,8 +591,11 @@ namespace Obnevio.Forms.EntityModels
         public cf_bp_worker_instance_history CompleteHistoryForRetry(string comment, cf_user_snapshot user, cf_bp_worker_instnc_to_resume wr = null, bool isUserTask = false)
         {
             var lastHistory = this.CompleteLastHistory(RoutingHistoryStatus.Retrying, witr: wr);
-            lastHistory.actor_snapshot = user;
-            lastHistory.assigned_comment = comment;
+            if (lastHistory != null)
+            {
+                lastHistory.actor_snapshot = user;
+                lastHistory.assigned_comment = comment;
+            }
 
             return this.AddNewHistory(RoutingHistoryStatus.Suspended, null, null, witr: wr);
         }
