@@ -152,7 +152,7 @@ namespace Obnevio.Forms.EntityModels
                     }
                     profile.fav_bp_list = String.Join(";", favBps);
                 }
-                else
+                else if (action == ActionForFavoriteStatus.AddToFavorite)
                 {
                     profile.fav_bp_list = bpid;
                 }
@@ -160,7 +160,7 @@ namespace Obnevio.Forms.EntityModels
         }
 
         /// <summary>
-        /// Returns the stored time zone when the sid has a profile. Otherwise it falls back to the
+        /// Returns the stored time zone when the sid has a profile holding one. Otherwise it falls back to the
         /// server time zone from cf_options and, for a non-empty sid, stores that value through
         /// AddTimeZoneBySID so later calls find it. An empty sid gets the server zone and nothing
         /// is saved.
@@ -172,11 +172,11 @@ namespace Obnevio.Forms.EntityModels
             if (!String.IsNullOrEmpty(sid))
             {
                 cf_user_profile profile = _GetUserProfileBySID(db, sid);
-                if (profile != null)
+                if (profile != null && profile.tz_setting != null)
                 {
                     // The result is discarded: the call only checks that tz_setting names a zone
                     // known to the system. It throws TimeZoneNotFoundException for an unknown id
-                    // and ArgumentNullException for null before the value is returned.
+                    // before the value is returned.
                     TimeZoneInfo.FindSystemTimeZoneById(profile.tz_setting);
                     return profile.tz_setting;
                 }
