@@ -65,8 +65,11 @@ namespace Obnevio.Forms.EntityModels
     public void removeFileByGuid(IEntityContext appContext, string guid)
     {
       IFormsEntities _db = EntityModelHelper.GetEntityContext(appContext);
-      // Marks this instance for deletion in the context; the row goes when the context is saved.
-      _db.file_table.Remove(this);
+      // Marks the file with the given GUID for deletion in the context; the row goes when the context is saved.
+      Guid uqid = Guid.Parse(guid);
+      file_table file = _db.file_table.FirstOrDefault(f => f.unique_id == uqid);
+      if (file != null)
+        _db.file_table.Remove(file);
     }
   }
 }
