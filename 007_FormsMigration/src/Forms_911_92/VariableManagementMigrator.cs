@@ -167,9 +167,9 @@ namespace FormsMigration.Forms_911_92
                     {
                         // Today's model holds no link from an attribute to its collection (the former cf_bp_collection_attributes.collection_id).
                         dynamic collectionAttr = null;
-                        entity parentEntity = (collectionAttr == null ? rootProcess.starting_entity : attributeToMember[collectionAttr.collection_id].entity_associated);
                         try
                         {
+                            entity parentEntity = (collectionAttr == null ? rootProcess.starting_entity : attributeToMember[collectionAttr.collection_id].entity_associated);
                             primitive_type primitiveType = VariableHelper.Current.getPrimitiveDataType(dataset.attribute_type);
                             if (dataset.attribute_type == "collection" || dataset.attribute_type == "table")
                             {
@@ -314,6 +314,10 @@ namespace FormsMigration.Forms_911_92
         private void MigrateToMemberPath(cf_business_processes bp)
         {
             var rootInfo = bp.cf_bp_processes.Where(x => x.root_process_id == null && x.is_global == 1).Select(p => new { p.process_id, p.cf_bp_dataset, p.is_global, p.starting_entity, p.cf_forms }).FirstOrDefault();
+            if (rootInfo == null)
+            {
+                return;
+            }
             cf_bp_processes rootProcess = null;
             entity addressEntity = null;
             rootProcess = _dbContext.cf_bp_processes.Find(rootInfo.process_id);
