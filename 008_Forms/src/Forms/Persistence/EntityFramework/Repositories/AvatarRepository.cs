@@ -69,7 +69,10 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public void Delete(object avatarId)
         {
             avatar avatar = this.Find(avatarId);
-            _dbContext.avatar.Remove(avatar);
+            if (avatar != null)
+            {
+                _dbContext.avatar.Remove(avatar);
+            }
         }
 
         public void Dispose()
