@@ -510,7 +510,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         }
         public DateTime? LastupdatedBPByProcess(int processId)
         {
-            return _dbContext.cf_bp_processes.Where(bp => bp.process_id == processId).FirstOrDefault().cf_business_processes.date_updated;
+            return _dbContext.cf_bp_processes.Where(bp => bp.process_id == processId).FirstOrDefault()?.cf_business_processes.date_updated;
         }
 
         public DateTime? LastupdatedBPByProcessMemoize(int processId)
@@ -520,7 +520,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public DateTime? LastupdatedBP(int bpid)
         {
-            return _dbContext.cf_business_processes.Where(bp => bp.bp_id == bpid).FirstOrDefault().date_updated;
+            return _dbContext.cf_business_processes.Where(bp => bp.bp_id == bpid).FirstOrDefault()?.date_updated;
         }
 
         public DateTime? LastupdatedBPMemoize(int bpid)
