@@ -46,13 +46,13 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public cf_blobcache FindIncluding(object formId, params Expression<Func<cf_blobcache, object>>[] includeProperties)
         {
             var query = _dbContext.AllIncluding(includeProperties);
-            return query.SingleOrDefault();
+            return query.SingleOrDefault(i => i.guid == (Guid)formId);
         }
 
         public cf_blobcache FindIncludingOptimized(object formId, params Expression<Func<cf_blobcache, object>>[] includeProperties)
         {
             var query = _dbContext.AllIncludingOptimized(includeProperties);
-            return query.SingleOrDefault();
+            return query.SingleOrDefault(i => i.guid == (Guid)formId);
         }
 
         public IQueryable<cf_blobcache> FindByBpId(int bpid)
