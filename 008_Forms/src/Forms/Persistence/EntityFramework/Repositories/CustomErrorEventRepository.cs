@@ -45,7 +45,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         {
             var maxErrorId = _dbContext.cf_bp_custom_errors.Where(c_e => c_e.bp_id == e.bp_id).Max(c_e => (int?)c_e.error_id);
             var errorsCount = _dbContext.cf_bp_custom_errors.Local.Where(c_e => c_e.bp_id == e.bp_id).Count();
-            e.error_id = (maxErrorId.HasValue) ? maxErrorId.Value + errorsCount + 1 : errorsCount;
+            e.error_id = (maxErrorId.HasValue) ? maxErrorId.Value + errorsCount + 1 : errorsCount + 1;
             _dbContext.cf_bp_custom_errors.Add(e);
         }
 
