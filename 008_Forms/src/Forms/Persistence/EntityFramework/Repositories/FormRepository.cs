@@ -67,7 +67,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public DateTime? GetDateUpdatedByFormId(int formId)
         {
-            return _dbContext.cf_forms.FirstOrDefault(f => f.form_id == formId).date_updated;
+            return _dbContext.cf_forms.FirstOrDefault(f => f.form_id == formId)?.date_updated;
         }
 
         public DateTime? GetDateUpdatedByFormIdMemoize(int formId)
