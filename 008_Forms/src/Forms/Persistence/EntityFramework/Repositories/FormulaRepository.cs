@@ -113,6 +113,10 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public void Delete(object formulaId)
         {
             var formula = Find(formulaId);
+            if (formula == null)
+            {
+                return;
+            }
             _dbContext.formulae.Remove(formula);
         }
 
