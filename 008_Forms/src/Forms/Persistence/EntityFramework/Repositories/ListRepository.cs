@@ -72,7 +72,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
 
         public void AddListOption(list listToAdd, list_option listOption) {
             listOption.list = listToAdd;
-            _dbContext.Entry(listToAdd).State = EntityState.Added;
+            _dbContext.Entry(listOption).State = EntityState.Added;
         }
 
         public void AddListOption(int listId, list_option listOption) {
