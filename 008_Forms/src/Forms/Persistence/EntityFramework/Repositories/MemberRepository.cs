@@ -73,7 +73,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
         }
 
         public void ClearAllRelationships(member mem) {
-            foreach (var rel in mem.relationships_on_member_from.Union(mem.relationships_on_member_to)) {
+            foreach (var rel in mem.relationships_on_member_from.Union(mem.relationships_on_member_to).ToList()) {
                 _dbContext.relationship.Remove(rel);
             }
         }
@@ -125,7 +125,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
         /// <param name="mem">Member.</param>
         public void DeleteMemberFields(member mem) {
             foreach (var ds in mem.cf_bp_dataset) {
-                foreach (var field in ds.cf_fields) {
+                foreach (var field in ds.cf_fields.ToList()) {
                     _dbContext.cf_fields.Remove(field);
                 }
             }
