@@ -30,6 +30,10 @@ namespace Forms.Persistence.EntityFramework.Repositories
         {
             
             prediction_engines prediction_engines = this.Find(id);
+            if (prediction_engines == null)
+            {
+                return;
+            }
             _dbContext.prediction_engines.Remove(prediction_engines);
         }
         public void Dispose()
@@ -70,7 +74,8 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public IEnumerable<prediction_engine_security> GetSecurity(Guid engineId)
         {
-            return Find(engineId).prediction_engine_security;
+            var engine = Find(engineId);
+            return engine == null ? Enumerable.Empty<prediction_engine_security>() : engine.prediction_engine_security;
         }
 
         public void CreatePredictionOptions(int bpId)
