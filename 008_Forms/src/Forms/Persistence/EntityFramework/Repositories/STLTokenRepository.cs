@@ -29,11 +29,13 @@ namespace Forms.Persistence.EntityFramework.Repositories {
         }
 
         public cf_stl_access_tokens FindIncluding(object guid, params System.Linq.Expressions.Expression<Func<cf_stl_access_tokens, object>>[] includeProperties) {
-            return _dbContext.cf_stl_access_tokens.AllIncluding(includeProperties).Where(s => s.token == Guid.Parse((string)guid)).SingleOrDefault();
+            var id = guid is Guid ? (Guid)guid : Guid.Parse((string)guid);
+            return _dbContext.cf_stl_access_tokens.AllIncluding(includeProperties).Where(s => s.token == id).SingleOrDefault();
         }
 
         public cf_stl_access_tokens FindIncludingOptimized(object guid, params System.Linq.Expressions.Expression<Func<cf_stl_access_tokens, object>>[] includeProperties) {
-            return _dbContext.cf_stl_access_tokens.AllIncludingOptimized(includeProperties).Where(s => s.token == Guid.Parse((string)guid)).SingleOrDefault();
+            var id = guid is Guid ? (Guid)guid : Guid.Parse((string)guid);
+            return _dbContext.cf_stl_access_tokens.AllIncludingOptimized(includeProperties).Where(s => s.token == id).SingleOrDefault();
         }
 
         public void InsertOrUpdate(cf_stl_access_tokens token) {
