@@ -68,7 +68,8 @@ namespace Forms.Persistence.EntityFramework.Repositories
         /// <param name="option">the forms option to be inserted or updated</param>
         public void InsertOrUpdate(cf_options option)
         {
-            if (option.optionname == null)
+            string optionkey = option.optionname;
+            if (optionkey == null || !_dbContext.cf_options.Any(o => o.optionname == optionkey))
             {
                 _dbContext.Entry(option).State = EntityState.Added;
             }
