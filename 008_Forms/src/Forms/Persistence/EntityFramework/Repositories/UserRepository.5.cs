@@ -35,7 +35,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
             
             try {
                 return _dbContext.cf_user_snapshot.Where(u => u.email==email).SingleOrDefault();
-            } catch {
+            } catch (InvalidOperationException) {
                 // must have been more than one match
                 return _dbContext.cf_bp_instance_approvers.Where(ia => ia.resume_id == resumeId).Select(ia => ia.cf_user_snapshot).Where(u => u.email == email).FirstOrDefault();
             }
@@ -51,7 +51,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
         }
 
         public string GetUsernameByUserSnapShotId(int snapshot_id) {
-            return _dbContext.cf_user_snapshot.Where(a => a.id == snapshot_id).FirstOrDefault().username;
+            return _dbContext.cf_user_snapshot.Where(a => a.id == snapshot_id).Select(a => a.username).FirstOrDefault();
         }
 
 		public List<int> GetSnapshotListBySearchName(string searchFilter) {
