@@ -22,7 +22,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 if (option == 1) //Assignee Internal
                 {
                     selectors = u => u.user_id != -1 && u.cf_tenant_user_mapping.Any(t => t.tenant_id == tenantId) && u.user_type != UserType.BasicUser
-                                && u.user_type != UserType.IPUserGroup && u.user_type != UserType.BasicUserGroup;
+                                && u.user_type != UserType.IPUserGroup && u.user_type != UserType.BasicUserGroup && u.user_type != UserType.WFUserOrGroup;
                 }
                 else if (option == 2) //Assignee External
                 {
