@@ -45,7 +45,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             if (workerInstance == null) { return null;  }
             var bpWorkerInstanceHistories = GetHistoriesByBPWorkerInstance(workerInstance);
             if(bpWorkerInstanceHistories.Count() == 0){ return null; }
-            return bpWorkerInstanceHistories.Last();
+            return bpWorkerInstanceHistories.OrderBy(h => h.history_id).Last();
         }
 
         public cf_bp_worker_instance_history GetFirstHistoryInMilestone(int mainInstanceId, int milestoneId)
@@ -54,6 +54,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             if (mInstance != null )
             {
                 return _dbContext.cf_bp_worker_instance_history
+                    .OrderBy(h => h.history_id)
                     .FirstOrDefault(wih => wih.cf_bp_worker_instances.cf_bp_main_instances.bp_instance_id == mainInstanceId 
                             && wih.process_id == mInstance.process_id
                             && wih.cf_bp_steps.cf_bp_milestones.milestone_id == milestoneId);
