@@ -47,7 +47,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public void InsertOrUpdate(cf_bp_worker_instnc_to_resume_archive instncToResume)
         {
-            if (instncToResume.resume_id == default(string))
+            if (instncToResume.id == default(int))
             {
                 _dbContext.Entry(instncToResume).State = EntityState.Added;
             }
