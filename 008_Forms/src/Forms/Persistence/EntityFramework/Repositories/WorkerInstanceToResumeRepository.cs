@@ -141,6 +141,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             bool commitChanges = true)
         {
             bool currentSuspendStatus = EntityModelHelper.SuspendExecutionStrategy;
+            List<cf_bp_worker_instnc_to_resume_archive> archivesBefore = _dbContext.cf_bp_worker_instnc_to_resume_archive.Local.ToList();
             try
             {
                 EntityModelHelper.SuspendExecutionStrategy = true;
@@ -173,6 +174,10 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 SqlException sqlex = EntityModelHelper.GetSQLException(ex);
                 if (retryCount != 30 && sqlex != null && SQLErrors.RetrySqlErrors(sqlex))
                 {
+                    foreach (var pendingArchive in _dbContext.cf_bp_worker_instnc_to_resume_archive.Local.Where(a => a.resume_id == resume.resume_id && !archivesBefore.Contains(a)).ToList())
+                    {
+                        _dbContext.cf_bp_worker_instnc_to_resume_archive.Remove(pendingArchive);
+                    }
                     Thread.Sleep(new Random().Next(100, 300));
                     return ArchiveAndDeleteWorkerResume(resume, archiveReason, user, submission, retryCount + 1, commitChanges);
                 }
