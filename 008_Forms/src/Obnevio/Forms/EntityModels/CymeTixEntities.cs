@@ -17,7 +17,11 @@ namespace Obnevio.Forms.EntityModels
 
             if(!string.IsNullOrEmpty(commandTimeout))
             {
-                Int32.TryParse(commandTimeout, out timeoutValue);
+                int parsedTimeout;
+                if (Int32.TryParse(commandTimeout, out parsedTimeout))
+                {
+                    timeoutValue = parsedTimeout;
+                }
             }
 
             base.Database.CommandTimeout = timeoutValue;
