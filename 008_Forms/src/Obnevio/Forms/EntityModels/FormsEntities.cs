@@ -189,11 +189,11 @@ namespace Obnevio.Forms.EntityModels
         public virtual ObjectResult<cf_v_user_performance> GetUserPerformanceMetrics(Nullable<int> step_id, Nullable<int> limit, Nullable<int> bp_id, Nullable<UserMetricsParameter> sortingOrder, Nullable<UserMetricsParameter> skipWeekend, Nullable<UserMetricsParameter> retrieveType, Nullable<UserMetricsParameter> OrderType, Nullable<System.DateTime> start_date_from, Nullable<System.DateTime> start_date_to, Nullable<System.DateTime> end_date_from, Nullable<System.DateTime> end_date_to, Nullable<double> timeZoneOffset)
         {
 
-            var step_idParameter = new SqlParameter("@step_id", step_id);
+            var step_idParameter = new SqlParameter("@step_id", (object)step_id ?? DBNull.Value);
 
-            var limitParameter = new SqlParameter("@limit", limit);
+            var limitParameter = new SqlParameter("@limit", (object)limit ?? DBNull.Value);
 
-            var bp_idParameter = new SqlParameter("@bp_id", bp_id);
+            var bp_idParameter = new SqlParameter("@bp_id", (object)bp_id ?? DBNull.Value);
 
             var sorting_orderParameter = new SqlParameter("@sorting_order", SqlDbType.NVarChar);
             sorting_orderParameter.Value = (object)((sortingOrder == UserMetricsParameter.TaskCompletedCount) ? UserMetricsParameter.TaskCompletedCount.ToString() : UserMetricsParameter.EstimatedCompletedTaskCount.ToString());
@@ -220,7 +220,7 @@ namespace Obnevio.Forms.EntityModels
             end_date_toParameter.Value = end_date_to == null ? DBNull.Value : (object)end_date_to;
 
             var timezone_offsetParameter = new SqlParameter("@timezone_offset", SqlDbType.Int);
-            timezone_offsetParameter.Value = (object)timeZoneOffset;
+            timezone_offsetParameter.Value = (object)timeZoneOffset ?? DBNull.Value;
 
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<cf_v_user_performance>("GetUserPerformanceMetrics @step_id, @limit, @bp_id, @sorting_order, @skip_weekend, @retrieve_type, @order_type, @start_date_from, @start_date_to, @end_date_from, @end_date_to, @timezone_offset", step_idParameter, limitParameter, bp_idParameter, sorting_orderParameter, skip_weekendParameter, retrieve_typeParameter, order_typeParameter, start_date_fromParameter, start_date_toParameter, end_date_fromParameter, end_date_toParameter, timezone_offsetParameter);
         }
