@@ -27,6 +27,8 @@ namespace Obnevio.Forms.EntityModels
                 _db.Configuration.ValidateOnSaveEnabled = ValidateOnSave.Value;
             }
 
+            try
+            {
             if (!NoTransaction)
             {
                 if (isolationLevel != null)
@@ -37,6 +39,12 @@ namespace Obnevio.Forms.EntityModels
                 {
                     _transaction = _db.Database.BeginTransaction();
                 }
+            }
+            }
+            catch
+            {
+                Dispose();
+                throw;
             }
         }
 
