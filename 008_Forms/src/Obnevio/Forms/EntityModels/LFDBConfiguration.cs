@@ -58,7 +58,7 @@ namespace Obnevio.Forms.EntityModels
                 {
                     lock (TurnOffCommitFailureFeatureLock)
                     {
-                        bool turnOffCommitFailureFeature = false;
+                        bool turnOffCommitFailureFeature = TurnOffCommitFailureFeature ?? false;
 
                         if (TurnOffCommitFailureFeature.HasValue == false)
                         {
