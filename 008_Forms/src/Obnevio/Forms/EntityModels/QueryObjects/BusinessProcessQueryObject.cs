@@ -83,7 +83,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
         public virtual IEnumerable<cf_business_process_view> DoViewQuery<TSort>(System.Linq.Expressions.Expression<Func<cf_business_processes, bool>> where,
                                                                 System.Linq.Expressions.Expression<Func<cf_business_processes, TSort>> sortExpression,
                                                                 SortDirection sortDirection = SortDirection.Ascending,
-                int maximumRows = 50, int startRowIndex = 50,
+                int maximumRows = 50, int startRowIndex = 0,
                 BusinessProcessPreLoadingComponents eagerLoadingMode = null,
                 IEntityContext entityContext = null)
         {
@@ -95,7 +95,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                                                                 SortDirection sortDirection = SortDirection.Ascending,
                                                                 System.Linq.Expressions.Expression<Func<cf_business_processes, TThenSort>> thenSortExpression = null, 
                                                                 SortDirection thenSortDirection = SortDirection.Ascending,
-                int maximumRows = 50, int startRowIndex = 50,
+                int maximumRows = 50, int startRowIndex = 0,
                 BusinessProcessPreLoadingComponents eagerLoadingMode = null,
                 IEntityContext entityContext = null)
         {
@@ -110,7 +110,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                                                  SortDirection thenSortDirection = SortDirection.Ascending,
                                                  System.Linq.Expressions.Expression<Func<cf_business_processes, TThenSort2>> thenSort2Expression = null,
                                                  SortDirection thenSort2Direction = SortDirection.Ascending,
-                                                 int maximumRows = 50, int startRowIndex = 50,
+                                                 int maximumRows = 50, int startRowIndex = 0,
                                                  BusinessProcessPreLoadingComponents eagerLoadingMode = null,
                                                  IEntityContext entityContext = null)
         {
@@ -151,7 +151,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 
                 if( eagerLoadingMode.ProcessPreLoading != null)
                 {
-                    foreach(ProcessComponents bpComponent in eagerLoadingMode.ProcessPreLoading.Components)
+                    foreach(ProcessComponents bpComponent in eagerLoadingMode.ProcessPreLoading.Components ?? Enumerable.Empty<ProcessComponents>())
                     {
                         var eagerLoadingMappings = EagerLoadingMappingForProcess(bpComponent);
 
@@ -268,8 +268,9 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
     {
         public static IEnumerable<cf_business_process_view> ProjectToView(this IQueryable<cf_business_processes> bpListQuery)
         {
-            var instanceCounts = bpListQuery.Select(bp => new cf_business_process_view()
+            var instanceCounts = bpListQuery.Select(bp => new
             {
+                bp.bp_id,
                 TotalInstanceCount = bp.cf_bp_processes
                                             .Where(p => p.is_global == 1)
                                             .SelectMany(p => p.cf_bp_main_instances)
@@ -280,7 +281,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                                             .SelectMany(p => p.cf_bp_main_instances)
                                             .Where(mi => mi.status == 1)
                                             .Count()
-            }).ToList();
+            }).ToDictionary(c => c.bp_id);
 
             var views = bpListQuery.AsEnumerable().Select(bp => new cf_business_process_view()
             {
@@ -289,8 +290,9 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
 
             for (int i = 0; i < views.Count(); i++)
             {
-                views[i].TotalInstanceCount = instanceCounts[i].TotalInstanceCount;
-                views[i].InstanceInProgressCount = instanceCounts[i].InstanceInProgressCount;
+                var counts = instanceCounts[views[i].BusinessProcess.bp_id];
+                views[i].TotalInstanceCount = counts.TotalInstanceCount;
+                views[i].InstanceInProgressCount = counts.InstanceInProgressCount;
             }
 
             return views;

@@ -33,7 +33,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
             System.Linq.Expressions.Expression<Func<task_metrics_mapping, bool>> where,
             System.Linq.Expressions.Expression<Func<task_metrics_mapping, TSort>> sortExpression, SortDirection sortDirection = SortDirection.DESC,
             System.Linq.Expressions.Expression<Func<task_metrics_mapping, TThenSort>> sortThenExpression = null, SortDirection? sortThenDirection = SortDirection.DESC,
-            int maximumRows = 50, int startRowIndex = 50, IEnumerable<string> eagerLoadString = null, IEntityContext entityContext = null)
+            int maximumRows = 50, int startRowIndex = 0, IEnumerable<string> eagerLoadString = null, IEntityContext entityContext = null)
         {
             return DoQuery(where, sortExpression, sortDirection, sortThenExpression, sortThenDirection, -1, 0, eagerLoadString, entityContext).AsQueryable().Skip(startRowIndex).Take(maximumRows);
         }

@@ -83,7 +83,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
         /// Queries Team with sorting, pagination, and eager loading.
         /// </summary>
         public virtual IEnumerable<team> DoViewQuery<TSort>(Expression<Func<team, bool>> where,
-            Expression<Func<team, TSort>> sortExpression, SortDirection sortDirection = SortDirection.DESC, int maximumRows = 50, int startRowIndex = 50,
+            Expression<Func<team, TSort>> sortExpression, SortDirection sortDirection = SortDirection.DESC, int maximumRows = 50, int startRowIndex = 0,
             TeamPreLoadingComponents eagerLoadingMode = null, IEntityContext entityContext = null)
         {
             where = where != null ? where.And(i => i.is_deleted == false) : (i => i.is_deleted == false);

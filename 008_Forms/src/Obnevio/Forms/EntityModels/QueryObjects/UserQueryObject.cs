@@ -81,7 +81,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
         /// Queries cf_user with sorting, pagination, and eager loading.
         /// </summary>
         public virtual IEnumerable<cf_users> DoViewQuery<TSort>(Expression<Func<cf_users, bool>> where,
-            Expression<Func<cf_users, TSort>> sortExpression, SortDirection sortDirection = SortDirection.DESC, int maximumRows = 50, int startRowIndex = 50,
+            Expression<Func<cf_users, TSort>> sortExpression, SortDirection sortDirection = SortDirection.DESC, int maximumRows = 50, int startRowIndex = 0,
             UserPreLoadingComponents eagerLoadingMode = null,
             IEntityContext entityContext = null)
         {

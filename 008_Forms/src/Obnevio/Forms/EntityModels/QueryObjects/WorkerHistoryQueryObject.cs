@@ -21,7 +21,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                                                     Expression<Func<cf_bp_worker_instance_history, TThenSort>> sortThenExpression = null,
                                                     SortDirection? sortThenDirection = SortDirection.Ascending,
                                                     int maximumRows = 50,
-                                                    int startRowIndex = 50,
+                                                    int startRowIndex = 0,
                                                     IEnumerable<String> eagerLoadString = null,
                                                     IEntityContext entityContext = null)
         {
@@ -34,7 +34,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                                             Expression<Func<cf_bp_worker_instance_history, TThenSort>> sortThenExpression = null,
                                             SortDirection? sortThenDirection = SortDirection.Ascending,
                                             int maximumRows = 50,
-                                            int startRowIndex = 50,
+                                            int startRowIndex = 0,
                                             IEnumerable<String> eagerLoadString = null,
                                             IEntityContext entityContext = null)
         {

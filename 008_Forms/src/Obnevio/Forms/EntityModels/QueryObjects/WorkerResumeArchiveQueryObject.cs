@@ -24,7 +24,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
     public virtual IEnumerable<cf_bp_worker_instnc_to_resume_archive> DoViewQuery<TSort, TThenSort>(System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, bool>> where,
       System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, TSort>> sortExpression, SortDirection sortDirection = SortDirection.Ascending,
       System.Linq.Expressions.Expression<System.Func<cf_bp_worker_instnc_to_resume_archive, TThenSort>> sortThenExpression = null, SortDirection? sortThenDirection = SortDirection.Ascending,
-      int maximumRows = 50, int startRowIndex = 50, InstancePreLoadingComponents eagerLoadingMode = null, IEntityContext entityContext = null)
+      int maximumRows = 50, int startRowIndex = 0, InstancePreLoadingComponents eagerLoadingMode = null, IEntityContext entityContext = null)
     {
       return base.DoQuery(where, sortExpression, sortDirection, sortThenExpression, sortThenDirection, maximumRows, startRowIndex,
       GetEagerLoadingEntities(eagerLoadingMode), entityContext);
