@@ -37,7 +37,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
         {
             return base.DoQuery<TSort, TThenSort>(where, sortExpression, sortDirection, sortThenExpression, sortThenDirection, eagerLoadingMode, entityContext);
         }
-        public virtual IEnumerable<cf_bp_main_instances> DoViewQuery<TSort, TThenSort>(Expression<Func<cf_bp_main_instances, bool>> where, Expression<Func<cf_bp_main_instances, TSort>> sortExpression, SortDirection sortDirection = SortDirection.Ascending, Expression<Func<cf_bp_main_instances, TThenSort>> sortThenExpression = null, SortDirection? sortThenDirection = SortDirection.Ascending, int maximumRows = 50, int startRowIndex = 50, InstancePreLoadingComponents eagerLoadingMode = null, IEntityContext entityContext = null)
+        public virtual IEnumerable<cf_bp_main_instances> DoViewQuery<TSort, TThenSort>(Expression<Func<cf_bp_main_instances, bool>> where, Expression<Func<cf_bp_main_instances, TSort>> sortExpression, SortDirection sortDirection = SortDirection.Ascending, Expression<Func<cf_bp_main_instances, TThenSort>> sortThenExpression = null, SortDirection? sortThenDirection = SortDirection.Ascending, int maximumRows = 50, int startRowIndex = 0, InstancePreLoadingComponents eagerLoadingMode = null, IEntityContext entityContext = null)
         {
             return base.DoQuery<TSort, TThenSort>(where, sortExpression, sortDirection, sortThenExpression, sortThenDirection, maximumRows, startRowIndex, GetEagerLoadingEntities(eagerLoadingMode), entityContext);
         }
