@@ -109,7 +109,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
       if (where == null)
         return this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, maximumRows, startRowIndex, entityContext);
       if (sortExpression == null)
-        return (ObjectQuery<TDomainObject>)this.BuildQuery(maximumRows, startRowIndex).Where(where);
+        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.BuildQuery(where).Skip(startRowIndex) : this.BuildQuery(where).Skip(startRowIndex).Take(maximumRows));
       if (maximumRows == -1)
         return (ObjectQuery<TDomainObject>)this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection).Where(where).Skip(startRowIndex);
       else
@@ -181,7 +181,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
       if (where == null)
         return this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, sortThen2Expression, sortThen2Direction, maximumRows, startRowIndex, entityContext);
       if (sortExpression == null)
-        return (ObjectQuery<TDomainObject>)this.BuildQuery(maximumRows, startRowIndex).Where(where);
+        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.BuildQuery(where).Skip(startRowIndex) : this.BuildQuery(where).Skip(startRowIndex).Take(maximumRows));
       if (maximumRows == -1)
         return (ObjectQuery<TDomainObject>)this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, sortThen2Expression, sortThen2Direction).Where(where).Skip(startRowIndex);
       else
