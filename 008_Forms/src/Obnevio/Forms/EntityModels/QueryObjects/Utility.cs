@@ -98,7 +98,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
             return Expression.Lambda<Func<TIn, TOut>>(
                     Expression.Convert(
                           Expression.PropertyOrField(argParam, propertyName),
-                          typeof(object))
+                          typeof(TOut))
                 , argParam).Compile();
         }
 
