@@ -116,7 +116,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
            return GetQuery(where, entityContext).GroupBy(h=> h.cf_bp_steps.cf_bp_milestones.milestone_id
                ).Select(g => new cf_v_milestone_history() { milestone_id=  g.Key,
                    milestone_name=g.FirstOrDefault().cf_bp_steps.cf_bp_milestones.name ,
-                   start_time=g.FirstOrDefault().start_date,
+                   start_time=g.OrderBy(h=>h.history_id ).FirstOrDefault().start_date,
                    end_time=g.OrderByDescending(h=>h.history_id ).FirstOrDefault().finish_date
            
            }).ToList();
