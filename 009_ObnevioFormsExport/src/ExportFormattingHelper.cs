@@ -14,15 +14,15 @@ namespace Obnevio.Forms.Export
             foreach (string date in dates)
             {
                 DateTime theDateTime;
-                if (DateTime.TryParseExact(date, "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out theDateTime))
+                if (DateTime.TryParseExact(date, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out theDateTime))
                 {
                     formattedDates.Add(theDateTime.ToString(format.DateTimeFormat, Thread.CurrentThread.CurrentCulture));
                 }
-                else if (DateTime.TryParseExact(date, "yyyy-MM-ddTHH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out theDateTime))
+                else if (DateTime.TryParseExact(date, "yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out theDateTime))
                 {
                     formattedDates.Add(theDateTime.ToString(format.DateTimeFormat, Thread.CurrentThread.CurrentCulture));
                 }
-                else if (DateTime.TryParseExact(date, "yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.CurrentCulture, DateTimeStyles.None, out theDateTime))
+                else if (DateTime.TryParseExact(date, "yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture, DateTimeStyles.None, out theDateTime))
                 {
                     string dateTimeFormat = format.DateTimeFormat;
                     if (useShortTime)
@@ -31,11 +31,11 @@ namespace Obnevio.Forms.Export
                     }
                     formattedDates.Add(theDateTime.ToString(dateTimeFormat, Thread.CurrentThread.CurrentCulture));
                 }
-                else if (DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.CurrentCulture, DateTimeStyles.None, out theDateTime))
+                else if (DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out theDateTime))
                 {
                     formattedDates.Add(theDateTime.Date.ToString(format.DateFormat, Thread.CurrentThread.CurrentCulture));
                 }
-                else if (DateTime.TryParseExact(date, "HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out theDateTime))
+                else if (DateTime.TryParseExact(date, "HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out theDateTime))
                 {
                     string timeFormat = format.DateTimeFormat.Replace(format.DateFormat, "");
                     formattedDates.Add(theDateTime.ToString(timeFormat, Thread.CurrentThread.CurrentCulture));
