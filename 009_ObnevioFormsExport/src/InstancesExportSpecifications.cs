@@ -146,6 +146,8 @@ namespace Obnevio.Forms.Export
                     if (!resultList.Except(column.PossibleValues).Any()) { return "0"; }
                     return "1";
                 }
+                if (!resultList.Contains(listColObj.Value, StringComparer.InvariantCultureIgnoreCase)) { return "0"; }
+                return "1";
             }
 
             // for single answer questions and multiple choice questions
@@ -241,7 +243,7 @@ namespace Obnevio.Forms.Export
             }
             catch
             {
-                return new string[] { (string)metric };
+                return new string[] { metric.ToString() };
             }
         }
 
