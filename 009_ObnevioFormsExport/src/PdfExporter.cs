@@ -35,14 +35,22 @@ namespace Obnevio.Forms.Export
 
         protected override void DoExportCore()
         {
-            // Save the chartSs image file to the temp folder
-            SaveBytesAsImage();
+            try
+            {
+                // Save the chartSs image file to the temp folder
+                SaveBytesAsImage();
 
-            // Generate a temp html file, using image file information
-            GenerateTempHtmlWithImage();
+                // Generate a temp html file, using image file information
+                GenerateTempHtmlWithImage();
 
-            // Generate the final export file
-            GeneratePDF();
+                // Generate the final export file
+                GeneratePDF();
+            }
+            finally
+            {
+                File.Delete(TempHtmlFile);
+                File.Delete(TempImageFile);
+            }
         }
 
         /// <summary>
