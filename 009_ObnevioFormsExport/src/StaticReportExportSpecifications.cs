@@ -55,7 +55,7 @@ namespace Obnevio.Forms.Export
                     }
                     else if (item.rowData[i] is List<object>)
                     {
-                        if (((List<object>)item.rowData[i])[0] == null || ((List<object>)item.rowData[i])[0] is List<object>)
+                        if (((List<object>)item.rowData[i]).Count > 0 && (((List<object>)item.rowData[i])[0] == null || ((List<object>)item.rowData[i])[0] is List<object>))
                         {
                             if (cols[i].rCol == ReportRegularColumnName.Tags)
                             {
@@ -64,6 +64,10 @@ namespace Obnevio.Forms.Export
                             else if (cols[i].attrType == AttributeType.StringArray)
                             {
                                 data[colName] = ((List<object>)item.rowData[i]).Select(v => v == null ? "" : string.Join(", ", (List<object>)v)).ToArray();
+                            }
+                            else
+                            {
+                                data[colName] = ((List<object>)item.rowData[i]).Select(v => v is List<object> ? string.Join(", ", (List<object>)v) : ParseValue(v, cols, i, format, isSimple)).ToArray();
                             }
                         }
                         else
@@ -191,8 +195,15 @@ namespace Obnevio.Forms.Export
         {
             var offSet = pageIndex > 1 ? pageSize * (pageIndex - 1) : 0;
             _AppContext.InitializePersistenceContext();
-            var report = new StaticReportServices(_AppContext, _CurrentUser).Get(_Parameter.SrId, "", pageSize, offSet, _Parameter.SortBy, _Parameter.SortType);
-            _AppContext.Dispose();
+            StaticReportInstanceDC report;
+            try
+            {
+                report = new StaticReportServices(_AppContext, _CurrentUser).Get(_Parameter.SrId, "", pageSize, offSet, _Parameter.SortBy, _Parameter.SortType);
+            }
+            finally
+            {
+                _AppContext.Dispose();
+            }
             return new DataWithCount<StaticReportRowDC>(report.details.data, (int)report.details.count.Value);
         }
 
