@@ -180,16 +180,23 @@ namespace Obnevio.Forms.Export
         protected override DataWithCount<AggregationResultDC> GetRowData(int pageIndex, int pageSize)
         {
             _AppContext.InitializePersistenceContext();
-            var res = new AggregationServices(_AppContext, _CurrentUser, "all", "default").GetAggregationResults(
-                _Parameter.BpId,
-                _Parameter.ViewId,
-                _Parameter.SubViewId,
-                pageIndex,
-                pageSize,
-                null,
-                true,
-                false);
-            _AppContext.Dispose();
+            InstancesAggregationResultDCResponse res;
+            try
+            {
+                res = new AggregationServices(_AppContext, _CurrentUser, "all", "default").GetAggregationResults(
+                    _Parameter.BpId,
+                    _Parameter.ViewId,
+                    _Parameter.SubViewId,
+                    pageIndex,
+                    pageSize,
+                    null,
+                    true,
+                    false);
+            }
+            finally
+            {
+                _AppContext.Dispose();
+            }
 
             if (res.ReportName == null)
             {
@@ -250,11 +257,17 @@ namespace Obnevio.Forms.Export
             if (!_Responses.ContainsKey(lang))
             {
                 _AppContext.InitializePersistenceContext();
-                var service = new AggregationServices(_AppContext, _CurrentUser, "all", "default");
-                _Responses[lang] = service.GetAggregationResults(_Parameter.BpId,
-                _Parameter.ViewId,
-                _Parameter.SubViewId, pageIndex: 1, pageSize: 20);
-                _AppContext.Dispose();
+                try
+                {
+                    var service = new AggregationServices(_AppContext, _CurrentUser, "all", "default");
+                    _Responses[lang] = service.GetAggregationResults(_Parameter.BpId,
+                    _Parameter.ViewId,
+                    _Parameter.SubViewId, pageIndex: 1, pageSize: 20);
+                }
+                finally
+                {
+                    _AppContext.Dispose();
+                }
             }
             return _Responses[lang];
         }

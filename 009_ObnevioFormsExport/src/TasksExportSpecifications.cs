@@ -151,12 +151,16 @@ namespace Obnevio.Forms.Export
             }
 
             _AppContext.InitializePersistenceContext();
-            var service = new TaskMetricServices(_AppContext, _CurrentUser, "all", _Parameter.Filter, "all", _Parameter.RetrievalMode);
-            var dto = service.Get(_Parameter.BpId, _Parameter.SortBy, _Parameter.ThenSortBy, "", pageSize, first);
-            _AppContext.Dispose();
-
-
-            return new DataWithCount<TaskMetricDC>(dto.TaskMetricDCList, dto.TotalCount.Value);
+            try
+            {
+                var service = new TaskMetricServices(_AppContext, _CurrentUser, "all", _Parameter.Filter, "all", _Parameter.RetrievalMode);
+                var dto = service.Get(_Parameter.BpId, _Parameter.SortBy, _Parameter.ThenSortBy, "", pageSize, first);
+                return new DataWithCount<TaskMetricDC>(dto.TaskMetricDCList, dto.TotalCount.Value);
+            }
+            finally
+            {
+                _AppContext.Dispose();
+            }
         }
 
         /// <summary>
