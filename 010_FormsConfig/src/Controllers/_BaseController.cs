@@ -35,6 +35,7 @@ namespace FormsConfig.Controllers
                 new JsonResult
                 {
                     ContentType = JSON_APP,
+                    JsonRequestBehavior = JsonRequestBehavior.AllowGet,
                     Data = new ResponseData
                     {
                         Data = message
