@@ -39,11 +39,14 @@ namespace FormsConfig.Infrastructure
         static string DummyLFPassword = DataProtection.Encrypt("{E59EDBD5-B871-43C1-A45C-DBC6BDF47BCF}").Substring(0, 8);
 
         static UserAuthInfo CachedInfo = null;
+        static readonly object CacheLock = new object();
 
         internal static UserAuthInfo Current
         {
             get
             {
+                lock (CacheLock)
+                {
                 if (CachedInfo == null)
                 {
                     CachedInfo = new UserAuthInfo { authType = UserAuthType.NotDecided, SyncInterval = _DEF_SYNC_INTERVAL, ExpiryLength = _DEF_EXPIRY_LENGTH, LFServerName = string.Empty, IsServerUseSSL = false, 
@@ -52,6 +55,7 @@ namespace FormsConfig.Infrastructure
                     CachedInfo.ReloadCache(false);
                 }
                 return CachedInfo;
+                }
             }
         }
 
@@ -250,7 +254,11 @@ namespace FormsConfig.Infrastructure
                                     else
                                     {
                                         cf_tenant_user_mapping mapping = defaultTenant.cf_tenant_user_mapping.FirstOrDefault(m => m.user_id == formsMaster.user_id && m.tenant_id == defaultTenant.tenant_id);
-                                        if (mapping.cf_roles == null)
+                                        if (mapping == null)
+                                        {
+                                            formsMaster.cf_tenant_user_mapping.Add(new cf_tenant_user_mapping { tenant_id = defaultTenant.tenant_id, cf_roles = adminRole });
+                                        }
+                                        else if (mapping.cf_roles == null)
                                         {
                                             mapping.cf_roles = adminRole;
                                         }
