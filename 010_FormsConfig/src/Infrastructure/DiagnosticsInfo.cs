@@ -6,7 +6,9 @@ namespace FormsConfig.Infrastructure
 {
     public class DiagnosticsInfo
     {
-        private static DiagnosticsInfo _CacheInfo;
+        private static volatile DiagnosticsInfo _CacheInfo;
+
+        private static readonly object _SyncRoot = new object();
 
         internal static DiagnosticsInfo Current
         {
@@ -14,8 +16,15 @@ namespace FormsConfig.Infrastructure
             {
                 if (_CacheInfo == null)
                 {
-                    _CacheInfo = new DiagnosticsInfo();
-                    _CacheInfo.ReloadCache();
+                    lock (_SyncRoot)
+                    {
+                        if (_CacheInfo == null)
+                        {
+                            DiagnosticsInfo info = new DiagnosticsInfo();
+                            info.ReloadCache();
+                            _CacheInfo = info;
+                        }
+                    }
                 }
 
                 return _CacheInfo;
@@ -33,10 +42,13 @@ namespace FormsConfig.Infrastructure
             string entityConnStr = DatabaseInfo.Current.EntityConnectionString;
             if (!string.IsNullOrEmpty(entityConnStr))
             {
-                OptionRepository _OptionRepository = new OptionRepository(new FormsConfigContext(entityConnStr));
-                LogPolicyThresholdSetting = _OptionRepository.GetLogPolicyThreshold();
-                RATracingSetting = _OptionRepository.GetRATracing();
-                RATracingPath = _OptionRepository.GetRATracingPath();
+                using (FormsConfigContext context = new FormsConfigContext(entityConnStr))
+                {
+                    OptionRepository _OptionRepository = new OptionRepository(context);
+                    LogPolicyThresholdSetting = _OptionRepository.GetLogPolicyThreshold();
+                    RATracingSetting = _OptionRepository.GetRATracing();
+                    RATracingPath = _OptionRepository.GetRATracingPath();
+                }
             }
         }
 
@@ -44,22 +56,24 @@ namespace FormsConfig.Infrastructure
         {
             lock (Current)
             {
-                // cache
-                _CacheInfo.LogPolicyThresholdSetting = LogPolicyThresholdSetting;
-                _CacheInfo.RATracingSetting = RATracingSetting;
-                _CacheInfo.RATracingPath = RATracingPath;
-
                 string entityConnStr = DatabaseInfo.Current.EntityConnectionString;
                 if (!string.IsNullOrEmpty(entityConnStr))
                 {
                     // update database
-                    FormsConfigContext context = new FormsConfigContext(entityConnStr);
-                    OptionRepository _OptionRepository = new OptionRepository(context);
-                    _OptionRepository.SetLogPolicyThreshold(LogPolicyThresholdSetting);
-                    _OptionRepository.SetRATracing(RATracingSetting);
-                    _OptionRepository.SetRATracingPath(RATracingPath);
-                    context.Commit(0);
+                    using (FormsConfigContext context = new FormsConfigContext(entityConnStr))
+                    {
+                        OptionRepository _OptionRepository = new OptionRepository(context);
+                        _OptionRepository.SetLogPolicyThreshold(LogPolicyThresholdSetting);
+                        _OptionRepository.SetRATracing(RATracingSetting);
+                        _OptionRepository.SetRATracingPath(RATracingPath);
+                        context.Commit(0);
+                    }
                 }
+
+                // cache
+                _CacheInfo.LogPolicyThresholdSetting = LogPolicyThresholdSetting;
+                _CacheInfo.RATracingSetting = RATracingSetting;
+                _CacheInfo.RATracingPath = RATracingPath;
             }
         }
     }
