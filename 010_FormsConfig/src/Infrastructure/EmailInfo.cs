@@ -19,18 +19,21 @@ namespace FormsConfig.Infrastructure
         {
             get
             {
-                if (EmailInfo.CachedInfo == null)
+                lock (EmailInfo.CacheInitLock)
                 {
-                    EmailInfo.CachedInfo = new EmailInfo
+                    if (EmailInfo.CachedInfo == null)
                     {
-                        SMTPClientTimeout = 200,
-                        EmailPort = 25,
-                        ApprovalEmailPort = 143,
-                        ApprovalEmailInterval = 0
-                    };
-                    EmailInfo.ReloadCache();
+                        EmailInfo.CachedInfo = new EmailInfo
+                        {
+                            SMTPClientTimeout = 200,
+                            EmailPort = 25,
+                            ApprovalEmailPort = 143,
+                            ApprovalEmailInterval = 0
+                        };
+                        EmailInfo.ReloadCache();
+                    }
+                    return EmailInfo.CachedInfo;
                 }
-                return EmailInfo.CachedInfo;
             }
         }
 
@@ -222,7 +225,7 @@ namespace FormsConfig.Infrastructure
                     LFEncryptionProvider.InitEncryptionKey(helper.CheckEncryptionKey());
 
                     // load config
-                    FormsConfigContext context = new (connectionString);
+                    using FormsConfigContext context = new (connectionString);
                     cf_settings settings = cf_settings.GetEmailConfig(context);
                     if (settings != null)
                     {
@@ -427,7 +430,7 @@ namespace FormsConfig.Infrastructure
                 if (!string.IsNullOrEmpty(connectionString))
                 {
                     // set email info
-                    FormsConfigContext context = new (connectionString);
+                    using FormsConfigContext context = new (connectionString);
                     cf_settings.SetEmailConfig(
                         context,
                         EmailParam.Serialize(
@@ -523,6 +526,7 @@ namespace FormsConfig.Infrastructure
         /// Member
         /// </summary>
         private static EmailInfo CachedInfo = null;
+        private static readonly object CacheInitLock = new ();
         private static string DummyLFPassword = DataProtection.Encrypt("{E59EDBD5-B871-43C1-A45C-DBC6BDF47BCF}").Substring(0, 8);
     }
 }
