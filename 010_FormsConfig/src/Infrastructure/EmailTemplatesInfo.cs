@@ -11,16 +11,20 @@ namespace FormsConfig.Infrastructure
     public class EmailTemplatesInfo
     {
         private static EmailTemplatesInfo CachedInfo;
+        private static readonly object CacheInitLock = new object();
         internal static EmailTemplatesInfo Current
         {
             get
             {
-                if (CachedInfo == null)
+                lock (CacheInitLock)
                 {
-                    CachedInfo = new EmailTemplatesInfo();
-                    ReloadCache();
+                    if (CachedInfo == null)
+                    {
+                        CachedInfo = new EmailTemplatesInfo();
+                        ReloadCache();
+                    }
+                    return CachedInfo;
                 }
-                return CachedInfo;
             }
         }
         /// <summary>
@@ -194,6 +198,7 @@ namespace FormsConfig.Infrastructure
                         }
                     }
                     context.Commit(0);
+                    ReloadCache();
                 }
             }
         }
