@@ -22,6 +22,7 @@ namespace FormsConfig.Infrastructure
     {
         #region Private Members
         private static FormsServerInfo CachedInfo = null;
+        private static readonly object InitLock = new object();
 
         private static string APIConfigFile = System.IO.Path.Combine(InstallProperty.Path, "Forms", "API", "Web.config");
         private static string FormsConfigFile = System.IO.Path.Combine(InstallProperty.Path, "Forms", "Web.config");
@@ -38,13 +39,16 @@ namespace FormsConfig.Infrastructure
         {
             get
             {
-                if (CachedInfo == null)
+                lock (InitLock)
                 {
-                    CachedInfo = new FormsServerInfo();
-                    CachedInfo.ReloadCache();
-                }
+                    if (CachedInfo == null)
+                    {
+                        CachedInfo = new FormsServerInfo();
+                        CachedInfo.ReloadCache();
+                    }
 
-                return CachedInfo;
+                    return CachedInfo;
+                }
             }
         }
 
@@ -130,8 +134,9 @@ namespace FormsConfig.Infrastructure
                 String cs = DatabaseInfo.Current.EntityConnectionString;
                 if (!String.IsNullOrEmpty(cs))
                 {
-                    var context = new FormsConfigContext(cs);
-                    var repo = new OptionRepository(context);
+                    using (var context = new FormsConfigContext(cs))
+                    using (var repo = new OptionRepository(context))
+                    {
                     string FormsHostName = repo.GetFormsOptions(OptionKeys.RegisteredFormsHostName, false);
                     try
                     {
@@ -158,6 +163,7 @@ namespace FormsConfig.Infrastructure
                     LicensingServiceProxy licenseService = new LicensingServiceProxy();
                     CachedInfo.ShowDemoFeatures = !licenseService.HasBasicLicense() && licenseService.HasDemoLicense();
                     CachedInfo.EnableAutoGetLic = GetEnableAutoGetLic();
+                    }
                 }
 
                 // Need to make sure file contents are up to date on first load.
@@ -285,7 +291,8 @@ namespace FormsConfig.Infrastructure
 
                 if (!String.IsNullOrEmpty(cs))
                 {
-                    var context = new FormsConfigContext(cs);
+                    using (var context = new FormsConfigContext(cs))
+                    {
 
                     TimeZoneInfo.ClearCachedData();
                     try
@@ -307,6 +314,7 @@ namespace FormsConfig.Infrastructure
                     context.Commit();
 
                     FormsServerInfo.SaveAPIConfigFile(this.UseSSL);
+                    }
                 }
 
                 this.UpdateFormsConfigFile();
