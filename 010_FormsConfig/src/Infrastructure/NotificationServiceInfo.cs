@@ -97,6 +97,8 @@ namespace FormsConfig.Infrastructure
             foreach (var str in infos)
             {
                 int index = str.IndexOf("=");
+                if (index < 0)
+                    continue;
                 dict.Add(str.Substring(0, index), str.Substring(index + 1, str.Length - index - 1));
             }
 
