@@ -16,17 +16,21 @@ namespace FormsConfig.Infrastructure
         private static string MasterServiceConfigFile = Path.Combine(InstallProperty.NotificationRootPath, "Service", "Obnevio.PushNotificationService.Master.Host.exe.config");
 
         private static NotificationServiceInfo _Cache = null;
+        private static readonly object _InitLock = new object();
 
         internal static NotificationServiceInfo Current
         {
             get
             {
-                if (_Cache == null)
+                lock (_InitLock)
                 {
-                    _Cache = new NotificationServiceInfo();
-                    _Cache.ReloadCache();
+                    if (_Cache == null)
+                    {
+                        _Cache = new NotificationServiceInfo();
+                        _Cache.ReloadCache();
+                    }
+                    return _Cache;
                 }
-                return _Cache;
             }
         }
 

@@ -23,12 +23,15 @@ namespace FormsConfig.Infrastructure
         {
             get
             {
-                if(_CacheInfo == null)
+                lock (_InitLock)
                 {
-                    _CacheInfo = new ObnevioInfo();
-                    _CacheInfo.ReloadCache();
+                    if(_CacheInfo == null)
+                    {
+                        _CacheInfo = new ObnevioInfo();
+                        _CacheInfo.ReloadCache();
+                    }
+                    return _CacheInfo;
                 }
-                return _CacheInfo;
             }
         }
 
@@ -58,6 +61,7 @@ namespace FormsConfig.Infrastructure
         private static string RoutingConfigFile = Path.Combine(Obnevio.Forms.CommonUtils.InstallProperty.Path, "Forms", "bin", "RoutingEngineServiceHost.exe.config");
 
         private static ObnevioInfo _CacheInfo = null;
+        private static readonly object _InitLock = new object();
 
         public void ReloadCache()
         {

@@ -11,6 +11,8 @@ namespace FormsConfig.Infrastructure
         /// </summary>
         private static RecaptchaInfo _CachedInfo = null;
 
+        private static readonly object _InitLock = new object();
+
         public string SiteKey { get; set; }
 
         public string SecretKey { get; set; }
@@ -23,13 +25,16 @@ namespace FormsConfig.Infrastructure
         {
             get
             {
-                if (_CachedInfo == null)
+                lock (_InitLock)
                 {
-                    _CachedInfo = new RecaptchaInfo();
-                    _CachedInfo.ReloadCache();
-                }
+                    if (_CachedInfo == null)
+                    {
+                        _CachedInfo = new RecaptchaInfo();
+                        _CachedInfo.ReloadCache();
+                    }
 
-                return _CachedInfo;
+                    return _CachedInfo;
+                }
             }
         }
 
@@ -97,9 +102,6 @@ namespace FormsConfig.Infrastructure
                     return;
                 }
 
-                 _CachedInfo.SiteKey = this.SiteKey;
-                 _CachedInfo.SecretKey = this.SecretKey;
-
                 var connectionString = DatabaseInfo.Current.EntityConnectionString;
                 if (!string.IsNullOrEmpty(connectionString))
                 {
@@ -109,6 +111,9 @@ namespace FormsConfig.Infrastructure
                         cf_settings.SetRecaptchaSiteKey(context, this.SiteKey);
                         cf_settings.SetRecaptchaSecretKey(context, encryptedSecretKey);
                         context.Commit();
+
+                        _CachedInfo.SiteKey = this.SiteKey;
+                        _CachedInfo.SecretKey = this.SecretKey;
                     }
                 }
             }
