@@ -78,7 +78,7 @@ namespace FormsConfig.Infrastructure
                     if (wsFed != null)
                     {
                         // Usually the Realm value should be the hostname of this Forms instance. However, when the server was installed with SSL and use builtin LFDS (because SSL was still enabled via WS Fed) and then SSL was disabled afterwards, the Realm value will be the hostname used to install Forms.
-                        _CachedInfo.LfdsRealm = wsFed.Attributes["realm"].Value;
+                        _CachedInfo.LfdsRealm = wsFed.Attributes["realm"]?.Value;
                         if (onSaving)
                         {
                             _CachedInfo.LMIssuerInConfig = string.Empty;
@@ -167,8 +167,8 @@ namespace FormsConfig.Infrastructure
             {
                 using (IOptionRepository repo = new OptionRepository(context))
                 {
-                    Uri temp = new Uri("http:" + issuer);
-                    repo.SetLFDSServer(temp.Authority);
+                    Uri temp = string.IsNullOrEmpty(issuer) ? null : new Uri("http:" + issuer);
+                    repo.SetLFDSServer(temp?.Authority ?? string.Empty);
                     repo.SetLFDSDb(db);
                     repo.SetIsLfdsSSL(IsLfdsSSL);
                     if (!repo.IsLFDSOneTimeEnabled())
@@ -211,10 +211,12 @@ namespace FormsConfig.Infrastructure
             var connStr = DatabaseInfo.Current.EntityConnectionString;
             if (!string.IsNullOrEmpty(connStr))
             {
-                FormsConfigContext context = new FormsConfigContext(connStr);
-                cf_group_whitelist.UpdateGroupWhitelist(context, ssoInfo.groupWhitelist);
-                cf_settings.SetActiveDirDomain(context, ssoInfo.ActiveDir);
-                context.Commit();
+                using (FormsConfigContext context = new FormsConfigContext(connStr))
+                {
+                    cf_group_whitelist.UpdateGroupWhitelist(context, ssoInfo.groupWhitelist);
+                    cf_settings.SetActiveDirDomain(context, ssoInfo.ActiveDir);
+                    context.Commit();
+                }
             }
 
             XmlDocument doc = new XmlDocument();
