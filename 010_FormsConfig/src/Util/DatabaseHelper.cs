@@ -135,7 +135,7 @@ namespace FormsConfig.Util
                 if (line.Equals("COMMIT", StringComparison.InvariantCultureIgnoreCase))
                 {
                     sb.Append(line = sr.ReadLine()).Append("\n");
-                    if (line.Equals("END", StringComparison.InvariantCultureIgnoreCase))
+                    if (line != null && line.Equals("END", StringComparison.InvariantCultureIgnoreCase))
                     {
                         break;
                     }
@@ -237,6 +237,10 @@ namespace FormsConfig.Util
                                     batchStatements += line;
                                     batchStatements += "\n";
                                 }
+                            }
+                            if (batchStatements.Trim().Length > 0) {
+                                cmd.CommandText = batchStatements;
+                                cmd.ExecuteNonQuery();
                             }
                             // also write the initial data
                             cmd.CommandText = Infrastructure.DBRawData.RawData;
@@ -358,7 +362,11 @@ namespace FormsConfig.Util
                         object tmp = cmd.ExecuteScalar();
                         if (tmp != null)
                         {
-                            Int32.TryParse(tmp.ToString(), out seconds);
+                            int parsedSeconds;
+                            if (Int32.TryParse(tmp.ToString(), out parsedSeconds))
+                            {
+                                seconds = parsedSeconds;
+                            }
                         }
                         cmd.CommandTimeout = seconds;
 
@@ -375,6 +383,10 @@ namespace FormsConfig.Util
                                     if (IgnoreTimeoutStep((int)step))
                                     {
                                         cmd.CommandTimeout = 0; // infinity
+                                    }
+                                    else
+                                    {
+                                        cmd.CommandTimeout = seconds;
                                     }
                                     cmd.CommandText = line + "\n" + this.GetExecuteScriptBatch(sr);
                                     if (cmd.ExecuteNonQuery() == -1)
