@@ -55,6 +55,8 @@ namespace Obnevio.Forms.FormulaParser
             set;
         }
 
+        private int _ExpressionOffset;
+
         public FormulaGeneratorVisitor(EntityModels_Factory.IFormulaFactory factory)
         {
             this._FormulaFactory = factory;
@@ -68,6 +70,7 @@ namespace Obnevio.Forms.FormulaParser
 
             this._Formula = formula;
             this._FormId = formId;
+            this._ExpressionOffset = 0;
             this._MemberList = ((memberList == null) ? this._FormulaFactory.CreateNewMemberList() : memberList);
             try
             {
@@ -106,6 +109,7 @@ namespace Obnevio.Forms.FormulaParser
 
             this._Formula = formula;
             this._FormId = -1;
+            this._ExpressionOffset = 0;
             this._MemberList = ((memberList == null) ? this._FormulaFactory.CreateNewMemberList() : memberList);
             try
             {
@@ -295,7 +299,7 @@ namespace Obnevio.Forms.FormulaParser
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(realVarName, StringComparison.OrdinalIgnoreCase)));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.VAR().GetText() + "')";
+                return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             // this is a member, so possibly set casing properly 
@@ -318,7 +322,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "list":
                         if (f.type == "checkbox")
                         {
-                            return _VarNameError + "('" + context.VAR().GetText() + "')";
+                            return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                         }
                         //assume NFIELD (available maybe in the future)
                         break;
@@ -328,7 +332,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "currency":
                         return "LF.f._NFIELD(" + f.field_id + ")";
                     default:
-                        return _VarNameError + "('" + context.VAR() + "')";
+                        return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                 }
 
                 if (f.type == "radio")
@@ -348,7 +352,7 @@ namespace Obnevio.Forms.FormulaParser
                 if (f != null && f.type == "checkbox")
                 {
                     // unrecognized, checkboxes can only be expressed with either the field id or the member.index
-                    return _VarNameError + "('" + context.VAR().GetText() + "')";
+                    return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                 }
 
                 this._FormulaFactory.AddDataTypedOperand(this._Formula, memb, context.VAR().GetText());
@@ -386,7 +390,7 @@ namespace Obnevio.Forms.FormulaParser
             {
                 return _FuncNameError + "('" + funcName + "')";
             }
-            _Formula.expression = _Formula.expression.Substring(0, context.Start.StartIndex) + funcName + _Formula.expression.Substring(context.Start.StopIndex); // replaces whatever the function reference was with the real name
+            _Formula.expression = _Formula.expression.Substring(0, context.Start.StartIndex + _ExpressionOffset) + funcName + _Formula.expression.Substring(context.Start.StopIndex + _ExpressionOffset); // replaces whatever the function reference was with the real name
             string str = FunctionPrefix + funcName + "(";
             if (context._e.Count == 0)
             {
@@ -472,7 +476,7 @@ namespace Obnevio.Forms.FormulaParser
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(collectionPieces[0], StringComparison.OrdinalIgnoreCase)));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.CVAL().GetText() + "')";
+                return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             // at this point we know we have a mactching (non-deleted) member
@@ -557,7 +561,7 @@ namespace Obnevio.Forms.FormulaParser
                 }
 
                 // unresolved with other dataset attributes- the case for member[checkbox] would be matched an unresolved by an invalid attribute
-                return _VarNameError + "('" + context.CVAL().GetText() + "')";
+                return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
             else if (memb.GetPrimitiveType() == EntityModels.primitive_type.BP_ENTITY_INSTANCE
                 && memb.entity_associated != null && memb.entity_associated.members != null)
@@ -567,7 +571,7 @@ namespace Obnevio.Forms.FormulaParser
                 memb = memb.entity_associated.members.FirstOrDefault(m => m.name.Equals(collectionPieces[1], StringComparison.OrdinalIgnoreCase));
                 if (memb == null || memb.is_deleted)
                 {
-                    return _VarNameError + "('" + context.CVAL().GetText() + "')";
+                    return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                 }
                 _CorrectVariableReference(context.Start.StartIndex, context.Start.StopIndex, collectionPieces[0], memb.name);
 
@@ -580,7 +584,7 @@ namespace Obnevio.Forms.FormulaParser
                     f = bps == null ? null : bps.cf_fields.FirstOrDefault();
                     if (f != null && f.type == "checkbox")
                     {
-                        return _VarNameError + "('" + context.CVAL().GetText() + "')";
+                        return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                     }
 
                     this._FormulaFactory.AddDataTypedOperand(this._Formula, memb, context.CVAL().GetText());
@@ -596,7 +600,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "list":
                         if (f.type == "checkbox")
                         {
-                            return _VarNameError + "('" + context.CVAL().GetText() + "')";
+                            return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
                         }
                         break;
                     //assume NFIELD (available maybe in the future)
@@ -624,12 +628,12 @@ namespace Obnevio.Forms.FormulaParser
 
             // if we've reached this point we have a reference that is neither a dataset with a valid subtype nor a
             // member with a valid subtype - the collection reference is bad and we can throw an exception:
-            return _VarNameError + "('" + context.CVAL().GetText() + "')";
+            return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
         }
 
         public override string VisitDoubleComplex(FormulaParser.DoubleComplexContext context)
         {
-            var collectionPieces = context.DCVAL().GetText().Split('.');
+            var collectionPieces = new Regex(@"(?<=[^'])\.").Split(context.DCVAL().GetText()).Select(p => p.Replace(_EscapeChar, "")).ToArray();
             // ==== collection[0] is a MEMBER
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(collectionPieces[0], StringComparison.OrdinalIgnoreCase)));
 
@@ -638,7 +642,7 @@ namespace Obnevio.Forms.FormulaParser
             if (memb == null || memb.is_deleted || memb.GetPrimitiveType() != EntityModels.primitive_type.BP_ENTITY_INSTANCE
                 || memb.entity_associated == null || memb.entity_associated.members == null)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText() + "')";
+                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             collectionPieces[0] = memb.name;
@@ -648,7 +652,7 @@ namespace Obnevio.Forms.FormulaParser
             if (memb == null || memb.is_deleted
                 || memb.GetPrimitiveType() != EntityModels.primitive_type.BP_ENTITY_INSTANCE && memb.GetPrimitiveType() != EntityModels.primitive_type.DATASET)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText() + "')";
+                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             collectionPieces[1] = memb.name;
@@ -732,14 +736,14 @@ namespace Obnevio.Forms.FormulaParser
                 }
 
                 // unresolved with other dataset attributes- the case for member[checkbox] would be matched an unresolved by an invalid attribute
-                return _VarNameError + "('" + context.DCVAL().GetText() + "')";
+                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             // member at this point
             memb = memb.entity_associated.members.FirstOrDefault(m => m.name.Equals(collectionPieces[2], StringComparison.OrdinalIgnoreCase));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText() + "')";
+                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
             }
 
             _CorrectVariableReference(context.Start.StartIndex, context.Start.StopIndex, collectionPieces[0], collectionPieces[1], memb.name);
@@ -810,9 +814,10 @@ namespace Obnevio.Forms.FormulaParser
             }
             replacement = replacement.Substring(0, replacement.Length - 1);
 
-            _Formula.expression = _Formula.expression.Substring(0, startIndex)
+            _Formula.expression = _Formula.expression.Substring(0, startIndex + _ExpressionOffset)
                 + replacement
-                + _Formula.expression.Substring(stopIndex + 1);
+                + _Formula.expression.Substring(stopIndex + 1 + _ExpressionOffset);
+            _ExpressionOffset += replacement.Length - (stopIndex - startIndex + 1);
         }
 
         private string _EscapeVarName(string variableName)

@@ -627,7 +627,7 @@ namespace Obnevio.Forms.FormulaParser
         }
         public override EvaluationResult VisitCollection(FormulaParser.CollectionContext context)
         {
-            var ruleText = context.CVAL().GetText().Split('.');
+            var ruleText = new System.Text.RegularExpressions.Regex(@"(?<=[^'])\.").Split(context.CVAL().GetText()).Select(p => p.Replace("'", "")).ToArray();
 
             var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{ruleText[0].ToLower()}']";
             
@@ -748,7 +748,7 @@ namespace Obnevio.Forms.FormulaParser
         }
         public override EvaluationResult VisitDoubleComplex(FormulaParser.DoubleComplexContext context)
         {
-            var ruleText = context.DCVAL().GetText().Split('.');
+            var ruleText = new System.Text.RegularExpressions.Regex(@"(?<=[^'])\.").Split(context.DCVAL().GetText()).Select(p => p.Replace("'", "")).ToArray();
 
             var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{ruleText[0].ToLower()}']"; ;
             var nodeList = _XmlDoc.SelectNodes(XPath);
@@ -783,7 +783,7 @@ namespace Obnevio.Forms.FormulaParser
         }
         public override EvaluationResult VisitVariable(FormulaParser.VariableContext context)
         {
-            var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{context.VAR().GetText().ToLower()}']";
+            var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{context.VAR().GetText().Replace("'", "").ToLower()}']";
             var nodeList = _XmlDoc.SelectNodes(XPath);
             if (nodeList.Count != 1)
                 throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.GenericFormsErrorMessage, _FormulaExpression);
