@@ -142,7 +142,26 @@ namespace Obnevio.Forms.FormulaParser
                 return 0;
 
             double d = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(num))) + 1);
+            if (double.IsInfinity(d))
+                return num;
             return d * Math.Round(num / d, 15);
+        }
+        private EvaluationResult _ConvertElementToType(EvaluationResult value, EvalType type)
+        {
+            if (value.Type == type)
+                return value;
+            if (type == EvalType.String)
+            {
+                var str = _FunctionLibrary.ConvertResultToString(value);
+                if (str != null)
+                    return new EvaluationResult { Type = EvalType.String, SVal = str };
+            }
+            else if (type == EvalType.Number && value.Type == EvalType.String
+                && double.TryParse(value.SVal, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var num))
+            {
+                return new EvaluationResult { Type = EvalType.Number, DVal = num };
+            }
+            return value;
         }
         /// <summary>
         /// Convert a back-end error into the appropriate front-end error.
@@ -216,6 +235,10 @@ namespace Obnevio.Forms.FormulaParser
                     else
                     {
                         result = Visit(context._e[i + 1]);
+                        if (result.Type != EvalType.Boolean)
+                        {
+                            throw CymeTixExceptionFactory.Current.NewInvalidLogicalValueException(_FunctionLibrary.ConvertResultToString(result));
+                        }
                         i++;
                     }
                 }
@@ -263,14 +286,12 @@ namespace Obnevio.Forms.FormulaParser
 
                 if (tempResult.Type == EvalType.Array && tempResult.ArrayVal.Count > 0 && nextResult.Type != EvalType.Array)
                 {
-                    tempResult = tempResult.ArrayVal[0];
-                    tempResult.Type = nextResult.Type;
+                    tempResult = _ConvertElementToType(tempResult.ArrayVal[0], nextResult.Type);
                 }
 
                 else if (tempResult.Type != EvalType.Array && nextResult.Type == EvalType.Array && nextResult.ArrayVal.Count > 0)
                 {
-                    nextResult = nextResult.ArrayVal[0];
-                    nextResult.Type = tempResult.Type;
+                    nextResult = _ConvertElementToType(nextResult.ArrayVal[0], tempResult.Type);
                 }
 
                 if (tempResult.Type == EvalType.String && nextResult.Type == EvalType.String)
@@ -770,6 +791,8 @@ namespace Obnevio.Forms.FormulaParser
                 {
                     var XPath2 = $"./node()[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{ruleText[1].ToLower()}']";
                     var node = r.SelectSingleNode(XPath2);
+                    if (node == null)
+                        throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.GenericFormsErrorMessage, _FormulaExpression);
                     if (node.Attributes["type"].Value != "list")
                     {
                         throw new Exception("PH: XML Node that was expected to be a checkbox within a collection did not have a list type.");
