@@ -121,7 +121,7 @@ namespace FormsModel.Api.DataContract
             {
                 Dictionary<int, EntityModels.team_role> RoleDict = new Dictionary<int, EntityModels.team_role>();
 
-                foreach (TeamRole tr in this.TeamRoles)
+                foreach (TeamRole tr in this.TeamRoles ?? new TeamRoleList())
                 {
                     EntityModels.team_role cfTr = cf_t.team_role.FirstOrDefault(t => t.name.Equals(tr.Name, StringComparison.OrdinalIgnoreCase) && !t.is_deleted);
                     if (cfTr == null)
@@ -138,7 +138,7 @@ namespace FormsModel.Api.DataContract
                 }
 
                 List<string> groupSidList = new List<string>();
-                foreach (TeamMember tm in this.TeamMembers.GroupBy(f => f.Sid).Select(g => g.First()).ToList())
+                foreach (TeamMember tm in (this.TeamMembers ?? new TeamMemberList()).GroupBy(f => f.Sid).Select(g => g.First()).ToList())
                 {
                     EntityModels.team_member cfTm = cf_t.FindActiveTeamMemberBySid(_AppContext, tm.Sid, tm.Type);
                     if (cfTm == null)
@@ -156,7 +156,7 @@ namespace FormsModel.Api.DataContract
                     }
                     else
                     {
-                        foreach (int roleId in tm.Roles)
+                        foreach (int roleId in tm.Roles ?? new List<int>())
                         {
                             if (RoleDict.ContainsKey(roleId) && !cfTm.team_role.Contains(RoleDict[roleId]))
                             {
@@ -241,6 +241,11 @@ namespace FormsModel.Api.DataContract
         {
             using (_DB = new EntityModels.CymeTixEntities())
             {
+                if (teamMember == null)
+                {
+                    return;
+                }
+
                 Id = elementsSelected != null ? (this.IsSelected(f => f.Id, elementsSelected) ? teamMember.id : 0) : teamMember.id;
                 Type = elementsSelected != null ? (this.IsSelected(f => f.Type, elementsSelected) ? teamMember.type : (byte)0) : teamMember.type;
                 if (teamMember.type == 0)
@@ -359,6 +364,11 @@ namespace FormsModel.Api.DataContract
         {
             using (_DB = new EntityModels.CymeTixEntities())
             {
+                if (teamRole == null)
+                {
+                    return;
+                }
+
                 Id = elementsSelected != null ? (this.IsSelected(f => f.Id, elementsSelected) ? teamRole.id : 0) : teamRole.id;
                 TeamId = elementsSelected != null ? (this.IsSelected(f => f.TeamId, elementsSelected) ? teamRole.team_id : 0) : teamRole.team_id;
                 Name = elementsSelected != null ? (this.IsSelected(f => f.Name, elementsSelected) ? teamRole.name : null) : teamRole.name;
