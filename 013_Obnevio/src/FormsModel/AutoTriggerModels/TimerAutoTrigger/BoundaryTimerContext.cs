@@ -211,7 +211,7 @@ namespace FormsModel.AutoTriggerModels.TimerAutoTrigger
         }
         else
         {
-          ((TimerTriggerItem)keyPair.Value).timer.Change(newGap, -1);
+          ((TimerTriggerItem)keyPair.Value).timer.Change(newGap < 0 ? (long)START_DELAY : newGap, -1);
         }
 
         UpdateOnRepeat(appContext);
