@@ -10,6 +10,8 @@ namespace FormsModel.AutoTriggerModels
         {
             CommonUtility.IgnoreExceptions(()=> {
                 this.context.RemoveFromDb();
+            });
+            CommonUtility.IgnoreExceptions(()=> {
                 timer.Dispose();
             });
         }
