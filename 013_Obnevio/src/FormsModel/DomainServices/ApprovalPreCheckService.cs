@@ -64,7 +64,7 @@ namespace FormsModel.DomainServices
                 _ErrorInfo = new EmailApprovalErrorInfo
                 {
                     InstanceId = wr.cf_bp_worker_instances.bp_instance_id,
-                    MainInstanceName = wr.cf_bp_worker_instances.cf_bp_main_instances.title,
+                    MainInstanceName = wr.cf_bp_worker_instances.cf_bp_main_instances?.title,
                     TaskName = wr.step_name
                 };
                 if (wr.cf_bp_worker_instances.cf_bp_main_instances != null &&
@@ -82,7 +82,7 @@ namespace FormsModel.DomainServices
                     _ErrorInfo = new EmailApprovalErrorInfo
                     {
                         InstanceId = wrA.cf_bp_worker_instances.bp_instance_id,
-                        MainInstanceName = wrA.cf_bp_worker_instances.cf_bp_main_instances.title,
+                        MainInstanceName = wrA.cf_bp_worker_instances.cf_bp_main_instances?.title,
                         TaskName = wrA.step_name
                     };
                     if (wrA.cf_bp_worker_instances.cf_bp_main_instances != null &&
@@ -227,7 +227,7 @@ namespace FormsModel.DomainServices
         private void ValidateTaskVisible(cf_bp_worker_instnc_to_resume wr)
         {
             var taskService = new TaskAssignmentService(_AppContext);
-            if (!_Submitter.user_id.HasValue || !taskService.IsTaskVisibleToUser(wr, (int)_Submitter.user_id))
+            if (wr == null || !_Submitter.user_id.HasValue || !taskService.IsTaskVisibleToUser(wr, (int)_Submitter.user_id))
             {
                 throw CymeTixExceptionFactory.Current.NewExceptionToLog(FormsErrorCode.AccessDenied);
             }
@@ -235,7 +235,7 @@ namespace FormsModel.DomainServices
 
         private void ValidateTaskProperty(cf_bp_worker_instnc_to_resume wr)
         {
-            var wi = wr.cf_bp_worker_instances;
+            var wi = wr?.cf_bp_worker_instances;
             if (wi == null)
             {
                 throw CymeTixExceptionFactory.Current.NewExceptionToLog(new Exception(
