@@ -508,7 +508,7 @@ namespace Obnevio.Forms.Routing
 					if (aggregateEmailTemplate != null)
 					{
 						_emailSubject = aggregateEmailTemplate.subject;
-						_emailBody = aggregateEmailTemplate.body.Replace("\r\n", " ").Replace("\n", " ").Replace("\n", " ");
+						_emailBody = aggregateEmailTemplate.body.Replace("\r\n", " ").Replace("\n", " ").Replace("\r", " ");
 					}
 				}
 				catch (Exception e)

@@ -418,7 +418,7 @@ namespace FormsModel.DomainServices
                 EmailService.BpName
             );
 
-            EmailMessage.EmailContent = AttributeToken.Current.ParseTokensEncoded(DatasetXml, EmailMessage.EmailContent.Replace("\r\n", " ").Replace("\n", " ").Replace("\n", " "), null, false, Timezone, -1, ConvertToLocalDateFormat.Relative, true, false, null, true, null, false, false, 0, false, true, attributeTokenParsingInfo);
+            EmailMessage.EmailContent = AttributeToken.Current.ParseTokensEncoded(DatasetXml, EmailMessage.EmailContent.Replace("\r\n", " ").Replace("\n", " ").Replace("\r", " "), null, false, Timezone, -1, ConvertToLocalDateFormat.Relative, true, false, null, true, null, false, false, 0, false, true, attributeTokenParsingInfo);
 
             if (recipient != null && EmailService.AppendEmailApprovalViaLink())
             {

@@ -453,7 +453,7 @@ namespace FormsModel.DomainServices
                     var businessProcessRepository = new BusinessProcessRepository(_AppContext);
                     startEvent.EmailSaveAsDraft = new EmailService();
                     var saveAsDraftTemplate = businessProcessRepository.GetEmailTemplateMemoize(EmailTemplateType.SaveAsDraftEmailNotification);
-                    startEvent.EmailSaveAsDraft.EmailBody = FormsResource.ResourcesEx.GetString(saveAsDraftTemplate.body).Replace("\r\n", " ").Replace("\n", " ").Replace("\n", " ");
+                    startEvent.EmailSaveAsDraft.EmailBody = FormsResource.ResourcesEx.GetString(saveAsDraftTemplate.body).Replace("\r\n", " ").Replace("\n", " ").Replace("\r", " ");
                     startEvent.EmailSaveAsDraft.EmailSubject = FormsResource.ResourcesEx.GetString(saveAsDraftTemplate.subject);
                 }
                 return startEvent;
@@ -478,7 +478,7 @@ namespace FormsModel.DomainServices
             }
 
             var resumeUrl = formsHost.Trim('/') + "/form/resume/" + formId.ToString() + "/" + submissionId.ToString();
-            var emailBody = String.Format("{0}<br><br><a href=\"{1}\">{2}</a>", emailServiceModel.EmailBody.Replace("\r\n", " ").Replace("\n", " ").Replace("\n", " "), resumeUrl, FormsResource.Properties.Resources.STR_CLICK_HERE_TO_COMPLETE_YOUR_FORM);
+            var emailBody = String.Format("{0}<br><br><a href=\"{1}\">{2}</a>", emailServiceModel.EmailBody.Replace("\r\n", " ").Replace("\n", " ").Replace("\r", " "), resumeUrl, FormsResource.Properties.Resources.STR_CLICK_HERE_TO_COMPLETE_YOUR_FORM);
             string emailSubject = emailServiceModel.EmailSubject;
           
             VariableXMLGenerator variableXMLGenerator = new VariableXMLGenerator(_AppContext);

@@ -107,7 +107,7 @@ namespace Obnevio.Forms.Routing
                 var parsingInfo = new AttributeTokenParsingInfo(AttributeTokenParsingMode.Email, routingContext?.StartWIStepId, mainInstance.bp_instance_id, mainInstance.cf_bp_processes.bp_id, mainInstance.bp_name);
 
                 // Email content
-                emailParam.EmailContent = notification.Body != null ? AttributeToken.Current.ParseTokensEncoded(variableXml, notification.Body.Replace("\r\n", " ").Replace("\n", " ").Replace("\n", " "), null, false, serverTimeZone, -1, ConvertToLocalDateFormat.ServerConvertToThreeDates, true, false, null, true, null, false, false, 0, false, true, parsingInfo) : "";
+                emailParam.EmailContent = notification.Body != null ? AttributeToken.Current.ParseTokensEncoded(variableXml, notification.Body.Replace("\r\n", " ").Replace("\n", " ").Replace("\r", " "), null, false, serverTimeZone, -1, ConvertToLocalDateFormat.ServerConvertToThreeDates, true, false, null, true, null, false, false, 0, false, true, parsingInfo) : "";
                 // The two breaks put a blank line between the body and the monitoring link.
                 emailParam.EmailContent += "<br>";
                 emailParam.EmailContent += "<br>";
