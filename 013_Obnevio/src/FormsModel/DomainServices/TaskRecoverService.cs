@@ -41,6 +41,10 @@ namespace FormsModel.DomainServices
             {
                 _ResumeId = resumeId;
                 TryLockInstanceToResume();
+                if (_ResumeId != null && !_ResumeIdIsLocked)
+                {
+                    return false;
+                }
                 PerformInstance(action, actionComment, auditEventInfo);
                 return true;
             }
