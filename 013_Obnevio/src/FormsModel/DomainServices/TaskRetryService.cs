@@ -69,6 +69,10 @@ namespace FormsModel.DomainServices
             {
                 this._ResumeId = resumeId;
                 this.TryLockInstanceToResume();
+                if (!this._ResumeIdIsLocked)
+                {
+                    return false;
+                }
                 this.ResumeInstance();
                 return true;
             }
