@@ -559,7 +559,7 @@ namespace FormsModel.DomainServices
 
                     notificationTemplate = new NotificationContract()
                     {
-                        Topic = FormsTopic.Task.NewTask,
+                        Topic = FormsTopic.Task.CancelTask,
                         Message = notificationMessageString,
                         Application = RegisteredApplication.FormsServerAppName.ToString()
                     };
