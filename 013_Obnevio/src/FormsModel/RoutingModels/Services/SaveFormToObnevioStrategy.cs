@@ -342,6 +342,7 @@ namespace FormsModel.RoutingModels.Services
         {
             _AppContext.TraceMethodEnter<SaveFormToObnevioStrategy>(null, nameof(SaveBPtoXML));
             DocumentInfo docInfo = null;
+            documentCheckedOut = false;
             try
             {
                 bool importEDoc = LFHelper.Current.GetImgConvertionExtensions(session).Contains("xml", StringComparer.OrdinalIgnoreCase);
@@ -375,15 +376,15 @@ namespace FormsModel.RoutingModels.Services
                         LFHelper.Current.ImportEFile(docInfo, fs, ".xml");
                     }
                 }
-                if (documentCheckedOut)
-                {
-                    docInfo.CheckIn();
-                }
             }
             finally
             {
                 if (docInfo != null)
                 {
+                    if (documentCheckedOut)
+                    {
+                        docInfo.CheckIn();
+                    }
                     docInfo.Dispose();
                 }
             }
