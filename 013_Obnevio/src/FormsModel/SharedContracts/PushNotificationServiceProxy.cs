@@ -27,7 +27,7 @@ namespace FormsModel.SharedContracts
                 var btValues = GetBindingNameAndThumbprint(formsConfigPath);
                 string bindingToken = btValues.Item1;
                 string thumbprint = btValues.Item2;
-                base.GetDynamicProxy(bindingToken, endpointAddress, thumbprint);
+                Proxy = base.GetDynamicProxy(bindingToken, endpointAddress, thumbprint);
             }
             finally
             {

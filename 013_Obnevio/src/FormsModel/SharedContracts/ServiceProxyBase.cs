@@ -44,6 +44,8 @@ namespace FormsModel.SharedContracts
 
             if (proxy != null)
             {
+                ((IClientChannel)proxy).Closed += (sender, e) => factory.Abort();
+
                 try
                 {
                     ((IClientChannel)proxy).OperationTimeout = new TimeSpan(0, 20, 0);
@@ -51,6 +53,7 @@ namespace FormsModel.SharedContracts
                 }
                 catch (Exception ex)
                 {
+                    ((IClientChannel)proxy).Abort();
                     throw CymeTixExceptionFactory.Current.NewExceptionToLog(ex, FormsErrorCode.FailedToOpenServiceProxy, proxy.GetType().Name);
                 }
             }
@@ -97,6 +100,7 @@ namespace FormsModel.SharedContracts
                 }
                 catch (Exception ex)
                 {
+                    ((IClientChannel)proxy).Abort();
                     throw CymeTixExceptionFactory.Current.NewExceptionToLog(ex, FormsErrorCode.FailedToOpenServiceProxy, proxy.GetType().Name);
                 }
             }
