@@ -109,9 +109,9 @@ namespace Obnevio.Forms.Api.DataContract
                 {
                     submissionData[SubmissionDataKey_TimeZone] = submission.cf_bp_main_instances.cf_bp_processes.tz_setting;
                 }
-                catch(Exception ex)
+                catch(Exception)
                 {
-                    submissionData[SubmissionDataKey_TimeZone] = ex.Message;
+                    submissionData[SubmissionDataKey_TimeZone] = null;
                 }
 
                 //Add submission date
@@ -172,9 +172,9 @@ namespace Obnevio.Forms.Api.DataContract
                 {
                     submissionData[SubmissionDataKey_TimeZone] = mainInstance.cf_bp_processes.tz_setting;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    submissionData[SubmissionDataKey_TimeZone] = ex.Message;
+                    submissionData[SubmissionDataKey_TimeZone] = null;
                 }
 
                 //Add start date
