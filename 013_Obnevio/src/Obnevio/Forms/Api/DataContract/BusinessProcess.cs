@@ -454,7 +454,7 @@ namespace Obnevio.Forms.Api.DataContract
                 this.Processes = new ProcessList();
                 if (CollectionofProcesses == null)
                 {
-                    foreach (cf_bp_processes p in cf_bp.cf_bp_processes.Where(p => p.bp_id == this.Id && p.is_deleted != 1).ToList())
+                    foreach (cf_bp_processes p in cf_bp.cf_bp_processes.Where(p => p.bp_id == cf_bp.bp_id && p.is_deleted != 1).ToList())
                     {
                         Process onePro = new Process();
                         onePro.GetDataFromDb(p, true, hasCredential: hasCredential,
@@ -675,7 +675,7 @@ namespace Obnevio.Forms.Api.DataContract
                         }
                         ent.cf_business_processes = cf_bp;
 
-                        ent.unique_id = this.UniqueId ?? Guid.NewGuid();
+                        ent.unique_id = p.UniqueId ?? Guid.NewGuid();
                         p._AppContext = this._AppContext;
 
                         bpContext.ProcCollection.Add(p.ProcessId, ent);
