@@ -164,17 +164,30 @@ namespace Obnevio.Forms.Api.DataContract
       {
         chartConfig = new cf_bp_chart_config();
       }
-      chartConfig.show_chart_or_report = ChartDisplayInfo.ShowChartOrReport;
+      if (ChartDisplayInfo != null)
+        chartConfig.show_chart_or_report = ChartDisplayInfo.ShowChartOrReport;
       chartConfig.chart_type = ChartType;
-      chartConfig.category_id = CategoryCol.CategoryId;
-      chartConfig.category_title = CategoryCol.CategoryTitle;
-      chartConfig.series_id = SeriesCol.SeriesId;
-      chartConfig.series_title = SeriesCol.SeriesTitle;
-      chartConfig.series_operation = SeriesCol.SeriesOperation;
-      chartConfig.chart_color = ChartLayoutInfo.ChartColor;
-      chartConfig.chart_color_code = ChartLayoutInfo.ChartColorCode;
-      chartConfig.chart_title = ChartOptions.ChartTitle;
-      chartConfig.show_data_marker = ChartOptions.ShowDataMarker;
+      if (CategoryCol != null)
+      {
+        chartConfig.category_id = CategoryCol.CategoryId;
+        chartConfig.category_title = CategoryCol.CategoryTitle;
+      }
+      if (SeriesCol != null)
+      {
+        chartConfig.series_id = SeriesCol.SeriesId;
+        chartConfig.series_title = SeriesCol.SeriesTitle;
+        chartConfig.series_operation = SeriesCol.SeriesOperation;
+      }
+      if (ChartLayoutInfo != null)
+      {
+        chartConfig.chart_color = ChartLayoutInfo.ChartColor;
+        chartConfig.chart_color_code = ChartLayoutInfo.ChartColorCode;
+      }
+      if (ChartOptions != null)
+      {
+        chartConfig.chart_title = ChartOptions.ChartTitle;
+        chartConfig.show_data_marker = ChartOptions.ShowDataMarker;
+      }
       if (SubViewId != null)
         chartConfig.subview_id = SubViewId;
       return chartConfig;
