@@ -406,7 +406,7 @@ namespace Obnevio.Forms.Api.DataContract
             : cfField.SignatureOptionLoadDefaultSignature;
 
             this.AttributeId = elementsSelected != null ?
-            (this.IsSelected(f => f.MemberId, elementsSelected) ? cfField.attribute_id : default(int?))
+            (this.IsSelected(f => f.AttributeId, elementsSelected) ? cfField.attribute_id : default(int?))
             : cfField.attribute_id;
 
             this.ShowTime = elementsSelected != null ?
@@ -477,7 +477,7 @@ namespace Obnevio.Forms.Api.DataContract
             {
                 var jss = new JavaScriptSerializer { MaxJsonLength = Int32.MaxValue };
                 jss.RegisterConverters(new JavaScriptConverter[] { new DynamicJsonConverter() });
-                if (choices.Substring(0, 1) != "[")
+                if (!choices.StartsWith("[", StringComparison.Ordinal))
                 {
                     choices = "[" + choices + "]";
                 }
