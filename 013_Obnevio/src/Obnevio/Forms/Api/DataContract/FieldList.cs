@@ -64,10 +64,8 @@ namespace Obnevio.Forms.Api.DataContract
                 foreach (var fieldDTO in this)
                 {
                     fieldDTO.FormId = form.form_id;
-                    fieldDTO.Position = fieldPosition++;
+                    fieldDTO.Position = ++fieldPosition;
                     var field = fields.FirstOrDefault(f => f.field_id == fieldDTO.FieldId);
-
-                    newFieldIdCollection.Add(fieldDTO.FieldId);
 
                     bool isDataType = VariableHelper.Current.IsDataType(fieldDTO.Type);
 
@@ -279,6 +277,7 @@ namespace Obnevio.Forms.Api.DataContract
                         }
                     }
                     appContext.GetPersistenceContext().SaveChanges();
+                    newFieldIdCollection.Add(field.field_id);
                     if (fieldDTO.Type == "collection-end" ||
                         fieldDTO.Type == "table-end" ||
                         fieldDTO.Type == "geolocation-end")
@@ -288,7 +287,7 @@ namespace Obnevio.Forms.Api.DataContract
 
                         // We know we popped off a stack because the last one was reserved or a table or
                         // a collection or geolocation. So get the path's parent
-                        int k = currentPath.IndexOf(".");
+                        int k = currentPath.LastIndexOf(".");
                         if (k != -1)
                         {
                             currentPath = currentPath.Substring(0, k);
