@@ -59,6 +59,7 @@ namespace Obnevio.Forms.Api.DataContract
                 });
 
                 this.FormList.AddRange(fqry.ToList());
+                this.Count = this.FormList.Count;
             }
         }
 
@@ -237,6 +238,7 @@ namespace Obnevio.Forms.Api.DataContract
         public FormulaListData(int formId)
         {
             this.FormId = formId;
+            this.FormulaList = new FormulaList();
         }
     }
     #endregion
