@@ -273,48 +273,50 @@ namespace Obnevio.Forms.Api.DataContract
         {
             DataContractJsonSerializer deserializer = new DataContractJsonSerializer(typeof(List<RoutingParticipant>));
             Regex reg = new Regex(",\"approver\":.+?],", RegexOptions.IgnoreCase);
-            Match match = reg.Match(JSON);
-            if (match.Length > 0)
+            foreach (Match match in reg.Matches(JSON).Cast<Match>().Reverse())
             {
-                string index = match.ToString();
-                int index1 = index.IndexOf("[");
-                int index2 = index.LastIndexOf("]");
-                if (index1 != -1)
+                if (match.Length > 0)
                 {
-                    List<RoutingParticipant> users = new List<RoutingParticipant>();
-                    List<RoutingParticipant> onlyApprovedUsers = new List<RoutingParticipant>();
-                    try
+                    string index = match.ToString();
+                    int index1 = index.IndexOf("[");
+                    int index2 = index.LastIndexOf("]");
+                    if (index1 != -1)
                     {
-                        using (MemoryStream stream = new MemoryStream())
+                        List<RoutingParticipant> users = new List<RoutingParticipant>();
+                        List<RoutingParticipant> onlyApprovedUsers = new List<RoutingParticipant>();
+                        try
                         {
-                            StreamWriter writer = new StreamWriter(stream);
-                            index = index.Substring(index1, index2 - index1 + 1);
-                            writer.Write(index);
-                            writer.Flush();
-                            stream.Position = 0;
-                            users = (List<RoutingParticipant>)deserializer.ReadObject(stream);
+                            using (MemoryStream stream = new MemoryStream())
+                            {
+                                StreamWriter writer = new StreamWriter(stream);
+                                index = index.Substring(index1, index2 - index1 + 1);
+                                writer.Write(index);
+                                writer.Flush();
+                                stream.Position = 0;
+                                users = (List<RoutingParticipant>)deserializer.ReadObject(stream);
+                            }
                         }
-                    }
-                    catch (System.Exception e)
-                    {
-                        throw new DeserializeException("List<RoutingParticipant>", e.Message);
-                    }
-                    foreach (RoutingParticipant part in users)
-                    {
-                        if (!collectionUsers.ContainsKey(part.Value))
+                        catch (System.Exception e)
                         {
-                            collectionUsers[part.Value] = true;
+                            throw new DeserializeException("List<RoutingParticipant>", e.Message);
                         }
-                        if (collectionUsers[part.Value])
+                        foreach (RoutingParticipant part in users)
                         {
-                            onlyApprovedUsers.Add(part);
+                            if (!collectionUsers.ContainsKey(part.Value))
+                            {
+                                collectionUsers[part.Value] = true;
+                            }
+                            if (collectionUsers[part.Value])
+                            {
+                                onlyApprovedUsers.Add(part);
+                            }
                         }
+                        MemoryStream mm = new MemoryStream();
+                        deserializer.WriteObject(mm, onlyApprovedUsers);
+                        mm.Position = 0;
+                        StreamReader sr = new StreamReader(mm);
+                        JSON = JSON.Substring(0, match.Index) + ",\"approver\":" + sr.ReadToEnd() + "," + JSON.Substring(match.Index + match.Length);
                     }
-                    MemoryStream mm = new MemoryStream();
-                    deserializer.WriteObject(mm, onlyApprovedUsers);
-                    mm.Position = 0;
-                    StreamReader sr = new StreamReader(mm);
-                    JSON = reg.Replace(JSON, ",\"approver\":" + sr.ReadToEnd() + ",");
                 }
             }
             return JSON;
@@ -516,7 +518,7 @@ namespace Obnevio.Forms.Api.DataContract
 
                 //Swimming Lanes
                 Dictionary<int, cf_bp_swimming_lanes> addedSLIds = new Dictionary<int, cf_bp_swimming_lanes>();
-                if (this.SwimmingLanes != null)
+                if (this.SwimmingLanes != null && this.SwimmingLanes.Count > 0)
                 {
                     int sOrder = 1;
                     foreach (SwimmingLane swimmingLane in this.SwimmingLanes)
@@ -705,7 +707,7 @@ namespace Obnevio.Forms.Api.DataContract
                 }
                 //Transitions
                 cf_p.cf_bp_transitions.Clear();
-                foreach (Transition t in this.Transitions)
+                foreach (Transition t in this.Transitions ?? new TransitionList())
                 {
                     cf_bp_transitions dbTransition = new cf_bp_transitions();
                     t.WriteDataToDb(dbTransition, bpContext.ProcCollection);
