@@ -45,10 +45,13 @@ namespace Obnevio.Forms.Api.DataContract.ProcessImport
     [DataContract(Name = "WorkflowTaskInfo", Namespace = "")]
     public class WorkflowTaskInfo : BaseModel
     {
+        [DataMember(Name = "Url")]
         public string Url { get; set; }
 
+        [DataMember(Name = "TaskId")]
         public string TaskId { get; set; }
 
+        [DataMember(Name = "TaskNames")]
         public string TaskNames { get; set; }
     }
 }
