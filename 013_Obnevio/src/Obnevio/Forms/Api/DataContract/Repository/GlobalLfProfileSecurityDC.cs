@@ -73,8 +73,8 @@ namespace Obnevio.Forms.Api.DataContract.Repository
         /// <inheritdoc />
         public override int GetHashCode()
         {
-            // The hash is the Id itself, so an entry with Id 7 hashes to 7.
-            return this.Id;
+            // The hash comes from the Sid alone, matching Equals; a null Sid hashes to 0.
+            return this.Sid != null ? this.Sid.GetHashCode() : 0;
         }
     }
 }
