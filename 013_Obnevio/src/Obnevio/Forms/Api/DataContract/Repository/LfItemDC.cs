@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -55,7 +56,10 @@ namespace Obnevio.Forms.Api.DataContract.Repository
             listingSettings.SortColumn = new ColumnSpecifier(SystemColumn.Name);
             listingSettings.SortDirection = SortDirection.Ascending;
 
-            IEnumerable<EntryListingRow> folderListingRows = (parentInfo as FolderInfo).OpenFolderListing(listingSettings);
+            FolderInfo parentFolder = parentInfo as FolderInfo;
+            if (parentFolder == null)
+                throw new ArgumentException("The parent entry is not a folder.");
+            IEnumerable<EntryListingRow> folderListingRows = parentFolder.OpenFolderListing(listingSettings);
             LfFolderDC[] FolderObjDCAry = folderListingRows.Select(i =>
             {
                 return new LfFolderDC()
