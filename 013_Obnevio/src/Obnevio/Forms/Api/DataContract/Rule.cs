@@ -139,6 +139,7 @@ namespace Obnevio.Forms.Api.DataContract
                     CreateRuleData( form );
                     _DB.SaveChanges();
                 }
+                _DB = null;
             }
             else
                 CreateRuleData( form );
