@@ -130,7 +130,7 @@ namespace Obnevio.Forms.Api.DataContract
             this.IsInactive = elementsSelected == null ? cf_s.is_inactive == 1 : this.IsSelected(f => f.IsInactive, elementsSelected) ? cf_s.is_inactive == 1 : false;
             this.IsDeleted = elementsSelected == null ? cf_s.is_deleted == 1 : this.IsSelected(f => f.IsDeleted, elementsSelected) ? cf_s.is_deleted == 1 : false;
             this.StyleJson = elementsSelected == null ? cf_s.style_json : this.IsSelected(f => f.StyleJson, elementsSelected) ? cf_s.style_json : null;
-            this.SubProcessId = elementsSelected == null ? cf_s.subprocess_id : this.IsSelected(f => f.SubProcessId, elementsSelected) ? cf_s.subprocess_id : 0;
+            this.SubProcessId = elementsSelected == null ? cf_s.subprocess_id : this.IsSelected(f => f.SubProcessId, elementsSelected) ? cf_s.subprocess_id : (int?)null;
             this.SignalThrow = elementsSelected == null ? cf_s.signal_throw ?? 0 : this.IsSelected(f => f.SignalThrow, elementsSelected) ? cf_s.signal_throw ?? 0 : 0;
             this.SignalCatch = elementsSelected == null ? cf_s.signal_catch ?? 0 : this.IsSelected(f => f.SignalCatch, elementsSelected) ? cf_s.signal_catch ?? 0 : 0;
             if (cf_s.cf_bp_step_form_mapping != null && cf_s.cf_bp_step_form_mapping.cf_forms != null)
@@ -234,7 +234,7 @@ namespace Obnevio.Forms.Api.DataContract
                                     bool notInCurServer = false)
         {
             IJsonSerialization json = new DataContractJsonSerialization();
-            object st = json.DeserializeObject(typeof(Obnevio.Forms.Routing.UserTask), this.DefinitionJson);
+            object st = json.DeserializeObject(typeof(FlowObject), this.DefinitionJson);
             if (st is Obnevio.Forms.Routing.UserTask)
             {
                 Obnevio.Forms.Routing.UserTask ut = (Obnevio.Forms.Routing.UserTask)st;
