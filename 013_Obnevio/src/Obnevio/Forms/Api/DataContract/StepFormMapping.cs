@@ -27,7 +27,7 @@ namespace Obnevio.Forms.Api.DataContract
         /// <summary>
         /// Form ID
         /// </summary>
-        [DataMember(Name = "processid", Order = 2)]
+        [DataMember(Name = "formid", Order = 2)]
         public int FormId { get; set; }
     }
 }
