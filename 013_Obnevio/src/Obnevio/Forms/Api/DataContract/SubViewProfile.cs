@@ -421,8 +421,8 @@ namespace Obnevio.Forms.Api.DataContract
         }
 
         /// <summary>
-        /// Replaces ReportAttributesGroups with one entry per parameter, in order, adding whatever
-        /// UpdateAttributesGroup returns. The other Update methods resolve their attribute groups
+        /// Replaces ReportAttributesGroups with one entry per parameter, in order, adding each
+        /// non-null record that UpdateAttributesGroup returns. The other Update methods resolve their attribute groups
         /// against this list by GUID.
         /// </summary>
         public void UpdateReportAttributesGroups(List<AttributesGroupParameter> attributesGroupList)
@@ -438,7 +438,10 @@ namespace Obnevio.Forms.Api.DataContract
                 foreach (var attributesGroup in attributesGroupList)
                 {
                     var attrGrpKey = UpdateAttributesGroup(attributesGroup);
-                    ReportAttributesGroups.Add(attrGrpKey);
+                    if (attrGrpKey != null)
+                    {
+                        ReportAttributesGroups.Add(attrGrpKey);
+                    }
                 }
             }
         }
@@ -520,7 +523,7 @@ namespace Obnevio.Forms.Api.DataContract
                     // attribute groups have been built.
                     if (!sort.RegularColumnId.HasValue && ReportAttributesGroups != null)
                     {
-                        sortItem.attributes_grouping_key = MapAttrGrpKey(sort.AttributesGroupingId.Value);
+                        sortItem.attributes_grouping_key = sort.AttributesGroupingId.HasValue ? MapAttrGrpKey(sort.AttributesGroupingId.Value) : null;
                         if (sortItem.attributes_grouping_key == null)
                         {
                             if (!sort.AttributesGroupingId.HasValue)
@@ -559,7 +562,7 @@ namespace Obnevio.Forms.Api.DataContract
                     aggregateItem.attributes_grouping_key_guid = aggregate.AttributesGroupingId;
                     if (!aggregate.AggregationColumnID.HasValue && ReportAttributesGroups != null)
                     {
-                        aggregateItem.attributes_grouping_key = MapAttrGrpKey(aggregate.AttributesGroupingId.Value);
+                        aggregateItem.attributes_grouping_key = aggregate.AttributesGroupingId.HasValue ? MapAttrGrpKey(aggregate.AttributesGroupingId.Value) : null;
                         if (aggregateItem.attributes_grouping_key == null)
                         {
                             if (!aggregate.AttributesGroupingId.HasValue)
@@ -598,7 +601,7 @@ namespace Obnevio.Forms.Api.DataContract
 
                     if (!group.GroupByColumnID.HasValue && ReportAttributesGroups != null)
                     {
-                        groupItem.attributes_grouping_key = MapAttrGrpKey(group.AttributesGroupingId.Value);
+                        groupItem.attributes_grouping_key = group.AttributesGroupingId.HasValue ? MapAttrGrpKey(group.AttributesGroupingId.Value) : null;
                         if (groupItem.attributes_grouping_key == null)
                         {
                             if (!group.AttributesGroupingId.HasValue)
