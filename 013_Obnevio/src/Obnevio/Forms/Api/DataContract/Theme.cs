@@ -114,7 +114,7 @@ namespace Obnevio.Forms.Api.DataContract
         {
             this.Type = elementsSelected != null ? (this.IsSelected<Theme, string?>(f => f.Type, elementsSelected) ? cf_t.type : "") : cf_t.type;
             this.Name = elementsSelected != null ? (this.IsSelected<Theme, string?>(f => f.Name, elementsSelected) ? cf_t.name : "") : cf_t.name;
-            this.ID = elementsSelected != null ? (this.IsSelected<Theme, int>(f => f.ID, elementsSelected) ? cf_t.id : 1) : cf_t.id;
+            this.ID = elementsSelected != null ? (this.IsSelected<Theme, int>(f => f.ID, elementsSelected) ? cf_t.id : 0) : cf_t.id;
             this.Json = elementsSelected != null ? (this.IsSelected<Theme, string?>(f => f.Json, elementsSelected) ? cf_t.json : "") : cf_t.json;
             this.Css = elementsSelected != null ? (this.IsSelected<Theme, string?>(f => f.Css, elementsSelected) ? cf_t.css : "") : cf_t.css;
             if (this.Css != null)
@@ -168,10 +168,10 @@ namespace Obnevio.Forms.Api.DataContract
                 {
                     if (Show != null && ShowThemeName != null)
                     {
-                        cf_theme? showTheme = db.cf_theme.FirstOrDefault(t => t.type == "FP" && t.css == Css && t.json == Json);
-                        if (showTheme != null)
+                        cf_theme? showTheme = db.cf_theme.FirstOrDefault(t => t.id == Show);
+                        if (showTheme != null && showTheme.name == ShowThemeName)
                         {
-                            cf_t.show = showTheme.show;
+                            cf_t.show = Show;
                         }
                     }
                     if (LogoID != null && LogoName != null)
