@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 namespace Obnevio.Forms.Api.DataContract
 {
@@ -90,7 +91,7 @@ namespace Obnevio.Forms.Api.DataContract
             if (topParent.HasValue)
             {
                 var topParentStr = topParent.Value.ToString();
-                cf_bp_dataset = member.cf_bp_dataset.Where(d => d.member_path.Contains(topParentStr)).FirstOrDefault();
+                cf_bp_dataset = member.cf_bp_dataset.Where(d => Regex.Split(d.member_path, @"\D+").Contains(topParentStr)).FirstOrDefault();
             }
 
             if (cf_bp_dataset != null)
