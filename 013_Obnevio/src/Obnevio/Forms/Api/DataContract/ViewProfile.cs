@@ -110,7 +110,7 @@ namespace Obnevio.Forms.Api.DataContract
             {
                 ReportSubViews = viewProfile.report_subview.Where(s => s.subview_id == subViewId).ToList();
 
-                if (ReportSubViews == null)
+                if (!ReportSubViews.Any())
                 {
                     throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.OBJECT_NOT_FOUND,
                         subViewId);
@@ -206,7 +206,7 @@ namespace Obnevio.Forms.Api.DataContract
                 {
                     ReportSubViews = viewProfile.report_subview.Where(s => s.subview_id == subViewId).ToList();
 
-                    if (ReportSubViews == null)
+                    if (!ReportSubViews.Any())
                     {
                         throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.OBJECT_NOT_FOUND,
                             subViewId);
@@ -366,6 +366,8 @@ namespace Obnevio.Forms.Api.DataContract
             }
 
             var subviewIDsToUpdate = SubViews.Select(s => s.SubViewId).ToList();
+            ReportSubViews = (ReportSubViews ?? new List<report_subview>())
+                .Where(s => !subviewIDsToUpdate.Contains(s.subview_id)).ToList();
 
             //Find existing query forms from db
             var existingQueryForms =
@@ -575,7 +577,8 @@ namespace Obnevio.Forms.Api.DataContract
             {
                 if (dbView.cf_business_processes.All(bp =>
                     bp.tenant_id == tenant && bp.is_deleted == 0 &&
-                    (allFilterBps == null || allFilterBps.Contains(bp.bp_id))))
+                    (allFilterBps == null || allFilterBps.Contains(bp.bp_id))) &&
+                    (allFilterSids == null || IsContainedBySids(appContext, allFilterSids, dbView)))
                 {
                     var view = new ViewProfile();
                     view.GetDataFromDb(dbView);
