@@ -13,10 +13,13 @@ namespace Obnevio.Forms.Api.DataContract
     [DataContract(Name = "webhookSetting", Namespace = "")]
     public class WebhookSetting : BaseModel
     {
+        [DataMember]
         public List<string> TaskId { get; set; }
 
+        [DataMember]
         public List<string> TaskNames { get; set; }
 
+        [DataMember]
         public string Url { get; set; }
     }
 }
