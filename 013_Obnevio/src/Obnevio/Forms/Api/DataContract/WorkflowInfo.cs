@@ -45,8 +45,11 @@ namespace Obnevio.Forms.Api.DataContract
     [DataContract(Name = "WorkflowTaskInfo", Namespace = "")]
     public class WorkflowTaskInfo : BaseModel
     {
+        [DataMember(Name = "Url")]
         public string Url { get; set; }
+        [DataMember(Name = "TaskId")]
         public string TaskId { get; set; }
+        [DataMember(Name = "TaskNames")]
         public string TaskNames { get; set; }
     }
 }
