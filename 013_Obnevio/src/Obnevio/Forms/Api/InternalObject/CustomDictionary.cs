@@ -13,7 +13,7 @@ namespace Obnevio.Forms.Api.InternalObject
                 return new List<TKey>();
             }
 
-            return dict.Keys.Where(k => dict[k].Equals(val));
+            return dict.Keys.Where(k => EqualityComparer<TValue>.Default.Equals(dict[k], val));
         }
     }
 }
