@@ -68,7 +68,7 @@ namespace Obnevio.Forms.Api.InternalObject
             else if (OutgoingObjectSerFormat.Equals(BasicConstant.XML))
             {
                 DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-                LfXmlTextWriter xmlTextWriter = new LfXmlTextWriter(streamResult, Encoding.Default);
+                LfXmlTextWriter xmlTextWriter = new LfXmlTextWriter(streamResult, new UTF8Encoding(false));
                 serializer.WriteObject(xmlTextWriter, objectToSerialize);
                 xmlTextWriter.Flush();
                 OutgoingObjectContentType = LfHttpHeaderVal.XML_TXT;
@@ -78,6 +78,7 @@ namespace Obnevio.Forms.Api.InternalObject
             {
                 WriteHeaderForOutcomeObject();
             }
+            streamResult.Position = 0;
             return streamResult;
         }
         #endregion
