@@ -192,7 +192,7 @@ namespace Obnevio.Forms.Routing
 
                         if (parseOk)
                         {
-                            XQueryExpression = XQueryExpression.Replace(m.Groups[0].Value, "");
+                            XQueryExpression = XQueryExpression.Remove(m.Index, m.Length);
                         }
                     }
 
@@ -233,18 +233,19 @@ namespace Obnevio.Forms.Routing
                                                     cultureInfo = CultureInfo.CurrentCulture;
                                                 }
 
+                                                string[] storedDateFormats = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" };
                                                 if (e.ShowTime)
                                                 {
                                                     dateTimeStrings[0] = "yyyy-MM-dd HH:mm:ss";
                                                     var newFormat = CheckIsDateTimeFormat(e.format);
                                                     multiValued.Add(DateTime
-                                                        .ParseExact(attrValueNode.StringValue, dateTimeStrings, CultureInfo.InvariantCulture, DateTimeStyles.None)
+                                                        .ParseExact(attrValueNode.StringValue, storedDateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None)
                                                         .ToString(newFormat, cultureInfo));
                                                 }
                                                 else
                                                 {
                                                     multiValued.Add(DateTime
-                                                        .ParseExact(attrValueNode.StringValue, dateTimeStrings, CultureInfo.InvariantCulture, DateTimeStyles.None)
+                                                        .ParseExact(attrValueNode.StringValue, storedDateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None)
                                                         .ToString(WebCommonCtrls.DateTimeFormatConverter.ConvertDateTimeToCSVersion(e.format), cultureInfo));
                                                 }
                                                 dateParseOk = true;
