@@ -537,7 +537,7 @@ namespace Obnevio.Forms.Routing
                             currAttachments = new List<int>();
                         }
                         var lastAttachments = GetLatestAttachments(formsContext, dataEntry, submission.bp_instance_id, ref submissionFound);
-                        if (currAttachments.SequenceEqual(lastAttachments))
+                        if (currAttachments.SequenceEqual(lastAttachments) && ((currAttachments.Count != 0) || (lastAttachments.Count != 0)))
                         {
                             // No need to update backend for unchanged attachment list.
                             continue;
