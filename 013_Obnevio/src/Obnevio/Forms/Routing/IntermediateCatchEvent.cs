@@ -169,6 +169,12 @@ namespace Obnevio.Forms.Routing
 
                     bool result = _AppContext.TryCommit(newTimer);
 
+                    if (!result)
+                    {
+                        routingContext.TerminateByException();
+                        return;
+                    }
+
                     var proxy = global::FormsModel.SharedContracts.ServiceProxyExtension.GetIAutoTriggerServiceProxy();
 
                     try
@@ -226,7 +232,7 @@ namespace Obnevio.Forms.Routing
 
                                 // For terminated instances at parent level that belongs to subprocesses remove from later go to next step
                                 var instances_to_terminate_on_subprocess_step = new HashSet<int>(pendingCancelInstances.Where(ins => ins.cf_bp_steps.step_type == "inlineSubProcess").Select(ins => ins.instance_id).ToList());
-                                routingContext.NewInstanceList = routingContext.NewInstanceList.Where(ins => processInstance.cf_bp_worker_instances_parent != null && !instances_to_terminate_on_subprocess_step.Contains(ins.cf_bp_worker_instances_parent.instance_id)).ToList();
+                                routingContext.NewInstanceList = routingContext.NewInstanceList.Where(ins => ins.cf_bp_worker_instances_parent == null || !instances_to_terminate_on_subprocess_step.Contains(ins.cf_bp_worker_instances_parent.instance_id)).ToList();
 
                                 // Complete current instance but don't go to next step
                                 routingContext.IsTerminated = !UpdateEndStatus(processInstance, routingContext, "complete");
@@ -243,6 +249,11 @@ namespace Obnevio.Forms.Routing
 
                             CompleteInstance(processInstance);
                         }
+                    }
+                    else
+                    {
+                        MarkWorkerInstanceToResumeAsCompleted(processInstance);
+                        CompleteInstance(processInstance);
                     }
                 }
             }
