@@ -339,7 +339,7 @@ namespace Obnevio.Forms.Routing
             }
             else
             {
-                tokenDict.Add(token, string.Empty);
+                tokenDict.Add(token, ConditionParser.FormatNumberByLocale(tokenVal, this._numberLocale, false));
             }
         }
 
@@ -661,7 +661,7 @@ namespace Obnevio.Forms.Routing
             {
                 Dictionary<string, List<string>> tokenDataValPair = new Dictionary<string, List<string>>();
                 List<KeyValuePair<string, XmlElement>> sortedProcVal =
-                    curXPathProcVal.Value.OrderBy(kv => kv.Key).ToList();
+                    curXPathProcVal.Value.OrderBy(kv => long.TryParse(kv.Key, out long procId) ? procId : long.MaxValue).ThenBy(kv => kv.Key).ToList();
                 string baseXPathWithStepId = curXPathProcVal.Key;
                 for (int i = 0; i < sortedProcVal.Count(); i++)
                 {
