@@ -28,7 +28,7 @@ namespace Obnevio.Forms.Routing
             var bpRepository = new BusinessProcessRepository(_AppContext);
 
             cf_user_snapshot snapshot = CreatedBy.GetLatestSnapshot();
-            DateTime dateTime = default(DateTime);
+            DateTime dateTime = DateTime.UtcNow;
             cf_business_processes record = new cf_business_processes
             {
                 creator_snapshot = snapshot,
@@ -55,20 +55,31 @@ namespace Obnevio.Forms.Routing
         /// <returns></returns>
         public static int FindBusinessProcessByProcessId(int processId, FormsEntities db = null)
         {
+            bool ownsDb = db == null;
             if (db == null)
             {
                 db = new CymeTixEntities();
             }
 
-            cf_bp_processes process = db.cf_bp_processes.Where(p => p.process_id == processId).First();
-            if (process.IsGlobal)
+            try
             {
-                return process.bp_id.Value;
-            }
+                cf_bp_processes process = db.cf_bp_processes.Where(p => p.process_id == processId).First();
+                if (process.IsGlobal)
+                {
+                    return process.bp_id.Value;
+                }
 
-            // find the root process, get its bp id
-            int rootProcessId = db.cf_bp_processes.Where(p => p.process_id == process.root_process_id).First().bp_id.Value;
-            return rootProcessId;
+                // find the root process, get its bp id
+                int rootProcessId = db.cf_bp_processes.Where(p => p.process_id == process.root_process_id).First().bp_id.Value;
+                return rootProcessId;
+            }
+            finally
+            {
+                if (ownsDb)
+                {
+                    db.Dispose();
+                }
+            }
         }
     }
 }
