@@ -7,11 +7,17 @@ namespace Obnevio.Forms.Routing
     {
         [EnumMember(Value = "mp")]
         MainProcess = 1,
+        [EnumMember]
         Branch,
+        [EnumMember]
         SubProcess,
+        [EnumMember]
         Process,
+        [EnumMember]
         ExceptionFlow,    // Duplicated process Worker instance for routing exception flow,
+        [EnumMember]
         VariableUpdate,
+        [EnumMember]
         CALLINSTANCE
     }
 }
