@@ -179,7 +179,7 @@ namespace Obnevio.Forms.Routing
                 }
                 catch (Exception e)
                 {
-                    if (e is System.Data.Entity.Infrastructure.DbUpdateConcurrencyException)
+                    if (retryCount != 30 && e is System.Data.Entity.Infrastructure.DbUpdateConcurrencyException)
                     {
                         // Update the values of the entity that failed to save from the store 
                         ((System.Data.Entity.Infrastructure.DbUpdateConcurrencyException)e).Entries.Single().Reload();
