@@ -228,9 +228,9 @@ namespace Obnevio.Forms.Routing
         /// </summary>
         private void CreateProcessDataInDb(string timeZone)
         {
+            CreateProcessMetaDataInDb(timeZone);
             CreateRoutingObjectInDb();
             CreateTaskReminderInDb();
-            CreateProcessMetaDataInDb(timeZone);
         }
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace Obnevio.Forms.Routing
                     (RoutingElements[0] as FlowObject).SetAsFirstStep(); // In case that the UI doesn't know which one is first.
                 }
             }
-            foreach (RoutingObject re in RoutingElements)
+            foreach (RoutingObject re in RoutingElements ?? new List<RoutingObject>())
             {
                 re.ProcessId = ProcessId;
                 re.ProcessName = Name;
@@ -514,6 +514,7 @@ namespace Obnevio.Forms.Routing
             {
                 foreach (var re in TaskReminders)
                 {
+                    re.ProcessId = ProcessId;
                     re._AppContext = _AppContext;
                     re.CreateDataInDb();
                 }
