@@ -211,7 +211,7 @@ namespace Obnevio.Forms.Routing
                     var members = datasetCache.Select(d => d.member).Distinct().ToList();
                     // Members are keyed by id. When the first member is null, an empty dictionary
                     // is used instead.
-                    memberCache = members.Any() && members.First() is not null ? members.ToDictionary(f => f.id) : new Dictionary<int, member>();
+                    memberCache = members.Any() && members.First() is not null ? members.Where(m => m is not null).ToDictionary(f => f.id) : new Dictionary<int, member>();
 
                     // Every a_id element is removed first, so variables come back only from the
                     // submissions and entity walk below. Without this step, values from earlier
@@ -332,6 +332,11 @@ namespace Obnevio.Forms.Routing
         {
             _AppContext.TraceMethodEnter();
             var process = instance.cf_bp_processes.cf_business_processes.GetRootProccesses().FirstOrDefault();
+            if (process is null)
+            {
+                _AppContext.TraceMethodExit();
+                return;
+            }
             IQueryable<cf_bp_dataset> processDataset = cf_bp_dataset.GetDatasetByProcessIncludeMember(_AppContext, process.process_id);
             // Keys are attribute ids as strings so they can be compared with the a_id attribute
             // text. ToDictionary throws if an attribute id appears twice.
