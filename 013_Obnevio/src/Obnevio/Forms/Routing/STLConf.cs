@@ -208,7 +208,7 @@ namespace Obnevio.Forms.Routing
                     }
                 }
 
-                foreach (FieldMapping fm in this.MTTlist)
+                foreach (FieldMapping fm in this.MTTlist ?? new List<FieldMapping>())
                 {
                     if (!fieldList.Exists(a => a.Name == fm.Field ))
                     {
@@ -244,7 +244,7 @@ namespace Obnevio.Forms.Routing
                             }
                         }
                     }
-                    foreach (FieldMapping fm in this.FTlist)
+                    foreach (FieldMapping fm in this.FTlist ?? new List<FieldMapping>())
                     {
                         if (!fieldList.Exists(a => a.Name == fm.Field))
                         {
