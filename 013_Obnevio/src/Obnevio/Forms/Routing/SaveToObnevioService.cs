@@ -212,6 +212,8 @@ namespace Obnevio.Forms.Routing
             List<STLConfDocLink> repoLinkTypeList = new List<STLConfDocLink>();
             List<string> repoTemplateList = new List<string>();
             List<FieldInfo> repoFieldList = new List<FieldInfo>();
+            try
+            {
             if (ds != null)
             {
                 foreach (VolumeInfo v in Volume.EnumAll((VolumeReaderOptions)2, ds))
@@ -253,9 +255,13 @@ namespace Obnevio.Forms.Routing
                 }
             }
 
-            if (ds != null)
+            }
+            finally
             {
-                ds.Close();
+                if (ds != null)
+                {
+                    ds.Close();
+                }
             }
         }
     }
