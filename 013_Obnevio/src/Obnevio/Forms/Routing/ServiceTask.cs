@@ -142,8 +142,8 @@ namespace Obnevio.Forms.Routing
                     {
                         processInstanceFromDb = cf_bp_worker_instances.GetProcessWorkerInstanceById(_AppContext, processInstance.instance_id);
 
-                        int lastHistoryId = processInstanceFromDb.GetLastHistory().history_id;
-                        if (CheckIfStepIsOutDated(processInstance, lastHistoryId))
+                        int lastHistoryId = processInstanceFromDb != null ? processInstanceFromDb.GetLastHistory().history_id : 0;
+                        if (processInstanceFromDb != null && CheckIfStepIsOutDated(processInstance, lastHistoryId))
                         {
                             // The step is old and outdated. We cannot set it to suspended.
                             return;
