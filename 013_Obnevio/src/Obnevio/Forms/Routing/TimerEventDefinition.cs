@@ -282,7 +282,10 @@ namespace Obnevio.Forms.Routing
                     process.is_autoTriggered = true;
 
                     var timer = cf_timers.FindTrigger(appContext, triggerPara.TriggerType, triggerPara.ProcessId, triggerPara.MainInstanceId, triggerPara.WorkerInstanceId, triggerPara.CurrentStepId);
-                    timer.MarkTrigger();
+                    if (timer != null)
+                    {
+                        timer.MarkTrigger();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -347,7 +350,10 @@ namespace Obnevio.Forms.Routing
                     try
                     {
                         var timer = cf_timers.FindTrigger(appContext, triggerPara.TriggerType, triggerPara.ProcessId, triggerPara.MainInstanceId, triggerPara.WorkerInstanceId, triggerPara.CurrentStepId);
-                        timer.MarkTrigger();
+                        if (timer != null)
+                        {
+                            timer.MarkTrigger();
+                        }
                     }
                     catch (Exception ex)
                     {
