@@ -1333,7 +1333,7 @@ namespace Obnevio.Forms.Routing
                 FormSubmittedTime = CurrentSubmission.date_created,
                 SubmissionID = CurrentSubmission.submission_id
             };
-            FormsAuditEventFactory.TaskComplete(routingContext.AuditEventInfo?.UserAgent, cf_user.sid, cf_user.username, auditTaskComplete, routingContext.AuditEventInfo.ServerName, routingContext.AuditEventInfo?.ActionId).Record();
+            FormsAuditEventFactory.TaskComplete(routingContext.AuditEventInfo?.UserAgent, cf_user.sid, cf_user.username, auditTaskComplete, routingContext.AuditEventInfo?.ServerName, routingContext.AuditEventInfo?.ActionId).Record();
         }
 
         private void ExecuteForResume(cf_bp_worker_instances processInstance, IRoutingContext routingContext)
