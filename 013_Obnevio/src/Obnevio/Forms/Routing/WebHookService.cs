@@ -155,21 +155,24 @@ namespace Obnevio.Forms.Routing
                         else
                         {
 
-                            StreamReader reader = new StreamReader(errorResponse.GetResponseStream());
-                            string responseContent = reader.ReadToEnd();
+                            using (errorResponse)
+                            using (StreamReader reader = new StreamReader(errorResponse.GetResponseStream()))
+                            {
+                                string responseContent = reader.ReadToEnd();
 
-                            if (attempts == _Retries
-                                || (errorResponse != null &&
-                                        (
-                                            //.Redirect is an example that we cannot handle. 
-                                            ((int)errorResponse.StatusCode >= 300 && (int)errorResponse.StatusCode < 500)
-                                            || (errorResponse.StatusCode == HttpStatusCode.NotImplemented || errorResponse.StatusCode == HttpStatusCode.HttpVersionNotSupported)
+                                if (attempts == _Retries
+                                    || (errorResponse != null &&
+                                            (
+                                                //.Redirect is an example that we cannot handle. 
+                                                ((int)errorResponse.StatusCode >= 300 && (int)errorResponse.StatusCode < 500)
+                                                || (errorResponse.StatusCode == HttpStatusCode.NotImplemented || errorResponse.StatusCode == HttpStatusCode.HttpVersionNotSupported)
+                                            )
                                         )
                                     )
-                                )
-                            {
-                                FormsLoggingService.Current.HandleError(_AppContext, wex.AddDataToError(string.Format(Resources.ERR_WEBHOOK_TRACKING_INFO, url, postData)));
-                                throw;
+                                {
+                                    FormsLoggingService.Current.HandleError(_AppContext, wex.AddDataToError(string.Format(Resources.ERR_WEBHOOK_TRACKING_INFO, url, postData)));
+                                    throw;
+                                }
                             }
                         }
                     }
@@ -203,10 +206,12 @@ namespace Obnevio.Forms.Routing
 
             byte[] body = Encoding.UTF8.GetBytes(postdata);
             req.ContentLength = body.Length;
-            Stream stream = req.GetRequestStream();
-            stream.Write(body, 0, body.Length);
-            stream.Flush();
-            stream.Close();
+            using (Stream stream = req.GetRequestStream())
+            {
+                stream.Write(body, 0, body.Length);
+                stream.Flush();
+                stream.Close();
+            }
 
             using (req.GetResponse())
             {
