@@ -34,7 +34,7 @@ namespace Obnevio.Forms.Routing
             public string Transform(string data)
             {
 
-                return Regex.Replace(data, "(?<=_).+(?=\\.)", match => match.ToString().PadLeft(8, '0'));
+                return Regex.Replace(data, "(?<=_)[^._]+(?=\\.)", match => match.ToString().PadLeft(8, '0'));
             }
 
             public int Compare(cf_bp_data a, cf_bp_data b)
@@ -279,7 +279,7 @@ namespace Obnevio.Forms.Routing
 
             if (indexedOrderInSummary != null && (indexedOrderInSummary.GetValueOrDefault() > 0))
             {
-                ext.SetAttributeValue("indexedOrderInSummary", indexedOrderInSummary);
+                elem.SetAttributeValue("indexedOrderInSummary", indexedOrderInSummary);
             }
 
             _addValue(elem, value, innerXmlGenerator);
@@ -330,7 +330,7 @@ namespace Obnevio.Forms.Routing
             int i = 1;
             foreach (var attachment in attachments.ToList())
             {
-                if (element.XPathSelectElement(string.Format("./*[@a_id={0}]", attachment.Id)) == null)
+                if (element.XPathSelectElement(string.Format("./*[@attachment_id={0}]", attachment.Id)) == null)
                 {
                     element.Add(new XElement(string.Format(NoTranslate.STR_XPATH_FILE, i), attachment.FileName, new XAttribute("attachment_id", attachment.Id), new XAttribute("length", attachment.Size)));
                 }
@@ -1314,7 +1314,7 @@ namespace Obnevio.Forms.Routing
                         var repeatIds = new HashSet<int>();
                         foreach (var element in elements)
                         {
-                            var subAttributeRepeatId = element.Attribute("repeat_id").Value;
+                            var subAttributeRepeatId = element.Attribute("repeat_id")?.Value;
                             if (subAttributeRepeatId == null)
                             {
                                 throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.WithoutRepeatIdForRepeatableSubAttribute);
