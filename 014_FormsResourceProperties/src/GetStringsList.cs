@@ -9,7 +9,7 @@ namespace FormsResource.Properties {
         public string LocalizeFunctionName { get; set; }
 
         public static DateTime GetLastWriteTime() {
-            string path = HostingEnvironment.MapPath( "~/Properties/Resources.resx" ) ?? "~/Properties/Resources.resx";
+            string path = HostingEnvironment.MapPath( "~/Properties/Resources.resx" ) ?? Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "Properties", "Resources.resx" );
             return File.GetLastWriteTime( path );
         }
 
