@@ -59,20 +59,27 @@ namespace FormsResource.Properties
 
 			//Populate our static collection of copies of the javascript for each language individually. Javascript files are the same for EVERY session,
 			//and we need to cache them whether or not that session is using that language so there is no reason for us to re-create the javascript for each session.
-			if (!CachedSatelliteJS.ContainsKey(currentLocal))
+			//if util=false, don't send the datepicker JS
+			bool includeDatePicker = context.Request.QueryString["util"] == null || !context.Request.QueryString["util"].Equals("false", StringComparison.InvariantCultureIgnoreCase);
+			string cacheKey = includeDatePicker ? currentLocal : currentLocal + "|noutil";
+			string satelliteJS;
+			lock (CachedSatelliteJS)
 			{
-				StringBuilder sb = new StringBuilder(1024);
-				sb.Append(LocalizeFunctionDefinition(localizeFunctionName));
-				sb.Append(numberFormatDictionary);
-				//if util=false, don't send the datepicker JS
-				if (context.Request.QueryString["util"] == null || !context.Request.QueryString["util"].Equals("false", StringComparison.InvariantCultureIgnoreCase))
+				if (!CachedSatelliteJS.TryGetValue(cacheKey, out satelliteJS))
 				{
-					sb.Append(DatePickerLocalization(context, currentLocal));
+					StringBuilder sb = new StringBuilder(1024);
+					sb.Append(LocalizeFunctionDefinition(localizeFunctionName));
+					sb.Append(numberFormatDictionary);
+					if (includeDatePicker)
+					{
+						sb.Append(DatePickerLocalization(context, currentLocal));
+					}
+					satelliteJS = sb.ToString();
+					CachedSatelliteJS[cacheKey] = satelliteJS;
 				}
-				CachedSatelliteJS[currentLocal] = sb.ToString();
 			}
 
-			context.Response.Write(CachedSatelliteJS[currentLocal]);
+			context.Response.Write(satelliteJS);
 			context.Response.ContentType = @"text/javascript";
 
 			context.Response.Cache.SetLastModified(DateTime.Now);
@@ -329,7 +336,7 @@ namespace FormsResource.Properties
 
 		public static bool IsValidCultureInfoName(string name)
 		{
-			CultureInfo[] supportedCultures = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
+			CultureInfo[] supportedCultures = CultureInfo.GetCultures(CultureTypes.NeutralCultures | CultureTypes.SpecificCultures);
 			return supportedCultures.Any(c => String.Compare(c.Name, name, true) == 0);
 		}
 
