@@ -80,13 +80,12 @@ namespace Obnevio.PushNotificationService.SharedContracts.Forms
    {
       protected abstract FormsNotificationType _MessageType { get; }
       [DataMember]
-      public string MessageType { get { return _MessageType.ToString(); } }
+      public string MessageType { get { return _MessageType.ToString(); } private set { } }
    }
 
    [DataContract]
    public class FormsTaskParameters : FormsPushServiceParameters
    {
-      [DataMember]
       protected override FormsNotificationType _MessageType { get { return FormsNotificationType.Task; } }
 
       [DataMember]
