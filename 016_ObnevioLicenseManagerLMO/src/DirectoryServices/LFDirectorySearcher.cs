@@ -365,7 +365,10 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 			s.ServerTimeLimit = this.ServerTimeLimit;
 			s.ReferralChasing = this.ReferralChasing;
 			s.SearchScope = this.SearchScope;
-			s.Sort = this.Sort;
+			if (this.Sort != null)
+			{
+				s.Sort = this.Sort;
+			}
 		}
 	}
 }
