@@ -33,7 +33,8 @@ namespace Obnevio.LicenseManager.LMO
                 // Rethrowing lets the catch clauses choose a handler by runtime type. The generic
                 // LMFault clause must come before the plain FaultException one, because
                 // FaultException<T> derives from FaultException.
-                throw ex;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
+                return ex;
             }
             catch (FaultException<LicenseManagerService.LMFault> lmfEx)
             {
@@ -88,8 +89,8 @@ namespace Obnevio.LicenseManager.LMO
 
             try
             {
-                // Close on a faulted object throws, so Abort is used instead. Any exception raised
-                // here is ignored.
+                // Close on a faulted object throws, so Abort is used instead. If Close throws,
+                // the object is aborted.
                 if (obj.State == System.ServiceModel.CommunicationState.Faulted)
                     obj.Abort();
                 else
@@ -97,7 +98,7 @@ namespace Obnevio.LicenseManager.LMO
             }
             catch (Exception)
             {
-                ;
+                obj.Abort();
             }
         }
 
