@@ -148,18 +148,23 @@ namespace Obnevio.Forms.Service
                             if (result == DbStatus.NotReady)
                             {
                                 // Each pass logs the current count, sleeps 10 seconds and then
-                                // checks again. The loop ends once the status leaves NotReady or
-                                // the counter passes 60, and the last status is what the switch
-                                // sees.
+                                // checks again. The loop ends once the status leaves NotReady,
+                                // the counter passes 60 or a stop is requested, and the last
+                                // status is what the switch sees.
                                 for (
                                     int retry = 0;
-                                    result == DbStatus.NotReady && retry <= 60;
+                                    result == DbStatus.NotReady && retry <= 60 && !_stopRequested;
                                     result = this._IsDbSchemaReady(), retry++)
                                 {
                                     // Database not available yet, sleep 10s and retry.
                                     FormsLoggingService.Current.LogWarning($"Failed to connect to database. Current retry count: {retry}.", "Routing engine onStart evt");
                                     Thread.Sleep(10000);
                                 }
+                            }
+
+                            if (_stopRequested)
+                            {
+                                return;
                             }
 
                             switch (result)
@@ -263,8 +268,8 @@ namespace Obnevio.Forms.Service
         /// </summary>
         protected override void OnStop()
         {
-            // Ends ServiceMain's outer loop if it is still retrying; the worker's database retry
-            // loop does not read this flag.
+            // Ends ServiceMain's outer loop if it is still retrying, and the worker's database retry
+            // loop, after which the worker starts nothing.
             _stopRequested = true;
             // Waits at most 20 seconds for the worker; if the worker is still retrying, shutdown
             // goes on while it runs.
