@@ -37,6 +37,11 @@ namespace Obnevio.Forms.Service
                     thread.Join();
                     thread = null;
                 }
+                if (servicehost != null)
+                {
+                    servicehost.Close();
+                    servicehost = null;
+                }
             }));
             return true;
         }

@@ -54,10 +54,10 @@ namespace Obnevio.Forms.Service
 
         public override bool StopService()
         {
+            var b = base.StopService();
             RoutingEngineThrottler.StopDynamicThrottlingService();
             EmailDeliverFactory.StopEmailFactoryThrottlingService();
             RepositoryTracingService.StopTrace();
-            var b = base.StopService();
             if (b)
             {
                 FormsLoggingService.Current.LogInfo("Instance processing WCF service stopped successfully.", "Instance processing onStop evt");

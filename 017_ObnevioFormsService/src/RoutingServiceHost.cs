@@ -48,11 +48,11 @@ namespace Obnevio.Forms.Service
 
         public override bool StopService()
         {
+            var b = base.StopService();
             StaticReportGenerator.StopSrGenerator();
             EmailScheduledReportGenerator.StopEmailScheduledReportGenerator();
             EmailScheduledReportTrigger.StopEmailScheduledReportTrigger();
                 
-            var b = base.StopService();
             if (b)
             {
                 FormsLoggingService.Current.LogInfo("Routing engine WCF service stopped successfully.", "Routing engine onStop evt");
