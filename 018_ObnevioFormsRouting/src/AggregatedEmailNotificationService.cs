@@ -102,12 +102,12 @@ namespace Obnevio.Forms.Routing
 			{
 				try
 				{
-					ConsumerThread = null;
-
 					CRAEvent.WaitOne();
 
 					if (CRAStart)
 					{
+						ConsumerThread = null;
+
 						// Always new one
 						emailNotificationItems = new BlockingCollection<EmailMessage>(new ConcurrentQueue<EmailMessage>());
 
@@ -382,6 +382,10 @@ namespace Obnevio.Forms.Routing
 									// Feed the RE some cool down time period from rapid retries based on failure
 									Thread.Sleep(60000);
 								}
+								else
+								{
+									FormsLoggingService.Current.HandleError(appContext, exception);
+								}
 							}
 							else
 							{
@@ -400,6 +404,7 @@ namespace Obnevio.Forms.Routing
 		{
 			try
 			{
+				CRAStart = true;
 				CRAEvent.Set();
 				CRAThread = new Thread(CRA)
 				{
@@ -450,6 +455,8 @@ namespace Obnevio.Forms.Routing
 		{
 			CommonUtility.IgnoreExceptions(() =>
 			{
+				// Set back for this timer to the default trigger time of each day to trigger the first call
+				_timer.Change(TRIGGERED_INTERVAL_UNIT, -1);
 				using (CymeTixEntities cymeTixEntities = new CymeTixEntities())
 				using (RoutingEngineAppContext appContext = new RoutingEngineAppContext(cymeTixEntities))
 				using (OptionRepository optionRepository = new OptionRepository(appContext))
@@ -457,8 +464,6 @@ namespace Obnevio.Forms.Routing
 					var timeZoneId = optionRepository.GetFormsServerTimeZone(FORMS_SERVER_DEFAULT_TIMEZONE);
 					var timeForTimeZoneId = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "UTC", timeZoneId);
 					AutoResetEvent autoProducerEvent = (AutoResetEvent)stateInfo;
-					// Set back for this timer to the default trigger time of each day to trigger the first call
-					_timer.Change(TRIGGERED_INTERVAL_UNIT, -1);
 					// convert to week days
 					int dayOfWeekIndex = (int)timeForTimeZoneId.DayOfWeek;
 					// Only run when enabled and the day is configured to trigger this startup
