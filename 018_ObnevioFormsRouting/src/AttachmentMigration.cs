@@ -86,6 +86,13 @@ namespace Obnevio.Forms.Routing
                 }
             }
             isRunning = false;
+            if (migrationQueue.Count != 0 && !isRunning)
+            {
+                Task.Run(() =>
+                {
+                    Trigger();
+                });
+            }
         }
 
         private void DoMigration(int migrationId)
@@ -98,9 +105,9 @@ namespace Obnevio.Forms.Routing
                 if (migrationTask != null)
                 {
                     var businessProcess = formsEntity.cf_business_processes.FirstOrDefault(p => p.bp_id == migrationTask.bp_id);
-                    if (businessProcess.IsDeleted)
+                    if (businessProcess == null || businessProcess.IsDeleted)
                     {
-                        FormsLoggingService.Current.LogInfo($"Attachment migration for business process {businessProcess.name} is skipped");
+                        FormsLoggingService.Current.LogInfo($"Attachment migration for business process {businessProcess?.name} is skipped");
                         migrationTask.status = (short)AttachmentMigrationStatus.Complete;
                         migrationTask.finish_time = DateTime.UtcNow;
                         appContext.Commit();
@@ -126,7 +133,7 @@ namespace Obnevio.Forms.Routing
                             var attachment = cf_bp_attachment_data.GetAttachmentById(appContext, attachmentId);
                             //cloning it since after saving it the attachment object point to new volume location.
                             //Still the physical file will need to be there for deletion.
-                            var oldAttachment = attachment.DeepClone();
+                            var oldAttachment = attachment?.DeepClone();
                             if (attachment != null)
                             {
                                 string errorMessage = "";
@@ -148,18 +155,18 @@ namespace Obnevio.Forms.Routing
                                 }
 
                                 migrationTask.migrated_count++;
-                                if (oldAttachment.storage_type == (byte)StorageType.FileSystem)
-                                {
-                                    var attachmentStorage = new FileSystemAttachmentStorage();
-                                    if (!AttachmentHelper.Instance.DeleteAttachment(oldAttachment))
-                                    {
-                                        attachmentsToBeDeleted.Add(attachmentStorage.GetFilePath(oldAttachment));
-                                    }
-                                }
                                 
                                 UpdateAttachmentEntryAfterMigration(entities, attachment);                                       
                             }
                             appContext.Commit();
+                            if (oldAttachment != null && oldAttachment.storage_type == (byte)StorageType.FileSystem)
+                            {
+                                var attachmentStorage = new FileSystemAttachmentStorage();
+                                if (!AttachmentHelper.Instance.DeleteAttachment(oldAttachment))
+                                {
+                                    attachmentsToBeDeleted.Add(attachmentStorage.GetFilePath(oldAttachment));
+                                }
+                            }
                         }
                     }
                     catch (Exception ex)
