@@ -161,6 +161,13 @@ namespace Obnevio.Forms.Routing
                 }
                 catch (Exception ex)
                 {
+                    try
+                    {
+                        timer?.Change(Convert.ToInt32(TimeSpan.FromDays(1).TotalMilliseconds), -1);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                     FormsLoggingService.Current.HandleError(routingContext, ex);
                 }
             }
@@ -791,7 +798,7 @@ namespace Obnevio.Forms.Routing
                                     int shouldGetInstCount = instRetentionLimit - shouldDelete.Count();
                                     if (shouldGetInstCount > 0)
                                     {
-                                        instToDelete = instanceRepository.AllIncludingProcess.Where(where).Take(shouldGetInstCount).Select(i => i.bp_instance_id).ToList();
+                                        instToDelete = instanceRepository.AllIncludingProcess.Where(where).Where(i => !shouldDelete.Contains(i.bp_instance_id)).Take(shouldGetInstCount).Select(i => i.bp_instance_id).ToList();
                                         shouldDelete.AddRange(instToDelete);
                                         if (instToDelete.Count == 0)
                                         {
