@@ -282,7 +282,15 @@ namespace Obnevio.Forms.Routing
                             }
                             else
                             {
-                                approvalPreCheckService.EmailErrorBack(item.SubmitterEmail, approvalParam.ApprovalEmailUserName, approvalParam.ApprovalEmailNotification, e);
+                                try
+                                {
+                                    var param = approvalParam;
+                                    approvalPreCheckService.EmailErrorBack(item.SubmitterEmail, param?.ApprovalEmailUserName, param?.ApprovalEmailNotification, e);
+                                }
+                                catch (Exception mailError)
+                                {
+                                    FormsLoggingService.Current.HandleError(routingContext, mailError);
+                                }
                                 FormsLoggingService.Current.HandleError(routingContext, e);
                             }
                         }
@@ -360,6 +368,7 @@ namespace Obnevio.Forms.Routing
                                 {
                                     FormsLoggingService.Current.HandleError(routingContext, e);
                                 }
+                                SettingsValue = string.Empty;
                                 approvalParam = null;
                             }
                         }
