@@ -323,7 +323,7 @@ namespace Obnevio.Forms.Routing
                 string errorMsg = ExportForEmail(routingContext, scheduledEmailTaskParameters, exportResult);
                 HandleEmail(routingContext, emailDeliverFactory, scheduledEmailTaskParameters, TimeTokenValue, exportResult, errorMsg);
             }
-            catch (CymeTixException e)
+            catch (Exception e)
             {
                 FormsLoggingService.Current.HandleError(routingContext, e);
             }
