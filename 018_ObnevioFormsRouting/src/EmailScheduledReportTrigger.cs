@@ -25,6 +25,10 @@ namespace Obnevio.Forms.Routing
 
         public static void StopEmailScheduledReportTrigger()
         {
+            foreach (var trigger in EmailTriggerPool.Values)
+            {
+                trigger.Timer?.Dispose();
+            }
             EmailTriggerPool.Clear();
             FormsLoggingService.Current.LogInfo("Email scheduled reports trigger thread stopped successfully.", "Routing engine onStop evt");
         }
@@ -104,9 +108,9 @@ namespace Obnevio.Forms.Routing
         {
             foreach (var key in EmailTriggerPool.Keys)
             {
-                if (EmailTriggerPool[key]._SubViewId == oldSubViewId)
+                if (EmailTriggerPool.TryGetValue(key, out var item) && item._SubViewId == oldSubViewId)
                 {
-                    EmailTriggerPool[key]._SubViewId = newSubViewId;
+                    item._SubViewId = newSubViewId;
                 }
             }
         }
