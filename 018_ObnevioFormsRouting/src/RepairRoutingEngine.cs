@@ -122,6 +122,11 @@ namespace Obnevio.Forms.Routing
 
                             syncEvent.WaitOne();
 
+                            if (!syncStart)
+                            {
+                                break;
+                            }
+
                             try
                             {
                                 this.RepairStalledInProcess();
@@ -245,9 +250,13 @@ namespace Obnevio.Forms.Routing
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception exc)
             {
-                // do nothing
+                using (var entities = new CymeTixEntities())
+                using (var context = new RoutingEngineAppContext(entities))
+                {
+                    FormsLoggingService.Current.HandleError(context, exc);
+                }
             }
         }
 
@@ -280,9 +289,13 @@ namespace Obnevio.Forms.Routing
                 }
             }
         }
-        catch (Exception)
+        catch (Exception exc)
         {
-            // do nothing
+            using (var entities = new CymeTixEntities())
+            using (var context = new RoutingEngineAppContext(entities))
+            {
+                FormsLoggingService.Current.HandleError(context, exc);
+            }
         }
     }
 
@@ -303,8 +316,11 @@ namespace Obnevio.Forms.Routing
                             if (!entities.cf_bp_worker_instnc_to_resume.Any(wr => wr.worker_instance_id == wi.instance_id && wr.step_id == wi.current_step_id))
                             {
                                 wi.status = RoutingInstanceStatus.Suspended;
-                                wi.cf_bp_worker_instance_history.FirstOrDefault(wih => wih.step_id == wi.cf_bp_steps.step_id).status
-                                    = "suspended";
+                                var currentHistory = wi.cf_bp_worker_instance_history.FirstOrDefault(wih => wih.step_id == wi.cf_bp_steps.step_id);
+                                if (currentHistory != null)
+                                {
+                                    currentHistory.status = "suspended";
+                                }
 
                                 // The latest submission before the IH start_date will most likely be the one that resulted in this step currently running.
                                 // We then use this submission to resume the step instead of the latest submission.
@@ -355,14 +371,14 @@ namespace Obnevio.Forms.Routing
                                     // no other submission shares this one's id, so resume the process
                                     if (otherSubmission == null)
                                     {
-                                        needTerminated = false;
                                         RoutingDispatcher RD = new RoutingDispatcher(context);
                                         RD.RunProcess(wi.current_step_id, wi.instance_id, 0, null, wi.cf_bp_main_instances.bp_instance_id, sub.submission_id, false, null, null, default(ActionType), null, RoutingEngineRuntime.Current.RoutingStopping, null);
+                                        needTerminated = false;
                                     }
                                 }
-                                catch (Exception)
+                                catch (Exception exc)
                                 {
-                                    // do nothing
+                                    FormsLoggingService.Current.HandleError(context, exc);
                                 }
                             }
 
