@@ -432,19 +432,19 @@ namespace Obnevio.Forms.Routing
             }).ToList();
             if (action == ActionType.SkipStep)
             {
-                FormsAuditEventFactory.InstanceSkipStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo.ActionId).Record<InstanceSkipStep>();
+                FormsAuditEventFactory.InstanceSkipStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo?.ActionId).Record<InstanceSkipStep>();
             }              
             else if (action == ActionType.InterruptStep)
             {
-                FormsAuditEventFactory.InstanceInterruptStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo.ActionId).Record<InstanceInterruptStep>();
+                FormsAuditEventFactory.InstanceInterruptStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo?.ActionId).Record<InstanceInterruptStep>();
             }
             else if (action == ActionType.RetryStep)
             {
-                FormsAuditEventFactory.InstanceRetryStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo.ActionId).Record<InstanceRetryStep>();
+                FormsAuditEventFactory.InstanceRetryStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo?.ActionId).Record<InstanceRetryStep>();
             }
             else if(action == ActionType.RestartStep)
             {
-                FormsAuditEventFactory.InstanceRestartStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo.ActionId).Record<InstanceRestartStep>();
+                FormsAuditEventFactory.InstanceRestartStepBulk(this.RoutingContext.AuditEventInfo?.UserAgent, user.sid, user.username, auditStepModels, comment, this.RoutingContext.AuditEventInfo?.ActionId).Record<InstanceRestartStep>();
             }
         }
 
