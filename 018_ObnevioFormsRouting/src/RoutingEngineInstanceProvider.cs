@@ -91,6 +91,11 @@ namespace Obnevio.Forms.Routing
                 // the first SCOPE
                 contextScopeWrapper.Scope = scope;
             }
+            else if (contextScopeWrapper.Scope != scope)
+            {
+                contextScopeWrapper.Scope.Dispose();
+                contextScopeWrapper.Scope = scope;
+            }
         }
     }
 
