@@ -49,17 +49,19 @@ namespace Obnevio.Forms.Routing
                     catch { }
                 }
 
-                WCFServiceRegistry.RoutingEngineThrottler = WCFServiceStatus.Running;
-
                 while (SubmissionCountHistory.Count < NUMBER_OF_SECONDS)
                 {
                     SubmissionCountHistory.Enqueue(0);
                 }
 
                 _timer = new Timer((e) => { _update(); }, null, 0, 1000);
+                WCFServiceRegistry.RoutingEngineThrottler = WCFServiceStatus.Running;
                 FormsLoggingService.Current.LogInfo("Routing engine throttler thread started successfully.", "Routing engine onStart evt");
             }
-            catch { }
+            catch (Exception ex)
+            {
+                FormsLoggingService.Current.LogError("Routing engine throttler thread failed to start: " + ex, "Routing engine onStart evt");
+            }
         }
 
         private static void _update()
@@ -67,11 +69,11 @@ namespace Obnevio.Forms.Routing
             // Get the oldest submission count in the queue, add the newest submission count and subtract oldest submission count 
             // so we can get the rolling submission count in at a given moment in O(1)
             SubmissionCountHistory.TryDequeue(out int oldestSubmissionCount);
-            SubmissionCountHistory.Enqueue(ConcurrentSubmissions);
-            LastTenSeconds += ConcurrentSubmissions;
+            int newestSubmissionCount = Interlocked.Exchange(ref ConcurrentSubmissions, 0);
+            SubmissionCountHistory.Enqueue(newestSubmissionCount);
+            LastTenSeconds += newestSubmissionCount;
             LastTenSeconds -= oldestSubmissionCount;
             CheckIsRoutingEngineDisabled();
-            ConcurrentSubmissions = 0;
         }
 
         public static void StopDynamicThrottlingService()
@@ -80,6 +82,7 @@ namespace Obnevio.Forms.Routing
             {
                 SubmissionCountHistory.TryDequeue(out int oldestSubmissionCount);
             }
+            LastTenSeconds = 0;
 
             // Change to be -1, -1 to never fire again.
             if (_timer != null)

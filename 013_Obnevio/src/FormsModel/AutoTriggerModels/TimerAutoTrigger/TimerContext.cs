@@ -78,6 +78,7 @@ namespace FormsModel.AutoTriggerModels.TimerAutoTrigger
                 int item;
                 TimeTriggerCountHistory.TryDequeue(out item);
             }
+            TimerContext.TimersTriggerredLastFiveSecond = 0;
             if (TimerContext.delayChecker != null)
             {
                 TimerContext.delayChecker.Change(Timeout.Infinite, Timeout.Infinite);
