@@ -312,7 +312,7 @@ namespace Obnevio.Forms.Routing
                     }
                     finally
                     {
-                        if (!syncStart)
+                        if (syncStart)
                         {
                             try
                             {
@@ -344,12 +344,14 @@ namespace Obnevio.Forms.Routing
 
         public void ProduceInternal()
         {
+            var acquired = false;
             try
             {
                 if (produceExclusiveEvent == null || produceExclusiveEvent.SafeWaitHandle.IsClosed || !produceExclusiveEvent.WaitOne(0))
                 {
                     return;
                 }
+                acquired = true;
 
                 using (var entities = new CymeTixEntities())
                 {
@@ -400,7 +402,10 @@ namespace Obnevio.Forms.Routing
             {
                 CommonHelper.IgnoreExceptions(() =>
                 {
-                    produceExclusiveEvent?.Set();
+                    if (acquired)
+                    {
+                        produceExclusiveEvent?.Set();
+                    }
                     // start a consumer thread
                     if (recoveryItems.Count > 0)
                     {
