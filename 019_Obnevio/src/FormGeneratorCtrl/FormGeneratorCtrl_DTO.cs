@@ -406,7 +406,7 @@ namespace FormGeneratorCtrl
         {
             List<OptionLabelDictionary> returnValues = new List<OptionLabelDictionary>();
 
-            if (this.Choices != null)
+            if (!string.IsNullOrEmpty(this.Choices))
             {
                 //First Convert the string to a dynamic string parsable format.
                 string dynamicJS = this.Choices;
