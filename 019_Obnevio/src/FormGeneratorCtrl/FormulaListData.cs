@@ -22,6 +22,7 @@ namespace FormGeneratorCtrl
 		public FormulaListData(int formId)
 		{
 			FormId = formId;
+			FormulaList = new FormulaList();
 		}
 	}
 
