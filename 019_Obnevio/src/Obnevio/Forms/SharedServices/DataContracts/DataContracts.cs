@@ -26,7 +26,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
         [DataMember(Name = "totalCount")]
         public int? TotalCount { set; get; }
         [DataMember(Name = "nonExecutables")]
-        public MilestoneDCList NonExecutableDCList { set; get; }
+        public NonExecutableDCList NonExecutableDCList { set; get; }
     }
 
     [DataContract(Name = "nonExecutable", Namespace = "")]
