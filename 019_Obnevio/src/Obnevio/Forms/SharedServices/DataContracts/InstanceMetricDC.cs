@@ -205,7 +205,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
         public List<int> AttributesList { get; set; }
     }
 
-    [DataContract(Namespace = "", Name = "aggregationHeaderList")]
+    [CollectionDataContract(Namespace = "", Name = "aggregationHeaderList")]
     public class AggregationHeaderDCList : List<AggregationHeaderDC> { }
 
     [DataContract(Namespace = "", Name = "aggregationResultDC")]
@@ -224,7 +224,7 @@ namespace Obnevio.Forms.SharedServices.DataContracts
 
     }
 
-    [DataContract(Namespace = "", Name = "aggregationResultDCList")]
+    [CollectionDataContract(Namespace = "", Name = "aggregationResultDCList")]
     public class AggregationResultDCList : List<AggregationResultDC> { }
 
     [DataContract(Name = "oAuth")]
