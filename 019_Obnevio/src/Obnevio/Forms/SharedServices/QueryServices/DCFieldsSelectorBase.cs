@@ -16,6 +16,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 		{
 			get
 			{
+				if (this._FieldHashStore == null && this._FieldArrayStr == null)
+				{
+					return new HashSet<string> { "all" };
+				}
 				if (this._FieldHashStore == null)
 				{
 					this._FieldHashStore = new HashSet<string>(this._FieldArrayStr.Split(',').Select(s => s.Trim()));
