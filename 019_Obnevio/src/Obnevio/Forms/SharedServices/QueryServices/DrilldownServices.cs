@@ -517,9 +517,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     columns.Add(_columnDict[columnParameter.RegularColumnId.Value]);
                 }
-                else if (columnParameter.AttributesGroupingId.HasValue)
+                else if (columnParameter.AttributesGroupingId.HasValue && attributeDict is not null
+                         && attributeDict.TryGetValue(columnParameter.AttributesGroupingId.Value, out var attrItems))
                 {
-                    columns.Add(new Column(columnParameter.AttributesGroupingId.ToString(), getVariableList, columnParameter.AttributesGroupingId, attributeDict[columnParameter.AttributesGroupingId.Value].Select(i => i.attribute_id).ToList(), columnParameter.AttributeType));
+                    columns.Add(new Column(columnParameter.AttributesGroupingId.ToString(), getVariableList, columnParameter.AttributesGroupingId, attrItems.Select(i => i.attribute_id).ToList(), columnParameter.AttributeType));
                 }
             }
 
@@ -530,7 +531,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             MetricColumnDC column = new MetricColumnDC();
             column.ID = attributeGroupId.ToString();
-            if (bpInstanceMetric.attribute_dict is not null)
+            if (bpInstanceMetric.attribute_dict is not null && bpInstanceMetric.attribute_dict.ContainsKey(attributeGroupId))
             {
                 BPInstanceAttrItem attribute = bpInstanceMetric.attribute_dict[attributeGroupId].FirstOrDefault();
                 var attributeType = EnumUtility.GetValueFromDescription<AttributeType>(attribute.attribute_type);
@@ -805,7 +806,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             }
             pagedMainInstances = mainInstanceData.ToList();
 
-            if (pagedMainInstances.Count() < pageSize)
+            if (pagedMainInstances.Any() && pagedMainInstances.Count() < pageSize)
             {
                 totalItemCount = (pageIndex - 1) * pageSize.Value + pagedMainInstances.Count();
             }
