@@ -62,7 +62,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     {
                         case HeatMapMode.AccumulationRateMap:
                             List<DateTime> dateList = GetDateTimeListWithinSelectedDateRange();
-                            List<double> pendingCountList = dateList.Select(day => (double)step.Where(s => PENDING_TASK_STATUS.Contains(s.status) && s.creation_date < day.AddDays(1) && (s.finish_date >= day.AddDays(1) || !s.finish_date.HasValue)).Count()).ToList();
+                            List<double> pendingCountList = dateList.Select(day => (double)step.Where(s => (PENDING_TASK_STATUS.Contains(s.status) || s.finish_date.HasValue) && s.creation_date < day.AddDays(1) && (s.finish_date >= day.AddDays(1) || !s.finish_date.HasValue)).Count()).ToList();
                             List<double> coefficients = LinearRegressionHelper.GetRegressionCoefficients(Enumerable.Range(1, dateList.Count()).Select(x => (double)x).ToList(), pendingCountList, 1);
                             HeatMapStepDataDC.Value = coefficients[1];
                             HeatMapStepDataDC.StepTrendLineParameter = new LinearLineParameterDC { Intercept = coefficients[0], Slope = coefficients[1] };
