@@ -1126,7 +1126,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 { //sustained reference support on xml process instance
                     mainInstance.Status = (int)RoutingInstanceStatus.Error;
                 }
-                mainInstance.Status = bp_mi.status;
+                else
+                {
+                    mainInstance.Status = bp_mi.status;
+                }
             }
             var isRunning = mainInstance.Status == (int)RoutingInstanceStatus.Running || mainInstance.Status == (int)RoutingInstanceStatus.Created; 
 
