@@ -25,7 +25,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             cf_bp_worker_instance_history firsthis = _WebApiContext.WorkerInstanceHistoryRepository.GetFirstHistoryInMilestone(instanceId, milestoneId);
             cf_bp_worker_instance_history lasttHis = _WebApiContext.WorkerInstanceHistoryRepository.GetLastHistoryInMilestone(instanceId, milestoneId);
-            cf_bp_milestones ms = _WebApiContext.MainInstanceRepository.Find(instanceId).cf_bp_processes.cf_bp_milestones.FirstOrDefault(m => m.milestone_id == milestoneId);
+            cf_bp_milestones ms = _WebApiContext.MainInstanceRepository.Find(instanceId)?.cf_bp_processes.cf_bp_milestones.FirstOrDefault(m => m.milestone_id == milestoneId);
             
            
             return ConvertToDC(ms, firsthis, lasttHis);
