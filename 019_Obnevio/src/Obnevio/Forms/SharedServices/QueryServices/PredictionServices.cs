@@ -128,8 +128,13 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 prediction_engines engine = _WebApiContext.PredictionRepository.Find(new Guid(engineId));
                 AuthorizationDC authorizationDC = authorizationServices.GetPredictionsAuthorization((Guid)engine.id);
                 authorizationServices.CheckAuthorization(authorizationDC, AccessType.ViewAccess);
+                if (!authorizationServices.IsDataAdmin(-1))
+                {
+                    throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.NotAllowed);
+                }
 
                 engine = CreateUpdatePredictionEngine(engine, new Guid(engineId), baseEngineType, name);
+                _WebApiContext.AppContext.Commit();
 
                 projectDC.EngineId = engine.id.ToString();
             }
