@@ -59,19 +59,19 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
                 {
                     this._PreLoadingComponents = new FormPreLoadingComponents();
                     this._PreLoadingComponents.Components = new List<FormComponents>();
-                    if (this.FieldQueryParameters.FieldPopulationMode != FieldListingMode.NONE)
+                    if (this.FieldQueryParameters != null && this.FieldQueryParameters.FieldPopulationMode != FieldListingMode.NONE)
                     {
                         this._PreLoadingComponents.Components.Add(FormComponents.FIELD);
                     }
-                    if (this.FieldRuleQueryParameters.FieldRulePopulationMode != FieldRuleListingMode.NONE)
+                    if (this.FieldRuleQueryParameters != null && this.FieldRuleQueryParameters.FieldRulePopulationMode != FieldRuleListingMode.NONE)
                     {
                         this._PreLoadingComponents.Components.Add(FormComponents.FIELD_RULE);
                     }
-                    if (this.AttributeQueryParameters.AttributePopulationMode != AttributeListingMode.NONE)
+                    if (this.AttributeQueryParameters != null && this.AttributeQueryParameters.AttributePopulationMode != AttributeListingMode.NONE)
                     {
                         this._PreLoadingComponents.Components.Add(FormComponents.ATTRIBUTE);
                     }
-                    if (this.LookupRuleQueryParameters.LookupRulePopulationMode != LookupRuleListingMode.NONE)
+                    if (this.LookupRuleQueryParameters != null && this.LookupRuleQueryParameters.LookupRulePopulationMode != LookupRuleListingMode.NONE)
                     {
                         this._PreLoadingComponents.Components.Add(FormComponents.LOOKUP_RULE);
                     }
