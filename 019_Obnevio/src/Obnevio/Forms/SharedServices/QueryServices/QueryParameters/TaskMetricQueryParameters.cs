@@ -83,7 +83,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
                 RoutingHistoryStatus.Assigned.StatusString(),
                 RoutingHistoryStatus.InProgress.StatusString()
             };
-            if (statusList.Intersect(inProgressStatusList).Count() == 6)
+            int inProgressMatchCount = statusList.Intersect(inProgressStatusList).Count();
+            if (inProgressMatchCount == 6 || inProgressMatchCount == inProgressStatusList.Count)
             {
                 return TaskRetrievalMode.All;
             } 
