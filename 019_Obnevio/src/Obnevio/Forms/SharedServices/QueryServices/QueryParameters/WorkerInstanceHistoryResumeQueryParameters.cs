@@ -15,7 +15,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
         string[] _OwnerList = null;
         string _InstanceFields;
         string _WorkerInstanceFields;
-        List<EntityModels.WorkerInstanceToResumeStatus> _WorkerResumeStatus;
+        List<EntityModels.WorkerInstanceToResumeStatus> _WorkerResumeStatus = new List<EntityModels.WorkerInstanceToResumeStatus>();
         private string _instanceStatus;
 
         public string InstanceStatus
