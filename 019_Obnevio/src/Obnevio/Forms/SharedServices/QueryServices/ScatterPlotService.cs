@@ -59,7 +59,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                             InstanceName = mi.title,
                             StartDate = mi.start_date,
                             EndDate = mi.end_date,
-                            InstanceDuration = (mi.start_date - mi.end_date).Value.TotalDays
+                            InstanceDuration = (mi.end_date - mi.start_date).Value.TotalDays
                         }
                     }).ToList<InstanceData>();
         }
@@ -72,7 +72,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 Func<InstanceData, string> groupByParameterInstance = this.GetGroupByParameterInstance();
                 IOrderedEnumerable<IGrouping<string, InstanceData>> source =
                     from g in rawDataList.GroupBy(groupByParameterInstance)
-                    orderby g.Key
+                    orderby int.Parse(g.Key)
                     select g;
                 result.barData = new List<ScatterPlotBarData>();
                 result.medianData = new List<MedianData>();
@@ -137,10 +137,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                                                   select new InstanceDetailDC
                                                   {
                                                       InstanceId = i.InstanceDetails.InstanceId,
-                                                      InstanceName = i.InstanceDetails.ProcessName,
+                                                      InstanceName = i.InstanceDetails.InstanceName,
                                                       StartDate = i.InstanceDetails.StartDate,
                                                       EndDate = i.InstanceDetails.EndDate,
-                                                      InstanceDuration = (i.InstanceDetails.StartDate - i.InstanceDetails.EndDate).Value.TotalDays
+                                                      InstanceDuration = (i.InstanceDetails.EndDate - i.InstanceDetails.StartDate).Value.TotalDays
                                                   }).ToList<InstanceDetailDC>();
             ScatterPlotBarData scatterPlotBarData2 = scatterPlotBarData;
             if (instances.Any())
@@ -203,10 +203,18 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 case DataFilterUtils.AnalyticsDateGroupByType.WEEK_GROUP_BY:
                     return ai => ((int)((TimeZoneInfo.ConvertTimeFromUtc(ai.InstanceDetails.EndDate.Value, this.userTimeZone) - beginningDateTimeOfFirstSection).TotalDays / (this.repeatTime * 7))).ToString();
                 case DataFilterUtils.AnalyticsDateGroupByType.MONTH_GROUP_BY:
-                    return ai => ((TimeZoneInfo.ConvertTimeFromUtc(ai.InstanceDetails.EndDate.Value, this.userTimeZone).Month - beginningDateTimeOfFirstSection.Month) / this.repeatTime).ToString();
+                    return ai =>
+                    {
+                        DateTime endDate = TimeZoneInfo.ConvertTimeFromUtc(ai.InstanceDetails.EndDate.Value, this.userTimeZone);
+                        return (((endDate.Year - beginningDateTimeOfFirstSection.Year) * 12 + endDate.Month - beginningDateTimeOfFirstSection.Month) / this.repeatTime).ToString();
+                    };
                 case DataFilterUtils.AnalyticsDateGroupByType.QUARTER_GROUP_BY:
                 default:
-                    return ai => ((TimeZoneInfo.ConvertTimeFromUtc(ai.InstanceDetails.EndDate.Value, this.userTimeZone).Month - beginningDateTimeOfFirstSection.Month) / (this.repeatTime * 3)).ToString();
+                    return ai =>
+                    {
+                        DateTime endDate = TimeZoneInfo.ConvertTimeFromUtc(ai.InstanceDetails.EndDate.Value, this.userTimeZone);
+                        return (((endDate.Year - beginningDateTimeOfFirstSection.Year) * 12 + endDate.Month - beginningDateTimeOfFirstSection.Month) / (this.repeatTime * 3)).ToString();
+                    };
             }
         }
     }
