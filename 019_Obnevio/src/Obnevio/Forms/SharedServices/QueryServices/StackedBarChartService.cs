@@ -127,7 +127,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                                 .Take(5)
                                 .ToList(),
 
-                    MostCompletedDetail = rawDataList.Where(k => k.Task.status.Equals(TaskMetricServices.COMPLETE)).SelectMany(t => t.Approvers).Where(u => u.Approver.user_id.HasValue)
+                    MostCompletedDetail = rawDataList.Where(k => k.Task.status.Equals(TaskMetricServices.COMPLETE) && k.Approvers.Count == 1).SelectMany(t => t.Approvers).Where(u => u.Approver.user_id.HasValue)
                                 .GroupBy(a => a.Approver.sid)
                                 .Select(u => new StackedBarDetailBasicDC
                                 {
@@ -194,7 +194,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                                         {
                                             Id = s.Task.id,
                                             Name = s.Task.origin_step_name,
-                                            ResumeId = s.Task.cf_bp_worker_instances.cf_bp_worker_instnc_to_resume.FirstOrDefault()?.resume_id,
+                                            ResumeId = s.Task.cf_bp_worker_instances.cf_bp_worker_instnc_to_resume.FirstOrDefault(wir => wir.step_id == s.Task.step_id)?.resume_id,
                                             InstanceId = s.Task.cf_bp_worker_instances.bp_instance_id
                                         })
                                     .ToList()
