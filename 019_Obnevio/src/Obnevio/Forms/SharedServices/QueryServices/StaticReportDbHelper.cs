@@ -22,14 +22,14 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             using (var odbc = new OdbcConnector(DataBaseType.MSSQL, _AppContext.ConnectionString))
             {
-                string query = Regex.Replace($@"WITH cte AS(
+                string query = string.Format(Regex.Replace($@"WITH cte AS(
 						SELECT ROW_NUMBER() OVER (ORDER BY {GetOrderByClause(orderBy, type, asc)}{(isSimple ? ", data.value('(//isd)[1]', 'datetime2(7)') DESC" : "")}) as rownum, data
 						FROM [dbo].[cf_static_report_data]
-						WHERE {GetWhereClause(srId, filter)}
+						WHERE {{0}}
 					)
 					SELECT data
 					FROM cte
-					WHERE rownum > {offset}{(limit > 0 ? $" AND rownum <= {offset} + {limit}" : "")}", @"\s+", " ");
+					WHERE rownum > {offset}{(limit > 0 ? $" AND rownum <= {offset} + {limit}" : "")}", @"\s+", " "), GetWhereClause(srId, filter));
                 var dt = odbc.GetTable(query);
                 return ParseDataTable(dt);
             }
