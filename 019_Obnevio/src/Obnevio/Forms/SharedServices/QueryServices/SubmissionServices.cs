@@ -128,6 +128,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             _SubmissionQueryObject = new Obnevio.Forms.EntityModels.QueryObjects.SubmissionQueryObject();
             _SubmissionQueryParameters = new SubmissionQueryParameters(submissionMode, submission_fields, paymentHistoryMode, paymentHistory_fields);
+            _PaymentHistoryServices = new PaymentHistoryServices(_SubmissionQueryParameters.PaymentHistoryParameters);
         }
 
         public SubmissionServices(IWebApiContext webApiContext, string submissionMode, string submission_fields, string paymentHistoryMode, string paymentHistory_fields)
@@ -207,14 +208,15 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             var filterCriteria = this.GetFilterCriteria(webApiContext, FilterOr, filterByStepName, filterByBPName, filterByInstanceName, filterByInitiatorName, filterBySubmitterName, filterByTeamName, teamIds, lastQueryTime, true);
             dynamic sortMode = this.GetSortingMode(sort, webApiContext.CurrentLogonUserStub);
             dynamic thenbyMode = this.GetSortingMode(String.IsNullOrEmpty(thenby) ? sort : thenby, webApiContext.CurrentLogonUserStub);
+            int recordQueriedCountPerSource = recordQueriedCountForQuery == -1 ? -1 : recordSkippedCount + recordQueriedCountForQuery;
             var userTasks = (IEnumerable<cf_bp_worker_instance_history>)this._WorkerHistoryQueryObject.DoQueryWithSorting(
                 filterCriteria,
                 sortMode.SortKey,
                 sortMode.SortDirection,
                 thenbyMode.SortKey,
                 thenbyMode.SortDirection,
-                recordQueriedCountForQuery,
-                recordSkippedCount,
+                recordQueriedCountPerSource,
+                0,
                 IncludedList,
                 webApiContext.AppContext);
             var startTasks = (IEnumerable<cf_bp_worker_instance_history>)this._WorkerHistoryQueryObject.DoQueryWithSorting(
@@ -223,12 +225,13 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 sortMode.SortDirection,
                 thenbyMode.SortKey,
                 thenbyMode.SortDirection,
-                recordQueriedCountForQuery,
-                recordSkippedCount,
+                recordQueriedCountPerSource,
+                0,
                 IncludedList,
                 webApiContext.AppContext);
             Type modeType = sortMode.SortKeyType;
-            IEnumerable<cf_bp_worker_instance_history> completedTasks = (IEnumerable<cf_bp_worker_instance_history>)typeof(SubmissionServices).GetMethod("GetCompletedTasks").MakeGenericMethod(modeType).Invoke(null, new object[] { userTasks.Concat(startTasks), sortMode, thenbyMode, recordQueriedCountForQuery });
+            Type thenModeType = thenbyMode.SortKeyType;
+            IEnumerable<cf_bp_worker_instance_history> completedTasks = ((IEnumerable<cf_bp_worker_instance_history>)typeof(SubmissionServices).GetMethod("GetCompletedTasks").MakeGenericMethod(modeType, thenModeType).Invoke(null, new object[] { userTasks.Concat(startTasks), sortMode, thenbyMode, recordQueriedCountPerSource })).Skip(recordSkippedCount);
 
             if (completedTasks != null)
             {
@@ -764,7 +767,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 recordQueriedCount, recordSkippedCount, includedList, appContext);
         }
 
-        public static IEnumerable<cf_bp_worker_instance_history> GetCompletedTasks<T>(IEnumerable<cf_bp_worker_instance_history> completedTasks, QuerySortParameter<cf_bp_worker_instance_history, T> tSort, QuerySortParameter<cf_bp_worker_instance_history, T> tSortThen, int recordQueriedCount)
+        public static IEnumerable<cf_bp_worker_instance_history> GetCompletedTasks<T, TThen>(IEnumerable<cf_bp_worker_instance_history> completedTasks, QuerySortParameter<cf_bp_worker_instance_history, T> tSort, QuerySortParameter<cf_bp_worker_instance_history, TThen> tSortThen, int recordQueriedCount)
         {
             IOrderedEnumerable<cf_bp_worker_instance_history> results = null;
             if (tSort.SortDirection == SortDirection.Ascending)
@@ -777,7 +780,9 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             }
             if (tSortThen.SortKey != null && tSortThen.SortKey.ToString() != tSort.SortKey.ToString())
             {
-                results = results.ThenBy(tSortThen.SortKey.Compile());
+                results = tSortThen.SortDirection == SortDirection.Ascending
+                    ? results.ThenBy(tSortThen.SortKey.Compile())
+                    : results.ThenByDescending(tSortThen.SortKey.Compile());
             }
 
             if (recordQueriedCount != -1)
@@ -822,7 +827,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         private Expression<Func<cf_bp_worker_instance_history, string>> SortBySubmitter(CymeTixUser currentLogonUser)
         {
             return (s) =>
-            (s.submission.cf_user_snapshot != null ?
+            (s.submission != null && s.submission.cf_user_snapshot != null ?
                 " " + (
                     s.submission.cf_user_snapshot.user_id == currentLogonUser.UserId ? // sub {0x20}, Current logon user
                         " " + (
