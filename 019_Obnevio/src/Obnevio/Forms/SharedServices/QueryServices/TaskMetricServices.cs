@@ -342,7 +342,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             }
             if (!string.IsNullOrWhiteSpace(_Filter.SubmissionAction) && !string.Equals(_Filter.SubmissionAction, "all", StringComparison.InvariantCultureIgnoreCase))
             {
-                filterCriteria = filterCriteria.And(tm => tm.cf_bp_worker_instance_history.submission.action.Equals(_Filter.SubmissionAction, StringComparison.OrdinalIgnoreCase));
+                filterCriteria = filterCriteria.And(tm => tm.cf_bp_worker_instance_history.submission.action == _Filter.SubmissionAction);
             }
 
             if (_TaskRetrievalMode == TaskRetrievalMode.InProgressDrilldown)
@@ -1144,7 +1144,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     : (double?)CustomDbFunctions.DiffSecondsSkipExcluded(CustomDbFunctions.GetTaskMostRecentAssignedDate((int?)tm.instance_id, (int?)tm.step_id), (DateTime?)tm.finish_date) / 60.0))
                     : ((_Filter.IncludeWeekends == true
                     ? SqlFunctions.DateDiff("second", (DateTime?)tm.creation_date, (DateTime?)tm.finish_date) / 60.0
-                    : (double?)CustomDbFunctions.DiffSecondsSkipExcluded((DateTime?)tm.creation_date, (DateTime?)tm.finish_date)))) / 60.0;
+                    : (double?)CustomDbFunctions.DiffSecondsSkipExcluded((DateTime?)tm.creation_date, (DateTime?)tm.finish_date) / 60.0)));
             return sort;
         }
 
