@@ -78,7 +78,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             TrendMetricDCList trendMetricList = new TrendMetricDCList();
             var result = instanceList.AsEnumerable();
 
-            for (DateTime axisDate = startDate.Value; axisDate.Date >= startDate && axisDate.Date <= endDate; axisDate = axisDate.AddDays(1))
+            for (DateTime axisDate = startDate.Value; axisDate.Date >= startDate.Value.Date && axisDate.Date <= endDate; axisDate = axisDate.AddDays(1))
             {
                 trendMetricList.Add(GetTrendMetric(axisDate, result));
             }
@@ -137,7 +137,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             string statusStr = MetricStatus.Opened.ToString() + CombinedDashboardType.Completed.ToString()
                                 + _Filter.IncludeWeekends.ToString() + (_Filter.StageLength ?? 0).ToString()
                                  + (_Filter.StepType ?? "stage")
-                                + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString();
+                                + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString()
+                                + "|" + _Filter.StartDateFrom.ToString() + "|" + _Filter.StartDateTo.ToString() + "|" + _Filter.EndDateFrom.ToString() + "|" + _Filter.EndDateTo.ToString();
             string[] cacheKeyParts = new string[] { bpid.ToString(), statusStr, taskSortBy };
 
             return "cd-" + ResultCachingHelper.GetCacheKey(cacheKeyParts);

@@ -88,7 +88,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             var groupedResult = _WorkerHistoryQueryObject.DoTaskQuery<bool, bool>(filterCriteria, query, null, SortDirection.Asc);
             if (startDate != null && endDate != null)
             {
-                for (DateTime axisDate = (DateTime)startDate; axisDate.Date >= startDate && axisDate.Date <= endDate; axisDate = axisDate.AddDays(1.0))
+                for (DateTime axisDate = (DateTime)startDate; axisDate.Date >= startDate.Value.Date && axisDate.Date <= endDate; axisDate = axisDate.AddDays(1.0))
                 {
                     trendMetricList.Add(GetTrendMetric(axisDate, groupedResult));
                 }
@@ -124,7 +124,9 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         public string GetCacheKey(int bpid, string taskSortBy)
         {
             // cd = combined dashboard
-            var filterStr = MetricStatus.StageFilter.ToString() + CombinedDashboardType.MyProcesses.ToString() + _Filter.IncludeWeekends.ToString() + _Filter.TaskLength.GetValueOrDefault().ToString() + _Filter.CompletionStatus.GetValueOrDefault().ToString() + _Filter.OverdueTasks.GetValueOrDefault().ToString() + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString();
+            var filterStr = MetricStatus.StageFilter.ToString() + CombinedDashboardType.MyProcesses.ToString() + _Filter.IncludeWeekends.ToString() + _Filter.TaskLength.GetValueOrDefault().ToString() + _Filter.CompletionStatus.GetValueOrDefault().ToString() + _Filter.OverdueTasks.GetValueOrDefault().ToString() + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString()
+                + "|" + _Filter.StartDateFrom.ToString() + "|" + _Filter.StartDateTo.ToString() + "|" + _Filter.EndDateFrom.ToString() + "|" + _Filter.EndDateTo.ToString()
+                + "|" + _Filter.Steps + "|" + _Filter.Stages + "|" + _Filter.distributionType.ToString();
             string[] keyPart = new string[] { bpid.ToString(), filterStr, taskSortBy };
             return "cd-" + ResultCachingHelper.GetCacheKey(keyPart);
         }
@@ -354,7 +356,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     OnTime = k.Where(m => m.finish_date <= m.due_date && m.due_date != null || m.due_date == null).Count(),
                     Overdue = k.Where(m => m.finish_date > m.due_date && m.due_date != null).Count(),
                     Total = k.Count()
-                }).AsQueryable().OrderBy(GetSort(taskSortBy)).ThenBy(td => td.Name);
+                }).AsQueryable().OrderByDescending(GetSort(taskSortBy)).ThenBy(td => td.Name);
             }
             //grouping by team
             else if (distributionType == DistributionType.Team)
