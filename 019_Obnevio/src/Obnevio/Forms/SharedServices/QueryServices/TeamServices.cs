@@ -523,7 +523,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 name = FindUniqueTeamName(teamDC.Name),
                 settings = (TeamSettings)(teamDC.Settings == null ? 0 : teamDC.Settings.Value),
                 date_created = curDate,
-                description = teamDC.Description.Substring(0, Math.Min(teamDC.Description.Length, TEAMDESCRIPTION_MAX)),
+                description = teamDC.Description == null ? null : teamDC.Description.Substring(0, Math.Min(teamDC.Description.Length, TEAMDESCRIPTION_MAX)),
                 creator_snapshot = userSnapshot,
                 is_deleted = false,
                 cf_tenants = _WebApiContext.TenantRepository.GetTenant(_WebApiContext.CurrentLogonUserStub.TenantId),
@@ -790,7 +790,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     }
                     else
                     {
-                        AddTeamMember(team, memberDC, groupSidList, DateTime.Now);
+                        AddTeamMember(team, memberDC, groupSidList, DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Unspecified));
                     }
                 }
                 TriggerGroupSync(groupSidList);
@@ -941,6 +941,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         {
             team team = CheckTeamAuthority(teamToDelete, TeamAdminRights.ADD_MEMBERS);
             team_member teamMember = team.team_member.FirstOrDefault(m => m.id == memberId);
+            if (teamMember == null)
+            {
+                throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.TeamMemberNotFound, team.id, memberId);
+            }
             if (teamMember.admin_rights.HasFlag(TeamAdminRights.PROMOTE_AND_DEMOTE))
             {
                 CheckTeamAuthority(team, TeamAdminRights.PROMOTE_AND_DEMOTE);
@@ -1039,7 +1043,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     team_role entityRole = roles.FirstOrDefault(r => r.name.ToLowerInvariant() == role.Name.ToLowerInvariant());
                     if (entityRole == null)
                     {
-                        entityRole = CreateRole(t.id, role);
+                        entityRole = CreateRole(t, role);
                         teamMember.team_role.Add(entityRole);
                     }
                     else
@@ -1138,7 +1142,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (_FieldSelector.IsSelected(() => output.Roles))
             {
-                output.Roles = GetTeamRoles(team.id);
+                output.Roles = ConvertTeamRolesToDC(team.team_role);
             }
 
             if (_FieldSelector.IsSelected(() => output.YourMemberRights) ||
