@@ -196,7 +196,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 };
             }
 
-            if (_FieldSelector.IsSelected(() => selectorDC.Id))
+            if (_FieldSelector.IsSelected(() => selectorDC.ResumeId))
             {
                 actionBuilder += (cf_ra, wihResume) =>
                 {
