@@ -187,7 +187,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             {
                 workerInstanceHistory.Step = this._StepServices.Get(this._WebApiContext, cf_wih);
                 if (cf_wih.cf_bp_worker_instnc_to_resume_archive != null && !string.IsNullOrEmpty(workerInstanceHistory.Step.Name)
-                    && cf_wih.cf_bp_worker_instnc_to_resume_archive.step_id == workerInstanceHistory.StepId)
+                    && cf_wih.cf_bp_worker_instnc_to_resume_archive.step_id == cf_wih.step_id)
                 {
                     workerInstanceHistory.Step.Name = cf_wih.cf_bp_worker_instnc_to_resume_archive.step_name;
                     workerInstanceHistory.StepName = cf_wih.cf_bp_worker_instnc_to_resume_archive.step_name;
@@ -224,7 +224,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             else if (_FieldSelector.IsSelected(() => workerInstanceHistory.StepName))
             {
                 if (cf_wih.cf_bp_worker_instnc_to_resume_archive != null
-                    && cf_wih.cf_bp_worker_instnc_to_resume_archive.step_id == workerInstanceHistory.StepId)
+                    && cf_wih.cf_bp_worker_instnc_to_resume_archive.step_id == cf_wih.step_id)
                 {
                     workerInstanceHistory.StepName = cf_wih.cf_bp_worker_instnc_to_resume_archive.step_name;
                 }
