@@ -22,9 +22,9 @@ namespace SharedServices.InternalObjects
         /// influence the results of the method being cached</param>
         public static string GetCacheKey(string[] args)
         {
-            string concatenatedArgs = String.Join("", args);
+            string concatenatedArgs = String.Concat(args.Select(a => (a ?? "").Length + ":" + a));
             byte[] beforeEncoding = LFMD5.ComputeHash(UTF8Encoding.UTF8.GetBytes(concatenatedArgs.ToLower()));
-            return UTF8Encoding.UTF8.GetString(beforeEncoding, 0, beforeEncoding.Length);
+            return Convert.ToBase64String(beforeEncoding);
         }
 
         public static Dictionary<string, Object> GetCachedResultsDictionary(string cacheKey, Dictionary<string, object> cachedData, List<byte[]> cachedDataBytes, double timeZoneOffset)
