@@ -115,6 +115,7 @@ namespace SharedServices.QueryServices
         private void CallBack(object nopara)
         {
             var routingEngingeService = new RoutingEngineServiceProxy();
+            bool rearmed = false;
             // check whether router engine is running or not. If yes, compose email and send it.
             // Otherwise, continue to wait to run or being deleted.
             try
@@ -134,6 +135,7 @@ namespace SharedServices.QueryServices
                         {
                             Timer.Change(((long)(NextTriggerTime - DateTime.UtcNow).Value.TotalMilliseconds) >= 0 ? ((long)(NextTriggerTime - DateTime.UtcNow).Value.TotalMilliseconds) : 0, Timeout.Infinite);
                         }
+                        rearmed = true;
                         return;
                     }
 
@@ -157,7 +159,11 @@ namespace SharedServices.QueryServices
             finally
             {
                 // Refresh next Trigger time/last Trigger time.
-                if (!_IsRepeat)
+                if (rearmed)
+                {
+                    // Still waiting for the real trigger time; keep the current schedule.
+                }
+                else if (!_IsRepeat)
                 {
                     routingEngingeService.DeleteScheduledEmailTrigger(_SchedulingId);
                     NextTriggerTime = null;
