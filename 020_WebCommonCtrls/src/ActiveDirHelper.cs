@@ -153,8 +153,12 @@ namespace WebCommonCtrls
 
                     SearchResult result = search.FindOne(); // Retrieve one result in SearchResult Object from the query
 
+                    if (result == null)
+                        return withNull ? null : adsInfo;
+
                     adsInfo.UserName = result.Properties["name"][0].ToString(); // Assigning the RDN to UserName Property
-                    adsInfo.UserEmail = result.Properties["mail"][0].ToString();
+                    if (result.Properties["mail"].Count > 0)
+                        adsInfo.UserEmail = result.Properties["mail"][0].ToString();
                 
                 }
                 return adsInfo;
@@ -188,6 +192,9 @@ namespace WebCommonCtrls
 
 
                 SearchResult oSR = search.FindOne();
+
+                if (oSR == null)
+                    return null;
 
                 ResultPropertyValueCollection rpvc = oSR.Properties["member"];
 
@@ -317,8 +324,10 @@ namespace WebCommonCtrls
         /// <returns>Returns the sAMAccountName of the User as an output of the function</returns>
         private string _GetSAMAccountNameByUserDN(string userDN)
         {
-            DirectoryEntry user = new DirectoryEntry("LDAP://" + userDN);
-            return user.Properties["sAMAccountName"][0].ToString();
+            using (DirectoryEntry user = new DirectoryEntry("LDAP://" + userDN))
+            {
+                return user.Properties["sAMAccountName"][0].ToString();
+            }
         }
 
         /// <summary>
