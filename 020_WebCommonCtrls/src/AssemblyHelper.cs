@@ -8,9 +8,9 @@ namespace WebCommonCtrls
     public class AssemblyHelper
     {
         /// <summary>
-        /// Static, so it is shared by every instance, and each constructor call overwrites it.
+        /// Per instance, so each helper keeps the assembly given to its own constructor.
         /// </summary>
-        private static Assembly m_Assembly;
+        private Assembly m_Assembly;
         public AssemblyHelper(Type type)
         {
             m_Assembly = Assembly.GetAssembly(type);
