@@ -180,7 +180,7 @@ namespace WebCommonCtrls
                 "\t<div class=\"modal-dialog\" role=\"document\">" +
                 "\t\t<div class=\"modal-content\" style=\"text-align:initial\">" +
                 "\t\t\t<div class=\"modal-header\">" +
-                "\t\t\t\t{0}" +
+                "\t\t\t\t" +
                 "\t\t\t\t<h4 class=\"modal-title\" id=\"confirmPaymentLabel\">" + resourceDI["confirmPayment"] + "</h4>" +
                 "\t\t\t</div>" +
                 "\t\t\t<div class=\"modal-body\">" +
@@ -413,7 +413,7 @@ namespace WebCommonCtrls
         internal bool CheckAmountPrecision(string amount)
         {
             string[] amounts = amount.Split('.');
-            return amounts.Length == 2 && (amounts[0].Length > 16 || amounts[1].Length > 2);
+            return amounts[0].Length > 16 || (amounts.Length == 2 && amounts[1].Length > 2);
         }
     }
 }
