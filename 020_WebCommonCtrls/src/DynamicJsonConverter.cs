@@ -75,7 +75,7 @@ namespace WebCommonCtrls
                 // read creates a new wrapper over the same dictionary.
                 result = new DynamicJsonObject(result as IDictionary<string, object>);
             }
-            else if (result is System.Collections.ArrayList && (result as System.Collections.ArrayList) is IDictionary<string, object>)
+            else if (result is System.Collections.ArrayList && (result as System.Collections.ArrayList).Count > 0 && (result as System.Collections.ArrayList).Cast<object>().All(x => x is IDictionary<string, object>))
             {
                 result = new List<DynamicJsonObject>((result as System.Collections.ArrayList).ToArray().Select(x => new DynamicJsonObject(x as IDictionary<string, object>)));
             }
