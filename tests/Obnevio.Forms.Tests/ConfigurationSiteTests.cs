@@ -149,6 +149,17 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void TemplateChangedBackIsSaved()
+        {
+            var first = new EmailTemplate { Type = EmailTemplateType.FormSubmission, Subject = "Received once", Body = "<p>Kept</p>" };
+            NewController().SetTemplateConfig(new[] { first });
+            NewController().GetTemplateConfig();
+            NewController().SetTemplateConfig(new[] { new EmailTemplate { Type = EmailTemplateType.FormSubmission, Subject = "Received twice", Body = "<p>Kept</p>" } });
+            NewController().SetTemplateConfig(new[] { first });
+            Assert.Contains("Received once", NewController().GetTemplateConfig());
+        }
+
+        [Fact]
         public void VolumeIsTestedAddedAndDeleted()
         {
             string folder = Path.Combine(Path.GetTempPath(), "forms-volume-" + Guid.NewGuid().ToString("N"));
