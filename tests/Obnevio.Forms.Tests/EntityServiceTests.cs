@@ -212,6 +212,40 @@ namespace Obnevio.Forms.Tests
             }
         }
         [Fact]
+        public void TheVariableMigrationPassesOverABusinessProcessWithoutARootProcess()
+        {
+            using (var context = NewContext())
+            using (context.GetPersistenceContext().BeginTransaction())
+            {
+                // As above: inside this transaction, never committed, only these two business processes are left.
+                var db = context.GetPersistenceContext();
+                var root = db.cf_bp_processes.Create();
+                root.process_name = Unique("p");
+                root.is_global = 1;
+                root.cf_business_processes = new cf_business_processes { name = Unique("bp") };
+                var dataset = db.cf_bp_dataset.Create();
+                dataset.attribute_name = "name";
+                dataset.attribute_type = "text";
+                dataset.cf_bp_processes = root;
+                db.cf_bp_dataset.Add(dataset);
+                db.cf_bp_processes.Add(root);
+                var local = db.cf_bp_processes.Create();
+                local.process_name = Unique("p");
+                local.cf_business_processes = new cf_business_processes { name = Unique("bp") };
+                db.cf_bp_processes.Add(local);
+                context.Commit();
+                db.Database.ExecuteSqlCommand("DELETE FROM cf_business_processes WHERE bp_id NOT IN (@p0, @p1)", root.bp_id, local.bp_id);
+
+                using (var log = new StreamWriter(new MemoryStream()))
+                {
+                    new VariableManagementMigrator(context, log).MigrateDatabase();
+                }
+
+                var name = db.cf_bp_dataset.Include("member").Single(d => d.cf_bp_processes.process_id == root.process_id);
+                Assert.Equal(name.member.id.ToString(), name.member_path);
+            }
+        }
+        [Fact]
         public void ATaskLikelyOverdueCarriesTheChanceCachedForTheLastStepOfItsBranch()
         {
             using (var context = NewContext())
