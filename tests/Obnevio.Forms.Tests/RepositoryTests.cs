@@ -125,6 +125,40 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        // Variables
+
+        [Fact]
+        public void ClearingAMembersRelationshipsRemovesEachOfThem()
+        {
+            int memberId;
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var process = new cf_bp_processes { process_name = Unique("p"), cf_business_processes = new cf_business_processes { name = Unique("bp") } };
+                db.cf_bp_processes.Add(process);
+                context.Commit();
+                var root = new entity { name = "root", top_level_process = process };
+                var items = new entity { name = "items", top_level_process = process };
+                db.entity.AddRange(new[] { root, items });
+                context.Commit();
+                var itemsMember = new member("items", 0, root.id) { entity_associated_id = items.id };
+                db.member.Add(itemsMember);
+                context.Commit();
+                foreach (var name in new[] { "a", "b" })
+                    db.relationship.Add(new relationship { name = name, entity_from_id = root.id, member_from_id = itemsMember.id, entity_to_id = items.id });
+                context.Commit();
+                memberId = itemsMember.id;
+            }
+
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                new MemberRepository(context).ClearAllRelationships(db.member.Find(memberId));
+                context.Commit();
+                Assert.Equal(0, db.relationship.Count(r => r.member_from_id == memberId));
+            }
+        }
+
         // Instances and tasks
 
         [Fact]
