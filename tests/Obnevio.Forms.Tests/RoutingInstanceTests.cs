@@ -132,6 +132,47 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AnAttachmentFieldLeftEmptyKeepsOneReportEntryOverTheInstancesSubmissions()
+        {
+            var design = ApprovalProcess();
+            cf_bp_dataset receipt;
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var member = new member { name = "receipt", display_name = "receipt", member_type_id = (int)primitive_type.ATTACHMENT };
+                db.member.Add(member);
+                context.Commit();
+                receipt = new cf_bp_dataset { attribute_name = "receipt", attribute_type = "attachment", member = member, member_path = member.id.ToString(), cf_bp_processes = db.cf_bp_processes.Find(design.ProcessId), is_deleted = 0 };
+                db.cf_bp_dataset.Add(receipt);
+                context.Commit();
+            }
+            SubmissionDataSet WithNoReceipt(SubmissionDataSet submission)
+            {
+                submission.AttributeDataSet = submission.AttributeDataSet.Append(new SubmissionAttributeData
+                {
+                    AttributeId = receipt.attribute_id, MemberPath = receipt.member_path, Value = "", Type = "attachment"
+                }).ToArray();
+                return submission;
+            }
+
+            using (var context = new RoutingEngineAppContext(new CymeTixEntities()) { CurrentLogonFormUser = design.InitiatorId })
+            {
+                new RoutingDispatcher(context).RunProcess(0, design.ProcessId, 0, WithNoReceipt(design.Submission(design.InitiatorId, "50")));
+            }
+            var run = Read(design.ProcessId);
+            using (var context = new RoutingEngineAppContext(new CymeTixEntities()) { CurrentLogonFormUser = design.ApproverId })
+            {
+                new RoutingDispatcher(context).RunProcess(0, run.tasks.Single().worker_instance_id, 0, WithNoReceipt(design.Submission(design.ApproverId, "50")), run.main.bp_instance_id, 0, false, null);
+            }
+
+            Assert.Equal(2, Read(design.ProcessId).main.status);
+            using (var context = TestDatabase.NewContext())
+            {
+                Assert.Single(context.GetPersistenceContext().formatted_variables.Where(f => f.attribute_id == receipt.attribute_id).ToList());
+            }
+        }
+
+        [Fact]
         public void AParallelMergeWaitsForBothBranches()
         {
             var design = DesignProcess(d => new Dictionary<string, FlowObject>
