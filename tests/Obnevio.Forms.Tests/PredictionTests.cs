@@ -39,6 +39,30 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void ASavedProjectKeepsItsNewName()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var user = new cf_users { username = "renamer", displayname = "renamer", sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
+                db.cf_users.Add(user);
+                context.Commit();
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
+                var engine = new prediction_engines { id = Guid.NewGuid(), type = BaseEngineType.BaseClassification, name = "cycle time",
+                    creation_date = DateTime.UtcNow, update_date = DateTime.UtcNow, cf_user_snapshot = user.GetLatestSnapshot() };
+                db.prediction_engines.Add(engine);
+                context.Commit();
+                Thread.CurrentPrincipal = new GenericPrincipal(new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id), null);
+
+                new PredictionServices(new WebApiContext(context) { CurrentLogonUserStub = new CymeTixUser(context) { SID = user.sid, UserId = user.user_id, DisplayName = user.username } })
+                    .SaveProject(engine.id.ToString(), BaseEngineType.BaseClassification, "overdue");
+
+                using (var other = TestDatabase.NewContext())
+                    Assert.Equal("overdue", other.GetPersistenceContext().prediction_engines.Single(e => e.id == engine.id).name);
+            }
+        }
+
+        [Fact]
         public void OpenTasksGetTheirOverdueChanceLocallyAndFromTheTrainedServer()
         {
             var server = StartServer();

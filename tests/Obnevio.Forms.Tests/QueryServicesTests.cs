@@ -92,6 +92,30 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void ATeamIsCreatedWithoutADescription()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var lead = NewUser(context, "lead");
+                var role = new cf_roles { role_name = "Process Admin" };
+                db.cf_roles.Add(role);
+                context.Commit();
+                db.cf_users_in_role.Add(new cf_users_in_role { user_id = lead.UserId, role_id = role.role_id, bizprocess_applied = -1 });
+                context.Commit();
+
+                string name = "undescribed " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var team = new TeamServices(SignIn(context, lead), "all", "all", "all", "all")
+                    .Create(new TeamDC { Name = name, Members = new TeamMemberDCList { Member(lead) } });
+                context.Commit();
+
+                var read = new TeamServices(SignIn(context, lead), "all", "all", "all", "all").Get(team.id, 10, 0, "");
+                Assert.Equal(name, read.Name);
+                Assert.Null(read.Description);
+            }
+        }
+
+        [Fact]
         public void AUserSeesTheTasksOwnedAndTheTeamTasksAvailable()
         {
             using (var context = TestDatabase.NewContext())
@@ -337,6 +361,39 @@ namespace Obnevio.Forms.Tests
 
                 Assert.Equal(2, tasks.TotalCount);
                 Assert.Equal(new[] { "Approve", "Submit" }, tasks.SubmissionsDCList.Select(t => t.Action));
+            }
+        }
+
+        [Fact]
+        public void MyCompletedTasksAndStartedInstancesArePagedTogetherAndSortedByTwoKeys()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                var identity = NewUser(context, "starter");
+                var me = db.cf_users.Single(u => u.user_id == identity.UserId).GetLatestSnapshot();
+                var instance = new cf_bp_main_instances { title = "leave", status = 1, cf_user_snapshot = me };
+                Seed(context, instance);
+                int stepId = 0;
+                void Finished(string step, string type, string action, string finished)
+                {
+                    var worker = new cf_bp_worker_instances { cf_bp_main_instances = instance,
+                        cf_bp_steps = new cf_bp_steps { step_id = ++stepId, name = step, step_type = type, step_sub_type = "none", cf_bp_processes = instance.cf_bp_processes } };
+                    db.cf_bp_worker_instance_history.Add(new cf_bp_worker_instance_history { cf_bp_worker_instances = worker, cf_bp_steps = worker.cf_bp_steps,
+                        process_id = instance.process_id, status = "complete", finish_date = Utc(finished),
+                        submission = action == null ? null : new cf_submissions { cf_bp_main_instances = instance, cf_user_snapshot = me, action = action, ip_address = "127.0.0.1", date_created = Utc(finished) } });
+                }
+                Finished("start", "startEvent", null, "2024-05-04");
+                Finished("approve", "userTask", "Approve", "2024-05-03");
+                Finished("submit", "userTask", "Submit", "2024-05-01");
+                context.Commit();
+
+                // the second page of one: newest first (the start, then the approval), ties by process name (a key of another type)
+                var webApiContext = SignIn(context, identity);
+                var tasks = new SubmissionServices(webApiContext, "all", "id,action,step", "none", "")
+                    .Get(webApiContext, 1, 1, "date_completed_des", "process_asc", "", "", "", "", "", "", "", false, "");
+
+                Assert.Equal(new[] { "Approve" }, tasks.SubmissionsDCList.Select(t => t.Action));
             }
         }
 
