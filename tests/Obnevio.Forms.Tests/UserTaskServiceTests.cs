@@ -78,5 +78,18 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(2, db.cf_bp_main_instances.Find(instanceId).status);
             }
         }
+
+        [Fact]
+        public void ADirectApprovalOfATaskThatDoesNotExistIsRefused()
+        {
+            var user = RoutedProcess.AddUser();
+            using (var context = TestDatabase.NewContext())
+            {
+                var refusal = Assert.Throws<CymeTixException>(() => new ApprovalPreCheckService(context,
+                    new DirectApprovalItem { ResumeId = Guid.NewGuid().ToString(), Action = "Submit", User = context.GetPersistenceContext().cf_users.Find(user.user_id).GetLatestSnapshot() })
+                    .CompleteDirectApproval());
+                Assert.Equal(FormsErrorCode.AccessDenied, refusal.InnerException.GetErrorCode());
+            }
+        }
     }
 }

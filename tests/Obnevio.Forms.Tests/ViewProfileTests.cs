@@ -83,5 +83,16 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(FormsErrorCode.VIEW_NOT_FOUND, error.ErrorCode);
             }
         }
+
+        [Fact]
+        public void ASubViewThatTheViewDoesNotHoldIsNotFound()
+        {
+            var (viewId, subViewId) = DesignView("view " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            using (var context = TestDatabase.NewContext())
+            {
+                var error = Assert.Throws<CymeTixException>(() => new ViewProfile().GetDataFromDbIncludeDefault(context, "S-1-5-none", null, viewId, subViewId + 1000));
+                Assert.Equal(FormsErrorCode.OBJECT_NOT_FOUND, error.ErrorCode);
+            }
+        }
     }
 }
