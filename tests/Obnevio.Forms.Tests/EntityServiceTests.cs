@@ -140,6 +140,20 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AMemoizedFunctionKeepsApartArgumentsWhoseTextsJoinAlike()
+        {
+            Func<int, int, string> step = (process, id) => process + "/" + id;
+            var cachedStep = FunctionCacheService.Memoize(step);
+            Assert.Equal("1/23", cachedStep(1, 23));
+            Assert.Equal("12/3", cachedStep(12, 3));
+
+            Func<string, bool, string, int?, string> option = (key, addIfNull, defaultValue, tenant) => defaultValue + "@" + tenant;
+            var cachedOption = FunctionCacheService.Memoize(option);
+            Assert.Equal("@10", cachedOption("FormsHost", false, "", 10));
+            Assert.Equal("1@0", cachedOption("FormsHost", false, "1", 0));
+        }
+
+        [Fact]
         public void ATaskIsLockedForOneCallerAtATimeAndReleased()
         {
             string resumeId;

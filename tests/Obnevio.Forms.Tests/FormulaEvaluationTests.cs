@@ -86,6 +86,13 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void OperandsOfAnotherTypeAreReadNeitherAsZeroNorAsALogicalValue()
+        {
+            Assert.False(Evaluate("Items.Kind = 0").BVal);
+            Assert.Equal("#!LOGICAL", FrontendError("FALSE OR 1"));
+        }
+
+        [Fact]
         public void GeneratorTranslatesAFormulaAndRecordsItsOperands()
         {
             var price = new member { id = 1, name = "Price", member_type_id = (int)primitive_type.Float };
@@ -101,6 +108,29 @@ namespace Obnevio.Forms.Tests
             Assert.Equal("LF.f.GT(LF.f.MULT(LF.f._NFIELD(12),LF.f._BN('3')),LF.f.POWER(LF.f._BN('2'),LF.f._BN('3')))", result.parsed_expression);
             Assert.Equal(12, result.operands.OfType<field_typed_operand>().Single().trigger_field.field_id);
             Assert.Equal(FormulaErrorType.None, result.GetErrorType());
+        }
+
+        [Fact]
+        public void GeneratorRewritesEachLaterReferenceInPlaceAndQuotesAnUnknownName()
+        {
+            var price = new member { id = 1, name = "Price", member_type_id = (int)primitive_type.Float };
+            var priceSet = new cf_bp_dataset { member = price, member_id = 1, cf_fields = new List<cf_fields>() };
+            price.cf_bp_dataset.Add(priceSet);
+            priceSet.cf_fields.Add(new cf_fields { field_id = 12, form_id = 1, cf_bp_dataset = priceSet });
+            var colors = new member { id = 2, name = "Colors", member_type_id = (int)primitive_type.DATASET };
+            var colorSet = new cf_bp_dataset { member = colors, member_id = 2, cf_fields = new List<cf_fields>() };
+            colors.cf_bp_dataset.Add(colorSet);
+            colorSet.cf_fields.Add(new cf_fields { field_id = 14, form_id = 1, type = "checkbox", choices = "[{\"r\":\"Red\"}]", IsOtherAllowed = true, cf_bp_dataset = colorSet });
+            var factory = new FormulaFactory();
+
+            // the checkbox's "other" is saved under its longer name, and the reference after it still in its place
+            var result = factory.CreateFieldTypedFormula("colors.other & price", new cf_fields { field_id = 13, form_id = 1 },
+                new List<member> { price, colors }, new FormulaGeneratorVisitor(factory));
+            Assert.Equal("Colors._other_data & Price", result.expression);
+
+            var unknown = factory.CreateFieldTypedFormula("first'-name + 1", new cf_fields { field_id = 15, form_id = 1 },
+                new List<member>(), new FormulaGeneratorVisitor(factory));
+            Assert.Equal("LF.f.ADD(LF.f._UNKNOWNVAR('first\\'-name'),LF.f._BN('1'))", unknown.parsed_expression);
         }
     }
 }
