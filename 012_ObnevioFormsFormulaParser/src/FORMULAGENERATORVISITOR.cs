@@ -299,7 +299,7 @@ namespace Obnevio.Forms.FormulaParser
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(realVarName, StringComparison.OrdinalIgnoreCase)));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.VAR().GetText());
             }
 
             // this is a member, so possibly set casing properly 
@@ -322,7 +322,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "list":
                         if (f.type == "checkbox")
                         {
-                            return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                            return _UnknownVarReference(context.VAR().GetText());
                         }
                         //assume NFIELD (available maybe in the future)
                         break;
@@ -332,7 +332,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "currency":
                         return "LF.f._NFIELD(" + f.field_id + ")";
                     default:
-                        return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                        return _UnknownVarReference(context.VAR().GetText());
                 }
 
                 if (f.type == "radio")
@@ -352,7 +352,7 @@ namespace Obnevio.Forms.FormulaParser
                 if (f != null && f.type == "checkbox")
                 {
                     // unrecognized, checkboxes can only be expressed with either the field id or the member.index
-                    return _VarNameError + "('" + context.VAR().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                    return _UnknownVarReference(context.VAR().GetText());
                 }
 
                 this._FormulaFactory.AddDataTypedOperand(this._Formula, memb, context.VAR().GetText());
@@ -458,25 +458,13 @@ namespace Obnevio.Forms.FormulaParser
 
         public override string VisitCollection(FormulaParser.CollectionContext context)
         {
-            var varPieceRe = new Regex(@"(?<=[^'])\.");
-
-            // collectionPieces are the parts we identified within the collection f.e. Ship'To'.Address'.'City'
-            // where "Ship'To'" is the first partial, "Address'.'City' are the rest
-            // note that the regex patterns are effectively identifying the seperator dot (.) between datasets and members
-            var collectionPieces = varPieceRe.Split(context.CVAL().GetText());
-            for (int i = 0; i < collectionPieces.Length; ++i)
-            {
-                // left and right brackets are "escaped" when the datasetname/membername has a dot (.) or
-                // apostrophe (') in it - remove these "escapes" now; these pieces correspond to the actual
-                // names of datasets and members as needed for db queries
-                collectionPieces[i] = collectionPieces[i].Replace(_EscapeChar, "");
-            }
+            var collectionPieces = SplitReference(context.CVAL().GetText());
 
             // ==== collection[0] is a MEMBER
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(collectionPieces[0], StringComparison.OrdinalIgnoreCase)));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.CVAL().GetText());
             }
 
             // at this point we know we have a mactching (non-deleted) member
@@ -561,7 +549,7 @@ namespace Obnevio.Forms.FormulaParser
                 }
 
                 // unresolved with other dataset attributes- the case for member[checkbox] would be matched an unresolved by an invalid attribute
-                return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.CVAL().GetText());
             }
             else if (memb.GetPrimitiveType() == EntityModels.primitive_type.BP_ENTITY_INSTANCE
                 && memb.entity_associated != null && memb.entity_associated.members != null)
@@ -571,7 +559,7 @@ namespace Obnevio.Forms.FormulaParser
                 memb = memb.entity_associated.members.FirstOrDefault(m => m.name.Equals(collectionPieces[1], StringComparison.OrdinalIgnoreCase));
                 if (memb == null || memb.is_deleted)
                 {
-                    return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                    return _UnknownVarReference(context.CVAL().GetText());
                 }
                 _CorrectVariableReference(context.Start.StartIndex, context.Start.StopIndex, collectionPieces[0], memb.name);
 
@@ -584,7 +572,7 @@ namespace Obnevio.Forms.FormulaParser
                     f = bps == null ? null : bps.cf_fields.FirstOrDefault();
                     if (f != null && f.type == "checkbox")
                     {
-                        return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                        return _UnknownVarReference(context.CVAL().GetText());
                     }
 
                     this._FormulaFactory.AddDataTypedOperand(this._Formula, memb, context.CVAL().GetText());
@@ -600,7 +588,7 @@ namespace Obnevio.Forms.FormulaParser
                     case "list":
                         if (f.type == "checkbox")
                         {
-                            return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                            return _UnknownVarReference(context.CVAL().GetText());
                         }
                         break;
                     //assume NFIELD (available maybe in the future)
@@ -628,12 +616,12 @@ namespace Obnevio.Forms.FormulaParser
 
             // if we've reached this point we have a reference that is neither a dataset with a valid subtype nor a
             // member with a valid subtype - the collection reference is bad and we can throw an exception:
-            return _VarNameError + "('" + context.CVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+            return _UnknownVarReference(context.CVAL().GetText());
         }
 
         public override string VisitDoubleComplex(FormulaParser.DoubleComplexContext context)
         {
-            var collectionPieces = new Regex(@"(?<=[^'])\.").Split(context.DCVAL().GetText()).Select(p => p.Replace(_EscapeChar, "")).ToArray();
+            var collectionPieces = SplitReference(context.DCVAL().GetText());
             // ==== collection[0] is a MEMBER
             var memb = (_MemberList.FirstOrDefault(m => m.name.Equals(collectionPieces[0], StringComparison.OrdinalIgnoreCase)));
 
@@ -642,7 +630,7 @@ namespace Obnevio.Forms.FormulaParser
             if (memb == null || memb.is_deleted || memb.GetPrimitiveType() != EntityModels.primitive_type.BP_ENTITY_INSTANCE
                 || memb.entity_associated == null || memb.entity_associated.members == null)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.DCVAL().GetText());
             }
 
             collectionPieces[0] = memb.name;
@@ -652,7 +640,7 @@ namespace Obnevio.Forms.FormulaParser
             if (memb == null || memb.is_deleted
                 || memb.GetPrimitiveType() != EntityModels.primitive_type.BP_ENTITY_INSTANCE && memb.GetPrimitiveType() != EntityModels.primitive_type.DATASET)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.DCVAL().GetText());
             }
 
             collectionPieces[1] = memb.name;
@@ -736,14 +724,14 @@ namespace Obnevio.Forms.FormulaParser
                 }
 
                 // unresolved with other dataset attributes- the case for member[checkbox] would be matched an unresolved by an invalid attribute
-                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.DCVAL().GetText());
             }
 
             // member at this point
             memb = memb.entity_associated.members.FirstOrDefault(m => m.name.Equals(collectionPieces[2], StringComparison.OrdinalIgnoreCase));
             if (memb == null || memb.is_deleted)
             {
-                return _VarNameError + "('" + context.DCVAL().GetText().Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
+                return _UnknownVarReference(context.DCVAL().GetText());
             }
 
             _CorrectVariableReference(context.Start.StartIndex, context.Start.StopIndex, collectionPieces[0], collectionPieces[1], memb.name);
@@ -818,6 +806,33 @@ namespace Obnevio.Forms.FormulaParser
                 + replacement
                 + _Formula.expression.Substring(stopIndex + 1 + _ExpressionOffset);
             _ExpressionOffset += replacement.Length - (stopIndex - startIndex + 1);
+        }
+
+        /// <summary>
+        /// Splits a collection reference into the names of its datasets and members.
+        /// </summary>
+        internal static string[] SplitReference(string reference)
+        {
+            var varPieceRe = new Regex(@"(?<=[^'])\.");
+
+            // collectionPieces are the parts we identified within the collection f.e. Ship'To'.Address'.'City'
+            // where "Ship'To'" is the first partial, "Address'.'City' are the rest
+            // note that the regex patterns are effectively identifying the seperator dot (.) between datasets and members
+            var collectionPieces = varPieceRe.Split(reference);
+            for (int i = 0; i < collectionPieces.Length; ++i)
+            {
+                // left and right brackets are "escaped" when the datasetname/membername has a dot (.) or
+                // apostrophe (') in it - remove these "escapes" now; these pieces correspond to the actual
+                // names of datasets and members as needed for db queries
+                collectionPieces[i] = collectionPieces[i].Replace(_EscapeChar, "");
+            }
+            return collectionPieces;
+        }
+
+        private static string _UnknownVarReference(string reference)
+        {
+            // the reference goes into a single-quoted string of the generated code: its escapes are quoted
+            return _VarNameError + "('" + reference.Replace(_EscapeChar, "\\" + _EscapeChar) + "')";
         }
 
         private string _EscapeVarName(string variableName)

@@ -648,7 +648,7 @@ namespace Obnevio.Forms.FormulaParser
         }
         public override EvaluationResult VisitCollection(FormulaParser.CollectionContext context)
         {
-            var ruleText = new System.Text.RegularExpressions.Regex(@"(?<=[^'])\.").Split(context.CVAL().GetText()).Select(p => p.Replace("'", "")).ToArray();
+            var ruleText = FormulaGeneratorVisitor.SplitReference(context.CVAL().GetText());
 
             var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{ruleText[0].ToLower()}']";
             
@@ -769,7 +769,7 @@ namespace Obnevio.Forms.FormulaParser
         }
         public override EvaluationResult VisitDoubleComplex(FormulaParser.DoubleComplexContext context)
         {
-            var ruleText = new System.Text.RegularExpressions.Regex(@"(?<=[^'])\.").Split(context.DCVAL().GetText()).Select(p => p.Replace("'", "")).ToArray();
+            var ruleText = FormulaGeneratorVisitor.SplitReference(context.DCVAL().GetText());
 
             var XPath = $"/dataset/*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') = '{ruleText[0].ToLower()}']"; ;
             var nodeList = _XmlDoc.SelectNodes(XPath);
