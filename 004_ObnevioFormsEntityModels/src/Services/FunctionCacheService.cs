@@ -7,6 +7,7 @@
  * after the remove interval, which is 500 ms unless changed.
  */
 using System;
+using System.Linq;
 using System.Runtime.Caching;
 
 namespace Obnevio.Forms.EntityModels.Services
@@ -148,9 +149,7 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName1 = param1 == null ? "null" : param1.ToString();
                 string paramName2 = param2 == null ? "null" : param2.ToString();
 
-                // The first argument's text is prefixed with its length, so method F with arguments
-                // 1 and 23 gives "F:1:123".
-                string key = methodName + ":" + paramName1.Length + ":" + paramName1 + paramName2;
+                string key = Key(methodName, paramName1, paramName2);
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
@@ -194,7 +193,7 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName2 = param2 == null ? "null" : param2.ToString();
                 string paramName3 = param3 == null ? "null" : param3.ToString();
 
-                string key = methodName + ":" + paramName1.Length + ":" + paramName2.Length + ":" + paramName1 + paramName2 + paramName3;
+                string key = Key(methodName, paramName1, paramName2, paramName3);
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
@@ -239,7 +238,7 @@ namespace Obnevio.Forms.EntityModels.Services
                 string paramName3 = param3 == null ? "null" : param3.ToString();
                 string paramName4 = param4 == null ? "null" : param4.ToString();
 
-                string key = methodName + ":" + paramName1.Length + ":" + paramName2.Length + ":" + paramName3.Length + ":" + paramName1 + paramName2 + paramName3 + paramName4;
+                string key = Key(methodName, paramName1, paramName2, paramName3, paramName4);
 
                 object cache = _mCache.Get(key);
                 if (cache != null)
@@ -269,6 +268,15 @@ namespace Obnevio.Forms.EntityModels.Services
 
                 return result;
             };
+        }
+
+        /// <summary>
+        /// The key of a call of several arguments: each argument's text but the last is prefixed with
+        /// its length, so method F with arguments 1 and 23 gives "F:1:123".
+        /// </summary>
+        private static string Key(string methodName, params string[] paramNames)
+        {
+            return methodName + string.Concat(paramNames.Take(paramNames.Length - 1).Select(p => ":" + p.Length)) + ":" + string.Concat(paramNames);
         }
     }
 
