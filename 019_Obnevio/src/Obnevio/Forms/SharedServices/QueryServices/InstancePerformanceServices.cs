@@ -137,9 +137,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             string statusStr = MetricStatus.Opened.ToString() + CombinedDashboardType.Completed.ToString()
                                 + _Filter.IncludeWeekends.ToString() + (_Filter.StageLength ?? 0).ToString()
                                  + (_Filter.StepType ?? "stage")
-                                + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString()
-                                + "|" + _Filter.StartDateFrom.ToString() + "|" + _Filter.StartDateTo.ToString() + "|" + _Filter.EndDateFrom.ToString() + "|" + _Filter.EndDateTo.ToString();
-            string[] cacheKeyParts = new string[] { bpid.ToString(), statusStr, taskSortBy };
+                                + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString();
+            string[] cacheKeyParts = new string[] { bpid.ToString(), statusStr, _Filter.StartDateFrom.ToString(), _Filter.StartDateTo.ToString(), _Filter.EndDateFrom.ToString(), _Filter.EndDateTo.ToString(), taskSortBy };
 
             return "cd-" + ResultCachingHelper.GetCacheKey(cacheKeyParts);
         }

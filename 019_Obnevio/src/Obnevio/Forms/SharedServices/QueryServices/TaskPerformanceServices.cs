@@ -124,10 +124,9 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         public string GetCacheKey(int bpid, string taskSortBy)
         {
             // cd = combined dashboard
-            var filterStr = MetricStatus.StageFilter.ToString() + CombinedDashboardType.MyProcesses.ToString() + _Filter.IncludeWeekends.ToString() + _Filter.TaskLength.GetValueOrDefault().ToString() + _Filter.CompletionStatus.GetValueOrDefault().ToString() + _Filter.OverdueTasks.GetValueOrDefault().ToString() + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString()
-                + "|" + _Filter.StartDateFrom.ToString() + "|" + _Filter.StartDateTo.ToString() + "|" + _Filter.EndDateFrom.ToString() + "|" + _Filter.EndDateTo.ToString()
-                + "|" + _Filter.Steps + "|" + _Filter.Stages + "|" + _Filter.distributionType.ToString();
-            string[] keyPart = new string[] { bpid.ToString(), filterStr, taskSortBy };
+            var filterStr = MetricStatus.StageFilter.ToString() + CombinedDashboardType.MyProcesses.ToString() + _Filter.IncludeWeekends.ToString() + _Filter.TaskLength.GetValueOrDefault().ToString() + _Filter.CompletionStatus.GetValueOrDefault().ToString() + _Filter.OverdueTasks.GetValueOrDefault().ToString() + _Filter.DateRangeStr + _Filter.StartDateFrom.HasValue.ToString();
+            string[] keyPart = new string[] { bpid.ToString(), filterStr, _Filter.StartDateFrom.ToString(), _Filter.StartDateTo.ToString(), _Filter.EndDateFrom.ToString(), _Filter.EndDateTo.ToString(),
+                _Filter.Steps, _Filter.Stages, _Filter.distributionType.ToString(), taskSortBy };
             return "cd-" + ResultCachingHelper.GetCacheKey(keyPart);
         }
 
