@@ -186,6 +186,24 @@ namespace Obnevio.Forms.Tests
                 Assert.False(repository.CheckAuthority(task, -5));
             }
         }
+        // A root process of a new business process with these attributes, as proxies, as the migration step finds them when it loads the rows.
+        private static cf_bp_processes AddRootProcess(IFormsEntities db, params (string attribute, string type)[] datasets)
+        {
+            var root = db.cf_bp_processes.Create();
+            root.process_name = Unique("p");
+            root.is_global = 1;
+            root.cf_business_processes = new cf_business_processes { name = Unique("bp") };
+            foreach (var (attribute, type) in datasets)
+            {
+                var dataset = db.cf_bp_dataset.Create();
+                dataset.attribute_name = attribute;
+                dataset.attribute_type = type;
+                dataset.cf_bp_processes = root;
+                db.cf_bp_dataset.Add(dataset);
+            }
+            db.cf_bp_processes.Add(root);
+            return root;
+        }
         [Fact]
         public void TheVariableMigrationGivesTheAttributesOfARootProcessMembersAndMemberPaths()
         {
@@ -194,20 +212,7 @@ namespace Obnevio.Forms.Tests
             {
                 // The step walks every business process; inside this transaction, which is never committed, only this one is left.
                 var db = context.GetPersistenceContext();
-                // Proxies, as the step finds them when it loads the rows.
-                var root = db.cf_bp_processes.Create();
-                root.process_name = Unique("p");
-                root.is_global = 1;
-                root.cf_business_processes = new cf_business_processes { name = Unique("bp") };
-                foreach (var (attribute, type) in new[] { ("name", "text"), ("items", "collection") })
-                {
-                    var dataset = db.cf_bp_dataset.Create();
-                    dataset.attribute_name = attribute;
-                    dataset.attribute_type = type;
-                    dataset.cf_bp_processes = root;
-                    db.cf_bp_dataset.Add(dataset);
-                }
-                db.cf_bp_processes.Add(root);
+                var root = AddRootProcess(db, ("name", "text"), ("items", "collection"));
                 context.Commit();
                 db.Database.ExecuteSqlCommand("DELETE FROM cf_business_processes WHERE bp_id <> @p0", root.bp_id);
 
@@ -233,16 +238,7 @@ namespace Obnevio.Forms.Tests
             {
                 // As above: inside this transaction, never committed, only these two business processes are left.
                 var db = context.GetPersistenceContext();
-                var root = db.cf_bp_processes.Create();
-                root.process_name = Unique("p");
-                root.is_global = 1;
-                root.cf_business_processes = new cf_business_processes { name = Unique("bp") };
-                var dataset = db.cf_bp_dataset.Create();
-                dataset.attribute_name = "name";
-                dataset.attribute_type = "text";
-                dataset.cf_bp_processes = root;
-                db.cf_bp_dataset.Add(dataset);
-                db.cf_bp_processes.Add(root);
+                var root = AddRootProcess(db, ("name", "text"));
                 var local = db.cf_bp_processes.Create();
                 local.process_name = Unique("p");
                 local.cf_business_processes = new cf_business_processes { name = Unique("bp") };

@@ -92,13 +92,21 @@ namespace Obnevio.Forms.Tests
             Assert.Equal("#!LOGICAL", FrontendError("FALSE OR 1"));
         }
 
+        // A member of the process with its dataset entry and the form field of it.
+        private static member MemberWithField(int id, string name, primitive_type type, cf_fields field)
+        {
+            var variable = new member { id = id, name = name, member_type_id = (int)type };
+            var dataset = new cf_bp_dataset { member = variable, member_id = id, cf_fields = new List<cf_fields>() };
+            variable.cf_bp_dataset.Add(dataset);
+            field.cf_bp_dataset = dataset;
+            dataset.cf_fields.Add(field);
+            return variable;
+        }
+
         [Fact]
         public void GeneratorTranslatesAFormulaAndRecordsItsOperands()
         {
-            var price = new member { id = 1, name = "Price", member_type_id = (int)primitive_type.Float };
-            var dataset = new cf_bp_dataset { member = price, member_id = 1, cf_fields = new List<cf_fields>() };
-            price.cf_bp_dataset.Add(dataset);
-            dataset.cf_fields.Add(new cf_fields { field_id = 12, form_id = 1, cf_bp_dataset = dataset });
+            var price = MemberWithField(1, "Price", primitive_type.Float, new cf_fields { field_id = 12, form_id = 1 });
             var factory = new FormulaFactory();
 
             var result = factory.CreateFieldTypedFormula("price * 3 > power(2,3)", new cf_fields { field_id = 13, form_id = 1 },
@@ -113,14 +121,8 @@ namespace Obnevio.Forms.Tests
         [Fact]
         public void GeneratorRewritesEachLaterReferenceInPlaceAndQuotesAnUnknownName()
         {
-            var price = new member { id = 1, name = "Price", member_type_id = (int)primitive_type.Float };
-            var priceSet = new cf_bp_dataset { member = price, member_id = 1, cf_fields = new List<cf_fields>() };
-            price.cf_bp_dataset.Add(priceSet);
-            priceSet.cf_fields.Add(new cf_fields { field_id = 12, form_id = 1, cf_bp_dataset = priceSet });
-            var colors = new member { id = 2, name = "Colors", member_type_id = (int)primitive_type.DATASET };
-            var colorSet = new cf_bp_dataset { member = colors, member_id = 2, cf_fields = new List<cf_fields>() };
-            colors.cf_bp_dataset.Add(colorSet);
-            colorSet.cf_fields.Add(new cf_fields { field_id = 14, form_id = 1, type = "checkbox", choices = "[{\"r\":\"Red\"}]", IsOtherAllowed = true, cf_bp_dataset = colorSet });
+            var price = MemberWithField(1, "Price", primitive_type.Float, new cf_fields { field_id = 12, form_id = 1 });
+            var colors = MemberWithField(2, "Colors", primitive_type.DATASET, new cf_fields { field_id = 14, form_id = 1, type = "checkbox", choices = "[{\"r\":\"Red\"}]", IsOtherAllowed = true });
             var factory = new FormulaFactory();
 
             // the checkbox's "other" is saved under its longer name, and the reference after it still in its place

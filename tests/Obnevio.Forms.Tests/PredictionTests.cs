@@ -38,21 +38,30 @@ namespace Obnevio.Forms.Tests
             return server;
         }
 
+        // A data admin of every process, signed in as the Web API host signs its user in.
+        private static cf_users SignInADataAdmin(GeneralEntityContext context, string name)
+        {
+            var db = context.GetPersistenceContext();
+            var user = new cf_users { username = name, displayname = name, sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
+            db.cf_users.Add(user);
+            context.Commit();
+            db.cf_users_in_role.Add(new cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
+            context.Commit();
+            Thread.CurrentPrincipal = new GenericPrincipal(new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id), null);
+            return user;
+        }
+
         [Fact]
         public void ASavedProjectKeepsItsNewName()
         {
             using (var context = TestDatabase.NewContext())
             {
                 var db = context.GetPersistenceContext();
-                var user = new cf_users { username = "renamer", displayname = "renamer", sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
-                db.cf_users.Add(user);
-                context.Commit();
-                db.cf_users_in_role.Add(new cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
+                var user = SignInADataAdmin(context, "renamer");
                 var engine = new prediction_engines { id = Guid.NewGuid(), type = BaseEngineType.BaseClassification, name = "cycle time",
                     creation_date = DateTime.UtcNow, update_date = DateTime.UtcNow, cf_user_snapshot = user.GetLatestSnapshot() };
                 db.prediction_engines.Add(engine);
                 context.Commit();
-                Thread.CurrentPrincipal = new GenericPrincipal(new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id), null);
 
                 new PredictionServices(new WebApiContext(context) { CurrentLogonUserStub = new CymeTixUser(context) { SID = user.sid, UserId = user.user_id, DisplayName = user.username } })
                     .SaveProject(engine.id.ToString(), BaseEngineType.BaseClassification, "overdue");
@@ -71,14 +80,7 @@ namespace Obnevio.Forms.Tests
                 using (var context = TestDatabase.NewContext())
                 {
                     var db = context.GetPersistenceContext();
-                    // a data admin of every process, signed in as the Web API host signs its user in
-                    var user = new cf_users { username = "predictor", displayname = "predictor", sid = "S-1-5-" + Guid.NewGuid().ToString("N"), user_type = UserType.Forms };
-                    db.cf_users.Add(user);
-                    context.Commit();
-                    db.cf_users_in_role.Add(new cf_users_in_role { user_id = user.user_id, role_id = 7, bizprocess_applied = -1 });
-                    context.Commit();
-                    var identity = new ObnevioIdentity(user.username, Guid.Empty, user.sid, 0, user.user_id);
-                    Thread.CurrentPrincipal = new GenericPrincipal(identity, null);
+                    var user = SignInADataAdmin(context, "predictor");
 
                     // one step with finished tasks of 2, 4, 10 and 20 hours; two open tasks started 3 hours ago
                     var process = new cf_bp_processes { process_name = "predicted", cf_business_processes = new cf_business_processes { name = "predicted" } };

@@ -31,6 +31,18 @@ namespace Obnevio.Forms.Tests
             return new ObnevioIdentity(name, Guid.Empty, user.sid, 0, user.user_id);
         }
 
+        /// <summary>A stored user who is process admin of every process (who may create teams).</summary>
+        private static ObnevioIdentity NewProcessAdmin(GeneralEntityContext context, string name)
+        {
+            var identity = NewUser(context, name);
+            var role = new cf_roles { role_name = "Process Admin" };
+            context.GetPersistenceContext().cf_roles.Add(role);
+            context.Commit();
+            context.GetPersistenceContext().cf_users_in_role.Add(new cf_users_in_role { user_id = identity.UserId, role_id = role.role_id, bizprocess_applied = -1 });
+            context.Commit();
+            return identity;
+        }
+
         /// <summary>One business process with the instances; returns the business process id.</summary>
         private static int Seed(GeneralEntityContext context, params cf_bp_main_instances[] instances)
         {
@@ -64,16 +76,9 @@ namespace Obnevio.Forms.Tests
         {
             using (var context = TestDatabase.NewContext())
             {
-                var db = context.GetPersistenceContext();
-                var lead = NewUser(context, "lead");
+                var lead = NewProcessAdmin(context, "lead");
                 var member = NewUser(context, "member");
                 var outsider = NewUser(context, "outsider");
-                // a process admin of every process may create teams
-                var role = new cf_roles { role_name = "Process Admin" };
-                db.cf_roles.Add(role);
-                context.Commit();
-                db.cf_users_in_role.Add(new cf_users_in_role { user_id = lead.UserId, role_id = role.role_id, bizprocess_applied = -1 });
-                context.Commit();
 
                 string name = "reviewers " + Guid.NewGuid().ToString("N").Substring(0, 8);
                 var team = new TeamServices(SignIn(context, lead), "all", "all", "all", "all")
@@ -96,13 +101,7 @@ namespace Obnevio.Forms.Tests
         {
             using (var context = TestDatabase.NewContext())
             {
-                var db = context.GetPersistenceContext();
-                var lead = NewUser(context, "lead");
-                var role = new cf_roles { role_name = "Process Admin" };
-                db.cf_roles.Add(role);
-                context.Commit();
-                db.cf_users_in_role.Add(new cf_users_in_role { user_id = lead.UserId, role_id = role.role_id, bizprocess_applied = -1 });
-                context.Commit();
+                var lead = NewProcessAdmin(context, "lead");
 
                 string name = "undescribed " + Guid.NewGuid().ToString("N").Substring(0, 8);
                 var team = new TeamServices(SignIn(context, lead), "all", "all", "all", "all")

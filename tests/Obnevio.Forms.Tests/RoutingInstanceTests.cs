@@ -131,6 +131,18 @@ namespace Obnevio.Forms.Tests
             Assert.DoesNotContain(run.workers, w => w.step == "large");
         }
 
+        // An attachment field "receipt" of the process (not yet committed).
+        internal static cf_bp_dataset AddReceiptField(GeneralEntityContext context, RoutedProcess design)
+        {
+            var db = context.GetPersistenceContext();
+            var member = new member { name = "receipt", display_name = "receipt", member_type_id = (int)primitive_type.ATTACHMENT };
+            db.member.Add(member);
+            context.Commit();
+            var receipt = new cf_bp_dataset { attribute_name = "receipt", attribute_type = "attachment", member = member, member_path = member.id.ToString(), cf_bp_processes = db.cf_bp_processes.Find(design.ProcessId), is_deleted = 0 };
+            db.cf_bp_dataset.Add(receipt);
+            return receipt;
+        }
+
         [Fact]
         public void AnAttachmentFieldLeftEmptyKeepsOneReportEntryOverTheInstancesSubmissions()
         {
@@ -138,12 +150,7 @@ namespace Obnevio.Forms.Tests
             cf_bp_dataset receipt;
             using (var context = TestDatabase.NewContext())
             {
-                var db = context.GetPersistenceContext();
-                var member = new member { name = "receipt", display_name = "receipt", member_type_id = (int)primitive_type.ATTACHMENT };
-                db.member.Add(member);
-                context.Commit();
-                receipt = new cf_bp_dataset { attribute_name = "receipt", attribute_type = "attachment", member = member, member_path = member.id.ToString(), cf_bp_processes = db.cf_bp_processes.Find(design.ProcessId), is_deleted = 0 };
-                db.cf_bp_dataset.Add(receipt);
+                receipt = AddReceiptField(context, design);
                 context.Commit();
             }
             SubmissionDataSet WithNoReceipt(SubmissionDataSet submission)

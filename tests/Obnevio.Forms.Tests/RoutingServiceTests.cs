@@ -441,12 +441,7 @@ namespace Obnevio.Forms.Tests
             using (var context = TestDatabase.NewContext())
             using (var content = new MemoryStream(Encoding.UTF8.GetBytes("receipt")))
             {
-                var db = context.GetPersistenceContext();
-                var member = new member { name = "receipt", display_name = "receipt", member_type_id = (int)primitive_type.ATTACHMENT };
-                db.member.Add(member);
-                context.Commit();
-                receipt = new cf_bp_dataset { attribute_name = "receipt", attribute_type = "attachment", member = member, member_path = member.id.ToString(), cf_bp_processes = db.cf_bp_processes.Find(design.ProcessId), is_deleted = 0 };
-                db.cf_bp_dataset.Add(receipt);
+                receipt = RoutingInstanceTests.AddReceiptField(context, design);
                 AttachmentHelper.Instance.SaveAttachmentAndAddInDB(context, attachment, content);
             }
             var submission = design.Submission(design.InitiatorId, "50");
