@@ -104,7 +104,7 @@ namespace WebCommonCtrls {
 									}
 								}
 								else {
-									if (key.Equals("BP Name")){
+									if (key.Equals(LogKey.BpName)){
 										FatalMessage.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
 									}
 									else {
