@@ -97,12 +97,12 @@ namespace WebCommonCtrls
 
         public override void Write(char[] buffer, int index, int count)
         {
-            // A rejected block adds one to the truncation count, whatever its length. Example:
+            // A rejected block adds its length to the truncation count. Example:
             // with a limit of 100, 98 characters buffered, index 0 and count 2, the check gives 98
-            // + 3 > 100, so the block is dropped.
-            if (EnforceLength && this.Builder.Length + System.Math.Max((count - index + 1),0) > maxLogSize)
+            // + 2 <= 100, so the block is written.
+            if (EnforceLength && this.Builder.Length + System.Math.Max(count,0) > maxLogSize)
             {
-                charsTruncated++;
+                charsTruncated += count;
                 return;
             }
             lastWriteWasNewLine = false;
@@ -123,10 +123,10 @@ namespace WebCommonCtrls
         public override void Write(string value)
         {
             // With a null value the lifted comparison is false, so null always passes the check. A
-            // rejected string adds one to the count, where WriteLine adds the string's length.
+            // rejected string adds its length to the count, as WriteLine does.
             if (EnforceLength && this.Builder.Length + value?.Length > maxLogSize)
             {
-                charsTruncated++;
+                charsTruncated += value.Length;
                 return;
             }
             // A string ending in a newline counts as a line end for the bare WriteLine check.
