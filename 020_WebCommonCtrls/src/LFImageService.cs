@@ -10,7 +10,7 @@ namespace WebCommonCtrls
 {
     public class LFImageService : ILFImageService
     {
-        private object _locker = new object();
+        private static object _locker = new object();
 
         public string GenerateSignatureFromText(SignatureParameter sigPara)
         {
@@ -22,6 +22,7 @@ namespace WebCommonCtrls
 
             using (Image img = new Bitmap(sigPara.ImageWidth, sigPara.ImageHeight))
             {
+                using (textFont)
                 using (var context = Graphics.FromImage(img))
                 using (var textBrush = new SolidBrush(textBrushColor))
                 {
@@ -46,7 +47,9 @@ namespace WebCommonCtrls
                     {
                         //compute new font
                         var newFontSize = (int)Math.Floor((double)(sigPara.ImageWidth * sigPara.DefaultFontSize / (int)strSize.Width));
+                        var oldFont = font;
                         font = _GenerateFont(newFontSize, sigPara.Font);
+                        oldFont.Dispose();
 
                         using (var contextTemp2 = Graphics.FromImage(imgTemp))
                             strSize = contextTemp2.MeasureString(sigPara.Text, font);
@@ -131,7 +134,8 @@ namespace WebCommonCtrls
             using (var image = Image.FromStream(memoryStream))
             {
                 var callback = new Image.GetThumbnailImageAbort(this._ThumbnailCallback);
-                image.GetThumbnailImage(thumbnailWidth, thumbnailHeight, callback, new IntPtr()).Save(outputMemory, System.Drawing.Imaging.ImageFormat.Png);
+                using (var thumbnail = image.GetThumbnailImage(thumbnailWidth, thumbnailHeight, callback, new IntPtr()))
+                    thumbnail.Save(outputMemory, System.Drawing.Imaging.ImageFormat.Png);
                 return outputMemory.ToArray();
             }
         }
@@ -141,6 +145,8 @@ namespace WebCommonCtrls
             using (var outputMemory = new MemoryStream())
             {
                 var img = Image.FromStream(inputStream);
+                try
+                {
                 if (crop && img.Height != img.Width)
                 {
                     int croppedX = 0;
@@ -152,24 +158,35 @@ namespace WebCommonCtrls
                     else if (img.Width < img.Height)
                         croppedY = (img.Height - img.Width) / 2;
 
-                    img = this.CropImage(img, new Rectangle(croppedX, croppedY,
+                    var cropped = this.CropImage(img, new Rectangle(croppedX, croppedY,
                                                                    croppedWidth, croppedWidth));
+                    img.Dispose();
+                    img = cropped;
                 }
 
                 if (img.Width != size.Value)
-                    img = this.ResizeImage(img, size.Value);
+                {
+                    var resized = this.ResizeImage(img, size.Value);
+                    img.Dispose();
+                    img = resized;
+                }
 
                 img.Save(outputMemory, System.Drawing.Imaging.ImageFormat.Png);
                 
                 return outputMemory.ToArray();
+                }
+                finally
+                {
+                    img.Dispose();
+                }
             }
         }
 
         protected Image CropImage(Image img, Rectangle cropArea)
         {
-            var bmpImage = new Bitmap(img);
-            return bmpImage.Clone(cropArea,
-                                    bmpImage.PixelFormat);
+            using (var bmpImage = new Bitmap(img))
+                return bmpImage.Clone(cropArea,
+                                        bmpImage.PixelFormat);
         }
 
         protected Image ResizeImage(Image srcImage, int size)
