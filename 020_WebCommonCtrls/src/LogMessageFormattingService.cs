@@ -139,7 +139,7 @@ namespace WebCommonCtrls
                                 }
                                 else
                                 {
-                                    if (key.Equals("BP Name"))
+                                    if (key.Equals(LogKey.BpName))
                                     {
                                         message.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), value));
                                     }
