@@ -22,7 +22,7 @@ namespace Obnevio.Forms.CommonUtils
             DateTime sourceTimeValue = sourceTime.Value;
             if (sourceTimeValue.Kind != DateTimeKind.Utc) sourceTimeValue = DateTime.SpecifyKind(sourceTimeValue, DateTimeKind.Utc);
             DateTime convertedTimeValue = TimeZoneInfo.ConvertTime(sourceTimeValue, timezoneInfo);
-            return new DateTimeOffset(convertedTimeValue, timezoneInfo.GetUtcOffset(convertedTimeValue));
+            return new DateTimeOffset(DateTime.SpecifyKind(convertedTimeValue, DateTimeKind.Unspecified), timezoneInfo.GetUtcOffset(sourceTimeValue));
         }
 
         /// <summary>
