@@ -426,7 +426,7 @@ namespace WebCommonCtrls
 
             if (TracedWarningCount > 0 && level > LogPolicy.Warning)
             {
-                level = LogPolicy.Information;
+                level = LogPolicy.Warning;
             }
             else if (Success.HasValue)
             {
