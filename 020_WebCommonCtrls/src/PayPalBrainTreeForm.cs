@@ -50,7 +50,7 @@ namespace WebCommonCtrls
             "\t<div class=\"modal-dialog\" role=\"document\">" +
             "\t\t<div class=\"modal-content\">" +
             "\t\t\t<div class=\"modal-header\">" +
-            "\t\t\t\t{0}" +
+            "\t\t\t\t" +
             "\t\t\t\t<h4 class=\"modal-title\" id=\"confirmPaymentLabel\">" + resourceDI["confirmPayment"] + "</h4>" +
             "\t\t\t</div>" +
             "\t\t\t<div class=\"modal-body\">" + summaryConfirmPage +
@@ -221,12 +221,9 @@ namespace WebCommonCtrls
             try
             {
               // Subtlety: When in our side of the code we force and the lib internally connect with TLS 1.2
-              System.Net.ServicePointManager.SecurityProtocol =
+              System.Net.ServicePointManager.SecurityProtocol |=
               System.Net.SecurityProtocolType.Tls12;
               token = PayPalBrainTreeGateway.Gateway.ClientToken.Generate();
-              // We reactivate ssl3 and tls 1.0
-              System.Net.ServicePointManager.SecurityProtocol |=
-               System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls;
 
             }
             catch (Exception e)
