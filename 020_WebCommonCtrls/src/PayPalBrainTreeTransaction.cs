@@ -22,13 +22,10 @@ namespace WebCommonCtrls
           try
         {
           // Subtlety: When in our side of the code we force and the lib internally connect with TLS 1.2
-          System.Net.ServicePointManager.SecurityProtocol =
+          System.Net.ServicePointManager.SecurityProtocol |=
             System.Net.SecurityProtocolType.Tls12;
 
           Result<Transaction> result = PayPalBrainTreeGateway.Gateway.Transaction.Sale(request);
-          // We reactivate ssl3 and tls 1.0
-          System.Net.ServicePointManager.SecurityProtocol |=
-           System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls;
 
           if (result.IsSuccess()) return result.Target.Id;
           // Payment failed for some reason.

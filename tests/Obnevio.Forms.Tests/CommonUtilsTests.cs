@@ -188,6 +188,19 @@ namespace Obnevio.Forms.Tests
             // A payment is charged in the currency's minor unit, rounded as the payment form shows it.
             Assert.Equal(12.35m, PayPalBraintreeStatusUtil.FormatAmountInput(12.346m, "USD"));
             Assert.Equal(1235m, PayPalBraintreeStatusUtil.FormatAmountInput(1234.6m, "JPY"));
+
+            // A sale (declined by the gateway stand-in) switches TLS 1.2 on and SSL 3 and TLS 1.0 not back on.
+            var protocols = System.Net.ServicePointManager.SecurityProtocol;
+            try
+            {
+                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls11;
+                Assert.Equal("", PayPalBrainTreeTransaction.ApplyTransaction("nonce", 12.35m));
+                Assert.Equal(System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12, System.Net.ServicePointManager.SecurityProtocol);
+            }
+            finally
+            {
+                System.Net.ServicePointManager.SecurityProtocol = protocols;
+            }
         }
 
         [Fact]
