@@ -275,48 +275,45 @@ namespace Obnevio.Forms.Api.DataContract
             Regex reg = new Regex(",\"approver\":.+?],", RegexOptions.IgnoreCase);
             foreach (Match match in reg.Matches(JSON).Cast<Match>().Reverse())
             {
-                if (match.Length > 0)
+                string index = match.ToString();
+                int index1 = index.IndexOf("[");
+                int index2 = index.LastIndexOf("]");
+                if (index1 != -1)
                 {
-                    string index = match.ToString();
-                    int index1 = index.IndexOf("[");
-                    int index2 = index.LastIndexOf("]");
-                    if (index1 != -1)
+                    List<RoutingParticipant> users = new List<RoutingParticipant>();
+                    List<RoutingParticipant> onlyApprovedUsers = new List<RoutingParticipant>();
+                    try
                     {
-                        List<RoutingParticipant> users = new List<RoutingParticipant>();
-                        List<RoutingParticipant> onlyApprovedUsers = new List<RoutingParticipant>();
-                        try
+                        using (MemoryStream stream = new MemoryStream())
                         {
-                            using (MemoryStream stream = new MemoryStream())
-                            {
-                                StreamWriter writer = new StreamWriter(stream);
-                                index = index.Substring(index1, index2 - index1 + 1);
-                                writer.Write(index);
-                                writer.Flush();
-                                stream.Position = 0;
-                                users = (List<RoutingParticipant>)deserializer.ReadObject(stream);
-                            }
+                            StreamWriter writer = new StreamWriter(stream);
+                            index = index.Substring(index1, index2 - index1 + 1);
+                            writer.Write(index);
+                            writer.Flush();
+                            stream.Position = 0;
+                            users = (List<RoutingParticipant>)deserializer.ReadObject(stream);
                         }
-                        catch (System.Exception e)
-                        {
-                            throw new DeserializeException("List<RoutingParticipant>", e.Message);
-                        }
-                        foreach (RoutingParticipant part in users)
-                        {
-                            if (!collectionUsers.ContainsKey(part.Value))
-                            {
-                                collectionUsers[part.Value] = true;
-                            }
-                            if (collectionUsers[part.Value])
-                            {
-                                onlyApprovedUsers.Add(part);
-                            }
-                        }
-                        MemoryStream mm = new MemoryStream();
-                        deserializer.WriteObject(mm, onlyApprovedUsers);
-                        mm.Position = 0;
-                        StreamReader sr = new StreamReader(mm);
-                        JSON = JSON.Substring(0, match.Index) + ",\"approver\":" + sr.ReadToEnd() + "," + JSON.Substring(match.Index + match.Length);
                     }
+                    catch (System.Exception e)
+                    {
+                        throw new DeserializeException("List<RoutingParticipant>", e.Message);
+                    }
+                    foreach (RoutingParticipant part in users)
+                    {
+                        if (!collectionUsers.ContainsKey(part.Value))
+                        {
+                            collectionUsers[part.Value] = true;
+                        }
+                        if (collectionUsers[part.Value])
+                        {
+                            onlyApprovedUsers.Add(part);
+                        }
+                    }
+                    MemoryStream mm = new MemoryStream();
+                    deserializer.WriteObject(mm, onlyApprovedUsers);
+                    mm.Position = 0;
+                    StreamReader sr = new StreamReader(mm);
+                    JSON = JSON.Substring(0, match.Index) + ",\"approver\":" + sr.ReadToEnd() + "," + JSON.Substring(match.Index + match.Length);
                 }
             }
             return JSON;
