@@ -236,7 +236,6 @@ namespace Obnevio.Forms.Routing
                                                 string[] storedDateFormats = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" };
                                                 if (e.ShowTime)
                                                 {
-                                                    dateTimeStrings[0] = "yyyy-MM-dd HH:mm:ss";
                                                     var newFormat = CheckIsDateTimeFormat(e.format);
                                                     multiValued.Add(DateTime
                                                         .ParseExact(attrValueNode.StringValue, storedDateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None)
