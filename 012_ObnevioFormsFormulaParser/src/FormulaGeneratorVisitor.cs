@@ -748,8 +748,6 @@ namespace Obnevio.Forms.FormulaParser
             //Field
             this._FormulaFactory.AddFieldTypedOperand(this._Formula, f2);
 
-            var fType2 = memb.GetDataTypeString();
-
             return "LF.f._DCFIELD(" + f2.field_id + ")";
         }
 
