@@ -80,7 +80,7 @@ namespace Obnevio.Forms.FormulaParser
         /// </param>
         public EvaluationResult Evaluate(Obnevio.Forms.EntityModels.cf_fields callingField, int callingRepeatId, IEnumerable<Obnevio.Forms.EntityModels.cf_fields> fieldListOfForm)
         {
-            _FormulaExpression = ((Obnevio.Forms.EntityModels.formula)callingField.field_typed_formula).expression;
+            _FormulaExpression = callingField.field_typed_formula.expression;
             
             _TimeZone = callingField
                 .cf_forms.FindTopLevelProcess().tz_setting;
