@@ -204,7 +204,7 @@ namespace Obnevio.Forms.Export
             {
                 _AppContext.Dispose();
             }
-            return new DataWithCount<StaticReportRowDC>(report.details.data, (int)report.details.count.Value);
+            return new DataWithCount<StaticReportRowDC>(report.details.data, report.details.count.Value);
         }
 
         protected override StaticReportRowDC GetFooterRow()
