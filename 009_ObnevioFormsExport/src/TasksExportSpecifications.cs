@@ -77,8 +77,8 @@ namespace Obnevio.Forms.Export
             columnValue.Add("team", new string[] { item.Team });
             columnValue.Add("taskStage", new string[] { item.TaskStage });
             columnValue.Add("completedBy", new string[] { FormatApprover(item.CompletedBy) });
-            columnValue.Add("cycleTime", new string[] { item.CycleTime.HasValue ? ExportFormattingHelper.FormatDurationValue((double)item.CycleTime.Value) : null });
-            columnValue.Add("performanceTime", new string[] { item.PerformanceTime.HasValue ? ExportFormattingHelper.FormatDurationValue((double)item.PerformanceTime.Value) : null });
+            columnValue.Add("cycleTime", new string[] { item.CycleTime.HasValue ? ExportFormattingHelper.FormatDurationValue(item.CycleTime.Value) : null });
+            columnValue.Add("performanceTime", new string[] { item.PerformanceTime.HasValue ? ExportFormattingHelper.FormatDurationValue(item.PerformanceTime.Value) : null });
             columnValue.Add("completionStatus", new string[] { item.CompletionStatus });
             columnValue.Add("overduePrediction", item.OverduePrediction.HasValue ? new string[] { item.OverduePrediction.ToString() } : new string[] { });
             columnValue.Add("action", new string[] { item.Action });
