@@ -92,7 +92,7 @@ namespace Obnevio.Forms.Export
                 var builder = new PuppeteerOptionsBuilder();
                 builder.SetUrl(TempHtmlFile)
                     .SetOutputFilePath(Path.GetFileNameWithoutExtension(ExportedFilePath), Path.GetDirectoryName(ExportedFilePath), LFHelper.TypeImport.Disk)
-                    .SetCustomSize(Convert.ToInt32(imageWidth), Convert.ToInt32(imageHeight));
+                    .SetCustomSize(imageWidth, imageHeight);
                 new ScreenshotHtmlToPdfConverter(builder.GetOptions()).ConvertAsync().GetAwaiter().GetResult();
             }
             catch
