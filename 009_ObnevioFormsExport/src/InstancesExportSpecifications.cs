@@ -274,12 +274,12 @@ namespace Obnevio.Forms.Export
         {
             //Instance pull api should not use Entity Context, dispose or not, create new connection to database
             if (!EntityModelHelper.InATransaction)
-                ((EntityContext)_AppContext).InitializePersistenceContext();
+                _AppContext.InitializePersistenceContext();
             var result = new DrilldownServices(_AppContext, _CurrentUser, "all", "default").Get(_Parameter.BpId, _Parameter.Filter,
                 _Parameter.ViewId, _Parameter.SubViewId, _ColumnParameters, _SortList, pageIndex, pageSize, true, "", null, true, false);
 
             if (!EntityModelHelper.InATransaction)
-                ((EntityContext)_AppContext).Dispose();
+                _AppContext.Dispose();
 
             if (!result.MetricColumns.Any())
             {
@@ -318,10 +318,10 @@ namespace Obnevio.Forms.Export
             var columnList = new List<ExportColumn>();
             var shownColumns = GetShownColumns();
 
-            ((EntityContext)_AppContext).InitializePersistenceContext();
+            _AppContext.InitializePersistenceContext();
             var result = new DrilldownServices(_AppContext, _CurrentUser, "all", "default").Get(_Parameter.BpId, _Parameter.Filter,
                 _Parameter.ViewId, _Parameter.SubViewId, _ColumnParameters, _SortList, 1, 0, true, "", null, true, false);
-            ((EntityContext)_AppContext).Dispose();
+            _AppContext.Dispose();
 
             _ResultColumns = result.MetricColumns;
 
