@@ -495,9 +495,9 @@ namespace WebCommonCtrls
             int? eventId = null,
             bool isAdminError = false)
         {
-            if (message.Length > 30000)
+            if (message.Length > MAX_MESSAGE_SIZE)
             {
-                message = message.Substring(0, 30000);
+                message = message.Substring(0, MAX_MESSAGE_SIZE);
             }
 
             if (eventId != null && eventId >= MAX_EVENT_ID)
