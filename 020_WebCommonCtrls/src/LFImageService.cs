@@ -106,7 +106,7 @@ namespace WebCommonCtrls
                 memoryStream.Position = 0;
                 imageReturnString = Convert.ToBase64String(memoryStream.ToArray());
 
-                return string.Format("data:image/png;base64,{0}", (string)imageReturnString);
+                return string.Format("data:image/png;base64,{0}", imageReturnString);
             }
         }
 
