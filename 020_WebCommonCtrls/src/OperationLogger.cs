@@ -376,14 +376,14 @@ namespace WebCommonCtrls
             detached = true;
             // For a StringWriter this is the buffered text; other writers return their default
             // ToString.
-            string notTheEndOfTheStory = innerLogger.ToString();
+            string logText = innerLogger.ToString();
             //Dispose
             if (closeLoggerOnDispose)
             {
                 innerLogger.Dispose();
             }
             closeLoggerOnDispose = false;
-            return notTheEndOfTheStory;
+            return logText;
         }
 
         /// <summary>
