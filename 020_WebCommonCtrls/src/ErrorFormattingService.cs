@@ -51,10 +51,10 @@ namespace WebCommonCtrls {
 
 		public string CreateLogMessage(Exception error) {
 			TimeZone currentTimeZone = TimeZone.CurrentTimeZone;
-			Boolean fatalError = false;
+			Boolean businessProcessDetailAdded = false;
 			StringBuilder sb = new StringBuilder();		
-			StringBuilder FatalMessage = new StringBuilder();
-			StringBuilder FatalMessageExtension = new StringBuilder();
+			StringBuilder message = new StringBuilder();
+			StringBuilder moreDetails = new StringBuilder();
 			StringBuilder ExtraMessage = new StringBuilder();
 
 			sb.Append(" (");
@@ -65,7 +65,7 @@ namespace WebCommonCtrls {
 
 			string timezoneName = sb.ToString();
 
-			FatalMessage.AppendLine(error.Message);
+			message.AppendLine(error.Message);
 
 			IDictionary data = error.Data;
 
@@ -77,45 +77,45 @@ namespace WebCommonCtrls {
 					}
 				}
 				if (keys.Count > 0) {
-					FatalMessage.AppendLine();
-					FatalMessage.AppendLine("Details:");
-					FatalMessage.AppendLine("URL: " + _GetUrl());
+					message.AppendLine();
+					message.AppendLine("Details:");
+					message.AppendLine("URL: " + _GetUrl());
 
 					foreach (var key in keys) {
 						object val = data[key];
 						if (val != null) {
-							//FatalMessage convert to FatalMessageExtension when get the fatal.
+							//message convert to moreDetails when get the fatal.
 							if (hashtable.Contains(key)) {
-								if (!fatalError) {
+								if (!businessProcessDetailAdded) {
 									if (key.Equals(LogKey.BpId)){
-										fatalError = true;
-										FatalMessageExtension.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
+										businessProcessDetailAdded = true;
+										moreDetails.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
 									}
 									else {
 										if (key.Equals(LogKey.Date)){
 											sb.Clear();
 											sb.Append(val);
 											sb.Append(timezoneName);
-											FatalMessage.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), sb.ToString()));
+											message.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), sb.ToString()));
 										}
 										else{
-											FatalMessage.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
+											message.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
 										}
 									}
 								}
 								else {
 									if (key.Equals(LogKey.BpName)){
-										FatalMessage.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
+										message.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
 									}
 									else {
 										if (key.Equals(LogKey.Date)){
 											sb.Clear();
 											sb.Append(val);
 											sb.Append(timezoneName);
-											FatalMessageExtension.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), sb.ToString()));
+											moreDetails.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), sb.ToString()));
 										}
 										else{
-											FatalMessageExtension.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
+											moreDetails.AppendLine(string.Format("{0}: {1}", keyDisplayNameDictionary(key), val));
 										}
 									}
 								}
@@ -130,24 +130,24 @@ namespace WebCommonCtrls {
 							}
 						}
 					}
-					if(FatalMessageExtension.Length > 0){
-						FatalMessage.Append(FatalMessageExtension);
+					if(moreDetails.Length > 0){
+						message.Append(moreDetails);
 					}
 				}
 			}
 
 			if (ExtraMessage.Length > 0) {
-				FatalMessage.AppendLine();
-				FatalMessage.AppendLine("Other:");
-				FatalMessage.Append(ExtraMessage.ToString());
+				message.AppendLine();
+				message.AppendLine("Other:");
+				message.Append(ExtraMessage.ToString());
 			}
 
 			IStackTracingService stackTracer = new StackTracingService();
 
-			FatalMessage.AppendLine();
-			FatalMessage.AppendLine("Stack Trace:");
-			FatalMessage.AppendLine(stackTracer.GenerateTrace(error));
-			return FatalMessage.ToString();
+			message.AppendLine();
+			message.AppendLine("Stack Trace:");
+			message.AppendLine(stackTracer.GenerateTrace(error));
+			return message.ToString();
 		}
 
 		public string CreateEmailMessage(Exception error) {
