@@ -447,7 +447,7 @@ namespace WebCommonCtrls
                 groupList = new object[dnResult.Count];
                 dnResult.CopyTo(groupList, 0);
 
-                return _GetSIDOfDomainGroupsOfDomainAccounts(groupList, lstSids, recursive, valuesCollection);
+                return _GetSIDOfDomainGroupsOfDomainAccounts(groupList, valuesCollection, recursive, lstSids);
 
             }
             catch (Exception)
