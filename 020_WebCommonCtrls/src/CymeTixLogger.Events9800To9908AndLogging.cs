@@ -513,10 +513,10 @@ namespace WebCommonCtrls
                         bool eventFunctionInvoked = false;
                         if (eventId != null)
                         {
-                            if (StoredMethodInfos.ContainsKey((int)(eventId + (isAdminError ? ERRORADMINADDITION : 0))))
+                            if (StoredMethodInfos.ContainsKey((int)(eventId + (isAdminError ? ERRORADMINADDITION : ERRORADDITION))))
                             {
                                 object[] paramsForErrorMethod = { message };
-                                StoredMethodInfos[(int)(eventId + (isAdminError ? ERRORADMINADDITION : 0))].Invoke(this, paramsForErrorMethod);
+                                StoredMethodInfos[(int)(eventId + (isAdminError ? ERRORADMINADDITION : ERRORADDITION))].Invoke(this, paramsForErrorMethod);
                                 eventFunctionInvoked = true;
                             }
                         }
