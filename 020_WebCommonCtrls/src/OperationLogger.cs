@@ -491,8 +491,7 @@ namespace WebCommonCtrls
                 // The flush runs before NLogTraceWriter reads the text back through
                 // GenerateLogContent.
                 this.Flush();
-                NLogTraceWriter t = new NLogTraceWriter();
-                t.WriteOperationTrace(policy, this);
+                new NLogTraceWriter().WriteOperationTrace(policy, this);
                 // With detachLogger true, later Dispatch calls return at once, so the log is sent
                 // only once.
                 this.detached = detachLogger;
