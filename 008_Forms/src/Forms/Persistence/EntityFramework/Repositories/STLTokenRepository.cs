@@ -17,7 +17,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
             }
         }
 
-        #region BL-1417: IEntityRepository
+        #region IEntityRepository
         public IQueryable<cf_stl_access_tokens> All {
             get {
                 return _dbContext.cf_stl_access_tokens;

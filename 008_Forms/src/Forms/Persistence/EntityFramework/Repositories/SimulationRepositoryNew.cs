@@ -59,7 +59,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
             return _dbContext.simulation_configuration.FirstOrDefault(sim => sim.id == config_id);
         }
 
-        #region BL-1417: IEntityRepository
+        #region IEntityRepository
         public simulation_bp_definition Find(object id) {
             return _dbContext.simulation_bp_definition.FirstOrDefault(sim => sim.id == (int)id);
         }

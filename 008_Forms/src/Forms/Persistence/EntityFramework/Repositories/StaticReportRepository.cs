@@ -22,7 +22,7 @@ namespace Forms.Persistence.EntityFramework.Repositories {
             }
         }
 
-        #region BL-1416: Repository Standards
+        #region Repository Standards
         public cf_bp_static_reports Find(object srId) {
             return _dbContext.cf_bp_static_reports.FirstOrDefault(sr => sr.sr_id == (int)srId);
         }
