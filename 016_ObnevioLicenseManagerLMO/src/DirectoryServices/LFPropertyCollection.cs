@@ -16,17 +16,17 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 
 		internal static LFPropertyCollection Create(System.DirectoryServices.DirectoryEntry de)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyCollectionWrapper.Create(de));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyCollectionWrapper.Create(de);
 		}
 
 		internal static LFPropertyCollection Create(Obnevio.LicenseManager.LMO.ITrustee trustee)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyCollectionWrapper.Create(trustee));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyCollectionWrapper.Create(trustee);
 		}
 
 		internal static LFPropertyCollection Create(Obnevio.LicenseManager.LMO.Device device)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDevicePropertyCollectionWrapper.Create(device));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDevicePropertyCollectionWrapper.Create(device);
 		}
 
 		public abstract int Count { get; }

@@ -35,7 +35,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 		{
 			get
 			{
-				return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyValueCollectionWrapper.Create(m_DirectoryEntry.Properties[propertyName]));
+				return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyValueCollectionWrapper.Create(m_DirectoryEntry.Properties[propertyName]);
 			}
 		}
 	}

@@ -16,17 +16,17 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 
 		internal static LFPropertyValueCollection Create(System.DirectoryServices.PropertyValueCollection col)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyValueCollectionWrapper.Create(col));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryPropertyValueCollectionWrapper.Create(col);
 		}
 
 		internal static LFPropertyValueCollection Create(string name, ClaimValue val)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyValueCollectionWrapper.Create(name, val));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyValueCollectionWrapper.Create(name, val);
 		}
 
 		internal static LFPropertyValueCollection Create(string name, AttributeValue val)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyValueCollectionWrapper.Create(name, val));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFTrusteePropertyValueCollectionWrapper.Create(name, val);
 		}
 
 		public abstract int Count { get; }

@@ -18,12 +18,12 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 
 		internal static LFResultPropertyCollection Create(System.DirectoryServices.ResultPropertyCollection col)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyCollectionWrapper.Create(col));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyCollectionWrapper.Create(col);
 		}
 
 		internal static LFResultPropertyCollection Create(Obnevio.LicenseManager.LMO.LicenseManagerService.DirectorySearchResult sr)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyCollectionWrapper.Create(sr));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyCollectionWrapper.Create(sr);
 		}
 
 		public abstract int Count { get; }

@@ -44,7 +44,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 		{
 			get
 			{
-				return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyValueCollectionWrapper.Create(m_ResultPropertyCollection[name]));
+				return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyValueCollectionWrapper.Create(m_ResultPropertyCollection[name]);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 		{
 			get
 			{
-				return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyValueCollectionWrapper.Create(m_ResultPropertyCollection[name]));
+				return Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyValueCollectionWrapper.Create(m_ResultPropertyCollection[name]);
 			}
 		}
 

@@ -16,12 +16,12 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 
 		internal static LFResultPropertyValueCollection Create(System.DirectoryServices.ResultPropertyValueCollection col)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyValueCollectionWrapper.Create(col));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDirectoryEntryResultPropertyValueCollectionWrapper.Create(col);
 		}
 
 		internal static LFResultPropertyValueCollection Create(object[] vals)
 		{
-			return (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyValueCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyValueCollectionWrapper.Create(vals));
+			return Obnevio.LicenseManager.LMO.DirectoryServices.LFDSResultPropertyValueCollectionWrapper.Create(vals);
 		}
 
 		public abstract int Count { get; }

@@ -37,7 +37,7 @@ namespace Obnevio.LicenseManager.LMO.DirectoryServices
 			{
 				if (m_Properties == null)
 				{
-					m_Properties = (Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyCollection)(Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyCollection.Create(m_SearchResult.Properties));
+					m_Properties = Obnevio.LicenseManager.LMO.DirectoryServices.LFResultPropertyCollection.Create(m_SearchResult.Properties);
 				}
 				return m_Properties;
 			}
