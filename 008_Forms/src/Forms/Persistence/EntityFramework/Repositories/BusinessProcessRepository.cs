@@ -807,7 +807,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             var processIdList = _dbContext.cf_bp_processes.Where(p => bpIdList.Contains(p.bp_id ?? -1)).Select(p => p.process_id);
             if (processIdList.Count() <= PROCESSJOINLIMIT)
             {
-                condition = mi => processIdList.Contains((int)mi.process_id) && mi.status != 99;
+                condition = mi => processIdList.Contains(mi.process_id) && mi.status != 99;
             }
             else
             {

@@ -755,7 +755,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public bool ArePredictionsEnabled()
         {
             var enablePrediction = this.GetFormsOptions(OptionKeys.EnablePrediction);
-            return enablePrediction == null || ((string)enablePrediction).ToLower() == "true";
+            return enablePrediction == null || enablePrediction.ToLower() == "true";
         }
 
         public int GetPredictionRefreshInterval()
@@ -1496,7 +1496,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         public bool GetPublicUserDownloadEnabled()
         {
             var enablePublicUserDownload = this.GetFormsOptionsMemoize(OptionKeys.PublicUserDownloadEnabled, true, "false");
-            return enablePublicUserDownload != null && ((string)enablePublicUserDownload).ToLower() == "true";
+            return enablePublicUserDownload != null && enablePublicUserDownload.ToLower() == "true";
         }
 
         public bool GetFileExtensionBlockingEnabled()
