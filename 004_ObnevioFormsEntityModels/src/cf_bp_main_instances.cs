@@ -200,7 +200,7 @@ namespace Obnevio.Forms.EntityModels
         public static void ClearConvergInstsWithSteps( IEntityContext appContext, int processId, ICollection<int> steps )
         {
             var db = EntityModelHelper.GetEntityContext( appContext );
-            var mainInsts = db.cf_bp_main_instances.Where( item => item.process_id == processId && item.status == 1 ).Select( item => item.bp_instance_id );
+            var mainInsts = db.cf_bp_main_instances.Where( item => item.process_id == processId && item.status == (int)RoutingMainInstanceStatus.Running ).Select( item => item.bp_instance_id );
             // Both the main instance's process_id and the worker's current_process_id must equal
             // processId.
             var workerInsts = db.cf_bp_worker_instances

@@ -39,7 +39,7 @@ namespace FormsMigration.Forms93_100
                 foreach (var process in deletedBP.cf_bp_processes)
                 {
                     var runningInstances = process.cf_bp_main_instances
-                        .Where(m => m.status == 1);
+                        .Where(m => m.status == (int)RoutingMainInstanceStatus.Running);
 
                     foreach (var instance in runningInstances)
                     {
@@ -67,7 +67,7 @@ namespace FormsMigration.Forms93_100
                             }
 
                             instance.end_date = DateTime.UtcNow;
-                            instance.status = 3;
+                            instance.status = (int)RoutingMainInstanceStatus.Terminated;
 
                             _logWriter.WriteLine($"Instance #{instance.bp_instance_id} ({instance.title}) was terminated.");
                         }

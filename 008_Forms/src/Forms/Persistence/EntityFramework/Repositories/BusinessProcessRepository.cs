@@ -816,8 +816,8 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
             if (filter.RetrievalMode == InstanceRetrievalMode.All)
             {
-                condition = condition.And(mi => mi.status != 1 || (
-                                                mi.status == 1 &&
+                condition = condition.And(mi => mi.status != (int)RoutingMainInstanceStatus.Running || (
+                                                mi.status == (int)RoutingMainInstanceStatus.Running &&
                                                 mi.cf_bp_worker_instances.Any()
                                                 )
                                             );

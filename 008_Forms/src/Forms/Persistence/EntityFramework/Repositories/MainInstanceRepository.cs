@@ -105,7 +105,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
             return query.Where(p => bpIds.Contains((int)p.bp_id))
                  .SelectMany(bp => bp.cf_bp_main_instances)
-                 .Where(s => s.status == 1)
+                 .Where(s => s.status == (int)RoutingMainInstanceStatus.Running)
                  .Select(z => z.bp_instance_id).ToArray();
         }
 
@@ -114,7 +114,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             return
                 _dbContext.cf_bp_main_instances
                 .Where(mi => mi.cf_bp_processes.bp_id == bpId
-                    && (mi.status == 1 || mi.status == 6)).Count();
+                    && (mi.status == (int)RoutingMainInstanceStatus.Running || mi.status == 6)).Count();
         }
 
         /// <summary>

@@ -279,7 +279,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                 InstanceInProgressCount = bp.cf_bp_processes
                                             .Where(p => p.is_global == 1)
                                             .SelectMany(p => p.cf_bp_main_instances)
-                                            .Where(mi => mi.status == 1)
+                                            .Where(mi => mi.status == (int)RoutingMainInstanceStatus.Running)
                                             .Count()
             }).ToDictionary(c => c.bp_id);
 
@@ -311,7 +311,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                 InstanceInProgressCount = bp.cf_bp_processes
                                             .Where(p => p.is_global == 1)
                                             .SelectMany(p => p.cf_bp_main_instances)
-                                            .Where(mi => mi.status == 1)
+                                            .Where(mi => mi.status == (int)RoutingMainInstanceStatus.Running)
                                             .Count()
             });
         }
