@@ -1104,14 +1104,14 @@ namespace Forms.Persistence.EntityFramework.Repositories
         }
         public cf_templates GetTerminationNotificationTemplate()
         {
-            var template = _dbContext.cf_templates.FirstOrDefault(temp => temp.templates_type == 4);
+            var template = _dbContext.cf_templates.FirstOrDefault(temp => temp.templates_type == (int)EmailTemplateType.Terminated);
             if (template != null)
             {
                 return template;
             }
             return new cf_templates
             {
-                templates_type = 4,
+                templates_type = (int)EmailTemplateType.Terminated,
                 subject = Resources.STR_DEF_EMAIL_TERMINOTI,
                 body = "<p>" + Resources.STR_DEF_EMAIL_TERMINOTI_MSG + "</p>"
             };
@@ -1119,14 +1119,14 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public cf_templates GetSuspendNotificationTemplate()
         {
-            var template = _dbContext.cf_templates.FirstOrDefault(temp => temp.templates_type == 5);
+            var template = _dbContext.cf_templates.FirstOrDefault(temp => temp.templates_type == (int)EmailTemplateType.Suspended);
             if (template != null)
             {
                 return template;
             }
             return new cf_templates
             {
-                templates_type = 5,
+                templates_type = (int)EmailTemplateType.Suspended,
                 subject = Resources.STR_DEF_EMAIL_SUSPEND,
                 body = "<p>" + Resources.STR_DEF_EMAIL_SUSPEND_MSG + "</p>"
             };
