@@ -139,12 +139,12 @@ namespace Forms.Persistence.EntityFramework.Repositories
 
         public IQueryable<team_member> GetUserTypeTeamMembers(List<int> teamIds)
         {
-            return _dbContext.team_member.Where(m => teamIds.Contains(m.team_id) && m.type == 0 && m.leave_date == null);
+            return _dbContext.team_member.Where(m => teamIds.Contains(m.team_id) && m.type == (int)MembershipType.user && m.leave_date == null);
         }
 
         public IQueryable<team_member> GetGroupTypeTeamMembers(List<int> teamIds)
         {
-            return _dbContext.team_member.Where(m => teamIds.Contains(m.team_id) && m.type == 1 && m.leave_date == null);
+            return _dbContext.team_member.Where(m => teamIds.Contains(m.team_id) && m.type == (int)MembershipType.group && m.leave_date == null);
         }
 
         public IQueryable<team> AllTeamsBelong(int userGroupId, byte type, TeamListingMode belong)
