@@ -127,7 +127,7 @@ namespace Obnevio.Forms.EntityModels
             return builder.ToString();
         }
 
-        public string GetVariableValidatedName<T>(IEnumerable<T> objectSet, System.Reflection.PropertyInfo column, string suggestedName, bool sanitizeString, int maxLength = 100)
+        public string GetVariableValidatedName<T>(IEnumerable<T> objectSet, System.Reflection.PropertyInfo column, string suggestedName, bool sanitizeString, int maxLength = DB_VARIABLE_NAME_CHAR_LIMIT)
         {
             // Same cap as NameHelper: at most 100.
             maxLength = Math.Min(maxLength, DB_VARIABLE_NAME_CHAR_LIMIT);

@@ -179,7 +179,7 @@ namespace Obnevio.Forms.EntityModels
         /// <param name="sanitizeString">whether check XML formula names</param>
         /// <param name="maxLength">maximum length of the Name</param>
         /// <returns></returns>
-        public string GetVariableValidatedName<T>(IEnumerable<T> objectSet, System.Reflection.PropertyInfo column, string suggestedName, bool sanitizeString, int maxLength = 100)
+        public string GetVariableValidatedName<T>(IEnumerable<T> objectSet, System.Reflection.PropertyInfo column, string suggestedName, bool sanitizeString, int maxLength = DB_VARIABLE_NAME_CHAR_LIMIT)
         {
             // Caps maxLength at 100, e.g. 250 becomes 100. Smaller values pass through unchanged.
             maxLength = maxLength > DB_VARIABLE_NAME_CHAR_LIMIT ? DB_VARIABLE_NAME_CHAR_LIMIT : maxLength;
