@@ -328,7 +328,7 @@ namespace Obnevio.Forms.Service
             {
                 using (CymeTixEntities context = new CymeTixEntities())
                 {
-                    using (IOptionRepository optionRepo = new global::Forms.Persistence.EntityFramework.Repositories.OptionRepository(context as IFormsEntities))
+                    using (IOptionRepository optionRepo = new global::Forms.Persistence.EntityFramework.Repositories.OptionRepository(context))
                     {
                         // int.Parse throws on a missing or non-numeric option. The catch then
                         // returns NotReady, so such values lead to the retry loop just as an

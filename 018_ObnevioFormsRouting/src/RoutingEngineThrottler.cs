@@ -122,7 +122,7 @@ namespace Obnevio.Forms.Routing
         public static void CheckIsRoutingEngineDisabled()
         {
             IsRoutingEngineDisabled = (NUMBER_ASYNC_ALLOWED != 0 && NUMBER_ASYNC_ALLOWED < CurrentNumberAyncProcessesWorkedOn) ||
-                ((double)LastTenSeconds / (double)NUMBER_OF_SECONDS) > THROTTLE_THRESHOLD;
+                ((double)LastTenSeconds / NUMBER_OF_SECONDS) > THROTTLE_THRESHOLD;
         }
     }
 }

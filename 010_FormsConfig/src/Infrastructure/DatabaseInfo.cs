@@ -355,7 +355,7 @@ namespace FormsConfig.Infrastructure
                 {
                     if (rs.Read() && rs.FieldCount > 0)
                     {
-                        return (string)rs.GetString(0);
+                        return rs.GetString(0);
                     }
                 }
             }

@@ -308,7 +308,7 @@ namespace FormsConfig.Infrastructure
                 if (!string.IsNullOrEmpty(AnswersServer))
                 {
                     var httpWebRequest =
-                        (HttpWebRequest)WebRequest.CreateHttp((IsAnswersSSL ? "https:" : "http:") + AnswersServer + @"/api/v1/embed/GroupSuggestion?query=");
+                        WebRequest.CreateHttp((IsAnswersSSL ? "https:" : "http:") + AnswersServer + @"/api/v1/embed/GroupSuggestion?query=");
                     httpWebRequest.ContentType = "application/json; charset=utf-8";
                     using (var streamReader = new StreamReader(httpWebRequest.GetResponse().GetResponseStream()))
                     {
