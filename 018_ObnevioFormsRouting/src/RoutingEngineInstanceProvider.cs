@@ -51,8 +51,7 @@ namespace Obnevio.Forms.Routing
 
             try
             {
-                var instance = container.GetInstance(serviceType);
-                return instance;
+                return container.GetInstance(serviceType);
             }
             catch
             {

@@ -419,8 +419,7 @@ namespace FormsConfig.Infrastructure
             }
             string s = @"metadata=res://*/FormsEntities.csdl|res://*/FormsEntities.ssdl|res://*/FormsEntities.msl;provider=System.Data.SqlClient;provider connection string=""data source={0};initial catalog='{1}';persist security info=True;{2};multipleactiveresultsets=True;App=EntityFramework""";
             string auth = AuthType == DBAuthType.Integrated ? "Integrated Security=True" : $"user id={UserName};password='{Password}'";
-            string connectionString = string.Format(s, ServerName, DataBase?.Replace("'", "''"), auth);
-            return connectionString;
+            return string.Format(s, ServerName, DataBase?.Replace("'", "''"), auth);
         }
 
         private string ConnectionString()

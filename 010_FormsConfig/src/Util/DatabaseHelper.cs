@@ -515,8 +515,7 @@ namespace FormsConfig.Util
                 } else if (this.dbType == Infrastructure.DBMSType.MariaDB) {
                     cmd.CommandText = "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()";
                 } else {
-                    string tempname = userName;
-                    cmd.Parameters.AddWithValue("@userName", tempname.ToUpper());
+                    cmd.Parameters.AddWithValue("@userName", userName.ToUpper());
                     cmd.CommandText = "SELECT count(*) from ALL_TABLES where AND OWNER=@userName";
                 }
 
