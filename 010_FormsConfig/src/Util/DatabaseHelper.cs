@@ -379,7 +379,7 @@ namespace FormsConfig.Util
                                 // we won't run all line when already upgraded
                                 if (step >= curStep) 
                                 {
-                                    // newly added code for some steps which takes longer than 5 mins, see #335036 for example
+                                    // newly added code for some steps which takes longer than 5 mins
                                     if (IgnoreTimeoutStep((int)step))
                                     {
                                         cmd.CommandTimeout = 0; // infinity
