@@ -51,7 +51,7 @@ namespace Obnevio.Forms.Routing
                     try
                     {
                         var scheduling = timer.report_email_scheduling;
-                        if (scheduling.status == 1)
+                        if (scheduling.status == (byte)Api.DataContract.ReportEmailSchedulingConfig.ReportSchedulingStatus.Enabled)
                         {
                             var definitionJson = Newtonsoft.Json.JsonConvert.DeserializeObject<CommonUtils.SharedDataContract.ReportEmailParameters>(scheduling.email_definition_json);
                             var schedulingParameters = Newtonsoft.Json.JsonConvert.DeserializeObject<ReportSchedulingParameters>(scheduling.scheduling_definition_json);

@@ -97,7 +97,7 @@ namespace Obnevio.Forms.Routing
             {
                 ref_bp_instance_id = refMainProcInstId,
                 process_id = ProcessId,
-                status = 1,
+                status = (int)RoutingMainInstanceStatus.Running,
                 title = BPName,
                 bp_name = BPName,
                 cf_user_snapshot = initiator
@@ -162,7 +162,7 @@ namespace Obnevio.Forms.Routing
                 updated_by_snapshot = RoutingContextService.GetSingleUserSnapshotById(CurrentLogonFormUser)
             };
             workerInstance.Add(_AppContext);
-            MainInstance.status = 1;
+            MainInstance.status = (int)RoutingMainInstanceStatus.Running;
             MainInstance.end_date = null;
             _AppContext.Commit();
             RoutingProcessInstanceList[workerInstance.instance_id] = workerInstance;
