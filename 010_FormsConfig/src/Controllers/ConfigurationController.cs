@@ -207,8 +207,8 @@ namespace FormsConfig.Controllers
             // Restart the service.
             if (!(currentDBInfo.NeedUpgrade || currentDBInfo.VersionTooHigh))
             {
-                ServerController userSyncerController = new ServerController("Obnevio Forms Routing Service", String.Empty, String.Empty, String.Empty, 30000);
-                setResult.NeedRestartRoutingService = !userSyncerController.Restart();
+                ServerController routingServiceController = new ServerController("Obnevio Forms Routing Service", String.Empty, String.Empty, String.Empty, 30000);
+                setResult.NeedRestartRoutingService = !routingServiceController.Restart();
             }
 
             // Return the json string for the setting result.
@@ -313,8 +313,8 @@ namespace FormsConfig.Controllers
             // Restart the service.
             if (!(tempDBInfo.NeedUpgrade || tempDBInfo.VersionTooHigh))
             {
-                ServerController userSyncerController = new ServerController("Obnevio Forms Routing Service", String.Empty, String.Empty, String.Empty, 30000);
-                tempDBInfo.NeedRestartRoutingService = !userSyncerController.Restart();
+                ServerController routingServiceController = new ServerController("Obnevio Forms Routing Service", String.Empty, String.Empty, String.Empty, 30000);
+                tempDBInfo.NeedRestartRoutingService = !routingServiceController.Restart();
             }
 
             tempDBInfo.SetCachedInfoFlags();
