@@ -21,21 +21,13 @@ namespace Obnevio.Forms.Routing
     protected override void CustomCreateDataInDb(cf_bp_steps newStep)
     {
       base.CustomCreateDataInDb(newStep);
-      cf_bp_steps cfBpSteps = newStep;
-      int? signalThrow = SignalThrow;
-      int num = 0;
-      int? nullable = signalThrow.GetValueOrDefault() == num & signalThrow.HasValue ? new int?() : SignalThrow;
-      cfBpSteps.signal_throw = nullable;
+      newStep.signal_throw = SignalThrow == 0 ? null : SignalThrow;
     }
 
     protected override void CustomUpdateDataInDb(cf_bp_steps bpStepToUpdate)
     {
       base.CustomUpdateDataInDb(bpStepToUpdate);
-      cf_bp_steps cfBpSteps = bpStepToUpdate;
-      int? signalThrow = SignalThrow;
-      int num = 0;
-      int? nullable = signalThrow.GetValueOrDefault() == num & signalThrow.HasValue ? new int?() : SignalThrow;
-      cfBpSteps.signal_throw = nullable;
+      bpStepToUpdate.signal_throw = SignalThrow == 0 ? null : SignalThrow;
     }
 
     public override void Validate(
@@ -52,9 +44,7 @@ namespace Obnevio.Forms.Routing
       string lower = ObjectName.ToLower();
       if (SubType == "signal")
       {
-        int? signalThrow = SignalThrow;
-        int num = 0;
-        if (signalThrow.GetValueOrDefault() == num & signalThrow.HasValue)
+        if (SignalThrow == 0)
         {
           errorMsg = string.Format(Resources.STR_VALIDATE_SIGNAL_THROW_NO_SIGNAL, lower, Name, process.Name);
           error = CreateRoutingError(process, errorMsg, "STR_VALIDATE_SIGNAL_THROW_NO_SIGNAL");
@@ -79,21 +69,15 @@ namespace Obnevio.Forms.Routing
         routingContext.IsTerminated = !UpdateStartStatus(routingProcessInstance, routingContext);
       try
       {
-        int? signalThrow = SignalThrow;
-        int num1 = 0;
-        if (signalThrow.GetValueOrDefault() == num1 & signalThrow.HasValue)
+        if (SignalThrow == 0)
         {
-          ICymeTixExceptionFactory current = CymeTixExceptionFactory.Current;
-          int num2 = routingProcessInstance.bp_instance_id;
-          int? id = routingProcessInstance.cf_bp_main_instances.cf_bp_processes.bp_id;
-          int num3 = id.GetValueOrDefault();
-          throw current.NewExceptionToLog(num2, num3, FormsErrorCode.FORMS_THROW_INTERMEDIATEEVENT_NO_SIGNALTHROW);
+          throw CymeTixExceptionFactory.Current.NewExceptionToLog(routingProcessInstance.bp_instance_id, routingProcessInstance.cf_bp_main_instances.cf_bp_processes.bp_id.GetValueOrDefault(), FormsErrorCode.FORMS_THROW_INTERMEDIATEEVENT_NO_SIGNALTHROW);
         }
         else
         {
           GetSignalReceivers(routingProcessInstance.cf_bp_main_instances.bp_instance_id, routingContext);
           routingProcessInstance.MarkAsToGetSubsequentStep();
-          MarkWorkerInstanceToResumeAsCompleted(routingProcessInstance, (cf_submissions) null);
+          MarkWorkerInstanceToResumeAsCompleted(routingProcessInstance, null);
           SetEndStatusForActivity(routingProcessInstance, routingContext);
           routingContext.IsTerminated = !UpdateEndStatus(routingProcessInstance, routingContext, "complete");
         }
@@ -146,7 +130,7 @@ namespace Obnevio.Forms.Routing
             status = RoutingInstanceStatus.WORKING,
             current_step_id = s.step_id,
             current_process_id = wi.current_process_id,
-            ref_instance_id = new int?(wi.instance_id),
+            ref_instance_id = wi.instance_id,
             parent_instance_id = wi.parent_instance_id
           };
           list.Add(signalInstance);
@@ -169,9 +153,7 @@ namespace Obnevio.Forms.Routing
       {
         if (wi.status == RoutingInstanceStatus.WORKING)
         {
-          int? signalCatch = wi.cf_bp_steps.signal_catch;
-          int? signalThrow = SignalThrow;
-          if (signalCatch.GetValueOrDefault() == signalThrow.GetValueOrDefault() & signalCatch.HasValue == signalThrow.HasValue && wi.cf_bp_steps.is_deleted == 0 && wi.cf_bp_steps.step_sub_type == "signal")
+          if (wi.cf_bp_steps.signal_catch == SignalThrow && wi.cf_bp_steps.is_deleted == 0 && wi.cf_bp_steps.step_sub_type == "signal")
             return wi.cf_bp_steps.step_type == "catchEvent";
         }
         return false;
