@@ -44,7 +44,7 @@ namespace Obnevio.Forms.Routing
                         // new an instance of catch event step
                         var newWorkerInstance = new cf_bp_worker_instances()
                         {
-                            instance_type = 4,
+                            instance_type = (int)RoutingInstanceType.Process,
                             bp_instance_id = routingContext.MainProcessInstanceId,
                             status = RoutingInstanceStatus.RUNNING,
                             ref_instance_id = catchEventPair.Item1?.instance_id,

@@ -240,7 +240,7 @@ namespace Obnevio.Forms.Routing
             var workerIns = routingContext.RoutingProcessInstanceList[instanceId];
             cf_bp_worker_instances newWorkerIns = new cf_bp_worker_instances()
             {
-                instance_type = 2,
+                instance_type = (int)RoutingInstanceType.Branch,
                 ref_instance_id = instanceId,
                 parent_instance_id = workerIns.parent_instance_id,
                 cf_bp_worker_instances_parent = workerIns.cf_bp_worker_instances_parent,
@@ -264,7 +264,7 @@ namespace Obnevio.Forms.Routing
             var workerIns = routingContext.RoutingProcessInstanceList[instanceId];
             cf_bp_worker_instances newWorkerIns = new cf_bp_worker_instances()
             {
-                instance_type = 4,
+                instance_type = (int)RoutingInstanceType.Process,
                 ref_instance_id = instanceId,
                 bp_instance_id = routingContext.MainProcessInstanceId,
                 parent_instance_id = workerIns.parent_instance_id,

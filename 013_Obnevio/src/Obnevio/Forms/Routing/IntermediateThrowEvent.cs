@@ -125,7 +125,7 @@ namespace Obnevio.Forms.Routing
           if (!s.signal_catch.HasValue || s.signal_catch != SignalThrow)
             continue;
           cf_bp_worker_instances signalInstance = new cf_bp_worker_instances() {
-            instance_type = 4,
+            instance_type = (int)RoutingInstanceType.Process,
             bp_instance_id = routingContext.MainProcessInstanceId,
             status = RoutingInstanceStatus.WORKING,
             current_step_id = s.step_id,
