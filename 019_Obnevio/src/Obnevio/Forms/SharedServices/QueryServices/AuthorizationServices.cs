@@ -50,9 +50,9 @@ namespace Obnevio.Forms.SharedServices.QueryServices
     public void CheckAuthorization(AuthorizationDC authDC, AccessType accessCutoff = AccessType.ViewAccess)
     {
       if (authDC.AccessType == AccessType.None)
-        throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.NoAccess, Array.Empty<object>());
+        throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.NoAccess);
       if (authDC.AccessType < accessCutoff)
-        throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.Forbidden, Array.Empty<object>());
+        throw CymeTixExceptionFactory.Current.NewException(FormsErrorCode.Forbidden);
     }
 
     public AuthorizationDC GetMetricsTableAuthorization(int bpId)
@@ -112,11 +112,11 @@ namespace Obnevio.Forms.SharedServices.QueryServices
       DashboardType dashboardType,
       int bpId)
     {
-      AuthorizationDC authorizationDc = this.GetDashboardAuthorization(dashboardType, new int?(bpId));
+      AuthorizationDC authorizationDc = this.GetDashboardAuthorization(dashboardType, bpId);
       if (authorizationDc.AccessType == AccessType.ViewAccess)
       {
         List<int> list = this.TeamsWhereManager();
-        if (list.Any<int>())
+        if (list.Any())
         {
           authorizationDc.AccessType = AccessType.TeamManager;
           authorizationDc.TeamsWhereManager = list;
@@ -190,8 +190,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
     private bool IsAdminForAllProcesses(cf_view_profile_by_bp view)
     {
-      bool flag = view.cf_business_processes.Any<cf_business_processes>();
-      foreach (int bpId in view.cf_business_processes.Select<cf_business_processes, int>(rp => rp.bp_id))
+      bool flag = view.cf_business_processes.Any();
+      foreach (int bpId in view.cf_business_processes.Select(rp => rp.bp_id))
       {
         if (!this.IsDataAdmin(bpId))
           flag = false;
@@ -250,15 +250,13 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
     private bool HasReportViewAccess(cf_view_profile_by_bp view)
     {
-      bool flag1 = view.cf_view_security.Any<cf_view_security>(s => s.type == 0 && s.user_group_id == _CurrentUser.user_id);
-      bool flag2 = view.cf_view_security.Any<cf_view_security>(s => s.type == 1 && this.GetGroupIds().Contains(s.user_group_id));
-      return flag1 | flag2 || this.IsSystemAdmin();
+      return view.cf_view_security.Any(s => s.type == 0 && s.user_group_id == _CurrentUser.user_id) | view.cf_view_security.Any(s => s.type == 1 && this.GetGroupIds().Contains(s.user_group_id)) || this.IsSystemAdmin();
     }
 
     private bool IsDataAdminForAnyProcess()
     {
       List<int> rolesForAllProcesses = CymeTixRolesServices.Current.BusinessProcessesThatHasRole(this._WebApiContext.AppContext, FormsBusinessProcessRole.DataAdmin, false);
-      return rolesForAllProcesses == null || rolesForAllProcesses.Any<int>();
+      return rolesForAllProcesses == null || rolesForAllProcesses.Any();
     }
 
     public AuthorizationDC GetPredictionsAuthorization(Guid engineId)
