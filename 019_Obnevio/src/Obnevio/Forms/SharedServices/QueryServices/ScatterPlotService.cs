@@ -43,10 +43,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         protected override List<InstanceData> GetRawDataList()
         {
             Expression<Func<cf_bp_main_instances, bool>> expression = this.GetFilterExpression();
-            return (from i in this.InstanceQueryObject.GetQuery(expression, this.webApiContext.AppContext).ToList<cf_bp_main_instances>()
+            return (from i in this.InstanceQueryObject.GetQuery(expression, this.webApiContext.AppContext).ToList()
                     orderby (i.end_date - i.start_date)
-                    select i).ToList<cf_bp_main_instances>()
-                    .Select((cf_bp_main_instances mi, int index) => new InstanceData
+                    select i).ToList()
+                    .Select((mi, index) => new InstanceData
                     {
                         Id = "instance_" + index,
                         Type = "scatter_Instance",
@@ -61,13 +61,13 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                             EndDate = mi.end_date,
                             InstanceDuration = (mi.end_date - mi.start_date).Value.TotalDays
                         }
-                    }).ToList<InstanceData>();
+                    }).ToList();
         }
 
         protected override BarAndMedianLists GetGroupedDataList(List<InstanceData> rawDataList)
         {
             BarAndMedianLists result = new BarAndMedianLists();
-            if (rawDataList.Any<InstanceData>())
+            if (rawDataList.Any())
             {
                 Func<InstanceData, string> groupByParameterInstance = this.GetGroupByParameterInstance();
                 IOrderedEnumerable<IGrouping<string, InstanceData>> source =
@@ -79,7 +79,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 foreach (IGrouping<string, InstanceData> group in source)
                 {
                     DateRange sectionDateRangeBySection = AnalyticsDashboardDateRangeGroupByHelper.GetDateRangeForSectionBySectionNumber(this.groupByType, int.Parse(group.Key), this.dateRangeByUserTimezone.Start.Value, this.repeatTime);
-                    List<InstanceData> instances = group.ToList<InstanceData>();
+                    List<InstanceData> instances = group.ToList();
                     result.medianData.Add(this.GetMedianFromGroup(group, instances));
                     result.barData.Add(this.GetPlotBarFromGroup(group, instances, sectionDateRangeBySection));
                 }
@@ -89,7 +89,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         protected override ScatterPlotSummaryDC GetSummaryData(List<InstanceData> rawDataList, BarAndMedianLists groupedDataList)
         {
-            if (rawDataList.Any<InstanceData>())
+            if (rawDataList.Any())
             {
                 int index = (int)Math.Ceiling(ScatterPlotService.MOST_COMPLETED_THRESHOLD * rawDataList.Count) - 1;
                 return new ScatterPlotSummaryDC
@@ -97,8 +97,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     ProcessScatterPlotDetail = new ScatterPlotDetail
                     {
                         DaysMostInstancesCompletedIn = (rawDataList[index].InstanceDetails.EndDate - rawDataList[index].InstanceDetails.StartDate).Value.TotalDays,
-                        InstancesAverageCycleTime = rawDataList.Select<InstanceData, double>((InstanceData i) => i.Y_Data).Average(),
-                        InstancesCount = rawDataList.Count<InstanceData>()
+                        InstancesAverageCycleTime = rawDataList.Select(i => i.Y_Data).Average(),
+                        InstancesCount = rawDataList.Count()
                     }
                 };
             }
@@ -107,22 +107,22 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private MedianData GetMedianFromGroup(IGrouping<string, InstanceData> group, List<InstanceData> instances)
         {
-            int num = instances.Count<InstanceData>() / 2;
-            List<double> list = instances.OrderBy<InstanceData, double>((InstanceData i) => i.Y_Data).Select<InstanceData, double>((InstanceData i) => i.Y_Data).ToList<double>();
-            List<DateTime> list2 = instances.OrderBy<InstanceData, DateTime>((InstanceData i) => i.X_Data).Select<InstanceData, DateTime>((InstanceData i) => i.X_Data).ToList<DateTime>();
-            double Y_Data = list[num];
-            DateTime dateTime = list2[num];
-            if (instances.Count<InstanceData>() % 2 == 0)
+            int middleIndex = instances.Count() / 2;
+            List<double> sortedYData = instances.OrderBy(i => i.Y_Data).Select(i => i.Y_Data).ToList();
+            List<DateTime> sortedXData = instances.OrderBy(i => i.X_Data).Select(i => i.X_Data).ToList();
+            double Y_Data = sortedYData[middleIndex];
+            DateTime dateTime = sortedXData[middleIndex];
+            if (instances.Count() % 2 == 0)
             {
-                Y_Data = (list[num] + list[num - 1]) / 2.0;
-                dateTime = DateTimeHelper.GetMiddleDateTimeBasedOnTwoDates(list2[num], list2[num - 1]);
+                Y_Data = (sortedYData[middleIndex] + sortedYData[middleIndex - 1]) / 2.0;
+                dateTime = DateTimeHelper.GetMiddleDateTimeBasedOnTwoDates(sortedXData[middleIndex], sortedXData[middleIndex - 1]);
             }
             return new MedianData
             {
                 Id = "median_" + group.Key,
                 X_Data = dateTime,
                 Y_Data = Y_Data,
-                Y_Data_ToolTip = ScatterPlotParser.FormatDurationValue(new TimeSpan?(TimeSpan.FromDays(Y_Data)))
+                Y_Data_ToolTip = ScatterPlotParser.FormatDurationValue(TimeSpan.FromDays(Y_Data))
             };
         }
 
@@ -131,7 +131,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             ScatterPlotBarData scatterPlotBarData = new ScatterPlotBarData();
             scatterPlotBarData.StartDate = (sectionDateRange.Start.Value < this.dateRangeByUserTimezone.Start.Value ? this.dateRangeByUserTimezone.Start : sectionDateRange.Start);
             scatterPlotBarData.EndDate = (sectionDateRange.End.Value > this.dateRangeByUserTimezone.End.Value ? this.dateRangeByUserTimezone.End : sectionDateRange.End);
-            scatterPlotBarData.Y_Data = new double?((double)instances.Count<InstanceData>());
+            scatterPlotBarData.Y_Data = instances.Count();
             scatterPlotBarData.SectionLabel = AnalyticsDashboardDateRangeGroupByHelper.GetSectionNameByGroupByType(this.dateRangeByUserTimezone.Start.Value, this.groupByType, int.Parse(group.Key), this.repeatTime);
             scatterPlotBarData.InstanceDetails = (from i in instances
                                                   select new InstanceDetailDC
@@ -141,20 +141,19 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                                                       StartDate = i.InstanceDetails.StartDate,
                                                       EndDate = i.InstanceDetails.EndDate,
                                                       InstanceDuration = (i.InstanceDetails.EndDate - i.InstanceDetails.StartDate).Value.TotalDays
-                                                  }).ToList<InstanceDetailDC>();
-            ScatterPlotBarData scatterPlotBarData2 = scatterPlotBarData;
+                                                  }).ToList();
             if (instances.Any())
             {
-                scatterPlotBarData2.BarDetail = new ScatterPlotDetail
+                scatterPlotBarData.BarDetail = new ScatterPlotDetail
                 {
                     DaysMostInstancesCompletedIn = instances[(int)Math.Ceiling(ScatterPlotService.MOST_COMPLETED_THRESHOLD * instances.Count) - 1].Y_Data,
-                    InstancesAverageCycleTime = instances.Average((InstanceData i) => i.Y_Data),
+                    InstancesAverageCycleTime = instances.Average(i => i.Y_Data),
                     InstancesCount = instances.Count,
-                    StartDateTime = scatterPlotBarData2.StartDate,
-                    EndDateTime = scatterPlotBarData2.EndDate
+                    StartDateTime = scatterPlotBarData.StartDate,
+                    EndDateTime = scatterPlotBarData.EndDate
                 };
             }
-            return scatterPlotBarData2;
+            return scatterPlotBarData;
         }
 
         private DateRange GetQueryDateRange()
@@ -162,8 +161,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             DateFilter dateFilter = new DateFilter();
             dateFilter.SetSourceTimeZone(this.userTimeZone.Id);
             DateRange dateRange = dateFilter.GetDateRange(this.dateRangeStr, null, null);
-            DateTime? end = dateRange.End;
-            if (!end.HasValue)
+            if (!dateRange.End.HasValue)
             {
                 DateRangeType dateRangeType = dateFilter.ParseDateProperty(this.dateRangeStr);
                 dateRange.End = dateFilter.GetRangeEndForNull(dateRangeType, this.userTimeZone.Id, "UTC");
@@ -177,8 +175,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             dateFilter.SetSourceTimeZone(this.userTimeZone.Id);
             dateFilter.SetDestinationTimeZone(this.userTimeZone.Id);
             DateRange dateRange = dateFilter.GetDateRange(this.dateRangeStr, null, null);
-            DateTime? end = dateRange.End;
-            if (!end.HasValue)
+            if (!dateRange.End.HasValue)
             {
                 DateRangeType dateRangeType = dateFilter.ParseDateProperty(this.dateRangeStr);
                 dateRange.End = dateFilter.GetRangeEndForNull(dateRangeType, "UTC", "UTC");
