@@ -32,7 +32,7 @@ namespace FormsModel.RoutingModels
             }
             else if (at == AssignedTypes.GetLatest)
             {
-                //As part of fix for LF#479 instead of getting NextVersion of form from CF_formtrackingIDmapping table.
+                //Instead of getting NextVersion of form from CF_formtrackingIDmapping table.
                 SubmissionId = -1;
             }
             else if (at == AssignedTypes.GetByStep)

@@ -502,7 +502,7 @@ namespace Obnevio.Forms.Routing
         public static void RemoveOldReportEntries(IEntityContext appContext, cf_submissions submission, SubmissionAttributeData[] attributeDataSet)
         {
             // First remove old one
-            // FLOW-1175 memory overflow
+            // To avoid a memory overflow
             // -- select all old cf_bp_data entries instead of select per attribute
             var allOldListVarTypeEntries = new List<list_variable_entries>();
             var allOldListFmtTypeEntries = new List<formatted_variables>();

@@ -284,7 +284,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                 {
                     searchFilter = searchFilter.Or(tm => tm.cf_bp_steps.cf_bp_processes.cf_business_processes.name.Contains(searchBy));
                 }
-                // This is an expensive search. We don't really use it because it bogs down the Task List LF-79149
+                // This is an expensive search. We don't really use it because it bogs down the Task List
                 if (!_DisableExpensiveSearch && searchFields.Contains("approverList", StringComparer.InvariantCultureIgnoreCase))
                 {
                     var allUsers = _Filter.Users.Split(',').ToList();
