@@ -15,9 +15,9 @@ namespace Obnevio.Forms.Api.DataContract
         public static ViewAcessList GetViewerAccessList(IEnumerable<Obnevio.Forms.EntityModels.dashboard_security> securityViewerList, Obnevio.Forms.EntityModels.IEntityContext appContext)
         {
             ViewAcessList viewAcessList = new ViewAcessList();
-            IEnumerable<Obnevio.Forms.EntityModels.dashboard_security> source1 = securityViewerList.Where<Obnevio.Forms.EntityModels.dashboard_security>((System.Func<Obnevio.Forms.EntityModels.dashboard_security, bool>)(s => s.type == (byte)0));
-            IEnumerable<Obnevio.Forms.EntityModels.dashboard_security> source2 = securityViewerList.Where<Obnevio.Forms.EntityModels.dashboard_security>((System.Func<Obnevio.Forms.EntityModels.dashboard_security, bool>)(s => s.type == (byte)1));
-            foreach (Obnevio.Forms.EntityModels.dashboard_security securityViewer in source1)
+            IEnumerable<Obnevio.Forms.EntityModels.dashboard_security> userViewers = securityViewerList.Where(s => s.type == 0);
+            IEnumerable<Obnevio.Forms.EntityModels.dashboard_security> groupViewers = securityViewerList.Where(s => s.type == 1);
+            foreach (Obnevio.Forms.EntityModels.dashboard_security securityViewer in userViewers)
             {
                 Obnevio.Forms.EntityModels.cf_users singleUserById = Obnevio.Forms.EntityModels.cf_users.GetSingleUserById(appContext, securityViewer.user_group_id);
                 if (singleUserById != null)
@@ -31,7 +31,7 @@ namespace Obnevio.Forms.Api.DataContract
                         Name = singleUserById.username
                     });
             }
-            foreach (Obnevio.Forms.EntityModels.dashboard_security securityViewer in source2)
+            foreach (Obnevio.Forms.EntityModels.dashboard_security securityViewer in groupViewers)
             {
                 Obnevio.Forms.EntityModels.cf_usergroups groupById = Obnevio.Forms.EntityModels.cf_usergroups.GetGroupById(appContext, securityViewer.user_group_id);
                 if (groupById != null)
