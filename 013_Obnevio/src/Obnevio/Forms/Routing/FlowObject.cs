@@ -1515,9 +1515,9 @@ namespace Obnevio.Forms.Routing
                         // main process instance complete
                         var instance = procInst.cf_bp_main_instances;
 
-                        if (instance.status == 1)
+                        if (instance.status == (int)RoutingMainInstanceStatus.Running)
                         {
-                            instance.status = 2;
+                            instance.status = (int)RoutingMainInstanceStatus.Completed;
                         }
 
                         instance.end_date = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Unspecified);
@@ -1546,9 +1546,9 @@ namespace Obnevio.Forms.Routing
                 {
                     var instance = procInst.cf_bp_main_instances;
 
-                    if (instance.status == 1)
+                    if (instance.status == (int)RoutingMainInstanceStatus.Running)
                     {
-                        instance.status = 2;
+                        instance.status = (int)RoutingMainInstanceStatus.Completed;
                     }
 
                     instance.end_date = DateTime.SpecifyKind(DateTime.UtcNow, DateTimeKind.Unspecified);

@@ -504,7 +504,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             //we want to filter by filterByStepType, but at this point, no stepType is applicble for filtering, unless step_type information is store in main_instances table
             if (!string.IsNullOrEmpty(filterByStepType))
             {
-                Expression<Func<cf_bp_main_instances, bool>> query_type_match = mi => mi.status == 1 && mi.cf_bp_worker_instances.Any(wi => wi.cf_bp_steps.step_type.Contains(filterByStepType));
+                Expression<Func<cf_bp_main_instances, bool>> query_type_match = mi => mi.status == (int)RoutingMainInstanceStatus.Running && mi.cf_bp_worker_instances.Any(wi => wi.cf_bp_steps.step_type.Contains(filterByStepType));
                 if (FilterOr)
                 {
                     conditionalQuery = Utility.Or(conditionalQuery, query_type_match);
@@ -621,7 +621,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     statuses.Add((RoutingInstanceStatus)Enum.Parse(typeof(RoutingInstanceStatus), status));
                 }
                 Expression<Func<cf_bp_main_instances, bool>> query_StepStatus_match =
-                     (mi => mi.status == 1 ? (mi.cf_bp_worker_instances.Any(wi => statuses.Contains(wi.status))) : true);
+                     (mi => mi.status == (int)RoutingMainInstanceStatus.Running ? (mi.cf_bp_worker_instances.Any(wi => statuses.Contains(wi.status))) : true);
                 if (FilterOr)
                 {
                     conditionalQuery = Utility.Or(conditionalQuery, query_StepStatus_match);
@@ -641,7 +641,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     statuses.Add((RoutingInstanceStatus)Enum.Parse(typeof(RoutingInstanceStatus), status));
                 }
                 Expression<Func<cf_bp_main_instances, bool>> query_StepStatus_match =
-                               (mi => mi.status == 1 ? (!(mi.cf_bp_worker_instances.Any(wi => statuses.Contains(wi.status)))) : true);
+                               (mi => mi.status == (int)RoutingMainInstanceStatus.Running ? (!(mi.cf_bp_worker_instances.Any(wi => statuses.Contains(wi.status)))) : true);
                 if (FilterOr)
                 {
                     conditionalQuery = Utility.Or(conditionalQuery, query_StepStatus_match);
@@ -1439,10 +1439,10 @@ namespace Obnevio.Forms.SharedServices.QueryServices
                     return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.status == (int)RoutingInstanceStatus.Suspended ? (int)RoutingInstanceStatus.Error : mi.status, SortDirection = SortDirection.Descending };
 
                 case "statusWithSuspendedStatus_des":
-                    return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.status == 1 ? (mi.cf_bp_worker_instances.Count() > 0 ? (mi.cf_bp_worker_instances.Where(win => (win.status.ToString().Equals("SuspendedDueToError") || win.status.ToString().Equals("SuspendedDueToTaskError"))).Count() > 0 ? (int)RoutingInstanceStatus.Suspended : (int)RoutingInstanceStatus.Error) : (int)RoutingInstanceStatus.Error) : (mi.status == (int)RoutingInstanceStatus.Suspended ? (int)RoutingInstanceStatus.Error : mi.status + mi.status), SortDirection = SortDirection.Descending };
+                    return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.status == (int)RoutingMainInstanceStatus.Running ? (mi.cf_bp_worker_instances.Count() > 0 ? (mi.cf_bp_worker_instances.Where(win => (win.status.ToString().Equals("SuspendedDueToError") || win.status.ToString().Equals("SuspendedDueToTaskError"))).Count() > 0 ? (int)RoutingInstanceStatus.Suspended : (int)RoutingInstanceStatus.Error) : (int)RoutingInstanceStatus.Error) : (mi.status == (int)RoutingInstanceStatus.Suspended ? (int)RoutingInstanceStatus.Error : mi.status + mi.status), SortDirection = SortDirection.Descending };
 
                 case "statusWithSuspendedStatus_asc":
-                    return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.status == 1 ? (mi.cf_bp_worker_instances.Count() > 0 ? (mi.cf_bp_worker_instances.Where(win => (win.status.ToString().Equals("SuspendedDueToError") || win.status.ToString().Equals("SuspendedDueToTaskError"))).Count() > 0 ? (int)RoutingInstanceStatus.Suspended : (int)RoutingInstanceStatus.Error) : (int)RoutingInstanceStatus.Error) : (mi.status == (int)RoutingInstanceStatus.Suspended ? (int)RoutingInstanceStatus.Error : mi.status + mi.status), SortDirection = SortDirection.Ascending };
+                    return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.status == (int)RoutingMainInstanceStatus.Running ? (mi.cf_bp_worker_instances.Count() > 0 ? (mi.cf_bp_worker_instances.Where(win => (win.status.ToString().Equals("SuspendedDueToError") || win.status.ToString().Equals("SuspendedDueToTaskError"))).Count() > 0 ? (int)RoutingInstanceStatus.Suspended : (int)RoutingInstanceStatus.Error) : (int)RoutingInstanceStatus.Error) : (mi.status == (int)RoutingInstanceStatus.Suspended ? (int)RoutingInstanceStatus.Error : mi.status + mi.status), SortDirection = SortDirection.Ascending };
 
                 case "initiator_self":
                     return new QuerySortParameter<cf_bp_main_instances, int>() { SortKey = mi => mi.cf_user_snapshot.sid == currentLogonUser.SID ? 1 : 0, SortDirection = SortDirection.Ascending };

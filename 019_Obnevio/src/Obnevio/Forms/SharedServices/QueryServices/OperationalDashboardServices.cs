@@ -288,7 +288,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_main_instances, bool>> GetFilterCriteria(int bpid)
         {
-            Expression<Func<cf_bp_main_instances, bool>> result = (d => d.cf_bp_processes.cf_business_processes.is_deleted != 1 && d.cf_bp_processes.bp_id == bpid && d.status == 1);//only get running
+            Expression<Func<cf_bp_main_instances, bool>> result = (d => d.cf_bp_processes.cf_business_processes.is_deleted != 1 && d.cf_bp_processes.bp_id == bpid && d.status == (int)RoutingMainInstanceStatus.Running);//only get running
 
             if (_Filter.StartDateFrom.HasValue)
             {
@@ -556,7 +556,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         private Expression<Func<cf_bp_worker_instnc_to_resume, bool>> GetOPFilterCriteria(List<int> processes, int userTaskFilterBy = -1)
         {
             List<WorkerInstanceToResumeStatus> listStatuses = new List<WorkerInstanceToResumeStatus>() { WorkerInstanceToResumeStatus.In_Progress, WorkerInstanceToResumeStatus.Pending, WorkerInstanceToResumeStatus.Suspended_By_API };
-            Expression<Func<cf_bp_worker_instnc_to_resume, bool>> filterCriteria = (tm => tm.cf_bp_worker_instances.cf_bp_steps.step_type == "userTask" && tm.cf_bp_worker_instances.cf_bp_main_instances.status == 1 && processes.Contains(tm.cf_bp_worker_instances.cf_bp_main_instances.process_id));//The userTask should be running and of an process that we want
+            Expression<Func<cf_bp_worker_instnc_to_resume, bool>> filterCriteria = (tm => tm.cf_bp_worker_instances.cf_bp_steps.step_type == "userTask" && tm.cf_bp_worker_instances.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Running && processes.Contains(tm.cf_bp_worker_instances.cf_bp_main_instances.process_id));//The userTask should be running and of an process that we want
             if (userTaskFilterBy != -1)
             {
                 filterCriteria = filterCriteria.And(wr => wr.step_id == userTaskFilterBy && wr.cf_bp_worker_instances.cf_bp_steps.is_deleted == 0);
@@ -601,7 +601,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_worker_instance_history, bool>> GetMHTFilterCriteria(int bpid)
         {
-            return (wi => wi.cf_bp_steps.cf_bp_processes.bp_id == bpid && wi.cf_bp_worker_instances.cf_bp_main_instances.status == 1);
+            return (wi => wi.cf_bp_steps.cf_bp_processes.bp_id == bpid && wi.cf_bp_worker_instances.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Running);
         }
 
         private OperationalDashboardDCList GetOperationalDashboards(List<int> processes, int bpid)

@@ -185,7 +185,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
         private Expression<Func<cf_bp_main_instances, bool>> GetFilterExpression()
         {
-            return t => t.cf_bp_processes.bp_id == this.bpId && t.status == 2 && t.end_date >= this.dateRangeInUTC.Start.Value && t.end_date <= this.dateRangeInUTC.End.Value;
+            return t => t.cf_bp_processes.bp_id == this.bpId && t.status == (int)RoutingMainInstanceStatus.Completed && t.end_date >= this.dateRangeInUTC.Start.Value && t.end_date <= this.dateRangeInUTC.End.Value;
         }
 
         private Func<InstanceData, string> GetGroupByParameterInstance()

@@ -98,7 +98,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
         private TrendMetricDC GetTrendMetric(DateTime axisDate, IEnumerable<TaskMetric> groupedResult)
         {
             int? totalLinkedCount = groupedResult.Where(g => g.data.First().start_date.Value.Date == axisDate.Date).Count();
-            int? totalClosedCount = groupedResult.Where(g => g.data.Last().finish_date.Value.Date == axisDate.Date && g.data.First().cf_bp_worker_instances.cf_bp_main_instances.status == 2).Count();
+            int? totalClosedCount = groupedResult.Where(g => g.data.Last().finish_date.Value.Date == axisDate.Date && g.data.First().cf_bp_worker_instances.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Completed).Count();
             return ConvertToTrendMetricDC(totalLinkedCount, totalClosedCount, axisDate);
         }
 
@@ -273,7 +273,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (!string.IsNullOrWhiteSpace(_Filter.Stages))
             {
-                allWhere = allWhere.And(task => task.cf_bp_worker_instances.cf_bp_main_instances.status == 2);
+                allWhere = allWhere.And(task => task.cf_bp_worker_instances.cf_bp_main_instances.status == (int)RoutingMainInstanceStatus.Completed);
                 List<int> milestones = _Filter.Stages.Split(',').Select(int.Parse).ToList();
                 allWhere = allWhere.And(milestones.FastContains<cf_bp_worker_instance_history, int>("cf_bp_steps.milestone"));
 
