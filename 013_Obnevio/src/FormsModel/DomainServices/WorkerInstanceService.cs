@@ -60,27 +60,23 @@ namespace FormsModel.DomainServices
         {
             if (wi.cf_bp_worker_instances_children.Count > 0)
             {
-                using (IEnumerator<cf_bp_worker_instances> enumerator = wi.cf_bp_worker_instances_children.GetEnumerator())
+                foreach (cf_bp_worker_instances child in wi.cf_bp_worker_instances_children)
                 {
-                    while (enumerator.MoveNext())
+                    try
                     {
-                        cf_bp_worker_instances child = enumerator.Current;
-                        try
+                        if (wi.IsSuspendedOrActive)
                         {
-                            if (wi.IsSuspendedOrActive)
-                            {
-                                IFormsEntities formsEntities = _AppContext.GetPersistenceContext();
-                                var convergences = formsEntities.cf_bp_convergence.Where(c => c.bp_instance_id == child.bp_instance_id).AsEnumerable<cf_bp_convergence>();
-                                formsEntities.cf_bp_convergence.RemoveRange(convergences);
-                                var convergingInstances = formsEntities.cf_bp_converging_instances.Where(c => c.bp_instance_id == child.bp_instance_id).AsEnumerable<cf_bp_converging_instances>();
-                                formsEntities.cf_bp_converging_instances.RemoveRange(convergingInstances);
-                            }
-                            TerminateWorkerInstance(child, user, terminateType, selfWorkerInstance, bulkUpdate);
+                            IFormsEntities formsEntities = _AppContext.GetPersistenceContext();
+                            var convergences = formsEntities.cf_bp_convergence.Where(c => c.bp_instance_id == child.bp_instance_id).AsEnumerable();
+                            formsEntities.cf_bp_convergence.RemoveRange(convergences);
+                            var convergingInstances = formsEntities.cf_bp_converging_instances.Where(c => c.bp_instance_id == child.bp_instance_id).AsEnumerable();
+                            formsEntities.cf_bp_converging_instances.RemoveRange(convergingInstances);
                         }
-                        catch (Exception ex)
-                        {
-                            CymeTixExceptionFactory.Current.NewExceptionToLog(ex);
-                        }
+                        TerminateWorkerInstance(child, user, terminateType, selfWorkerInstance, bulkUpdate);
+                    }
+                    catch (Exception ex)
+                    {
+                        CymeTixExceptionFactory.Current.NewExceptionToLog(ex);
                     }
                 }
             }
