@@ -41,19 +41,19 @@ namespace Obnevio.Forms.Routing
       RoutingValidationError error = null;
       TryGetSequenceFlowOutOfAllElements(process.RoutingElements, ref seqFlowList);
       int count = GetOutgoingFlow(seqFlowList).Count();
-      string lower = ObjectName.ToLower();
+      string objectName = ObjectName.ToLower();
       if (SubType == "signal")
       {
         if (SignalThrow == 0)
         {
-          errorMsg = string.Format(Resources.STR_VALIDATE_SIGNAL_THROW_NO_SIGNAL, lower, Name, process.Name);
+          errorMsg = string.Format(Resources.STR_VALIDATE_SIGNAL_THROW_NO_SIGNAL, objectName, Name, process.Name);
           error = CreateRoutingError(process, errorMsg, "STR_VALIDATE_SIGNAL_THROW_NO_SIGNAL");
           routingErrors.Add(error);
         }
       }
       if (count <= 1)
         return;
-      errorMsg = string.Format(Resources.STR_VALIDATE_BOUNDARY_SEVERAL_OUTGOING, Name, process.Name, lower);
+      errorMsg = string.Format(Resources.STR_VALIDATE_BOUNDARY_SEVERAL_OUTGOING, Name, process.Name, objectName);
       error = CreateRoutingError(process, errorMsg, "STR_VALIDATE_BOUNDARY_SEVERAL_OUTGOING");
       routingErrors.Add(error);
     }
