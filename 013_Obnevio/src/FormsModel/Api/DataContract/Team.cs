@@ -248,7 +248,7 @@ namespace FormsModel.Api.DataContract
 
                 Id = elementsSelected != null ? (this.IsSelected(f => f.Id, elementsSelected) ? teamMember.id : 0) : teamMember.id;
                 Type = elementsSelected != null ? (this.IsSelected(f => f.Type, elementsSelected) ? teamMember.type : (byte)0) : teamMember.type;
-                if (teamMember.type == 0)
+                if (teamMember.type == (int)EntityModels.MembershipType.user)
                 {
                     EntityModels.cf_users cfUser = this._DB.cf_users.Find(teamMember.user_group_id);
                     if (cfUser != null)
@@ -287,7 +287,7 @@ namespace FormsModel.Api.DataContract
         public bool WriteDataToDb(EntityModels.team_member cf_m, Dictionary<int, EntityModels.team_role> PossibleRoles, List<string> groupSidList)
         {
             int? ugId;
-            if (this.Type == 0)
+            if (this.Type == (int)EntityModels.MembershipType.user)
             {
                 ugId = EntityModels.cf_users.GetUserBySID(_AppContext, this.Sid)?.user_id;
             }
