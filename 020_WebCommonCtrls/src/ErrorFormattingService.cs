@@ -84,7 +84,7 @@ namespace WebCommonCtrls {
 					foreach (var key in keys) {
 						object val = data[key];
 						if (val != null) {
-							//message convert to moreDetails when get the fatal.
+							//from the business process id on, details go to moreDetails (the business process name stays in message).
 							if (hashtable.Contains(key)) {
 								if (!businessProcessDetailAdded) {
 									if (key.Equals(LogKey.BpId)){
