@@ -250,7 +250,9 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
     private bool HasReportViewAccess(cf_view_profile_by_bp view)
     {
-      return view.cf_view_security.Any(s => s.type == 0 && s.user_group_id == _CurrentUser.user_id) | view.cf_view_security.Any(s => s.type == 1 && this.GetGroupIds().Contains(s.user_group_id)) || this.IsSystemAdmin();
+      bool userHasAccess = view.cf_view_security.Any(s => s.type == 0 && s.user_group_id == _CurrentUser.user_id);
+      bool groupHasAccess = view.cf_view_security.Any(s => s.type == 1 && this.GetGroupIds().Contains(s.user_group_id));
+      return userHasAccess | groupHasAccess || this.IsSystemAdmin();
     }
 
     private bool IsDataAdminForAnyProcess()
