@@ -364,6 +364,27 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(new[] { "a.pdf" }, cf_bp_attachment_data.GetAttachmentFileNameListById(context, new[] { attachmentId }));
             }
         }
+
+        [Fact]
+        public void WorkBegunWithoutATransactionIsCommittedAndRolledBackAsItWasSaved()
+        {
+            string name = Unique("notx");
+            using (var context = NewContext())
+            {
+                var db = context.GetPersistenceContext();
+                using (var transaction = db.BeginTransaction(NoTransaction: true))
+                {
+                    db.cf_users.Add(new cf_users { username = name, is_activated = 1 }.WithSnapshot());
+                    db.SaveChanges();
+                    transaction.Commit();
+                    transaction.Rollback();
+                }
+            }
+            using (var context = NewContext())
+            {
+                Assert.Equal(1, context.GetPersistenceContext().cf_users.Count(u => u.username == name));
+            }
+        }
     }
 
     internal static class TestUsers

@@ -48,9 +48,9 @@ namespace Obnevio.Forms.EntityModels
             }
         }
 
-        public void Commit() { _transaction.Commit(); }
+        public void Commit() { if (_transaction != null) _transaction.Commit(); }
 
-        public void Rollback() { _transaction.Rollback(); }
+        public void Rollback() { if (_transaction != null) _transaction.Rollback(); }
 
         public void Dispose() { 
             if (_transaction != null) _transaction.Dispose();
