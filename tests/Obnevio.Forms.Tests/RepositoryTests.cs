@@ -266,6 +266,26 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void StaticReportsAskedAPageAtATimeWithoutASortComeInTheOrderTheyWereSaved()
+        {
+            string owner = Unique("S-1-5-");
+            using (var context = NewContext())
+            {
+                foreach (var name in new[] { "b", "c", "a" })
+                    context.GetPersistenceContext().cf_bp_static_reports.Add(new cf_bp_static_reports { name = name, created_by_sid = owner });
+                context.Commit();
+            }
+
+            using (var context = NewContext())
+            {
+                var reports = new StaticReportQueryObject();
+                var page = reports.DoQuery<int, int, int>(r => r.created_by_sid == owner, null, SortDirection.Ascending, null, null, null, null, limit: 2, offset: 1, appContext: context);
+                Assert.Equal(new[] { "c", "a" }, page.Select(r => r.name));
+                Assert.Equal(2, reports.DoQuery<int, int, int>(null, null, SortDirection.Ascending, null, null, null, null, limit: 2, offset: 1, appContext: context).Count());
+            }
+        }
+
+        [Fact]
         public void OpenTasksAreCountedByDueDateForTheUserAndTheTeamThatHoldThem()
         {
             string stepName = Unique("step");

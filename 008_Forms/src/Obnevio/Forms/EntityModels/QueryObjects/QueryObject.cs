@@ -51,7 +51,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
     private ObjectQuery<TDomainObject> BuildQuery(Int32 maximumRows, Int32 startRowIndex, IEntityContext entityContext = null)
     {
       this.GetEntityContext(entityContext);
-      var query = this._ctx.CreateQuery<TDomainObject>("[" + this.GetEntitySetName(typeof(TDomainObject).Name) + "]").Skip(startRowIndex);
+      var query = this.OrderByKey(this._ctx.CreateQuery<TDomainObject>("[" + this.GetEntitySetName(typeof(TDomainObject).Name) + "]")).Skip(startRowIndex);
       if (maximumRows != -1)
         query = query.Take(maximumRows);
       return (ObjectQuery<TDomainObject>)query;
@@ -109,7 +109,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
       if (where == null)
         return this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, maximumRows, startRowIndex, entityContext);
       if (sortExpression == null)
-        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.BuildQuery(where).Skip(startRowIndex) : this.BuildQuery(where).Skip(startRowIndex).Take(maximumRows));
+        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.OrderByKey(this.BuildQuery(where)).Skip(startRowIndex) : this.OrderByKey(this.BuildQuery(where)).Skip(startRowIndex).Take(maximumRows));
       if (maximumRows == -1)
         return (ObjectQuery<TDomainObject>)this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection).Where(where).Skip(startRowIndex);
       else
@@ -181,7 +181,7 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
       if (where == null)
         return this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, sortThen2Expression, sortThen2Direction, maximumRows, startRowIndex, entityContext);
       if (sortExpression == null)
-        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.BuildQuery(where).Skip(startRowIndex) : this.BuildQuery(where).Skip(startRowIndex).Take(maximumRows));
+        return (ObjectQuery<TDomainObject>)(maximumRows == -1 ? this.OrderByKey(this.BuildQuery(where)).Skip(startRowIndex) : this.OrderByKey(this.BuildQuery(where)).Skip(startRowIndex).Take(maximumRows));
       if (maximumRows == -1)
         return (ObjectQuery<TDomainObject>)this.BuildQuery(sortExpression, sortDirection, sortThenExpression, sortThenDirection, sortThen2Expression, sortThen2Direction).Where(where).Skip(startRowIndex);
       else
@@ -218,6 +218,22 @@ namespace Obnevio.Forms.EntityModels.QueryObjects
                       .GetEntityContainer(this._ctx.DefaultContainerName, DataSpace.CSpace).BaseEntitySets
                       .Where(meta => meta.ElementType.Name == entityTypeName)
                       .Select(meta => meta.Name).FirstOrDefault();
+    }
+
+    // LINQ to Entities skips only sorted input: a page asked for without a sort comes in the order of the entity's key.
+    private IQueryable<TDomainObject> OrderByKey(IQueryable<TDomainObject> query)
+    {
+      ParameterExpression parameter = Expression.Parameter(typeof(TDomainObject), typeof(TDomainObject).Name);
+      var method = "OrderBy";
+      foreach (var keyMember in this._ctx.MetadataWorkspace.GetEntityContainer(this._ctx.DefaultContainerName, DataSpace.CSpace).BaseEntitySets
+                                   .First(meta => meta.ElementType.Name == typeof(TDomainObject).Name).ElementType.KeyMembers)
+      {
+        var keyProperty = Expression.Property(parameter, keyMember.Name);
+        query = query.Provider.CreateQuery<TDomainObject>(Expression.Call(typeof(Queryable), method, new[] { typeof(TDomainObject), keyProperty.Type },
+          query.Expression, Expression.Quote(Expression.Lambda(keyProperty, parameter))));
+        method = "ThenBy";
+      }
+      return query;
     }
 
     private void GetEntityContext(IEntityContext entityContext)
