@@ -56,6 +56,17 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void ATenantSpecificOptionOfATenantNotFoundIsTheDefaultTenants()
+        {
+            using (var context = NewContext())
+            {
+                var options = new OptionRepository(context);
+                options.SetFormsOptions(OptionKeys.EmailSender, "tenant0@example.test");
+                Assert.Equal("tenant0@example.test", options.GetFormsOptions(OptionKeys.EmailSender, tenantID: -987654));
+            }
+        }
+
         // Users and groups
 
         [Fact]

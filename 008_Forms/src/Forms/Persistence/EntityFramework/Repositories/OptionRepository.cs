@@ -141,7 +141,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 {
                     var tenant = tenantID == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantID.Value);
                     tenantID = tenant == null ? 0 : tenant.tenant_id;
-                    value = tenant.cf_options_by_tenant.Where(o => o.optionname.ToUpper() == optionkey.ToUpper()).Select(o => o.optionvalue).FirstOrDefault();
+                    value = _dbContext.cf_options_by_tenant.Where(o => o.tenant_id == tenantID && o.optionname.ToUpper() == optionkey.ToUpper()).Select(o => o.optionvalue).FirstOrDefault();
                     if (value != null)
                     {
                         return value;
