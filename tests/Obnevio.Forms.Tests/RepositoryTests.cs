@@ -67,6 +67,20 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void ATenantNotFoundHasTheDefaultNotificationSettingsAndNoPaymentGateway()
+        {
+            using (var context = NewContext())
+            {
+                var options = new OptionRepository(context);
+                Assert.Equal("08:00 AM", options.GetAggregateNotificationSettings(-987654).TriggerTime);
+                Assert.True(options.IsEmailPriorityFollowingUsertaskPriority(-987654));
+                Assert.Equal("", options.GetPaymentGateway(1, -987654).merchant_id);
+                Assert.Empty(options.GetPaymentGateways(-987654));
+                options.DeletePaymentGateway(1, -987654);
+            }
+        }
+
         // Users and groups
 
         [Fact]

@@ -863,12 +863,12 @@ namespace Forms.Persistence.EntityFramework.Repositories
             {
                 var tenant = tenantId == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantId.Value);
                 tenantId = tenant == null ? 0 : tenant.tenant_id;
-                var o = tenant.cf_options_by_tenant.Where(opt => opt.optionname == OptionKeys.EmailFollowUTPriority.ToString()).Select(opt => opt.optionvalue).FirstOrDefault();
+                var o = tenant?.cf_options_by_tenant.Where(opt => opt.optionname == OptionKeys.EmailFollowUTPriority.ToString()).Select(opt => opt.optionvalue).FirstOrDefault();
                 if (o != null)
                 {
                     return !o.Equals("0") ? true : false;
                 }
-                tenant.cf_options_by_tenant.Add(new cf_options_by_tenant()
+                tenant?.cf_options_by_tenant.Add(new cf_options_by_tenant()
                 {
                     optionname = OptionKeys.EmailFollowUTPriority.ToString(),
                     optionvalue = "1"
@@ -890,7 +890,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
                 var tenant = tenantId == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantId.Value);
                 tenantId = tenant == null ? 0 : tenant.tenant_id;
                 
-                if (tenant.cf_options_by_tenant.Where(o => o.optionname == OptionKeys.AggregateMailConfigXml.ToString()).Select(o => o.optionvalue).FirstOrDefault() is string value)
+                if (tenant?.cf_options_by_tenant.Where(o => o.optionname == OptionKeys.AggregateMailConfigXml.ToString()).Select(o => o.optionvalue).FirstOrDefault() is string value)
                 { 
                     XmlSerializer serializer = new XmlSerializer(typeof(AggregateMailNotificationConfig));
 
@@ -1036,7 +1036,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             {
                 var tenant = tenantId == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantId.Value);
                 tenantId = tenant == null ? 0 : tenant.tenant_id;
-                var paymentSettings = tenant.payment_gateway.FirstOrDefault(ps=>ps.tenant_id== tenantId && ps.id == id && !ps.is_deleted);
+                var paymentSettings = tenant?.payment_gateway.FirstOrDefault(ps=>ps.tenant_id== tenantId && ps.id == id && !ps.is_deleted);
 
                 if (paymentSettings != null)
                     return paymentSettings;
@@ -1073,7 +1073,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             {
                 var tenant = tenantId == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantId.Value);
                 tenantId = tenant == null ? 0 : tenant.tenant_id;
-                var paymentSettings = tenant.payment_gateway.Where(ps => ps.tenant_id == tenantId && !ps.is_deleted).ToList();
+                var paymentSettings = tenant?.payment_gateway.Where(ps => ps.tenant_id == tenantId && !ps.is_deleted).ToList();
 
                 if (paymentSettings != null)
                     return paymentSettings;
@@ -1087,7 +1087,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
             {
                 var tenant = tenantId == null ? tenantRepo.GetDefaultTenant() : tenantRepo.GetTenant(tenantId.Value);
                 tenantId = tenant == null ? 0 : tenant.tenant_id;
-                var paymentGarewayOption = tenant.payment_gateway.SingleOrDefault(ps => ps.tenant_id == tenantId && ps.id == id);
+                var paymentGarewayOption = tenant?.payment_gateway.SingleOrDefault(ps => ps.tenant_id == tenantId && ps.id == id);
 
                 if (paymentGarewayOption != null)
                 {
