@@ -81,6 +81,18 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void TheServerAddressForEmailIsEmptyWhenNeitherItNorTheHostIsSet()
+        {
+            using (var context = NewContext())
+            using (context.GetPersistenceContext().BeginTransaction())
+            {
+                context.GetPersistenceContext().Database.ExecuteSqlCommand(
+                    "DELETE FROM cf_options WHERE optionname IN ('FormsServerForEmail', 'FormsHost')");
+                Assert.Equal("", new OptionRepository(context).GetFormsServerForEmail());
+            }
+        }
+
         // Users and groups
 
         [Fact]

@@ -1154,7 +1154,7 @@ namespace Forms.Persistence.EntityFramework.Repositories
         {
             string url = this.GetFormsOptionsMemoize(OptionKeys.FormsServerForEmail, false, "");
             if (string.IsNullOrEmpty(url))
-                url = this.GetFormsOptionsMemoize(OptionKeys.FormsHost);
+                url = this.GetFormsOptionsMemoize(OptionKeys.FormsHost, false, "");
 
             url = url.TrimEnd('/').ToLower();
 
