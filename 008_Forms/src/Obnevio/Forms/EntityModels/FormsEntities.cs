@@ -219,7 +219,7 @@ namespace Obnevio.Forms.EntityModels
             var end_date_toParameter = new SqlParameter("@end_date_to", SqlDbType.DateTime);
             end_date_toParameter.Value = end_date_to == null ? DBNull.Value : (object)end_date_to;
 
-            var timezone_offsetParameter = new SqlParameter("@timezone_offset", SqlDbType.Int);
+            var timezone_offsetParameter = new SqlParameter("@timezone_offset", SqlDbType.Float);
             timezone_offsetParameter.Value = (object)timeZoneOffset ?? DBNull.Value;
 
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteStoreQuery<cf_v_user_performance>("GetUserPerformanceMetrics @step_id, @limit, @bp_id, @sorting_order, @skip_weekend, @retrieve_type, @order_type, @start_date_from, @start_date_to, @end_date_from, @end_date_to, @timezone_offset", step_idParameter, limitParameter, bp_idParameter, sorting_orderParameter, skip_weekendParameter, retrieve_typeParameter, order_typeParameter, start_date_fromParameter, start_date_toParameter, end_date_fromParameter, end_date_toParameter, timezone_offsetParameter);
