@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -208,6 +209,13 @@ namespace Obnevio.Forms.Tests
             Assert.Equal("2500", option("AdditionalWksTimeout"));
             Assert.Equal("A4", option("PagingSize"));
             Assert.Equal("21", option("MigrateStep"));
+        }
+
+        [Fact]
+        public void AnOracleDatabaseIsReachedThroughItsOdbcDriver()
+        {
+            var oracle = new DatabaseInfo(new DatabaseInfo { DbmsType = DBMSType.Oracle, OracleODBCDriver = "Oracle in OraClient", ServerName = "orcl", UserName = "forms", Password = "forms" });
+            Assert.Equal("{Oracle in OraClient}", new DbConnectionStringBuilder { ConnectionString = oracle.SQLConnectionString }["Driver"]);
         }
 
         [Fact]

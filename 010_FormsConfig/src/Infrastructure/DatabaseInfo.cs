@@ -448,7 +448,7 @@ namespace FormsConfig.Infrastructure
             else if (DbmsType == DBMSType.Oracle)
             {
                 DbConnectionStringBuilder dBConnection = new DbConnectionStringBuilder();
-                dBConnection["Driver"] = "{{" + OracleODBCDriver + "}}";
+                dBConnection["Driver"] = "{" + OracleODBCDriver + "}";
                 dBConnection["DBQ"] = ServerName;
                 dBConnection["UID"] = UserName;
                 dBConnection["PWD"] = Password;
