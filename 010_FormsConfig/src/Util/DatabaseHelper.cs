@@ -516,7 +516,7 @@ namespace FormsConfig.Util
                     cmd.CommandText = "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()";
                 } else {
                     cmd.Parameters.AddWithValue("@userName", userName.ToUpper());
-                    cmd.CommandText = "SELECT count(*) from ALL_TABLES where AND OWNER=@userName";
+                    cmd.CommandText = "SELECT count(*) from ALL_TABLES where OWNER=@userName";
                 }
 
                 object result = cmd.ExecuteScalar();
