@@ -1078,6 +1078,7 @@ namespace FormsConfig.Infrastructure
                                 FormsMigration.Forms_911_92.VariableManagementMigrator varMigrator = new FormsMigration.Forms_911_92.VariableManagementMigrator(freshContext, logger);
                                 varMigrator.MigrateDatabase();
                                 varMigrator.Dispose();
+                                freshContext.Commit();
 
                                 logger.WriteLine(string.Format(FormsResource.Properties.Resources.STR_MIG_VARMNG_FINISH, System.DateTime.Now));
                             }
@@ -1090,7 +1091,6 @@ namespace FormsConfig.Infrastructure
                             }
                             finally
                             {
-                                freshContext.Commit();
                                 freshContext.ClearPersistenceContext();
                                 freshContext.Dispose();
                             }
