@@ -630,6 +630,7 @@ namespace FormsConfig.Infrastructure
             catch (Exception ex)
             {
                 RollbackFiles(tempFiles);
+                File.Copy(tempFileLocation, originalFileLocation, true);
                 File.SetAttributes(tempFileLocation, FileAttributes.Normal);
                 File.Delete(tempFileLocation);
                 throw ex;
