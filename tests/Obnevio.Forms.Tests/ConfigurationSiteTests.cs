@@ -289,5 +289,41 @@ namespace Obnevio.Forms.Tests
                 Assert.Equal(rules[1].DataSourceId, rules[0].DataSourceId);
             }
         }
+
+        [Fact]
+        public void UpgradeFrom911PassesOverAColumnMatchOnAFieldNoLongerOnTheForm()
+        {
+            int formId;
+            string step;
+            using (var context = SiteDatabase())
+            {
+                var db = context.GetEntityContext();
+                var rule = new cf_lookup_rules { cf_external_datasources = new cf_external_dbtables { table_name = "orders", cf_external_databases = new cf_external_databases { sql_server = "127.0.0.1", sql_database = "ext" } } };
+                var form = new cf_forms { name = "lookup", unique_id = Guid.NewGuid(), cf_fields = new[] { new cf_fields { field_id = 1, type = "select", label = "select" } }.ToList() };
+                form.cf_fields.Single().cf_field_column_mapping.Add(new cf_lookup_parent_fields { cf_lookup_rules = rule, external_datasource_column = "c1", position = 1 });
+                db.cf_forms.Add(form);
+                context.Commit();
+                // A match on field 2, which was removed from the form.
+                db.cf_field_column_mapping.Add(new cf_lookup_parent_fields { form_id = form.form_id, field_id = 2, cf_lookup_rules = rule, external_datasource_column = "c2", position = 2 });
+                var option = db.cf_options.Single(o => o.optionname == "MigrateStep");
+                step = option.optionvalue;
+                option.optionvalue = "3";
+                context.Commit();
+                formId = form.form_id;
+            }
+
+            NewController();
+            Assert.ThrowsAny<Exception>(() => new DatabaseInfo(_site.NewDatabaseInfo()).UpgradeDatabase());
+            using (var context = SiteDatabase())
+            {
+                var option = context.GetEntityContext().cf_options.Single(o => o.optionname == "MigrateStep");
+                Assert.Equal("4", option.optionvalue);
+                var rules = new Obnevio.Forms.CommonUtils.LookupServiceProvider(formId, context.GetEntityContext()).GetLookups();
+                Assert.Equal(new[] { 1 }, rules[0].FieldColumnMapping.Select(m => m.FieldId));
+                Assert.Equal(new[] { 1, 2 }, rules[1].FieldPassed);
+                option.optionvalue = step;
+                context.Commit();
+            }
+        }
     }
 }

@@ -1178,7 +1178,7 @@ namespace FormsConfig.Infrastructure
                                 if (columnMatch.FieldId != 0)
                                 {
                                     cf_fields field = ent.cf_fields.FirstOrDefault(f => f.field_id == columnMatch.FieldId && f.form_id == lookUpServiceProvider.FormId);
-                                    if ((field.type == "text" && originalMigrateStep != 0) || field.type == "select")
+                                    if (field != null && ((field.type == "text" && originalMigrateStep != 0) || field.type == "select"))
                                     {
                                         FieldColumnMapping fieldColumnMapping = new FieldColumnMapping();
                                         fieldColumnMapping.Column = columnMatch.Column;
