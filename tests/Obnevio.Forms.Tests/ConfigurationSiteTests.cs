@@ -219,6 +219,21 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void TheHighContrastThemeWritesItsApproveAndRejectLabelsInAColourOtherThanTheirBackground()
+        {
+            using (var context = SiteDatabase())
+            {
+                var theme = context.GetEntityContext().cf_theme.Single(t => t.name == "THM_HIGH_CONTRAST_MODE");
+                var json = JObject.Parse(theme.json);
+                foreach (string button in new[] { "Approve", "Reject" })
+                {
+                    Assert.NotEqual((string)json[button + "ButtonBg"], (string)json[button + "ButtonColor"]);
+                    Assert.Contains("input." + button + "[type='submit'] {color:" + json[button + "ButtonColor"] + ";", theme.css);
+                }
+            }
+        }
+
+        [Fact]
         public void PaymentIsRefusedWithoutTheLicenceFeature()
         {
             var refusal = Assert.ThrowsAny<FaultException>(() => NewController().SetPaymentConfig(new PaymentInfo { Name = "gateway" }));
