@@ -198,6 +198,32 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AStartTimerWhoseRowWasRemovedLeavesTheTimerServiceWhenItFires()
+        {
+            var design = RoutedProcess.Design(d => new Dictionary<string, FlowObject>
+            {
+                ["start"] = new StartEvent
+                {
+                    Name = "start", SubType = "timer",
+                    EventDefinitionList = new List<EventDefinition> { new TimerEventDefinition { StartTime = "2020-01-06T09:00 AM", RepeatPeriodUnit = "none" } }
+                },
+                ["end"] = new EndEvent { Name = "end", SubType = "none" },
+            }, ("start", "end"));
+            // the timer is set, but its process keeps no stored timer row; being due, it fires at once
+            var service = new AutoTrigger();
+            service.SetTrigger(new AutoTriggerParameter { ProcessId = design.ProcessId, TriggerType = "StartTimer", CurrentStepId = -1 });
+
+            bool Waiting() => TriggerRecord.Pool.Values.Any(item => item.context.TriggerPara.ProcessId == design.ProcessId);
+            for (DateTime end = DateTime.UtcNow.AddSeconds(10); Waiting() && DateTime.UtcNow < end; )
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            bool waiting = Waiting();
+            service.RemoveStartTriggerByProcess(new List<int> { design.ProcessId });
+            Assert.False(waiting);
+        }
+
+        [Fact]
         public void OnStartTheSyncerHasTheMissingReminderOfAWaitingTaskMadeSetAndSentOnce()
         {
             using (var receiver = new SmtpReceiver(SmtpPort))

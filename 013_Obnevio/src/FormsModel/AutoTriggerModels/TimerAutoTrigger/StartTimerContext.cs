@@ -95,18 +95,16 @@ namespace FormsModel.AutoTriggerModels.TimerAutoTrigger
                     var triggerRecord = cf_timers.FindTrigger(appContext, this.TriggerPara.TriggerType, this.TriggerPara.ProcessId, this.TriggerPara.MainInstanceId, this.TriggerPara.WorkerInstanceId, this.TriggerPara.CurrentStepId);
                     var triggerRecordFromPool = TriggerRecord.Pool.FirstOrDefault(m => m.Value.context.TriggerPara.ProcessId == this.TriggerPara.ProcessId && m.Value.context.TriggerPara.TriggerType == "StartTimer");
 
-                    var processRecord = cf_bp_processes.GetProcessByProcessId(appContext, triggerRecord.process_id, ProcessPreLoading.None);
-                    if (triggerRecord != null)
+                    var processRecord = triggerRecord == null ? null : cf_bp_processes.GetProcessByProcessId(appContext, triggerRecord.process_id, ProcessPreLoading.None);
+                    // clean trigger record if it was removed or its process is flagged as is_deleted.
+                    if (triggerRecord == null
+                    || processRecord.is_deleted == 1
+                    || processRecord.cf_business_processes.is_deleted == 1
+                    || processRecord.cf_business_processes.is_deleted == 1)
                     {
-                        // clean trigger record if process is flagged as is_deleted.
-                        if (processRecord.is_deleted == 1
-                        || processRecord.cf_business_processes.is_deleted == 1
-                        || processRecord.cf_business_processes.is_deleted == 1)
-                        {
-                            triggerRecordFromPool.Value.Dispose();
-                            TriggerRecord.Pool.TryRemove(triggerRecordFromPool.Key, out _);
-                            return;
-                        }
+                        triggerRecordFromPool.Value.Dispose();
+                        TriggerRecord.Pool.TryRemove(triggerRecordFromPool.Key, out _);
+                        return;
                     }
 
                     if (this.isRepeat && !this.isNonStop)
