@@ -134,6 +134,30 @@ namespace Obnevio.Forms.Tests
             }
         }
 
+        [Fact]
+        public void ALookupMappingWithNeitherParentNorPopulatedFieldIsLeftOutWhereTheFormIsWritten()
+        {
+            string name = Unique("bp");
+            var (_, processId, formId) = Design(name);
+            using (var context = NewContext())
+            {
+                var original = ReadForm(context, formId);
+                var mappings = original.Fields[0].LookupPopulatedParentList;
+                mappings.Add(new LookupPopulatedParentField { LookupRuleID = mappings[0].LookupRuleID, ExternalColumn = "note" });
+                var process = context.GetPersistenceContext().cf_bp_processes.Find(processId);
+                var copy = new cf_forms();
+                original.FormId = 0;
+                original.Name = name + "-copy";
+                original.WriteDataToDb(process, copy, cascade: true);
+                process.cf_forms.Add(copy);
+                context.Commit();
+                mappings.RemoveAt(1);
+
+                // the saved form is read back as written, without the empty mapping
+                Assert.Equal(Shape(original), Shape(ReadForm(context, copy.form_id)));
+            }
+        }
+
         private static BusinessProcess ReadBusinessProcess(IEntityContext context, int bpId)
         {
             var bp = new BusinessProcess { _AppContext = context };

@@ -181,9 +181,8 @@ namespace Obnevio.Forms.Api.DataContract
                         dbMapping.external_datasource_column = mapping.ExternalColumn;
                         dbMapping.position = mapping.Position.GetValueOrDefault();
                         dbMapping.IsColumnTableExpanded = mapping.IsColumnTableExpanded;
+                        cf_field.cf_field_column_mapping.Add(dbMapping);
                     }
-
-                    cf_field.cf_field_column_mapping.Add(dbMapping);
                 }
             }
         }
