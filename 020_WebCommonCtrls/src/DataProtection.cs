@@ -92,9 +92,8 @@ namespace WebCommonCtrls
         public static string ReadPassword(XPathNavigator nav)
         {
             string pwd;
-            // Each successful MoveToAttribute leaves the navigator on the attribute. After this
-            // branch the navigator is back on the owning element; after the other two branches it
-            // is still on the attribute.
+            // Each successful MoveToAttribute leaves the navigator on the attribute; each branch
+            // moves it back to the owning element.
             if (nav.MoveToAttribute(DataProtection.EntryptedPasswordAttribute, ""))
             {
                 // password is encrypted at the machine level
@@ -106,13 +105,13 @@ namespace WebCommonCtrls
                 {
                     // password is encrypted at the user level
                     pwd = DataProtection.Decrypt(nav.Value, DataProtectionScope.CurrentUser);
-                    nav.Clone();
+                    nav.MoveToParent();
                 }
                 else
                     if (nav.MoveToAttribute(DataProtection.UnencryptedPasswordAttribute, ""))
                     {
                         pwd = nav.Value;
-                        nav.Clone();
+                        nav.MoveToParent();
                     }
                     else
                     {

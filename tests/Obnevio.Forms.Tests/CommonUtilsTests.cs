@@ -5,6 +5,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
+using System.Xml.XPath;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
@@ -153,6 +154,15 @@ namespace Obnevio.Forms.Tests
 
             LFEncryptionProvider.InitEncryptionKey(SymmetricEncryption.GenerateEncryptionKey());
             Assert.ThrowsAny<CryptographicException>(() => LFEncryptionProvider.Decrypt(cipher));
+        }
+
+        [Fact]
+        public void APasswordStoredInPlainTextIsReadAndTheNavigatorIsBackOnItsElement()
+        {
+            var nav = new XPathDocument(new StringReader("<server Password=\"secret\" Port=\"25\" />")).CreateNavigator();
+            nav.MoveToChild(XPathNodeType.Element);
+            Assert.Equal("secret", DataProtection.ReadPassword(nav));
+            Assert.Equal("25", nav.GetAttribute("Port", ""));
         }
 
         [Fact]
