@@ -305,11 +305,11 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
             if (_Filter.StageLength == LengthMetric.Shortest)
             {
-                _StageMetricDCList.AddRange(stageCycleTimes.OrderByDescending(s => s.total_cycle_time / (decimal)s.main_instance_count).Select((s, index) => ConvertToStageMetricDC(s, index)));
+                _StageMetricDCList.AddRange(stageCycleTimes.OrderBy(s => s.total_cycle_time / (decimal)s.main_instance_count).Select((s, index) => ConvertToStageMetricDC(s, index)));
             }
             else
             {
-                _StageMetricDCList.AddRange(stageCycleTimes.OrderBy(s => s.total_cycle_time / (decimal)s.main_instance_count).Select((s, index) => ConvertToStageMetricDC(s, index)));
+                _StageMetricDCList.AddRange(stageCycleTimes.OrderByDescending(s => s.total_cycle_time / (decimal)s.main_instance_count).Select((s, index) => ConvertToStageMetricDC(s, index)));
             }
             
             return _StageMetricDCList;
