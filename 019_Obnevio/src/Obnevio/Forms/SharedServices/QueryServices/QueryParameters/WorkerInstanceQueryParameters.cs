@@ -34,8 +34,8 @@ namespace Obnevio.Forms.SharedServices.QueryServices.QueryParameters
                     );
                 this.WorkerResumeQueryParameters = new WorkerResumeQueryParameters(workerResumeMode,
                     workerResume_fields,
-                    filterByAssignedUsers, workerResumeStatus, OnlySelfNoneFilter.none.ToString(), String.Empty,
-                    OnlySelfNoneFilter.none.ToString(), String.Empty, workerResumeStatus, String.Empty, "all", String.Empty
+                    filterByAssignedUsers, OnlySelfNoneFilter.none.ToString(), String.Empty,
+                    OnlySelfNoneFilter.none.ToString(), String.Empty, String.Empty, workerResumeStatus, String.Empty, "all", String.Empty
                     );
                 this.WorkerInstanceHistoryResumeParameters = new WorkerInstanceHistoryResumeQueryParameters(
                     completedWorkerResumeMode, completedWorkerResume_fields
