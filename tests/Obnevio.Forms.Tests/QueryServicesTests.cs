@@ -260,6 +260,31 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void AStaticReportCreatedOnAnAuthKeyRequestIsQueuedForTheRequestsUser()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "keyholder");
+                int bpId = Seed(context, new cf_bp_main_instances { title = "row", status = 1 });
+                var subview = new report_subview { type = ReportType.Dynamic, style_json = "{}" };
+                var view = new cf_view_profile_by_bp { view_name = "key view", unique_id = Guid.NewGuid(), report_subview = new List<report_subview> { subview },
+                    cf_business_processes = new List<cf_business_processes> { context.GetPersistenceContext().cf_business_processes.Single(b => b.bp_id == bpId) } };
+                context.GetPersistenceContext().cf_view_profile_by_bp.Add(view);
+                context.Commit();
+                string taskFolder = Path.Combine(InstallProperty.ProgramDataRootPath, "SrGenerationTask");
+                Directory.CreateDirectory(taskFolder);
+                var webApiContext = SignIn(context, identity);
+                webApiContext.Authkey = Guid.NewGuid().ToString("N");
+
+                // a request signed by an auth key, not by the web session: the task is written for the request's user
+                int srId = new StaticReportServices(webApiContext).CreateStaticReport("key " + Guid.NewGuid().ToString("N").Substring(0, 8), "keyholder", identity.SID, view.view_id, subview.subview_id, null, "en-US");
+
+                string task = Assert.Single(Directory.GetFiles(taskFolder).Select(File.ReadAllText), t => t.Contains("\"srId\":" + srId + ","));
+                Assert.Contains("\"SID\":\"" + identity.SID + "\"", task);
+            }
+        }
+
+        [Fact]
         public void TheInboxListsTheUsersReadyTasksOfRunningInstancesByDueDate()
         {
             using (var context = TestDatabase.NewContext())

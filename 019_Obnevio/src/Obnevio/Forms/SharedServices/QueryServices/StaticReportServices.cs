@@ -33,6 +33,11 @@ namespace Obnevio.Forms.SharedServices.QueryServices
             {
                 _CurrentUser = (ObnevioIdentity)HttpContext.Current.User.Identity;
             }
+            else
+            {
+                var user = _WebApiContext.CurrentLogonUserStub;
+                _CurrentUser = new ObnevioIdentity(user.FullUserName, Guid.Empty, user.SID, user.TenantId, user.UserId);
+            }
             Initialize();
         }
 
