@@ -355,6 +355,27 @@ namespace Obnevio.Forms.Tests
         }
 
         [Fact]
+        public void MyInstanceListKeepsTheInstancesStartedInAPredefinedRangeGivenWithoutDates()
+        {
+            using (var context = TestDatabase.NewContext())
+            {
+                var identity = NewUser(context, "starter");
+                var mine = new cf_user_snapshot { username = "starter", displayname = "starter", sid = identity.SID, user_id = identity.UserId };
+                int bpId = Seed(context,
+                    new cf_bp_main_instances { title = "recent", status = 1, start_date = DateTime.UtcNow.AddDays(-1), cf_user_snapshot = mine },
+                    new cf_bp_main_instances { title = "old", status = 1, start_date = DateTime.UtcNow.AddDays(-40), cf_user_snapshot = mine });
+
+                // the last seven days, named by the range alone: no from or to date comes with it
+                var list = new InstanceServices(SignIn(context, identity), "id,title", "show", "self", "", "", "", "RUNNING",
+                    "none", "", "none", "", "none", "", "none", "", "none", "", "", "none", "", "", "none", "")
+                    .Get(10, 0, "start_date_dec", null, null, null, null, null, false, false, null, null, bpId.ToString(), null, null, null,
+                        null, null, null, null, "last7d", null, null, -1, "all");
+
+                Assert.Equal(new[] { "recent" }, list.MainInstanceDCList.Select(i => i.Title));
+            }
+        }
+
+        [Fact]
         public void MyCompletedTasksListTheStepsISubmittedLatestFirst()
         {
             using (var context = TestDatabase.NewContext())

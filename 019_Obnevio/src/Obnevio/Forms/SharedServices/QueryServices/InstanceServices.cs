@@ -700,7 +700,7 @@ namespace Obnevio.Forms.SharedServices.QueryServices
 
                 String timezoneInfoId = _WebApiContext.CurrentLogonUserStub.GetTimeZone().Id;
                 dateFilter.SetSourceTimeZone(timezoneInfoId);
-                DateRange dateRange = dateFilter.GetDateRange(filterByStartDate.ToString(), DateTime.Parse(startDateFrom), DateTime.Parse(startDateTo));
+                DateRange dateRange = dateFilter.GetDateRange(filterByStartDate.ToString(), string.IsNullOrEmpty(startDateFrom) ? (DateTime?)null : DateTime.Parse(startDateFrom), string.IsNullOrEmpty(startDateTo) ? (DateTime?)null : DateTime.Parse(startDateTo));
 
                 Expression<Func<cf_bp_main_instances, bool>> query_startdate_match = mi => ((dateRange.Start == null ? true : mi.start_date >= dateRange.Start) && (dateRange.End == null ? true : mi.start_date <= dateRange.End));
                 conditionalQuery = Utility.And(conditionalQuery, query_startdate_match);
