@@ -17,7 +17,9 @@ namespace Obnevio.Forms.SharedServices.DataContracts.Reporting
         private const int DECIMAL_TO_PERCENTAGE = 100;
         private const double Y_RANGE_EXPAND_FACTOR = 1.1;
 
+        [ThreadStatic]
         private static TimeZoneInfo userTimeZone;
+        [ThreadStatic]
         private static DateRange dateRangeByUserTimezone;
 
         public static void SetupFormatter(TimeZoneInfo _userTimeZone, DateRange _dateRangeByUserTimezone)
